@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BrivaFen
+{
+	/// <summary>
+	/// Version text readable through the shared singleton instance.
+	/// </summary>
+	public class defVer : common.Singleton<defVer> {
+		public string Ver = "v2.27";
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Attached for chain types other than CHAIN_MOVE.
+/// </summary>
+public class EE_SkillChainCount : EE_SkillChainMove {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// GetSkillType returns this for the AREA range type.
+/// </summary>
+public class EE_Weapon_Area : EE_Weapon {
+}

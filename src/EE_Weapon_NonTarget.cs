@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// GetSkillType returns this for the NONTARGET range type.
+/// </summary>
+public class EE_Weapon_NonTarget : EE_Weapon {
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// An empty component with no fields or methods.
+/// </summary>
+public class SkillTableData_Preset : MonoBehaviour
+{    
+}
