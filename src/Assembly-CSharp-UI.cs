@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Shared;
-using Shared.Regulation;
 using UnityEngine;
 
 public class UI_Arena_RewardList : CachingMonoBehaviour, IScrollCellDataLinker

@@ -296,7 +296,7 @@ public class BattleCryEfxMgr : MonoSingleton<BattleCryEfxMgr> {
 		}
 	}
 
-	public void ResetSkillTarget(long nUID)
+	public void ResetSkillTarget(long nUID = -1L)
 	{
 		MonoSingleton<CharManager>.instance.ResetTargetBattleCry();
 		MonoSingleton<BattleCryEfxMgr>.instance.BattleCryEffectFalse(nUID);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using ProudNetClient;
-using ProudNetClient.Extension;
 
 
 public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAccountCustom
@@ -57,6 +55,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         SUPPORT,    // 지원형.
         LEADERHOLD, // 지휘형.
         WAIT,       // 대기형.
+        nNone,      // 아직 정해지지 않음 (not set yet).
     }
 
     public enum eSkillBaseData
@@ -73,14 +72,6 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
     #endregion /* Enum */
 
     #region Define class/struct
-    /// <summary>
-    /// 회복,재생 반복처리를 위한 구조체.
-    /// </summary>
-    struct sHealRecoveryRepeatInfo
-    {
-        public int  iValue;         // 회복, 재생 회수.
-        public float fDelayTime;
-    };
     struct sUseSkillList
     {
         public bool bNeedSkillGauage;
@@ -267,7 +258,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             var charInfo = gameObject.Info.masterRef;
             // A tribe or job of None or lower means that filter is skipped; null entries are
             // always removed.
-            if (tribeType > Info_Char.E_TRIBE.None)
+            if (tribeType > Info_Char.E_TRIBE.NONE)
             {
                 if (tribeType != charInfo.CardType.TribeType)
                 {
@@ -277,7 +268,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             }
 
             // 직업.
-            if (jobType > Info_Char.E_JOB_CLASS.None)
+            if (jobType > Info_Char.E_JOB_CLASS.NONE)
             {
                 if (jobType != charInfo.CardType.JobClassType)
                 {
@@ -749,7 +740,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 
         // The cost-spent trigger event fires on every call, including when the adjusted amount is
         // zero or the balance was reset to the maximum.
-        MonoSingleton<TriggerManager>.instance.SetEvent(this, null, (int)eTriggerEvent.EVENT_CHECK_SUB_COST, 0, 0);
+        MonoSingleton<TriggerManager>.instance.SetEvent(this, null, (int)Info_Trigger.eTriggerMainCondition.USE_COST_EVENT, 0, 0);
     }
     public void Clear_SummonCost()
     {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using EHandle;
-using Extension;
 
 public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAccountCustom
 {

@@ -939,7 +939,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 				// MaxHP moves by the truncated value in both directions. The trigger event is only
 				// raised when HP rises.
 				MaxHP								+= (int)fValue;
-				TriggerManager.instance.SetEvent(this, null, (int)Info_Trigger.eTRIGGER_EVENT_TYPE.CARD_HP_UP, (int)Info_Trigger.eTRIGGER_SELFTYPE.CHARACTER, (int)Info_Trigger.eTRIGGER_REMAINTYPE.EACH_TURN_ALWAYS);
+				TriggerManager.instance.SetEvent(this, null, (int)Info_Trigger.eTriggerMainCondition.STAT_CHANGE, (int)Info_Trigger.eTriggerSubConditionStatChange.HP, (int)Info_Trigger.eTriggerSubConditionStatChange_Sub.INCREASE);
 			}
 			else {
 				MaxHP							+= (int)fValue;

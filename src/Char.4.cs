@@ -488,7 +488,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 				return;
 			}
 			// While in Debuff with the MAX_BUFF flag set, the character cannot drop back to Idle.
-			if (this.StateString == Char.STATE_TYPE.Debuff && base.bBuffType[MAX_BUFF])
+			if (this.StateString == Char.STATE_TYPE.Debuff && this.bBuffType[MAX_BUFF])
 			{
 				return;
 			}
@@ -553,8 +553,8 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 				// Turns to face the target before the attack begins.
 				if (this.Target)
 				{
-					Vector3 direction = base.Calc_DirectionX(this.Target.transform.position, this.cachingTR.position);
-					base.Set_Direction(direction);
+					Vector3 direction = this.Calc_DirectionX(this.Target.transform.position, this.cachingTR.position);
+					this.Set_Direction(direction);
 				}
 			}
 			break;
@@ -568,7 +568,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 				MonoSingleton<CharManager>.instance.SetExceptionTarget(this.cachingGO);
 				break;
 			case Char.STATE_TYPE_SUB.KnockBack:
-				if (base.bBuffType[MAX_BUFF])
+				if (this.bBuffType[MAX_BUFF])
 				{
 					return;
 				}
@@ -730,7 +730,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		}
 		if (this.GetHP() < 1)
 		{
-			base.SetDamageReactionAbnormalDead();
+			this.SetDamageReactionAbnormalDead();
 			yield break;
 		}
 		// An inactive target is dropped so a new one is searched for.
@@ -755,7 +755,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		}
 		else if (this.Target.StateString != Char.STATE_TYPE.Dead && this.GetHP() > 0)
 		{
-			bool flag = base.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
+			bool flag = this.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
 			if (flag)
 			{
 				this.ChangeCharState(Char.STATE_TYPE.Attack, Char.STATE_TYPE_SUB.None);
@@ -816,7 +816,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			}
 			else
 			{
-				bool flag = base.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
+				bool flag = this.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
 				if (flag)
 				{
 					this.ChangeCharState(Char.STATE_TYPE.Attack, Char.STATE_TYPE_SUB.None);
@@ -825,7 +825,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		}
 		else if (base.IsPlayerTag())
 		{
-			if (this.AI_Mode != default(CharManager.AIMode) || this.isBossMonster || this.bHaveNotTargetMonster)
+			if (this.AI_Mode != eAI_TYPE.ATTACK || this.isBossMonster || this.bHaveNotTargetMonster)
 			{
 				this.ChangeCharState(Char.STATE_TYPE.Wait, Char.STATE_TYPE_SUB.None);
 			}
@@ -882,7 +882,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			}
 			if (this.GetHP() < 1)
 			{
-				base.SetDamageReactionAbnormalDead();
+				this.SetDamageReactionAbnormalDead();
 				break;
 			}
 			if (this.ExceptionCharState())
@@ -893,7 +893,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			{
 				if (this.RenewTarget(true) && this.StateString != Char.STATE_TYPE.Dead && !this.bCollision)
 				{
-					bool flag = base.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
+					bool flag = this.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
 					if (flag)
 					{
 						this.ChangeCharState(Char.STATE_TYPE.Attack, Char.STATE_TYPE_SUB.None);
@@ -904,7 +904,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			else
 			{
 				this.RenewTarget(true);
-				bool flag = base.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
+				bool flag = this.Check_AttackRange_Move(this.Target, this.nRangeMin, this.nRangeMax);
 				if (flag)
 				{
 					this.ChangeCharState(Char.STATE_TYPE.Attack, Char.STATE_TYPE_SUB.None);
@@ -927,7 +927,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			yield return new WaitForEndOfFrame();
 			if (!MonoSingleton<SkillManager>.instance.IsNeedSkillPauseTime(this))
 			{
-				if (!base.bBuffType[8])
+				if (!this.bBuffType[8])
 				{
 					break;
 				}
@@ -947,7 +947,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			yield return new WaitForEndOfFrame();
 			if (!MonoSingleton<SkillManager>.instance.IsNeedSkillPauseTime(this))
 			{
-				if (!base.bBuffType[25])
+				if (!this.bBuffType[25])
 				{
 					break;
 				}
@@ -988,7 +988,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 				{
 					if (this.Ani_IsPlaying(SpriteAniName.E_TYPE.Walk))
 					{
-						if (!base.bBuffType[MAX_BUFF])
+						if (!this.bBuffType[MAX_BUFF])
 						{
 							break;
 						}

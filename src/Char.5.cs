@@ -96,7 +96,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 						{
 							// The damage is passed as a negative amount, with the sign flipped
 							// from fKnockBackDamage.
-							otherChar.SetDamage(-1, Info_Skill.eDAMAGE_STYLE.PHYSIC, (int)(0f - knockBackData.fKnockBackDamage), true, null);
+							otherChar.SetDamage(-1, Info_Skill.eDAMAGE_STYLE.PHYSIC, (int)(0f - knockBackData.fKnockBackDamage), true, null, CharColors.DAMAGE_COLOR.NONE);
 							myTeamList.RemoveAt(i);
 						}
 						i--;
@@ -818,7 +818,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		}
 		else
 		{
-			MonoSingleton<TriggerManager>.instance.SetEvent(this, null, 6, 1);
+			MonoSingleton<TriggerManager>.instance.SetEvent(this, null, 6, 1, 0);
 			if (!bRecvOtherDamageHit && !_spriteChar.Ani_IsPlayingSortOfAttackOrSkill())
 			{
 				ChangeCharState(STATE_TYPE.Idle);

@@ -43,7 +43,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             MonoSingleton<GraveManager>.instance.DeleteGrave(this);
         // 무덤이 없어졌으니 소환사 부활 버튼을 가능하게 한다.
         if (IsPlayerTag() == true
-          && CharObjectType == CHAR_OBJECT_TYPE.SUMMONER)
+          && CharObjectType == CharManager.CHAR_OBJECT_TYPE.SUMMONER)
         {
             MonoSingleton<CharManager>.instance.isSummonerDead = false;
         }
@@ -168,7 +168,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         // Summoners do not change card counts. Other revived characters add back to the player or
         // monster card count by tag.
         if (CharObjectType
-            != CHAR_OBJECT_TYPE.SUMMONER)
+            != CharManager.CHAR_OBJECT_TYPE.SUMMONER)
         {
             //카드 데이터 증가
             if (IsPlayerTag() == true)
@@ -404,7 +404,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             isSuccessUseSkill = MonoSingleton<SkillManager>.instance.Check_ActiveSkill(
                 this,
                 nSlotIndex,
-                tempSkillBase.Base_Info.iPID);
+                tempSkillBase.Base_Info.iPID, false);
 			
 			// A skill that first moves toward its target cancels the whole choice for this frame.
 			if(IsMovelToSkillTarget)
@@ -1021,7 +1021,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             SetRendererSortingOrder( nSortOrder ) ;
         }
 
-		float fMotionTime = _spriteChar.Ani_GetSkillFadeOutEndTime();//마법스킬의 fade out 까지 시간
+		float fMotionTime = _spriteChar.Ani_GetSkillFadeOutEndTime(true);//마법스킬의 fade out 까지 시간
 		// The pause length is the skill's fade-out end time. Battle cry uses its clip length plus
 		// delay for the release time instead.
 		MonoSingleton<SkillManager>.instance.SetPauseSkillTime(fMotionTime);

@@ -59,7 +59,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		this.SetDamageReaction(false, true, false);
 	}
 
-	public void HP_Decrease(int iHP, bool bCritical, bool bAddDamage = false, bool bDelDamage = false, int delDamage = 0)
+	public void HP_Decrease(int iHP, bool bCritical = false, bool bAddDamage = false, bool bDelDamage = false, int delDamage = 0)
 	{
 		// When buff flag 7 is set, all damage is ignored, including HUD and death handling.
 		if (this.bBuffType[7])
@@ -270,7 +270,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		{
 			return false;
 		}
-		if (this.Info.JobClassType != targetType.JobClassType && targetType.JobClassType != Info_Char.E_JOB_CLASS.None)
+		if (this.Info.JobClassType != targetType.JobClassType && targetType.JobClassType != Info_Char.E_JOB_CLASS.NONE)
 		{
 			return false;
 		}
@@ -278,11 +278,11 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		// either one twice undoes the change.
 		if (this.IsPlayerTag())
 		{
-			base.tag = this.c_tagMonster;
+			base.tag = c_tagMonster;
 		}
 		else if (this.IsMonsterTag())
 		{
-			base.tag = this.c_tagPlayer;
+			base.tag = c_tagPlayer;
 		}
 		if (this.Target != null)
 		{
@@ -295,11 +295,11 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 	{
 		if (this.IsPlayerTag())
 		{
-			base.tag = this.c_tagMonster;
+			base.tag = c_tagMonster;
 		}
 		else if (this.IsMonsterTag())
 		{
-			base.tag = this.c_tagPlayer;
+			base.tag = c_tagPlayer;
 		}
 		this.Target = null;
 	}
@@ -423,7 +423,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			return true;
 		}
 		// The fear flag is kept at index MAX_BUFF and is counted only when bFearCheck is set.
-		return (!bFearCheck ? false : this.bBuffType[this.MAX_BUFF]);
+		return (!bFearCheck ? false : this.bBuffType[MAX_BUFF]);
 	}
 
 	public void Set_Damage_KnockBackDistance(int iSkillIndex)
@@ -569,7 +569,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		{
 			// A dash skill is refused unless the character is moving or idle and has a target.
 			// These early returns happen after the slot and motion flag are already set.
-			if (this.StateString != Char.STATE_TYPE.Move && this.StateString != Char.STATE_TYPE.None)
+			if (this.StateString != Char.STATE_TYPE.Move && this.StateString != Char.STATE_TYPE.Idle)
 			{
 				return false;
 			}

@@ -31,7 +31,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         {
             // A positive value is a heal and goes straight to the HP change. Defence, crits and
             // hit checks only ever apply to negative values.
-            Change_StatusValue((int)Info_Char_Status.E_STATUS.HP, value, false);
+            Change_StatusValue((int)Info_Stat.ECHAR_STAT_TYPE.HP, value, false);
             return value;
         }
         #endregion
@@ -66,7 +66,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         {
             // A stealthed attacker cannot land a hit. This returns before any damage maths, so no
             // life drain or trigger follows.
-            if (attackChar.bBuffType[(int)CharBuffStatus.E_BUFF.STEALTH] )
+            if (attackChar.bBuffType[(int)Info_Skill.eSTATE_TYPE.HIDE_CHARACTER] )
             {
                 SetMissText("Stat17");
                 return 0;
@@ -183,11 +183,11 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                     // Penetration is applied after clamping and uses the attacker's SURPASS stat.
                     // Any damage type that is not PHYSIC, including FIXED, goes through the
                     // magical branch.
-                    iDefenceValue = UtilStatus.PhysicalPenetration(iDefenceValue, attackChar.Get_Status_Value((int)Info_Char_Status.E_STATUS.SURPASS_DEF));
+                    iDefenceValue = UtilStatus.PhysicalPenetration(iDefenceValue, attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.DEF_PEN));
                 }
                 else
                 {
-                    iDefenceValue = UtilStatus.MagicalPenetration(iDefenceValue, attackChar.Get_Status_Value((int)Info_Char_Status.E_STATUS.SURPASS_MDEF));
+                    iDefenceValue = UtilStatus.MagicalPenetration(iDefenceValue, attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.MAGIC_DEF_PEN));
                 }
 
                 #region Error Patch
@@ -210,7 +210,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             #endregion //Error Patch
 
             #region "흡혈계산"
-            float LifeDrain_Percent = this.Info.nStatus[(int)Info_Char_Status.E_STATUS.LIFE_DRAIN];
+            float LifeDrain_Percent = this.Info.nStatus[(int)Info_Stat.ECHAR_STAT_TYPE.LIFE_DRAIN];
             // Life drain is based on the raw incoming magnitude before defence, using this unit's
             // LIFE_DRAIN status. It is paid to the attacker only after the hit roll succeeds
             // further down.
@@ -388,7 +388,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         // already shown.
         if ((UnityEngine.Object)attackChar != null && value < 0)
         {
-            float AttakerAccuracyRate = Get_Status_Value((int)Info_Char_Status.E_STATUS.ACCURACYLATE);
+            float AttakerAccuracyRate = Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.HIT_RATE);
 
             if (this.Info.sBuff_Avoid_Increase.bFlag)
             {
@@ -404,7 +404,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             }
 
 
-            float TargetAvoidRate = attackChar.Get_Status_Value((int)Info_Char_Status.E_STATUS.AVOID_RATE);
+            float TargetAvoidRate = attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE);
             int HitRate = UtilStatus.AccuracyRate(AttakerAccuracyRate, TargetAvoidRate);
 
             int Dice = SR_Global.Rand(0, 100);
@@ -457,16 +457,16 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             // The counter-element amount is passed along with the main hit so HP_Decrease can
             // account for it. It is also applied below as its own change when there is no plain
             // element damage.
-            Change_StatusValue((int)Info_Char_Status.E_STATUS.HP, iFinalCalcValue, bIsCritical, false, false, iCounterElementDamage);
+            Change_StatusValue((int)Info_Stat.ECHAR_STAT_TYPE.HP, iFinalCalcValue, bIsCritical, false, false, iCounterElementDamage);
 
             //! 속성 대미지
             if (iElementDamage < 0)
             {
-                Change_StatusValue((int)Info_Char_Status.E_STATUS.HP, iElementDamage, bIsCritical, true);
+                Change_StatusValue((int)Info_Stat.ECHAR_STAT_TYPE.HP, iElementDamage, bIsCritical, true);
             }
             else if (iCounterElementDamage < 0)
             {
-                Change_StatusValue((int)Info_Char_Status.E_STATUS.HP, iCounterElementDamage, bIsCritical, false, true);
+                Change_StatusValue((int)Info_Stat.ECHAR_STAT_TYPE.HP, iCounterElementDamage, bIsCritical, false, true);
             }
 
             if ((iFinalCalcValue < 0) && ((UnityEngine.Object)attackChar != null))
@@ -595,9 +595,9 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                 bool bIsSpecificStatus = false;
                 if (isSummonerSpawning
                     || bSkillUseMotion
-                    || bBuffType[(int)CharBuffStatus.E_BUFF.MAX_HP_MOTION_CONTROL]
-                    || bBuffType[(int)CharBuffStatus.E_BUFF.STUN]
-                    || bBuffType[(int)CharBuffStatus.E_BUFF.SKILL_CASTING])
+                    || bBuffType[(int)Info_Skill.eSTATE_TYPE.HOLD_PERSON]
+                    || bBuffType[(int)Info_Skill.eSTATE_TYPE.STUN]
+                    || bBuffType[(int)Info_Skill.eSTATE_TYPE.HOLD_PERSON2])
                 {
                     bIsSpecificStatus = true;
                 }
@@ -695,7 +695,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 
         switch (iBuff_SomeBuffState)
         {
-            case (int)Buff_SpecificEvent_Table.E_BUFF_SOME_BUFF_STATE.DEAD_STATE_ACTION:
+            case 1: // DEAD_STATE_ACTION (iSomeBuffState 1)
                 // This registers a callback on the caster's death. Dead_CharacterObject calls it
                 // once and then clears it.
                 castMyBuffChar.deleChar_DeadTime = deleCharDeadTimeProcess;
@@ -716,7 +716,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
     public void Change_StatusValue(int iStatus, float fValue, bool bCritical, bool bAddDamage = false, bool bDelDamage = false, int delDamage = 0)
     {
         #region "HP수치 변화"
-        if (iStatus == (int)Info_Char_Status.E_STATUS.HP)
+        if (iStatus == (int)Info_Stat.ECHAR_STAT_TYPE.HP)
         {
             int iValue = System.Convert.ToInt32(fValue);
 
@@ -728,7 +728,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                 HP_Decrease(iValue, bCritical, bAddDamage, bDelDamage, delDamage);
 
                 #region "힐체크 트리거"                
-                MonoSingleton<TriggerManager>.instance.SetEvent(this, null, 4, 0, (int)TriggerManager.TRIGGER_CONDITION.EXCEED);
+                MonoSingleton<TriggerManager>.instance.SetEvent(this, null, 4, 0, (int)Info_Trigger.eTriggerSubConditionStatChange_Sub.DECREASE);
                 #endregion
             }
             else if (iValue > 0)
@@ -746,7 +746,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                 HP_Recovery(iValue, 0);
 
                 #region "힐체크 트리거"
-                MonoSingleton<TriggerManager>.instance.SetEvent(this, null, 4, 0, (int)TriggerManager.TRIGGER_CONDITION.MORE);
+                MonoSingleton<TriggerManager>.instance.SetEvent(this, null, 4, 0, (int)Info_Trigger.eTriggerSubConditionStatChange_Sub.INCREASE);
                 #endregion
             }
 
@@ -777,7 +777,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 
     public void Change_MaxHP(int iValue)
     {
-        int nBuffIndex = (int)CharBuffStatus.E_BUFF.FC_STOP;
+        int nBuffIndex = (int)Info_Stat.ECHAR_STAT_TYPE.HP;
         // Both branches do the same thing. In each, HP is cut down to fit a lowered MaxHP.
         if (nBuffStatus[nBuffIndex] > 0.0f)
         {
@@ -1099,12 +1099,12 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			
 
             SetHP(0);   //! 0.0f를 0으로 변경
-            MonoSingleton<CharManager>.instance.OnCharFadeOutAndDead(this, base.Info.PID, playerOriginalTag, false);
+            MonoSingleton<CharManager>.instance.OnCharFadeOutAndDead(this, this.Info.PID, playerOriginalTag, false);
             if (monsterOriginalTag)
             {
                 if (this.iCard_SpawnSlotIndex >= 0)
                 {
-                    MonoSingleton<StageManager>.instance.Summon_Card_Dead(this.iSummoner_ListIndex, base.Info.PID, this.iCard_SpawnSlotIndex);
+                    MonoSingleton<StageManager>.instance.Summon_Card_Dead(this.iSummoner_ListIndex, this.Info.PID, this.iCard_SpawnSlotIndex);
                 }
                 MonoSingleton<StageManager>.instance.DeadCheck();
             }

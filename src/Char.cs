@@ -17,8 +17,8 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 	/// </summary>
 	protected const int iKill_EnergyRecovery = 300;
 
-	public CharManager.CHAR_ENEMY_TYPE	CharEnemyType		= CharManager.CHAR_ENEMY_TYPE.ENEMY;
-	public CharManager.CHAR_OBJECT_TYPE CharObjectType		= CharManager.CHAR_OBJECT_TYPE.FRIEND;
+	public CharManager.CHAR_ENEMY_TYPE	CharEnemyType		= CharManager.CHAR_ENEMY_TYPE.MONSTER;
+	public CharManager.CHAR_OBJECT_TYPE CharObjectType		= CharManager.CHAR_OBJECT_TYPE.CARD;
 	public int							PartyIndex			= 0;
 	public Char							target				= null;											//Char target
 	public Char							charCreator			= null;
@@ -74,7 +74,7 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 	public CharInfo						Info;
 	public Info_Char.Master_Char		BuffInfo;
 	public Info_Skill.eSTATE_TYPE		StateInfo;
-	public Info_Char.E_LOAD_TYPE		LoadType				= Info_Char.E_LOAD_TYPE.SOLO;
+	public Info_Char.E_LOAD_TYPE		LoadType				= Info_Char.E_LOAD_TYPE.PLAYER;
 
 	public bool							bUsingSkill 			= false;		//Unused - asyc skill using check
 
@@ -152,6 +152,9 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 		public float						fIntervalTime;
 		public float						fCheckTime;
 		public float						fRepeatTime;
+		// 회복,재생 반복처리 (heal and energy ticks, Char.6): amount and delay of one tick.
+		public int							iValue;
+		public float						fDelayTime;
 
 		public void Set( int skillId, int buffIndex, int recoveryValue, Char charTaker, int listIndex, float interval, float checktime, float repeattime )
 		{
@@ -459,7 +462,7 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 
 			// AttackRelease is raised for every non-active/passive attack, including the base
 			// attack fallback.
-			MonoSingleton<TriggerManager>.instance.SetEvent( this , null , STATE_EVENT_TYPE.s_AttackRelease , 0 , 0 );
+			MonoSingleton<TriggerManager>.instance.SetEvent( this , null , (int)Info_Trigger.eTriggerMainCondition.USE_SKILL , 0 , 0 );
 		}
 	}
 
@@ -530,7 +533,7 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 			if ( bBattleCryEventDelayFlag == true )
 			{
 				bBattleCryEventDelayFlag = false;
-				MonoSingleton<TriggerManager>.instance.SetEvent( this , null , STATE_EVENT_TYPE.s_BattleCryRelease , 0 , 0 );
+				MonoSingleton<TriggerManager>.instance.SetEvent( this , null , (int)Info_Trigger.eTriggerMainCondition.USE_BATTLECRY_USE_END , 0 , 0 );
 			}
 
 			ChangeCharState( STATE_TYPE.Idle , STATE_TYPE_SUB.None );
@@ -691,7 +694,7 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 		{
 			Char summoner = null;
 
-			if( charLoadType == Info_Char.E_LOAD_TYPE.SOLO )
+			if( charLoadType == Info_Char.E_LOAD_TYPE.PLAYER )
 			{
 				summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 			}
@@ -1183,7 +1186,7 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 
 			if( bAttackAni == true )
 			{
-				MonoSingleton<TriggerManager>.instance.SetEvent( this , this , STATE_EVENT_TYPE.s_AttackStart , 0 , 0 );
+				MonoSingleton<TriggerManager>.instance.SetEvent( this , this , (int)Info_Trigger.eTriggerMainCondition.ATTACK_START , 0 , 0 );
 			}
 
 			if ( StateString == STATE_TYPE.Attack )

@@ -1892,7 +1892,7 @@ public class CharManager : MonoSingleton<CharManager>
                         Add_TriggerInfo(waitSpawnObject.spawnChar);
                         MonoSingleton<TriggerManager>.instance.SetEvent(waitSpawnObject.spawnChar
                                                                         , null
-                                                                        , (int)Info_Trigger.eTRIGGERKIND.SPAWN
+                                                                        , (int)Info_Trigger.eTriggerMainCondition.CHAR_EVENT
                                                                         , 0
                                                                         , -1
                                                                         );
@@ -2056,7 +2056,7 @@ public class CharManager : MonoSingleton<CharManager>
             Apply_StageBuff(charInfo);
 
         if(bRevival == true)
-            triggerMgr.SetEvent(charInfo, null, (int)Info_Trigger.eTRIGGERKIND.REVIVED, 0, 0);
+            triggerMgr.SetEvent(charInfo, null, (int)Info_Trigger.eTriggerMainCondition.REVIVAL, 0, 0);
     }
 
     public void Check_TriggerSkill(Char charInfo, int iSkillIndex, ref List<int> lstTriggerIndex)
@@ -2234,11 +2234,11 @@ public class CharManager : MonoSingleton<CharManager>
             charInfo.BaseEffect_SetActive(CharEffectLinker.E_BASE_EFFECT.Spawn);
 
             if (baseInfo.iSummon_Card_Attack > 0)
-                charInfo.Info.nStatus[(int)Info_Char.E_STATUS.ATTACK] = baseInfo.iSummon_Card_Attack;
+                charInfo.Info.nStatus[(int)Info_Stat.ECHAR_STAT_TYPE.ATK] = baseInfo.iSummon_Card_Attack;
 
             if (baseInfo.iSummon_Card_HP > 0)
             {
-                charInfo.Info.nStatus[(int)Info_Char.E_STATUS.HP] = baseInfo.iSummon_Card_HP;
+                charInfo.Info.nStatus[(int)Info_Stat.ECHAR_STAT_TYPE.HP] = baseInfo.iSummon_Card_HP;
                 charInfo.MaxHP = baseInfo.iSummon_Card_HP;
             }
 
@@ -2247,7 +2247,7 @@ public class CharManager : MonoSingleton<CharManager>
                 Char origin_char = parent;
                 // A percentage of the creator's max HP overrides a flat summon HP set above. HP
                 // keeps the fraction while MaxHP is truncated, so 333 × 0.5 gives 166.5 and 166.
-                charInfo.Info.nStatus[(int)Info_Char.E_STATUS.HP] = (float)origin_char.MaxHP * baseInfo.fSummon_Card_CreatorHP_Persent;
+                charInfo.Info.nStatus[(int)Info_Stat.ECHAR_STAT_TYPE.HP] = (float)origin_char.MaxHP * baseInfo.fSummon_Card_CreatorHP_Persent;
                 charInfo.MaxHP = (int)((float)origin_char.MaxHP * baseInfo.fSummon_Card_CreatorHP_Persent);
             }
 
@@ -3490,7 +3490,7 @@ public class CharManager : MonoSingleton<CharManager>
 
         // Zero stored HP marks a match opponent as already defeated, and such a unit is skipped at
         // spawn.
-        if (nCharstate.iHP == DEF_CHAR_SETTING.ZERO)
+        if (nCharstate.iHP == 0)
         {
             return true;
         }
@@ -3567,10 +3567,10 @@ public class CharManager : MonoSingleton<CharManager>
 
     private void GetCharState(Char ch , out int iHP, out int iEnergy)
     {
-        int hp = (int)ch.Info.nStatus[(int)Info_Char.E_STATUS.HP];
+        int hp = (int)ch.Info.nStatus[(int)Info_Stat.ECHAR_STAT_TYPE.HP];
         // Negative HP is clamped to 0 before it is recorded for the server.
         iHP = hp <= 0 ? 0 : hp;
-        iEnergy = (int)ch.Info.nStatus[(int)Info_Char.E_STATUS.ENERGY];
+        iEnergy = (int)ch.Info.nStatus[(int)Info_Stat.ECHAR_STAT_TYPE.MP];
     }
 
     #endregion
@@ -3644,12 +3644,12 @@ public class CharManager : MonoSingleton<CharManager>
 
     public void Init_RoundStartPos_Player()
     {
-        MonoSingleton<Info_Manager>.instance.Map.Get_RoundStartInfo((int)EPLAYER_TYPE.PLAYER , ref listPlayerRoundStartPos);
+        MonoSingleton<Info_Manager>.instance.Map.Get_RoundStartInfo((int)Info_Char.E_LOAD_TYPE.PLAYER , ref listPlayerRoundStartPos);
     }
 
     public void Init_RoundStartPos_Monster()
     {
-        MonoSingleton<Info_Manager>.instance.Map.Get_RoundStartInfo((int)EPLAYER_TYPE.MONSTER, ref listMonsterRoundStartPos);
+        MonoSingleton<Info_Manager>.instance.Map.Get_RoundStartInfo((int)Info_Char.E_LOAD_TYPE.MONSTER, ref listMonsterRoundStartPos);
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Runtime.InteropServices;
 
-using ClientCommon;
 
 
 

@@ -163,7 +163,7 @@ public class Char_Object_Account : Char_Object
             if (fUseSkillTime <= 0f)
             {
                 // 스킬 이펙트가 생성되기 직전마다 트리거를 날림...
-                MonoSingleton<TriggerManager>.instance.SetEvent( CreatorChar, CreatorChar, (int)Info_Event.eTrigger.OnObjectSkill, 0, 0, new object[0]);
+                MonoSingleton<TriggerManager>.instance.SetEvent( CreatorChar, CreatorChar, (int)Info_Trigger.eTriggerMainCondition.USE_SKILL, 0, 0, new object[0]);
 
                 // The skill itself is created 0.05 s after the trigger fires.
                 StartCoroutine(UseSkill_Coroutine());

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using SRDebug;
 
 /// <summary>
 /// www 같은 애들이 IEnumerator로 처리 하기 때문에 따로 생성되게 만들어줌,

@@ -1,4 +1,4 @@
-using Info_Dialog;
+using static Info_Dialog;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

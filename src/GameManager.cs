@@ -1,4 +1,3 @@
-using SRDebugUtil;
 using BrivaFen;
 using System;
 using System.Collections;
@@ -441,7 +440,7 @@ public class GameManager : MonoSingleton<GameManager> {
 		MonoSingleton<UI_PopupManager>.instance.GameQuit_Popup.Open(bToggle);
     }
 
-	public static void AppQuit(bool bLogout)
+	public static void AppQuit(bool bLogout = false)
 	{
         // The quit request is sent before either logout or quit, because both paths afterwards
         // tear down the session.

@@ -55,7 +55,7 @@ public class InGameNaviSystem : NavigationSystem {
 			// Once the game has ended no TURN_END event will fire, so that step opens its dialog
 			// at once instead of waiting.
 			if(StageManager.instance.isGameEnd 
-				&& currentInGameStepData[iIndex]._condition_Type == Info_NavigationData.ECONDITION_IN_GAME_TYPE.TURN_END)
+				&& currentInGameStepData[iIndex]._condition_Type == Info_NavigationData.ECONDITION_INGAME_TYPE.TURN_END)
 			{
 				MLTag mTag = GetObjectTag(currentInGameStepData[iIndex], null);
 				OpenDialog(currentInGameStepData[iIndex], mTag);

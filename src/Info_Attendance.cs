@@ -134,7 +134,7 @@ public class Info_Attendance : InfoType
 						{
 							// A day that has not come yet shows as got only when the attendance
 							// alarm is off.
-							info.bIsGet = !UI_Alarm.GetAlarm((int)ALARMTYPE.EVENT_ATTENDANCE);
+							info.bIsGet = !UI_Alarm.GetAlarm((int)UI_Alarm.EALARM_TPYE.EALARM_ATTENDANCE);
 						}else
 						{
 							info.bIsGet = false;

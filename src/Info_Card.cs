@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Holds the owned cards, the temporary tutorial cards, and the opponent's deck for arena and siege
@@ -664,7 +663,7 @@ public class Info_Card : InfoType
     {
         // 카드 리스트 업데이트
         PlayerMyCharInfo pUnitInfo = GetMyCardByPID(rpy.iCard_PID);
-        pUnitInfo.Recv_Rpy_Card_Enhance(ref rpy);
+        pUnitInfo.Recv_Rpy_Card_Enhance(ref rpy, false);
 
         // 로비 유니트 캐릭이 업데이트 됨
         UI_Unit_CardInfo cardInfo = UI_Unit_CardInfo.GetUnitScript();
@@ -691,7 +690,7 @@ public class Info_Card : InfoType
         }
         else
         {
-            pUnitInfo.Recv_Rpy_Card_Evolution(rpy.byEvolution);
+            pUnitInfo.Recv_Rpy_Card_Evolution(rpy.byEvolution, false);
 
             // 카드 정보 열려 있으면 진화 연출 플레이
             UI_Unit_CardInfo.GetUnitScript().Recv_Rpy_Card_Evolution(pUnitInfo);

@@ -243,7 +243,7 @@ public class Info_Deck : InfoType
                 }
             default:
                 {
-                    return (byte)Info_Card.EDECK_TYPE.SERVER;
+                    return (byte)Info_Card.EDECK_TYPE.NONE;
                 }
         }
     }

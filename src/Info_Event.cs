@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 using BrivaFen;
 using System;
 

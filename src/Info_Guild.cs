@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using BrivaFen;
-using SR;
 
 public class Info_Guild : InfoType
 {

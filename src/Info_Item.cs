@@ -22,7 +22,9 @@ public class Info_Item : InfoType
         STAMINA,            //  스테미너 (유저 스테미너, 탐험 스테미너)
         SPELLITEM,          //  주문 강화 아이템 (결정, 영혼석, 마나석, 마나의 일부)
         USR_FRAME,          //  유저 프레임
-        END                 // item_type 중 끝번호
+        END,                // item_type 중 끝번호
+
+        CONSUMPTION = CONSUMABLE, EQUIPMENT = ARTEFACT, EXP = USER_EXP, SUMMON = SUMMON_STONE,   // names callers use
     };
     public enum ERARITY_TYPE : byte
     {
@@ -71,7 +73,9 @@ public class Info_Item : InfoType
     public enum EITEMSUB_PIECE_TYPE : byte
     {
         EQUIP_PIECE = 0,
-        RECIPE_PIECE
+        RECIPE_PIECE,
+
+        NONE = EQUIP_PIECE, INGRED = EQUIP_PIECE, RECIPE = RECIPE_PIECE,   // names callers use
     }
 
     public enum EITEMSUB_STAMINA_TYPE : byte

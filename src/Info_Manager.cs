@@ -870,15 +870,15 @@ public class Info_Manager : MonoSingleton< Info_Manager >
 		// other values do nothing.
 		switch( rpy.sMyGuild.sGuild.byJoinType )
 		{
-		case ( byte )DEFGuildJoinType.ief:
+		case ( byte )EGUILD_JOIN_TYPE.EGUILD_JOIN_TYPE_ALL:
 			netMgr.Send_Req_Guild_My_Guild_Info();
 			break;
 
-		case ( byte )DEFGuildJoinType.yet:
+		case ( byte )EGUILD_JOIN_TYPE.EGUILD_JOIN_TYPE_CONFIRM:
 			MonoSingleton< UI_PopupManager >.instance.MSGBOX.OpenSimpleBoxMsg( UI_MsgBoxManager.EBOX_TYPE.BOX, "Guild8", null );
 			break;
 		
-		case ( byte )DEFGuildJoinType.full:
+		case ( byte )EGUILD_JOIN_TYPE.EGUILD_JOIN_TYPE_REFUSE:
 			MonoSingleton< UI_PopupManager >.instance.MSGBOX.OpenSimpleBoxMsg( UI_MsgBoxManager.EBOX_TYPE.BOX, "Guild14", null );
 			break;
 		}

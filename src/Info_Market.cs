@@ -451,7 +451,7 @@ public class Info_Market : InfoType
         {
             // Only ALREADY_BUY is handled: the slot is marked as bought so the screen stops
             // offering it. Any other result code is ignored here.
-            case (int)RESULT.ALREADY_BUY:
+            case (int)EMARKET_RESULT.ALREADY_BUY:
                 {
                     // The lookup uses the market kind last requested, while the write-back below
                     // uses the kind from the reply; the two must match for the right slot to be

@@ -156,6 +156,18 @@ public class Info_Mission : InfoType
         public byte byState;
     }
 
+    /// <summary> byState of a user mission; NONE is a reward not received yet. </summary>
+    public enum EMISSION_STATE : byte
+    {
+        NONE = 0,
+    }
+
+    /// <summary> Mission whose move button opens the chest shop (it has no case in OnMovePanel). </summary>
+    public enum eMissionPID
+    {
+        SHOP = 8,
+    }
+
     public enum EMISSION_CHAPTER_MODE
     {
         NORMAL = 3,

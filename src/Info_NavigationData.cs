@@ -45,10 +45,12 @@ public class Info_NavigationData : InfoType
         AT_RESULT,
         START_GAME,
         END_GAME,
+        TURN_END,
     }
     public enum ECONDITION_LOBBY_TYPE : byte
     {
         NONE = 0,
+        NOTHING = NONE,
         ITEM_EQUIP_ABLE,
         ITEM_ENHANCE_ABLE,
         CHAR_ENHANCE_ABLE,
@@ -146,7 +148,7 @@ public class Info_NavigationData : InfoType
         private ELOBBY_DIRECT_TYPE Direct_Type = ELOBBY_DIRECT_TYPE.NONE;
         public ELOBBY_DIRECT_TYPE _Direct { get { return Direct_Type; } }
 
-        private PanelManager.EPANEL Location_Type = PanelManager.EPANEL.Begin;
+        private PanelManager.EPANEL Location_Type = PanelManager.EPANEL.BACKGROUND;
         public PanelManager.EPANEL _Location { get { return Location_Type; } }
 
         private ECONDITION_LOBBY_TYPE Condition_Type = ECONDITION_LOBBY_TYPE.NONE;

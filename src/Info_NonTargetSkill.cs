@@ -1,5 +1,4 @@
 using UnityEngine;
-using SRDebugUtil;
 using System.Collections.Generic;
 
 /// <summary>

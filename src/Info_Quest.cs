@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using TABLE;
 using BrivaFen;
-using DataTable;
 
 public class Info_Quest : InfoType
 {

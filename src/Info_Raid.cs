@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using DataTable;
 using BrivaFen;
 using UnityEngine;
-using TABLE;
 using System;
 
 

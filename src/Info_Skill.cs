@@ -144,11 +144,15 @@ public class Info_Skill : InfoType
         SKILL_RANDOM_DAMAGE = 49,
         SKILL_EXTINCTION = 50,
         SKILL_NO_RESURRECTION = 51,
+
+        // First type Char treats as an active or passive skill (every type but SKILL_NONE).
+        BLINK = SKILL_DAMAGE,
     }
 
     public enum eSKILL_RANGE_TYPE
     {
         AREA = 0,
+        NONE = AREA,
         RANGE = 1,
         HOMING_RANGE = 2,
         CHAIN = 3,
@@ -181,6 +185,12 @@ public class Info_Skill : InfoType
         NONE = 0,
         SCOPE = 1,
         CHAR = 2,
+    }
+
+    /// <summary> Skill number passed for a buff applied outside any skill (no skill has PID 0). </summary>
+    public enum eSpecialCode
+    {
+        TEST = 0,
     }
 
     public enum eSTATE_TYPE
@@ -218,6 +228,18 @@ public class Info_Skill : InfoType
         CRAZY = 30,
         ATTACK_SLOW = 31,
         STATE_END = 32,
+
+        // Names the buff code (Char.3) uses for the states above.
+        TAUNT = AGGRO,
+        FREEZING = FREEZE_BEFORE,
+        LIGHTSHELL = LIGHT_SHELL,
+        PAPER_BURN = HIDE_CHARACTER,
+        SHEEP_TRANSFORM = VARIATION,
+        SUICIDE = DEATH,
+        AUTO_ATTACK_LOCK = STOP,
+        DEBUFF_RELEASE = SPELLMAGIC_DISPELLED,
+        DEFANCE_DAMAGE = ATTACK_ABSORB,
+        MAX_COUNT = STATE_END,
     }
 
     public enum eSUMMON_OPTION
@@ -2180,7 +2202,7 @@ public class Master_Skill
     }
     private EffectManager.ORDERTYPE getEffectOrder(Master_SkillEffect efxMaster)
     {
-        return (efxMaster == null) ? EffectManager.ORDERTYPE.BACK : efxMaster.eEffectOrder;
+        return (efxMaster == null) ? EffectManager.ORDERTYPE.LOW_CENTER : efxMaster.eEffectOrder;
     }
     public Vector3ex getEffectPos(Master_SkillEffect efxMaster)
     {

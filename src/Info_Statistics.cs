@@ -28,7 +28,7 @@ public class Info_Statistics : InfoType
         Util.DicDeleteAll(ref dicStatistics);
     }
     // -------------------------------------------------------------- //
-    public void AddCounting(EINGAME_STATISTICS_TYPE _type, int _ivalue)
+    public void AddCounting(EINGAME_STATISTICS_TYPE _type, int _ivalue = 1)
     {
         // Actions are only recorded while a quest with a positive PID is active and one of its
         // missions asks for this type. Otherwise they are dropped.

@@ -157,10 +157,10 @@ public class Info_String : InfoType
             dicForbiddenChatWord = new Dictionary<int, List<string>>();
             dicForbiddenCharWord = new Dictionary<int, List<string>>();
 
-            fileName = Info_ForbiddenWord.GetFileName(isChat: true);
+            fileName = Info_ForbiddenWord.GetFileName(bChat: true);
             dicForbiddenChatWord = LoadDicFile<int, List<string>>(fileName);
 
-            fileName = Info_ForbiddenWord.GetFileName(isChat: false);
+            fileName = Info_ForbiddenWord.GetFileName(bChat: false);
             dicForbiddenCharWord = LoadDicFile<int, List<string>>(fileName);
 
             _lstForbiddenUnitCodeBlock = LoadFile<List<ForbiddenUnitCodeBlock>>(c_ForbiddenUnitCodeBlockTableName);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using BrivaFen;
-using SRDebugUtil;
 
 /// <summary>
 /// Holds monster summon decks keyed by table index, loaded from one resource file.

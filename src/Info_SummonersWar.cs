@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using SRDebugUtil;
 using BrivaFen;
 
 public class Info_SummonersWar : InfoType

@@ -1,4 +1,3 @@
-using SRDebugUtil;
 
 public class Info_Test : InfoType
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 using BrivaFen;
 using ML;
 
@@ -504,21 +505,21 @@ public class Info_User : InfoType
 
     public void AddNoneItemData(int itemPID, int iDeltaQty)
     {
-        AddNoneItemData((BrivaFen.Def.ENONE_ITEM_PID)itemPID, iDeltaQty);
+        AddNoneItemData((Def.ENONE_ITEM_PID)itemPID, iDeltaQty);
     }
 
-    public void AddNoneItemData(BrivaFen.Def.ENONE_ITEM_PID itemPID, int iDeltaQty)
+    public void AddNoneItemData(Def.ENONE_ITEM_PID itemPID, int iDeltaQty)
     {
         switch (itemPID)
         {
-            case BrivaFen.Def.ENONE_ITEM_PID.DIA: AddDia(iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.GOLD: AddGold(iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.ARENA_COIN: SetArenaCoin(sUser.Arena_Coin + iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.WAR_COIN: SetSummonersWarCoin(sUser.SummonersWar_Money + iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.GUILD_COIN: SetGuildCoin(MonoSingleton<Info_Manager>.instance.Guild.GetMyGuildCoin() + iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.USER_EXP: SetUserExp(sUser.Exp + iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.STAMINA: SetStamina(sUser.Stamina + iDeltaQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.CLEAR_TICKET: sClearTicket.AddClearTicket(iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.DIA: AddDia(iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.GOLD: AddGold(iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.ARENA_COIN: SetArenaCoin(sUser.Arena_Coin + iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.WAR_COIN: SetSummonersWarCoin(sUser.SummonersWar_Money + iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.GUILD_COIN: SetGuildCoin(MonoSingleton<Info_Manager>.instance.Guild.GetMyGuildCoin() + iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.USER_EXP: SetUserExp(sUser.Exp + iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.STAMINA: SetStamina(sUser.Stamina + iDeltaQty); break;
+            case Def.ENONE_ITEM_PID.CLEAR_TICKET: sClearTicket.AddClearTicket(iDeltaQty); break;
             case Def.ENONE_ITEM_PID.MAX:
             default: break;
         }
@@ -526,21 +527,21 @@ public class Info_User : InfoType
 
     public void SetNoneItemData(int itemPID, int iQty)
     {
-        SetNoneItemData((BrivaFen.Def.ENONE_ITEM_PID)itemPID, iQty);
+        SetNoneItemData((Def.ENONE_ITEM_PID)itemPID, iQty);
     }
 
-    public void SetNoneItemData(BrivaFen.Def.ENONE_ITEM_PID itemPID, int iQty)
+    public void SetNoneItemData(Def.ENONE_ITEM_PID itemPID, int iQty)
     {
         switch (itemPID)
         {
-            case BrivaFen.Def.ENONE_ITEM_PID.DIA: SetDia(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.GOLD: SetGold(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.ARENA_COIN: SetArenaCoin(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.WAR_COIN: SetSummonersWarCoin(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.GUILD_COIN: SetGuildCoin(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.USER_EXP: SetUserExp(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.STAMINA: SetStamina(iQty); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.CLEAR_TICKET:
+            case Def.ENONE_ITEM_PID.DIA: SetDia(iQty); break;
+            case Def.ENONE_ITEM_PID.GOLD: SetGold(iQty); break;
+            case Def.ENONE_ITEM_PID.ARENA_COIN: SetArenaCoin(iQty); break;
+            case Def.ENONE_ITEM_PID.WAR_COIN: SetSummonersWarCoin(iQty); break;
+            case Def.ENONE_ITEM_PID.GUILD_COIN: SetGuildCoin(iQty); break;
+            case Def.ENONE_ITEM_PID.USER_EXP: SetUserExp(iQty); break;
+            case Def.ENONE_ITEM_PID.STAMINA: SetStamina(iQty); break;
+            case Def.ENONE_ITEM_PID.CLEAR_TICKET:
                 {
                     long refillTime = sClearTicket.m_lRefillTime;
                     if (iQty >= 10)
@@ -549,29 +550,29 @@ public class Info_User : InfoType
                     sClearTicket.SetClearTicket(iQty, refillTime);
                     break;
                 }
-            case BrivaFen.Def.ENONE_ITEM_PID.MAX:
+            case Def.ENONE_ITEM_PID.MAX:
             default: break;
         }
     }
 
     public long GetNoneItemData(int itemPID)
     {
-        return GetNoneItemData((BrivaFen.Def.ENONE_ITEM_PID)itemPID);
+        return GetNoneItemData((Def.ENONE_ITEM_PID)itemPID);
     }
 
-    public long GetNoneItemData(BrivaFen.Def.ENONE_ITEM_PID itemPID)
+    public long GetNoneItemData(Def.ENONE_ITEM_PID itemPID)
     {
         long lValue = 0;
         switch (itemPID)
         {
-            case BrivaFen.Def.ENONE_ITEM_PID.DIA: lValue = sUser.Dia; break;
-            case BrivaFen.Def.ENONE_ITEM_PID.GOLD: lValue = sUser.Gold; break;
-            case BrivaFen.Def.ENONE_ITEM_PID.ARENA_COIN: lValue = sUser.Arena_Coin; break;
-            case BrivaFen.Def.ENONE_ITEM_PID.WAR_COIN: lValue = sUser.SummonersWar_Money; break;
-            case BrivaFen.Def.ENONE_ITEM_PID.GUILD_COIN: lValue = MonoSingleton<Info_Manager>.instance.Guild.GetMyGuildCoin(); break;
-            case BrivaFen.Def.ENONE_ITEM_PID.USER_EXP: lValue = sUser.Exp; break;
-            case BrivaFen.Def.ENONE_ITEM_PID.STAMINA: lValue = sUser.Stamina; break;
-            case BrivaFen.Def.ENONE_ITEM_PID.CLEAR_TICKET: lValue = sClearTicket.m_iClearTicket; break;
+            case Def.ENONE_ITEM_PID.DIA: lValue = sUser.Dia; break;
+            case Def.ENONE_ITEM_PID.GOLD: lValue = sUser.Gold; break;
+            case Def.ENONE_ITEM_PID.ARENA_COIN: lValue = sUser.Arena_Coin; break;
+            case Def.ENONE_ITEM_PID.WAR_COIN: lValue = sUser.SummonersWar_Money; break;
+            case Def.ENONE_ITEM_PID.GUILD_COIN: lValue = MonoSingleton<Info_Manager>.instance.Guild.GetMyGuildCoin(); break;
+            case Def.ENONE_ITEM_PID.USER_EXP: lValue = sUser.Exp; break;
+            case Def.ENONE_ITEM_PID.STAMINA: lValue = sUser.Stamina; break;
+            case Def.ENONE_ITEM_PID.CLEAR_TICKET: lValue = sClearTicket.m_iClearTicket; break;
             case Def.ENONE_ITEM_PID.MAX:
             default: break;
         }

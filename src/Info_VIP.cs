@@ -93,7 +93,12 @@ public class Info_VIP : InfoType
         DEF_VIP_OPEN_USE_ARTIFACT_ENHANCE = 5,
         DEF_VIP_OPEN_CLEARTICKET_1 = 6,
         DEF_VIP_OEPN_CLEARTICKET_UNLIMIT = 7,
-        END = 8
+        END = 8,
+
+        // Bounds of the open-contents bit loop in Info_User (START is no content and is skipped).
+        CHANGE_CHARICON = START,
+        CHANGE_FRAMEICON = START,
+        MAX = END,
     }
     /// <summary>
     /// Holds this session's use counts for the paid options and the two market expiry and show

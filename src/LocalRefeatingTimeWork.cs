@@ -40,7 +40,7 @@ public class LocalRefeatingTimeWork
     /// <summary>
     /// The delegate is the key, so inserting the same method replaces its work.
     /// </summary>
-    public void InsertWork(TimeWork.AtTimeMethod refeatMethod, TimeWork work)
+    public void InsertWork(TimeWork.AtTimeMethod refeatMethod, TimeWork work = null)
     {
         if (dicUsedWork.ContainsKey(refeatMethod))
         {

@@ -26,7 +26,8 @@ public class PanelBase : CachingMonoBehaviour
 		EPANEL_SEMI,
 		EPANEL_TOP,
 		EPANEL_BACKGROUND,
-		END
+		END,
+		LOBBY = EPANEL_DEFAULT,	// a lobby panel
 	};
 
   //--------------------------------------

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 
 using BrivaFen;
+using Global = SR_Global;
 
 public class Panel_ArenaResult : Panel_Result
 {

@@ -124,7 +124,7 @@ public class Panel_DefaultResult_Win : CachingMonoBehaviour, IScrollCellDataLink
 			// so indexes stay aligned with the deck.
 			if (_List_PlayerDeck[i] > 0)
 			{
-				PlayerMyCharInfo myCard = card.GetMyCard(_List_PlayerDeck[i], bCheckNone: false);
+				PlayerMyCharInfo myCard = card.GetMyCard(_List_PlayerDeck[i], bAllowNullReturn: false);
 				if (myCard.iCard_PID > 0)
 				{
 					int iExp = myCard.iExp;

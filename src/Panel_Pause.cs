@@ -131,9 +131,9 @@ public class Panel_Pause : CachingMonoBehaviour
 
 	public void OnClickOption()
 	{
-		// Opens the settings popup with isInGame set to false, even though this is the in-battle
+		// Opens the settings popup as from the lobby (not in game), even though this is the in-battle
 		// pause menu.
-		MonoSingleton<UI_PopupManager>.instance.Popup_Setting.OpenPopup(isInGame: false);
+		MonoSingleton<UI_PopupManager>.instance.Popup_Setting.OpenPopup(bLobby: true);
 	}
 
 	public void OnClickToTown()

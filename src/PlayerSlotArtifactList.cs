@@ -8,10 +8,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using BrivaFen;
-using Info_Card_Reference;
-using Info_Char;
-using Info_Item;
-using Info_Stat;
+using static Info_Card_Reference;
+using static Info_Char;
+using static Info_Item;
+using static Info_Stat;
 
 
 /// <summary>

@@ -9,7 +9,7 @@
 using UnityEngine;
 using System;
 using BrivaFen;
-using Info_Char;
+using static Info_Char;
 
 
 

@@ -7,9 +7,9 @@
 
 using UnityEngine;
 using BrivaFen;
-using Info_Char;
-using Info_Map;
-using Info_NavigationData;
+using static Info_Char;
+using static Info_Map;
+using static Info_NavigationData;
 
 
 

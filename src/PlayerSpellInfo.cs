@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 /// <summary>
 /// Wraps a player-owned spell and links it to its spell master and to the skill master for its
 /// current evolution; every getter falls back to 0, an empty string or "{0}" while no master is

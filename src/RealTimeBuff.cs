@@ -169,7 +169,7 @@ public class RealTimeBuff : CachingMonoBehaviour
             {
                 Info_Skill.Master_Skill tmpSkill = MonoSingleton<Info_Manager>.instance.Skill.GetSkillData(iTempSkillIndex);
 
-                if (tmpSkill.TargetCharType.TribeType != Info_Character.eTRIBE_TYPE.NONE)
+                if (tmpSkill.TargetCharType.TribeType != Info_Char.E_TRIBE.NONE)
                 {
                     if (tmpSkill.TargetCharType.TribeType != Parent.Info.TribeType)
                     {
@@ -177,7 +177,7 @@ public class RealTimeBuff : CachingMonoBehaviour
                     }
                 }
 
-                if (tmpSkill.TargetCharType.JobClassType != Info_Character.eJOBCLASS_TYPE.NONE)
+                if (tmpSkill.TargetCharType.JobClassType != Info_Char.E_JOB_CLASS.NONE)
                 {
                     if (tmpSkill.TargetCharType.JobClassType != Parent.Info.JobClassType)
                     {
@@ -322,12 +322,12 @@ public class RealTimeBuff : CachingMonoBehaviour
 
 		Buff_Value_Info sBuffValueInfo = lstBuff_Value[iRandomBuff_SelectIndex];
 		Info_Skill.Master_Skill tmpSkill = MonoSingleton<Info_Manager>.instance.Skill.GetSkillData(sBuffValueInfo.iBuffSkillIndex);
-		if (tmpSkill.TargetCharType.TribeType != Info_Character.eTRIBE_TYPE.NONE)
+		if (tmpSkill.TargetCharType.TribeType != Info_Char.E_TRIBE.NONE)
 		{
 			if (tmpSkill.TargetCharType.TribeType != Parent.Info.TribeType) return;
 		}
 		
-		if (tmpSkill.TargetCharType.JobClassType != Info_Character.eJOBCLASS_TYPE.NONE)
+		if (tmpSkill.TargetCharType.JobClassType != Info_Char.E_JOB_CLASS.NONE)
 		{
 			if (tmpSkill.TargetCharType.JobClassType != Parent.Info.JobClassType) return;
 		}

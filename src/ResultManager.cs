@@ -85,7 +85,7 @@ public class ResultManager : MonoSingleton<ResultManager>
 		}
 		else
 		{
-			MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((int)EventSystem.ConditionStringKey.INGAME_END);
+			MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((byte)Info_NavigationData.ECONDITION_INGAME_TYPE.AT_RESULT, null);
 			MonoSingleton<EventSysManager>.instance.inGameEvent.PlayEvent();
 		}
 

@@ -224,7 +224,7 @@ public struct SCard_Object
             IconUtil.SetSpellCardBigFrame(masterSpell.eAttribute, Sprite_TopFrame, Sprite_Frame, Sprite_Property);  // Spell 카드의 프레임과 속성 아이콘 셋팅
             
             IconUtil.SetCardName(Label_Name, masterSpell.strSpiritName, bSpellEnh, true);								// 마법 ( Spell ) 카드 이름 입력
-            IconUtil.SetSpiritEvolution(gEvolution, bSpellEvo);    														// 마법 ( Spell ) 카드 몇성인지 입력
+            IconUtil.SetSpiritEvolution(gEvolution.transform, bSpellEvo);    														// 마법 ( Spell ) 카드 몇성인지 입력
 
             if (Label_Cost != null)
             {

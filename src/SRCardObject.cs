@@ -24,6 +24,10 @@ public abstract class SRCardObject : MonoBehaviour
 		ITEM,
 		COMMON,
 		EMPTY,
+
+		// Names callers use: character cards of every view, spell cards, item, empty.
+		CARD = CHAR, Char = CHAR, INFO = CHAR, INVENTORY = CHAR, LARGE = CHAR, MAIN = CHAR, NORMAL = CHAR, PLAYER = CHAR, UNIT = CHAR,
+		SUMMONER = SPELL, eSPELL = SPELL, Item = ITEM, NONE = EMPTY,
 	}
 	#region Static
 

@@ -30,6 +30,9 @@ public class SR_Global : MonoSingleton<SR_Global> {
 
     public static float fEpsilon = 0.00001f;
 
+    /// <summary> Logs network reward details when set. </summary>
+    public static bool LOG_NETWORK = false;
+
     public static bool bIsEqualFloat(Vector3 vec1, Vector3 vec2, float Epsilon = 0.00001f)
     {
         return Vector3.Distance(vec1, vec2) <= Epsilon;

@@ -122,7 +122,7 @@ public class Scene_Loading : MonoBehaviour
         _totalInGameLoadCount = SpawnObjectManager.instance.PushSpawnObjectTo(ref _queInGameLoadInfo);
         // The manager entry goes last, so ChangeToTargetScene runs only after every spawn entry
         // has loaded.
-        _queInGameLoadInfo.Enqueue(new SpawnObjectManager.InGameMgrLoadInfo(ChangeToTargetScene));
+        _queInGameLoadInfo.Enqueue(new SpawnObjectManager.InGameMgrLoadInfo(ChangeToTargetScene, 0));
 
         _currInGameLoadInfo = _queInGameLoadInfo.Dequeue();
 

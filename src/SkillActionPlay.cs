@@ -347,7 +347,7 @@ public class SkillActionPlay : MonoBehaviour {
 			vecTargetPos = transform.position + currentActionBlock.vecAdjustTargetPos;
 		}
 		else {
-			TargetChars = MonoSingleton<SkillManager>.instance.TargetSetting(charME, (int)currentActionBlock.targetType, skillInfo);
+			TargetChars = MonoSingleton<SkillManager>.instance.TargetSetting(charME, (int)currentActionBlock.targetType, skillInfo, null);
 			if(SkillManager.Check_TargetNull(TargetChars, false)) {
 				ExceptionSkillActionPlayEnd();
 				return false;

@@ -544,7 +544,7 @@ public class SkillManager : MonoSingleton<SkillManager>
 			// the deck's spell PID, not the requested slot.
 			if (MonoSingleton<Info_Manager>.instance.Map.Check_GameMode(Info_Map.EGAME_MODE_TYPE.ARENA, true))
 			{
-				if (charInfo.GetChar().LoadType == Char.CHAR_LOADTYPE.MAIN)
+				if (charInfo.GetChar().LoadType == Info_Char.E_LOAD_TYPE.PLAYER)
 				{
 					int pid = skill_Base.Base_Info.iPID;
 					Info_Skill.Master_Skill skillData = MonoSingleton<Info_Manager>.instance.Skill.GetSkillData(pid, false);
@@ -719,7 +719,7 @@ public class SkillManager : MonoSingleton<SkillManager>
 	/// under the attacker or caster, then summon skills under the creator. A reaction copy takes
 	/// the caster as its CastChar and keeps the attacker as ReactionSrcChar.
 	/// </summary>
-	public Skill_Base CreateSkillCustom(Char charInfo, int skillIndex, Weapon weapon, Char TargetChar = null, Transform noticeTrans = null, int ifHit_DamageValue_ = 0, Char DamageCalculateFromCastChar_ = null, Char reActionFromAttacker = null, int reActionFromAttackerSkillPID_ = 0, Char Change_CastChar = null)
+	public Skill_Base CreateSkillCustom(Char charInfo, int skillIndex, Weapon weapon = null, Char TargetChar = null, Transform noticeTrans = null, int ifHit_DamageValue_ = 0, Char DamageCalculateFromCastChar_ = null, Char reActionFromAttacker = null, int reActionFromAttackerSkillPID_ = 0, Char Change_CastChar = null)
 	{
 		if (charInfo == null || !charInfo.cachingGO.activeSelf)
 		{
@@ -2882,7 +2882,7 @@ public class SkillManager : MonoSingleton<SkillManager>
 		if (skillBase.eUseType == Info_Skill.eSKILL_USE_TYPE.ACCOUNT_SKILL)
 		{
 			Char_Object_Account char_Object_Account = charObj as Char_Object_Account;
-			userUID = ((char_Object_Account.Get_SummonerType() != StageManager.SEQ_SUMMON_TYPE.PLAYER) ? -2L : -1L);
+			userUID = ((char_Object_Account.Get_SummonerType() != SummonInfo.eUseSummonerType.PLAYER) ? -2L : -1L);
 		}
 		else
 		{

@@ -238,7 +238,7 @@ public class SkillObject : CachingMonoBehaviour
             // Physics skills scale the shield from the attacker's attack, every other damage style
             // from magic attack. The multiplier is applied before rounding, so 500 * 0.1 * 3
             // becomes 150.
-            if (Skill.eDamageStyle == Skill_Base.DamageStyle.Physics)
+            if (Skill.eDamageStyle == Info_Skill.eDAMAGE_STYLE.PHYSIC)
                 iLevelValue = System.Convert.ToInt32((BuffMChar.GetAttack() * Skill.sShield_SkillLevel_Value.fValPer ) * iSkillLevel);
             else
                 iLevelValue = System.Convert.ToInt32((BuffMChar.Get_MagicAttack() * Skill.sShield_SkillLevel_Value.fValPer ) * iSkillLevel);

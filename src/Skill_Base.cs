@@ -7,6 +7,14 @@ using UnityEngine;
 
 public class Skill_Base : MonoBehaviour
 {
+    /// <summary> Icon a skill shows over its target: NONE 0, BUFF 1, DEUFF (debuff) 2. </summary>
+    public enum eBUFF_ICON
+    {
+        NONE = 0,
+        BUFF = 1,
+        DEUFF = 2,
+    }
+
     public enum eSKILL_EFFECTS
     {
         SKILL_EFFECT,

@@ -950,7 +950,7 @@ public override void SetRendererSortingOrder(int sortOrder) {
 	// ==============================
 	// Collider/Rigidbody for Input
 	// ==============================
-	public Rigidbody AddSphereCollider(GameObject go, out SphereCollider sc, bool bCreateRigidBody) {
+	public Rigidbody AddSphereCollider(GameObject go, out SphereCollider sc, bool bCreateRigidBody = true) {
 		Rigidbody rb = null;
 
 		// collider

@@ -718,7 +718,7 @@ public class SummonInfo
 			return true;
 
 		// 스킬 오브젝트 사용중에는 소환 불가
-		if (charSummoner.bBuffType[(int)E_Buff.SKILLUSING])
+		if (charSummoner.bBuffType[(int)Info_Skill.eSTATE_TYPE.STOP])
 			return true;
 
 		return false;

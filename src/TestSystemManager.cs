@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using UnityEngine;
 
-using SRBaseDataPath;
 using ObvaTro;
 
 public class TestSystemManager : ObvaTro.MonoSingleton<TestSystemManager>

@@ -5,9 +5,7 @@ using System.IO;
 using System.Xml.Serialization;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using SRBaseDataPath;
 
-using SRF;
 
 /// <summary>
 /// Timer driven once per second by TimeManager; counts down to an end or counts up.
@@ -66,7 +64,7 @@ public abstract class TimeWork
 	/// REMAIN_TIME and END_TIME share one class and differ only in Init. INCREASE_TIME ignores the
 	/// callback, so it never reports an end.
 	/// </summary>
-	public static TimeWork Create(ETIME_FLOW flow, long lValue, AtTimeMethod method)
+	public static TimeWork Create(ETIME_FLOW flow, long lValue, AtTimeMethod method = null)
 	{
 		switch(flow)
 		{
@@ -457,7 +455,7 @@ public class TimeManager : MonoSingleton<TimeManager>
         // connected.
         if (bPause == false && MonoSingleton<BrivaFen.NetGS>.instance.IsServerConnect())
         {
-            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_C2S_Sync((ushort)E_C2S_Sync.eCHECK_SERVER_TIME);
+            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_C2S_Sync((byte)E_C2S_Sync.eCHECK_SERVER_TIME);
         }
     }
 

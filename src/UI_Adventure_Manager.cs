@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using _SR_DebugTool;
 
 /// <summary>
 /// 모험 패널.

@@ -308,7 +308,7 @@ public class UI_Alarm : MonoBehaviour
 		if (SR_SceneManager.IsLevelEquals(GameManager.eScene_Type.LOBBY))
 		{
 			// Returns false while the main image button panel is open in the lobby.
-			if (MonoSingleton<PanelManager>.instance.GetActivePanel(PanelManager.EPANEL.MainImageButton) == true)
+			if (MonoSingleton<PanelManager>.instance.GetActivePanel(PanelManager.EPANEL.HOME) == true)
 				return false;
 		}
 

@@ -50,7 +50,7 @@ public class UI_ChestMainShop : PanelBase
         this._uiTabButtonList = null;
         this._uiTabContents = null;
         removeLocalTimeWork();
-        this._shopData.Release();
+        this._shopData.Release(this._localTimeWork);
         this._shopData = null;
         this._reqBuyItemData = null;
         base.OnDestroy();
@@ -136,7 +136,7 @@ public class UI_ChestMainShop : PanelBase
 
         if (this._shopData != null)
         {
-            this._shopData.NotifyPanelClosed();
+            this._shopData.NotifyPanelClosed(this._localTimeWork);
         }
 
         this._reqBuyItemData = null;
@@ -272,7 +272,7 @@ public class UI_ChestMainShop : PanelBase
             if (this._reqBuyItemData.masterRef != null && this._reqBuyItemData.eShopType == ESHOP_TYPE.GOLD)
             {
                 int hasGold = (int)Info_Manager.instance.User.GetNoneItemData(Def.ENONE_ITEM_PID.GOLD);
-                int maxGold = MonoSingleton<Info_Manager>.instance.Item.GetRetentionlimit((int)Info_Item.EItemRetentionType.Gold);
+                int maxGold = MonoSingleton<Info_Manager>.instance.Item.GetRetentionlimit((int)Def.ENONE_ITEM_PID.GOLD);
 
                 if(hasGold + this._reqBuyItemData.GetRecvQty() > maxGold)
                 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using BrivaFen;
-using Info_Item;
+using static Info_Item;
 
 /// <summary>
 /// 메인 상점 데이터 보관 객체.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Info_Item;
+using static Info_Item;
 using BrivaFen;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Info_Item;
+using static Info_Item;
 
 /// <summary>
 /// 상자 구매 결과 베이스.

@@ -1,7 +1,7 @@
 using System;
 
 using UnityEngine;
-using Info_Item;
+using static Info_Item;
 
 /// <summary>
 /// 상점 상자 구매시 뽑아낸 Reward 아이템 이미지.
@@ -27,7 +27,7 @@ public class UI_ChestResult_Reward : CachingMonoBehaviour
         if (masterItem != null) {
             // A rarity above Normal takes priority; the card effect shows only for normal items
             // that yielded a card.
-            if (masterItem.ItemRarityType > ItemRarityType.Normal) {
+            if (masterItem.ItemRarityType > Info_Item.ERARITY_TYPE.NORMAL) {
                 bEfxRareItem = true;
             }
             else if (bGetCardFromItem) {

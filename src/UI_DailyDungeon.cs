@@ -45,7 +45,7 @@ public class UI_DailyDungeon : PanelBase
 	public override void OpenPanel(bool _bOnReturn = false)
 	{
 		base.OpenPanel(_bOnReturn);
-		Singleton<NetManager_GS>.instance.Send_Req_WeekDay_Dungeon_Info();
+		Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_WeekDay_Dungeon_Info();
 	}
 
 	protected override void CloseEvent()

@@ -103,7 +103,7 @@ public class UI_Event_Attend : CachingMonoBehaviour, IScrollCellDataLinker
 			_rewardScrollPanel.SetData(iRewardCount);
 
 		int iCountAttendance = MonoSingleton<Info_Manager>.instance.Attendance.GetAttendCount();
-		_rewardScrollPanel.SetVisibleData(iCountAttendance);
+		_rewardScrollPanel.SetVisibleData(iCountAttendance, false);
 
 		// Runs after the scroll data is set so a claim reply can find its cell.
 		AutoRecieve();

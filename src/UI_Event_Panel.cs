@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using BrivaFen;
-using SRDefine;
 
 /// <summary>
 /// Event screen panel: fills one tab per EEVENT_TOGGLE_TYPE from the current event list, keeps
@@ -156,7 +155,7 @@ public class UI_Event_Panel : PanelBase {
 			// Daily attendance has no event entry, so its badge comes from the global alarm
 			// instead of the event list.
 			case EEVENT_TOGGLE_TYPE.ATTENDANCE:	byEventType = (byte)EEVENT_CLIENT_TYPE.END;
-				bAlarm = UI_Alarm.GetAlarm(UI_Alarm.AlarmKind.ATTENDANCE);
+				bAlarm = UI_Alarm.GetAlarm((int)UI_Alarm.EALARM_TPYE.EALARM_ATTENDANCE);
 				break;
 			default:
 				byEventType = (byte)EEVENT_CLIENT_TYPE.END;
@@ -276,7 +275,7 @@ public class UI_Event_Panel : PanelBase {
 			if(m_AccureReward_Tab != null) m_AccureReward_Tab.CloseTab();
 			// Requests the list from the server when none is cached or a reward is waiting;
 			// otherwise the cached list is shown directly.
-			if(!MonoSingleton<Info_Manager>.instance.Attendance.IsHaveAttendList() || UI_Alarm.GetAlarm(UI_Alarm.AlarmKind.ATTENDANCE))
+			if(!MonoSingleton<Info_Manager>.instance.Attendance.IsHaveAttendList() || UI_Alarm.GetAlarm((int)UI_Alarm.EALARM_TPYE.EALARM_ATTENDANCE))
 			{
 				Singleton<NetManager_GS>.instance.Send_Req_Attendance_RewardList();	
 			}
@@ -343,7 +342,7 @@ public class UI_Event_Panel : PanelBase {
 	/// </summary>
 	public EEVENT_TOGGLE_TYPE CheckAutoReceive()
 	{
-		bool bAttendAlarm = UI_Alarm.GetAlarm(UI_Alarm.AlarmKind.ATTENDANCE);
+		bool bAttendAlarm = UI_Alarm.GetAlarm((int)UI_Alarm.EALARM_TPYE.EALARM_ATTENDANCE);
 		if(bAttendAlarm) return EEVENT_TOGGLE_TYPE.ATTENDANCE;
 		SEvent _sevenDayEvent = lstEventData.Find(item => item.byEventType == (byte)EEVENT_CLIENT_TYPE.SEVENDAY_ATTENDANCE);
 		if (MonoSingleton<Info_Manager>.instance.Event.CheckAtEventReward(_sevenDayEvent)) return EEVENT_TOGGLE_TYPE.SEVENDAY_ATTEND;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using BrivaFen;
-using SRDefine;
 using System;
 
 /// <summary>

@@ -14,6 +14,23 @@ public class UI_Explore_Popup : CachingMonoBehaviour
         END
     }
 
+    /// <summary> Explore farm type (byExplore_FarmType): mine, alchemist, spa; MAP_NONE is none. </summary>
+    public enum eExploreMap : byte
+    {
+        MAP_MINE = 0,
+        MAP_ALCHEMIST = 1,
+        MAP_SPA = 2,
+        MAP_NONE = 3,
+    }
+
+    /// <summary> Explore farm time in hours (byExplore_FarmTime). </summary>
+    public enum eExploreFarmType : byte
+    {
+        FARM_ONE_HOUR = 1,
+        FARM_THREE_HOUR = 3,
+        FARM_TEN_HOUR = 10,
+    }
+
     #region Serialize Data
     // 1. 채굴, 연금, 온천 선택
     [System.Serializable]

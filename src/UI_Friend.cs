@@ -279,7 +279,7 @@ public class UI_Friend : UnityEngine.MonoBehaviour
         }
 
         // Requests are addressed by user name and not by user number.
-        Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_COMMAND.REQUEST, sFriendInfo.strUserName);
+        Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_MANAGEMENT_TYPE.EFRIEND_MANAGEMENT_PROPOSE, sFriendInfo.strUserName);
     }
 
     /// <summary>
@@ -290,7 +290,7 @@ public class UI_Friend : UnityEngine.MonoBehaviour
     {
         if (MonoSingleton<Info_Manager>.instance.Friend.ContainRequestFriend(sFriendInfo.lUserNo))
         {
-            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_COMMAND.DELETE_REQUEST, sFriendInfo.strUserName);
+            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_MANAGEMENT_TYPE.EFRIEND_MANAGEMENT_PROPOSE_CANCEL, sFriendInfo.strUserName);
         }
         else
         {
@@ -321,7 +321,7 @@ public class UI_Friend : UnityEngine.MonoBehaviour
 
         if (MonoSingleton<Info_Manager>.instance.Friend.ContainAcceptFriend(sFriendInfo.lUserNo) == true)
         {
-            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_COMMAND.ACCEPT, sFriendInfo.strUserName);
+            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_MANAGEMENT_TYPE.EFRIEND_MANAGEMENT_ACCEPT, sFriendInfo.strUserName);
         }
         else
         {
@@ -336,7 +336,7 @@ public class UI_Friend : UnityEngine.MonoBehaviour
     {
         if (MonoSingleton<Info_Manager>.instance.Friend.ContainAcceptFriend(sFriendInfo.lUserNo) == true)
         {
-            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_COMMAND.REFUSE, sFriendInfo.strUserName);
+            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Friend_Management((byte)BrivaFen.EFRIEND_MANAGEMENT_TYPE.EFRIEND_MANAGEMENT_REFUSE, sFriendInfo.strUserName);
         }
         else
         {

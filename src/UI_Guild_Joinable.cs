@@ -62,7 +62,7 @@ public class UI_Guild_Joinable : CachingMonoBehaviour
             {
                 if (!work.IsEnd())
                 {
-                    label_WatingTime.text = twGuildWating.GetTimeString();
+                    label_WatingTime.text = twGuildWating.GetTimeString(TimeWork.ETIME_FORMAT.HH_MM_SS);
                 }
             }), twGuildWating);
         }

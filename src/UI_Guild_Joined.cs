@@ -84,7 +84,7 @@ public class UI_Guild_Joined : CachingMonoBehaviour
             case EGUILD_JOINED_TAB.LOGINFO:
                 // The log and activity tabs are not opened here. They open when the server reply
                 // arrives, in Recv_Rpy_Guild_Log and Recv_Rpy_Guild_Activity_List.
-                Singleton<NetManager_GS>.instance.Send_Req_Guild_Log();
+                Singleton<NetManager_GS>.instance.Send_Req_Guild_Log(0);
 
                 m_Main.CloseThisTab();
                 m_Setting.CloseThisTab();

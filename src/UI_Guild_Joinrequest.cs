@@ -36,7 +36,7 @@ public class UI_Guild_Joinrequest : CachingMonoBehaviour
     {
         SetActive(true);
 
-        lstJoinRequest = Info_Manager.instance.Guild.GetGuildMemberList((int)GuildMemberInfo.EGUILD_LIST_TYPE.JOIN_REQUEST);
+        lstJoinRequest = Info_Manager.instance.Guild.GetGuildMemberList((byte)EGUILD_MEMBER_TYPE.EGUILD_MEMBER_TYPE_JOIN_WAIT);
         // This count is all guild members and is shown against the level's member cap. For
         // example, "12/30".
         int iRequestCount = Info_Manager.instance.Guild.GetAllGuildMemberCount();

@@ -75,6 +75,6 @@ public class UI_Guild_LevelUp : CachingMonoBehaviour
             return;
         }
 
-        Singleton<NetManager_GS>.instance.Send_Req_Guild_Levelup();
+        Singleton<NetManager_GS>.instance.Send_Req_Guild_Levelup((byte)EGUILD_LEVEL_TYPE.EGUILD_LEVEL_TYPE_LOBBY);
     }
 }	// UI_Guild_LevelUp.csfileの終了 (" >> ")

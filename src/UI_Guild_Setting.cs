@@ -2,6 +2,20 @@ using UnityEngine;
 
 public class UI_Guild_Setting : CachingMonoBehaviour
 {
+    /// <summary>
+    /// Guild manage reply types (Rpy_Guild_Manage.byManageType) as the guild panels name them:
+    /// the values of BrivaFen.EGUILD_MANAGE_TYPE, and two the client has no request for.
+    /// </summary>
+    public enum EGUILD_MANAGE_TYPE : byte
+    {
+        NOTICE_CHANGE_TEXT = (byte)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_GUILD_NOTICE,
+        STATE_INFO = (byte)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_JOIN_TYPE,
+        JOIN_LIMIT_LEVEL = (byte)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_JOIN_LIMIT_LEVEL,
+        JOIN_ACCEPT = (byte)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_JOIN_CONFIRM,
+        CHANGE_NAME = 106,
+        JOIN_LIMIT_LEVEL_BOX = 107,
+    }
+
     enum eSETTING_TYPE : byte
     {
         GUILDTYPE,

@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using SR_Util;
-using SR_Global;
+using static SR_Global;
 
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using DefaultCollections;
 using UnityEngine;
 
 /// <summary>
@@ -367,7 +366,7 @@ public class UI_InGameUI_Card : CachingMonoBehaviour
         if (!Get_SummonReady_Effect_Active())
         {
             Set_SummonReady_Effect(true);
-            MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent(EventSys_InGame.EventType.CARD_COST_AVAILABLE, cachingGO);
+            MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((byte)Info_NavigationData.ECONDITION_INGAME_TYPE.ON_SUMMON_CARD, cachingGO);
             return true;
         }
 
@@ -783,11 +782,11 @@ public class UI_InGameUI_Card : CachingMonoBehaviour
                     cardState = estate;
                     if (!Info_Char.IsSummonerPID(iPID))
                     {
-                        MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent(EventSys_InGame.EventType.REQUESTUSE_SKILL, gameObject);
+                        MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((byte)Info_NavigationData.ECONDITION_INGAME_TYPE.ON_CHAR_SKILL, gameObject);
                     }
                     else
                     {
-                        MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent(EventSys_InGame.EventType.GUIDE_SUMMONER_SKILL_AVAILABLE, gameObject);
+                        MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((byte)Info_NavigationData.ECONDITION_INGAME_TYPE.ON_SUMMONER_SKILL, gameObject);
                     }
                 }
                 break;

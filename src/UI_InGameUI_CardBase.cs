@@ -1,4 +1,3 @@
-using DefaultCollections;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BrivaFen;
-using SRDefine;
-using SRDefine.Charactor;
-using SR.Network;
 
 
 // 인게임 카드 리스트 관리 스크립트
@@ -33,8 +30,8 @@ public class UI_InGameUI_CardList : CachingMonoBehaviour
         List<DeckSlot> lstSlot = MonoSingleton<Info_Manager>.instance.Deck.GetCurrDeckPacketData();
         int cntUnitCard = 0;    int cntSpellCard = 0;
 
-        byte byUnit = (byte)eDeckSlotType.E_DECK_SLOT_TYPE_UNIT;
-        byte bySpell = (byte)eDeckSlotType.E_DECK_SLOT_TYPE_SPELL;
+        byte byUnit = (byte)Def.EDECKSLOT_TYPE.CARD;
+        byte bySpell = (byte)Def.EDECKSLOT_TYPE.SPELL;
 
         foreach (DeckSlot cSlot in lstSlot)
         {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SRDefine;
 
 /// <summary>
 /// Drives one unit card's skill button, including charged skills that take a first press to start
@@ -151,7 +150,7 @@ public class UI_InGameUI_CardSkill : CachingMonoBehaviour {
             return;
             
         {
-            if ( sSkillBaseData.Base_Info.iSelectSkill == (int)CONST_SKILL.eUSERSELECT.USER_SELECT )        // 유저가 선택 해야하는지
+            if ( sSkillBaseData.Base_Info.iSelectSkill == 1 )        // 유저가 선택 해야하는지
             {
                 if (sSkillBaseData.Base_Info.eSkillBaseType == Info_Skill.eSKILL_BASE_TYPE.SKILL_RESURRECTION)
                 {
@@ -177,7 +176,7 @@ public class UI_InGameUI_CardSkill : CachingMonoBehaviour {
                 // 자동 선택 이면 선택할 수 있는지 체크
                 bool bHaveTarget = false;
 
-                bHaveTarget = sSkillBaseData.Find_EnemyTarget( bCareTaunter : true,bBoss : false);
+                bHaveTarget = sSkillBaseData.Find_EnemyTarget( true, false);
 
                 bool bCondition = true;
                     
@@ -345,7 +344,7 @@ public class UI_InGameUI_CardSkill : CachingMonoBehaviour {
             return false;
         }
 
-		if ( TargetChar.bBuffType[(int)Skill_Effect_Base.EBUFFTYPE.SILENCE])
+		if ( TargetChar.bBuffType[(int)Info_Skill.eSTATE_TYPE.SILENCE])
 		{
 			// Cond Error skill
 			return false;

@@ -453,7 +453,7 @@ public class UI_InGameUI_Manager : MonoSingleton<UI_InGameUI_Manager>
         Init_Cards_SummonMode();
         CreateSpellDeck();
 
-        summonerInfo.Init_Summoner(MonoSingleton<CharManager>.instance.Get_Summoner_Char(), SummonInfo.eUseSummonerType.PLAYER, Info_Summon_Deck.ESUMMON_PATTERN.TICK_TIME);
+        summonerInfo.Init_Summoner(MonoSingleton<CharManager>.instance.Get_Summoner_Char(), SummonInfo.eUseSummonerType.PLAYER, Info_Summon_Deck.ESUMMON_PATTERN.TICK_TIME, 0);
 
         // 소환사 소환 정보 등록.
         if( isArenaMode == true )

@@ -65,7 +65,7 @@ public class UI_InGameUI_Raid_Boss : CachingMonoBehaviour
 
 		if (_currBossAttr != Def.E_ATTRIBUTE.NONE)
 		{
-			IconUtil.SetCharElementIcon(Sprite_Property, _currBossAttr, bSkillIcon: false);
+			IconUtil.SetCharElementIcon(Sprite_Property, _currBossAttr, false);
 		}
 		else
 		{

@@ -47,7 +47,7 @@ public class UI_InGameUI_ResultChar : UIScrollCell
 		byEnhance = myCard.byEnhance;
 		byEvolution = myCard.byEvolution;
 		iLevel = myCard.iLevel;
-		_uiCard.SetCardData(SRCardObject.ECARD_TYPE.PLAYER, iPID, iLevel, byEnhance, byEvolution, bShowLockInEditMode: true);
+		_uiCard.SetCardData(SRCardObject.ECARD_TYPE.PLAYER, iPID, iLevel, byEnhance, byEvolution);
 		Slider_Exp.value = MonoSingleton<Info_Manager>.instance.Card.GetNextLevel_ExpRatio(myCard.iExp);
 		Label_AddExp.text = $"EXP +{exp}";
 		Sprite_LvUp.SetActive(bLevelUp);

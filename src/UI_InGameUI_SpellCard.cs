@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using BrivaFen;
-using SRDefine;
-using SRDefine.Charactor;
-using SR.Network;
 
 
 /// <summary>
@@ -192,7 +189,7 @@ public class UI_InGameUI_SpellCard : CachingMonoBehaviour
         var bAbleSkill = IsAbleSkill();
 
         if ( bAbleSkill ) {
-            MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((int)InGameEvent_Manager.EInGameEvent.UI_SKILL , gameObject);
+            MonoSingleton<EventSysManager>.instance.inGameEvent.OnEvent((int)Info_NavigationData.ECONDITION_INGAME_TYPE.ON_SPELL_CARD , gameObject);
         }
 
         Efx_SkillAble.SetActive( bAbleSkill );
@@ -343,7 +340,7 @@ public class UI_InGameUI_SpellCard : CachingMonoBehaviour
         }
 
         if (summoner.Get_SummonCost() < _mySpellCard.iUseCost) {
-            MonoSingleton<UI_InGameUI_Manager>.instance.DontMsg_NotEnoughCost();
+            MonoSingleton<UI_InGameUI_Manager>.instance.DontMsg_NotEnoughCost(cachingTR.localPosition.x);
         }
         else if ( ClickCheck() ) {
             OnReadySkill();

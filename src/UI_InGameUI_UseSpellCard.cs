@@ -1,8 +1,5 @@
 using UnityEngine;
 using BrivaFen;
-using SRDefine;
-using SRDefine.Charactor;
-using SR.Network;
 
 /// <summary>
 /// Briefly shows which spell card a team just used, on the side of that team.
@@ -40,7 +37,7 @@ public class UI_InGameUI_UseSpellCard : CachingMonoBehaviour
         SetActive(false);
         SetActive(true);
 
-        _uiCard.SetSpellCardData(spellInfo);
+        _uiCard.SetSpellCardData(spellInfo, 0, 1);
 
         var localPos = _rootPos.localPosition;
         localPos.x = bMyTeam ? _myTeamPosX : _enemyPosX;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SRDefine;
 
 /// <summary>
 /// Scroll cell for one character card. It keeps the card UID so the evolution popup can send it as

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SRDefine;
 using BrivaFen;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Text;
-using SRDefine;
 
 /// <summary>
 /// Icon inside a detail section. It shows an item, a card, or a stage by its boss character. Only

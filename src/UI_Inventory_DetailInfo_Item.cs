@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SRDefine;
 
 /// <summary>
 /// One section of the detail popup. It grows its collider to fit its icon rows, and

@@ -131,7 +131,7 @@ public class UI_Inventory_PieceFuse : UI_Inventory_PopBase {
         else if (_resultItemInfo != null)
         {
             // Sends only the result PID and cost; counts update when the reply arrives.
-            Singleton<NetManager_GS>.instance.Send_Req_Item_Combine(_resultItemInfo.PID, iNeedGold);
+            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Item_Combine(_resultItemInfo.PID, iNeedGold);
         }
     }
 

@@ -88,7 +88,7 @@ public class UI_Inventory_UseToChar : UIScrollCell
 			AsyncTextureLink asyncTextureLink = asyncTextureLinker;
 			if (asyncTextureLink != null)
 			{
-				asyncTextureLink.SetCardObjectData(SRCardObject.ECARD_TYPE.CHAR, _cardInfo.iPID, _cardInfo.nUID, ref mCardObject);
+				asyncTextureLink.SetCardObjectData(SRCardObject.ECARD_TYPE.CHAR, _cardInfo.iPID, _cardInfo.nUID, ref mCardObject, true);
 			}
 		}
 		// Snapshots the current level and experience so the next animation starts from here.

@@ -226,7 +226,7 @@ public class UI_ItemInfoPopup : PopupBase, IScrollCellDataLinker
     /// <param name="itemInfo">아이템 정보</param>
     private void SetUseUnitList(Info_Item.Master_Item itemInfo)
     {
-        lstUnitInfo = MonoSingleton<Info_Manager>.instance.Card.GetCanEquipItemCardList(itemInfo, false);
+        lstUnitInfo = MonoSingleton<Info_Manager>.instance.Card.GetCanEquipItemCardList(itemInfo, false, false);
         int iLimit  = lstUnitInfo.Count;
         if (iLimit == 0)
         {

@@ -29,7 +29,11 @@ public class UI_MsgBoxManager : PopupBase
         /// <summary>
         /// END is the count of real box types and has no box of its own, so new types go above it.
         /// </summary>
-        END                     // End 타입은 타입 추가시 자동 증가 하므로 추가시 항상 END 위에 추가
+        END,                    // End 타입은 타입 추가시 자동 증가 하므로 추가시 항상 END 위에 추가
+
+        // Names callers give the basic box; they open the same box as BOX.
+        OK = BOX, OK_CANCEL = BOX, OKCANCEL = BOX, OKCANCEL_ONLY = BOX, OK_NO = BOX, CANCEL_AND_OK = BOX, MSG_OK_CANCEL = BOX, TYPE_OK_CANCLE = BOX,
+        YES_NO = BOX, YESNO = BOX, Yes_No = BOX, YESNO_DIA = BOX, CHECK = BOX, OPEN = BOX, OnlyGold = BOX,
     }
     
     // 버튼 Type
@@ -40,7 +44,9 @@ public class UI_MsgBoxManager : PopupBase
         CLICK,                  //단순 화면 터치에 반응하는 타입    //임시로 추가
         NONE,                   // NONE은 실제로 버튼이 필요없는 타입
         TWOBUTTON,              //Network용 2버튼 타입
-        END                     // End 타입은 타입 추가시 자동 증가 하므로 추가시 항상 END 위에 추가
+        END,                    // End 타입은 타입 추가시 자동 증가 하므로 추가시 항상 END 위에 추가
+
+        EBUTTON_1000 = OK, CHECK = YES_NO, OKCANCLE = YES_NO, YESNO = YES_NO,   // names callers use
     }
     
     // 메시지 박스 플래그
@@ -284,7 +290,7 @@ public class UI_MsgBoxManager : PopupBase
     }
     
     // 짧게 지나가는 토스트 메세지를 띄우는 함수
-    public void OpenToastMsg(string keyContent, float toastTime, MSGBOX_EVENT funcMsgEvent = null)
+    public void OpenToastMsg(string keyContent, float toastTime = 0.5f, MSGBOX_EVENT funcMsgEvent = null)
     {
         // Toasts are 600x100 with no buttons and an ALPHA animation from 0.5 to 1.0 over 0.3
         // seconds. funcMsgEvent is stored as the right-side event.

@@ -180,11 +180,11 @@ public class UI_Quest_Popup : PopupBase
     {
         // Campaign and abyss destinations are handled here. Every other location is mapped to a
         // home-button type and routed through UI_HomeButton.
-        switch ((Info_Quest.EQUEST_MOVE_LOCATION)byMoveLocation)
+        switch ((Info_Quest.EQUEST_MISSION_LOCATION)byMoveLocation)
         {
-            case Info_Quest.EQUEST_MOVE_LOCATION.MOVE_CAMPAIGN_NORMAL : OnMoveToAdventureEnter(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL); break;
-            case Info_Quest.EQUEST_MOVE_LOCATION.MOVE_CAMPAIGN_HEROIC : OnMoveToAdventureEnter(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC); break;
-            case Info_Quest.EQUEST_MOVE_LOCATION.MOVE_ABYSS_MAX_CHECK:
+            case Info_Quest.EQUEST_MISSION_LOCATION.ADVENTURE_NORMAL : OnMoveToAdventureEnter(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL); break;
+            case Info_Quest.EQUEST_MISSION_LOCATION.ADVENTURE_HERO : OnMoveToAdventureEnter(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC); break;
+            case Info_Quest.EQUEST_MISSION_LOCATION.ADVENTURE_HERO_1_10:
                 // Once heroic stage 10 is cleared, this goes straight to the appear place for it.
                 // Otherwise it opens the heroic adventure entry.
                 bool bClear = MonoSingleton<Info_Manager>.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC, 10);

@@ -266,7 +266,7 @@ public class UI_Raid_Panel : PanelBase, IScrollCellDataLinker
 					   MonoSingleton<UI_PopupManager>.instance.MSGBOX.OpenToastMsg("Toast13", 0.5f);
                        return;
                    }
-                   Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_VIP((byte)Info_VIP.EVIP_TYPE.RESET_RAID_TRY);
+                   Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_VIP((byte)Info_VIP.EVIP_TYPE.RESET_RAID_TRY, 0);
                });
        }
     }

@@ -62,7 +62,7 @@ public class UI_RankManager : PanelBase, IScrollCellDataLinker
 		}
 		if (!MonoSingleton<PanelManager>.instance.CheckPanelActive(PanelManager.EPANEL.RANK))
 		{
-			MonoSingleton<PanelManager>.instance.OpenPanel(PanelManager.EPANEL.RANK, _bOnReturn: false);
+			MonoSingleton<PanelManager>.instance.OpenPanel(PanelManager.EPANEL.RANK, bReturn: false);
 		}
 		MonoSingleton<PanelManager>.instance.Rank.Refresh();
 	}
@@ -76,7 +76,7 @@ public class UI_RankManager : PanelBase, IScrollCellDataLinker
 	{
 		if (!MonoSingleton<PanelManager>.instance.CheckPanelActive(PanelManager.EPANEL.RANK))
 		{
-			MonoSingleton<PanelManager>.instance.OpenPanel(PanelManager.EPANEL.RANK, _bOnReturn: false);
+			MonoSingleton<PanelManager>.instance.OpenPanel(PanelManager.EPANEL.RANK, bReturn: false);
 		}
 		MonoSingleton<PanelManager>.instance.Rank.Refresh();
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConstDef;
 
 public class UI_SettingTab_Account : UI_SettingTab
 {

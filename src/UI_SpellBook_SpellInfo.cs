@@ -80,7 +80,7 @@ public class UI_SpellBook_SpellInfo : CachingMonoBehaviour
 			IconUtil.SetCardName(this.Label_SpiritName, this._mySpellInfo.GetSpiritNameKey(), this._mySpellInfo.byEnhance);
 
 			// 이미지
-			this._uiCard.SetCardData(SRCardObject.ECARD_TYPE.SUMMONER, this._mySpellInfo.iSpell_PID, b_SetChromeEffect: true);
+			this._uiCard.SetCardData(SRCardObject.ECARD_TYPE.SUMMONER, this._mySpellInfo.iSpell_PID, 0, this._mySpellInfo.byEnhance, this._mySpellInfo.byEvolution);
 
 			// 스킬 정보
 			this._uiSkill.SetSpellInfo(this._mySpellInfo);
@@ -162,7 +162,7 @@ public class UI_SpellBook_SpellInfo : CachingMonoBehaviour
 			);
 
 		MonoSingleton<UI_PopupManager>.instance.MSGBOX.OpenBoxMsg(UI_MsgBoxManager.EBOX_TYPE.YES_NO, strBody,
-			onClickOk: delegate
+			funcMsgEvent: delegate
 			{
 				// Gold is read again when Yes is pressed, not when the box opens, so a balance
 				// change while the box is up is taken into account.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
-using SR_Util;
-using SR_Global;
+using static SR_Global;
 
 using UnityEngine;
 

@@ -98,7 +98,7 @@ public class UI_TopInfo_Manager : PanelBase
                     break;
                 case PanelManager.EPANEL.ADVENTURE_ENTER:
                     // 특정 스테이지는 버튼 리스트 활성화 안됨(숨겨짐)
-                    if (Info_Manager.EMapAppearPlaceType.NONE < MonoSingleton<Info_Manager>.instance.Map.sAppearPlaceInfo.CheckAppearPlaceType())
+                    if (Info_Map.eAPPEARPLACE.NOT < MonoSingleton<Info_Manager>.instance.Map.sAppearPlaceInfo.CheckAppearPlaceType())
                     {
                         script_HomeInfo.gameObject.SetActive(false);
                     }

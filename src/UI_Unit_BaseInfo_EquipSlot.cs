@@ -251,7 +251,7 @@ public class UI_Unit_BaseInfo_EquipSlot : CachingMonoBehaviour
 		{
 			// Load Item Icon
 			IconUtil.SetItemIcon(_itemSlot.Tex_Item, _itemSlot.Tex_Frame, _iItemPID);
-			IconUtil.SetItemEnhance(_itemSlot.goEnhance, enhancePoints, _iItemPID);
+			IconUtil.SetItemEnhance(_itemSlot.goEnhance, enhancePoints, _iItemPID, -5);
 
 			_itemSlot.SetStateObject(equipState, _idxSlot, grayShder);
 		}
@@ -308,7 +308,7 @@ public class UI_Unit_BaseInfo_EquipSlot : CachingMonoBehaviour
 	public bool IsEquipItemEnhance()
 	{
 		Info_Item.Master_Item itemData = null;
-		if (Info_Manager.instance.Item.TryGetItem(_iItemPID, out itemData) && itemData.ItemRarityType >= STATIC_VALUE.EItem.RARITY_3 && (int)_eEquipState == (int)PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ON)
+		if (Info_Manager.instance.Item.TryGetItem(_iItemPID, out itemData) && itemData.ItemRarityType >= Info_Item.ERARITY_TYPE.UNIQUE && (int)_eEquipState == (int)PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ON)
 		{
 			return true;
 		}

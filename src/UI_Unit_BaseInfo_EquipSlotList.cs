@@ -114,7 +114,7 @@ public class UI_Unit_BaseInfo_EquipSlotList : FlexibleList2D
 				else if (UI_Unit_BaseInfo_EquipSlotList.gEnhanceAbleItemSlot == null)
 				{
 					Info_Item.Master_Item itemData = null;
-					if (Info_Manager.instance.Item.TryGetItem(itemPID, out itemData) && itemData.ItemRarityType >= STATIC_VALUE.EItem.RARITY_3)
+					if (Info_Manager.instance.Item.TryGetItem(itemPID, out itemData) && itemData.ItemRarityType >= Info_Item.ERARITY_TYPE.UNIQUE)
 					{
 						gEnhanceAbleItemSlot = _lstEquipSlot[i].gameObject;
 					}

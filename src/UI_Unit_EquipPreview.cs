@@ -1,7 +1,6 @@
 using UnityEngine;
-using Info_Card_Reference;
-using Info_Item;
-using SRSpec;
+using static Info_Card_Reference;
+using static Info_Item;
 using System.Collections.Generic;
 
 public class UI_Unit_EquipPreview : UnitPopupBase

@@ -60,7 +60,7 @@ public class UI_Unit_EquipPreviewItem : CachingMonoBehaviour
 			bool bCanEquip = uiUnitCard.CheckCanEquipItem(_itemData, true);
 			// An item the card can't equip yet is marked with the max-level limit state, and its
 			// alarm stays hidden.
-			_eEquipState = bCanEquip ? PlayerSlotArtifactInfo.EEQUIP_STATE.AVAILABLE : PlayerSlotArtifactInfo.EEQUIP_STATE.CARD_MAX_LEVEL_LIMIT;
+			_eEquipState = bCanEquip ? PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE : PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE_BUT_LEVEL;
 
 			setEnableClick(true);
 			setAlarmActive(bCanEquip);

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Info_Card_Reference;
+using static Info_Card_Reference;
 using System.Collections.Generic;
 
 public class UI_Unit_EquipPreviewList : CachingMonoBehaviour

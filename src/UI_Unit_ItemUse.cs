@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Info_Item;
+using static Info_Item;
 
 /// <summary>
 /// Popup for feeding experience items to a unit. lstUseItem holds the pending count per item UID,

@@ -137,7 +137,7 @@ public class UI_Unit_Stat : UnitPopupBase
 		int iActiveIndex = 0;
 		_lstStatInfo[iActiveIndex++].SetStatInfo(infoString, "Info3", myCard.Calc_BattlePower_Card());
 
-		if (charInfo.CardType.TribeType != Info_Char.eTRIBE_TYPE.NONE)
+		if (charInfo.CardType.TribeType != Info_Char.E_TRIBE.NONE)
 		{
 			_lstStatInfo[iActiveIndex++].SetStatInfo(infoString, "Info4", infoString.GetTribeString(charInfo.CardType.TribeType));
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text;
-using sProtocol;
 
 /// <summary>
 /// Scroll cell for one heroic campaign stage where the summon stone drops.

@@ -1,5 +1,4 @@
 using System;
-using sProtocol;
 using UnityEngine;
 
 public class UI_UserInfoPopup : PanelBase
@@ -109,11 +108,11 @@ public class UI_UserInfoPopup : PanelBase
 	{
 		switch (byIconType)
 		{
-			case (Byte)ProtoEnums.eICON_MODIFY_TYPE.CHARACTER:
+			case (Byte)BrivaFen.EICON_CHANGE_TYPE.CHAR:
 				_uiIconSelectPop.ClosePopup();
 				break;
 				
-			case (Byte)ProtoEnums.eICON_MODIFY_TYPE.FRAME:
+			case (Byte)BrivaFen.EICON_CHANGE_TYPE.FRAME:
 				_uiFrameSelectPop.ClosePopup();
 				break;
 		}

@@ -1451,7 +1451,7 @@ public class Weapon : SkillObject
 			MonoSingleton<SkillManager>.instance.Set_EffectActive(hitEffect, true, false, new DelegateEffectScalerAttachPrefab(MonoSingleton<SkillManager>.instance.AddNeedDestroyAttachPrefabObject_HitEffect));
 			transform.position = effectPos;
 			MonoSingleton<SkillManager>.instance.SetParent(hitEffect);
-			SkillObject.CheckAddEffect3DDestroy(ref hitEffect, this.skillBase.Base_Info.fHitEffect3D_DestoryTime, this.skillBase.bNeedDestroy_HitEffect);
+			base.CheckAddEffect3DDestroy(ref hitEffect, this.skillBase.Base_Info.fHitEffect3D_DestoryTime, this.skillBase.bNeedDestroy_HitEffect);
 			if (this.skillBase.Base_Info.bHitEffectUpdatePosition)
 			{
 				UpdateEffectPosition updateEffectPosition = hitEffect.AddComponent<UpdateEffectPosition>();

@@ -62,6 +62,17 @@ namespace BrivaFen
         RECEIVED,
         ALRAM,
     };
+    /// <summary>
+    /// A reward step's state, in the numbers of Info_Event.EEVENT_REWARD_STATE: an open step not yet
+    /// achieved, a step received, a step achieved and waiting to be received.
+    /// </summary>
+    public enum EEVENT_REWARD_STATE : byte
+    {
+        NOT_ACHIEVED = 0,
+        UN_LOCK = NOT_ACHIEVED,
+        ACHIEVED = 1,
+        WAIT_TO_RECEIVE = 2,
+    };
     public enum EEVENT_STATE : byte
     {
         OPENED,
@@ -75,6 +86,8 @@ namespace BrivaFen
         SUM_CHARGE,
         SUM_CONNECT_TIME,
         MYSTIC_CHEST,//보물상자이벤트
+        ACCURE_CHARGE = SUM_CHARGE,
+        TIME_CHARGE = SUM_CONNECT_TIME,
     };
     public enum EEVOLUTION_RESULT : byte
     {
@@ -276,6 +289,8 @@ namespace BrivaFen
         EGUILD_JOIN_TYPE_ALL = 0,
         EGUILD_JOIN_TYPE_CONFIRM = 1,
         EGUILD_JOIN_TYPE_REFUSE = 2,
+        EGUILD_JOIN_TYPE_ALLOW = EGUILD_JOIN_TYPE_ALL,
+        EGUILD_JOIN_TYPE_PERMISSION = EGUILD_JOIN_TYPE_CONFIRM,
     };
     enum EGUILD_LEVEL_TYPE : byte
     {
@@ -306,6 +321,7 @@ namespace BrivaFen
         EGUILD_MANAGE_TYPE_DUNGEON_LAST_ATTACK = 103,	// 마지막 공격
         EGUILD_MANAGE_TYPE_ITEM_DEVIDE = 104,		// 길드 아이템 배분
         EGUILD_MANAGE_TYPE_LEVEL_UP = 105,			// 길드 레벨업
+        EGUILD_MANAGE_TYPE_MEMBER_QUIT = EGUILD_MANAGE_TYPE_QUIT,
     };
     enum EGUILD_MEMBER_TYPE : byte
     {
@@ -313,6 +329,10 @@ namespace BrivaFen
         EGUILD_MEMBER_TYPE_GUILD_MASTER = 1,
         EGUILD_MEMBER_TYPE_JOIN_WAIT = 2,
         EGUILD_MEMBER_TYPE_QUIT = 3,
+        EGUILD_MEMBER_TYPE_JOIN_REFUSE = 4,
+        EGUILD_MEMBER_TYPE_MEMBER = EGUILD_MEMBER_TYPE_GUILD_MEMBER,
+        EGUILD_MEMBER_TYPE_MASTER = EGUILD_MEMBER_TYPE_GUILD_MASTER,
+        EGUILD_MEMBER_TYPE_JOIN_YET = EGUILD_MEMBER_TYPE_JOIN_WAIT,
     };
     /// <summary>
     /// This is an int enum, so its values are not limited to byte range.
@@ -542,6 +562,9 @@ namespace BrivaFen
         SUMMONERS_WAR,
         TUTORIAL,
         MAX,
+        GUILD_SHOP = GUILD,
+        SUMMONERSWAR = SUMMONERS_WAR,
+        NORMALPACK = 11,
     };
     public enum EMASTER_CHECKSUM : byte
     {

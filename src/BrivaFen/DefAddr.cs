@@ -6,7 +6,7 @@ namespace BrivaFen
 	/// Holds the server endpoints as public fields; everything stays empty or zero until SetAddr or
 	/// SelectAddr fills it in.
 	/// </summary>
-	public class DefAddr : common.Singleton<DefAddr> {
+	public class DefAddr : Singleton<DefAddr> {
 		public string NET_GAME_SERVER_ADDR = string.Empty;
 		public int NET_GAME_SERVER_PORT;
 		public string NET_CHAT_SERVER_ADDR = string.Empty;

@@ -1,4 +1,3 @@
-using Common.SystemProTemplete;
 
 namespace BrivaFen
 {

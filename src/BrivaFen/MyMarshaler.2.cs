@@ -8,7 +8,7 @@ namespace BrivaFen
 	/// must match the server's layout; reordering, adding or dropping a field on one side shifts
 	/// every later field and misreads the rest of the message.
 	/// </summary>
-	public class MyMarshaler : Marshaler
+	public partial class MyMarshaler : Marshaler
 	{
 		/// <summary>
 		/// Empty body: the timestamp notice carries no fields, so only a fresh instance is produced

@@ -701,7 +701,6 @@ namespace BrivaFen
         {
             msg.Write(value.byTryType);
             msg.Write(value.lCard_UID);
-            msg.Write(value.lCard_UID);
         }
 
         //! ====================================================================

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Net.Sockets;
-using CHS;
 using Nettention.Proud;
 using UnityEngine;
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Security.Cryptography;
 using Nettention.Proud;
-using CombatCore;
-using SandboxNetwork;
 
 namespace BrivaFen
 {

@@ -10,7 +10,7 @@ namespace BrivaFen
         public float b;
         public double c;
     }
-    public class _CommonHeader
+    public partial class _CommonHeader
     {
         public int iLoginVersion;
         public byte byPhone;

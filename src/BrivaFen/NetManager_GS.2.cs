@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using CommonDefine;
-using Socket;
-using Socket.MyMarshaler;
 using Nettention.Proud;
 
 namespace BrivaFen

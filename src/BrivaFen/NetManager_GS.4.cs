@@ -3,7 +3,6 @@ using UnityEngine;
 
 using Nettention.Proud;
 
-using SNetPtPcPt;
 
 namespace BrivaFen
 {

@@ -2,10 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Nettention.Proud;
-using ReturnCode;
-using PVPErrorCode;
-using ItemErrorCode;
-using GachaErrorCode;
 
 namespace BrivaFen
 {

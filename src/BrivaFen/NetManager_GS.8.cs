@@ -1,9 +1,6 @@
-using ExitGames.Client.Photon;
 using UnityEngine;
-using MessagePacker;
 using System;
 using BrivaFen;
-using SR;
 using ML.InAppBilling;
 using System.Security;
 using DG.Tweening;

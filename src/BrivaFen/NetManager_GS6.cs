@@ -30,7 +30,7 @@ namespace BrivaFen
 		    // Send time is a Unix timestamp taken from local time, so it depends on the device
 		    // clock.
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_MainShop_Buy;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_MainShop_Buy;
 	        // A new sequence number is taken for every request, including the resend that a reply
 	        // handler can trigger.
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
@@ -52,7 +52,7 @@ namespace BrivaFen
 	        
 	        // The packet id passed here is the RmiID, so CheckMissionAlarm and GetRmiName receive
 	        // the same number later.
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		/// <summary>
@@ -133,7 +133,7 @@ namespace BrivaFen
 		    stHd.iChannelNo_CS = m_iChannel;
 		    stHd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_Item_Use_Only_Exp;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_Item_Use_Only_Exp;
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
 	        FuncSendCommon();
 	        
@@ -145,7 +145,7 @@ namespace BrivaFen
 	        MyMarshaler.Write(stProd, stHd);
 	        MyMarshaler.Write(stProd, stReq);
 	        
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		public void Recv_Rpy_Item_Use_Only_Exp(Rpy_Item_Use_Only_Exp rpy, _CommonHeader Hd, int iPacketID)
@@ -182,7 +182,7 @@ namespace BrivaFen
 		    stHd.iChannelNo_CS = m_iChannel;
 		    stHd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_Item_PutOn_Auto;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_Item_PutOn_Auto;
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
 	        FuncSendCommon();
 	        
@@ -194,7 +194,7 @@ namespace BrivaFen
 	        MyMarshaler.Write(stProd, stHd);
 	        MyMarshaler.Write(stProd, stReq);
 	        
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		public void Recv_Rpy_Item_PutOn_Auto(Rpy_Item_PutOn_Auto rpy, _CommonHeader Hd, int iPacketID)
@@ -274,7 +274,7 @@ namespace BrivaFen
 		    stHd.iChannelNo_CS = m_iChannel;
 		    stHd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_Coupon;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_Coupon;
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
 	        FuncSendCommon();
 	        
@@ -286,7 +286,7 @@ namespace BrivaFen
 	        MyMarshaler.Write(stProd, stHd);
 	        MyMarshaler.Write(stProd, stReq);
 	        
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		public void Recv_Rpy_Coupon(Rpy_Coupon rpy, _CommonHeader Hd, int iPacketID)
@@ -350,7 +350,7 @@ namespace BrivaFen
 		    stHd.iChannelNo_CS = m_iChannel;
 		    stHd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_Raid_MyInfo;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_Raid_MyInfo;
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
 	        FuncSendCommon();
 	        
@@ -362,7 +362,7 @@ namespace BrivaFen
 	        MyMarshaler.Write(stProd, stHd);
 	        MyMarshaler.Write(stProd, stReq);
 	        
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		public void Recv_Rpy_Raid_MyInfo(Rpy_Raid_MyInfo rpy, _CommonHeader Hd, int iPacketID)
@@ -402,7 +402,7 @@ namespace BrivaFen
 		    stHd.iChannelNo_CS = m_iChannel;
 		    stHd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_Raid_Start;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_Raid_Start;
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
 	        FuncSendCommon();
 	        
@@ -414,7 +414,7 @@ namespace BrivaFen
 	        MyMarshaler.Write(stProd, stHd);
 	        MyMarshaler.Write(stProd, stReq);
 	        
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		public void Recv_Rpy_Raid_Start(Rpy_Raid_Start rpy, _CommonHeader Hd, int iPacketID)
@@ -448,7 +448,7 @@ namespace BrivaFen
 		    stHd.iChannelNo_CS = m_iChannel;
 		    stHd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
 		    stHd.lPacketSendTime = TimeManager.DateTimeToUnixTimestamp(System.DateTime.Now.ToLocalTime());
-	        stHd.iRmiNo = (int)RmiID.C2S_Req_Raid_Finish;
+	        stHd.iRmiNo = (int)RmiGS_IDs.C2S_Req_Raid_Finish;
 	        stHd.iSeqNo = NetGS.instance.GetSeqNo();
 	        FuncSendCommon();
 	        
@@ -460,7 +460,7 @@ namespace BrivaFen
 	        MyMarshaler.Write(stProd, stHd);
 	        MyMarshaler.Write(stProd, stReq);
 	        
-	        NetGS.instance.Process_Enqueue(stProd, iPacketID: (int)messageId);
+	        NetGS.instance.Process_Enqueue(stProd, __msgid: (int)messageId);
 		}
 
 		public void Recv_Rpy_Raid_Finish(Rpy_Raid_Finish rpy, _CommonHeader Hd, int iPacketID)
@@ -596,12 +596,12 @@ namespace BrivaFen
         }
 
         /// <summary>
-        /// Bit i of the header's alarm field sets alarm i, for i below COUNT. For example, 0b101
+        /// Bit i of the header's alarm field sets alarm i, for i below NET_ALARM_MAX. For example, 0b101
         /// turns on alarms 0 and 2 and turns off all the others.
         /// </summary>
         public void CheckAlarm(Int32 iBitInfo)
         {
-			for (int i = 0; i < (int)UI_AlarmManager.EALARM_VALUE.COUNT; ++i)
+			for (int i = 0; i < (int)UI_Alarm.EALARM_TPYE.NET_ALARM_MAX; ++i)
 			{
 				SBitOperatorCalc m_BitCalc;
 				// An uninitialised local struct works here because C# structs need no constructor
@@ -625,19 +625,19 @@ namespace BrivaFen
 			bool CheckAlarmMission = false;
 
 			// 미션 알림 체크 보상이 들어오는 부분과 미션 종류 변경
-			if (iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete ||
-				iPacketID == (int)RmiID.C2S_Req_Mission_Complete_All ||
-				iPacketID == (int)RmiID.C2S_Req_Mission_Complete_Reset ||
-				iPacketID == (int)RmiID.C2S_Req_Mission_Select ||
-				iPacketID == (int)RmiID.C2S_Req_Mission_Sort_Change ||
-				iPacketID == (int)RmiID.C2S_Req_Mission_Subject_All_Hide ||
-				iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete_card_upgrade ||
-				iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete_crystall_craft ||
-				iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete_from_shopopen ||
-				iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete_from_worship ||
-				iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete_stage_raid ||
-				iPacketID == (int)RmiID.C2S_Req_Hall_Rank_Finish ||
-				iPacketID == (int)RmiID.C2S_Req_Active_Mission_complete_hall_rank
+			if (iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Mission_Complete_All ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Mission_Complete_Reset ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Mission_Select ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Mission_Sort_Change ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Mission_Subject_All_Hide ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete_card_upgrade ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete_crystall_craft ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete_from_shopopen ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete_from_worship ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete_stage_raid ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Hall_Rank_Finish ||
+				iPacketID == (int)RmiGS_IDs.C2S_Req_Active_Mission_complete_hall_rank
 				)
 			{
 				CheckAlarmMission = true;

@@ -5,7 +5,7 @@ namespace BrivaFen
 	/// <summary>
 	/// Version text readable through the shared singleton instance.
 	/// </summary>
-	public class defVer : common.Singleton<defVer> {
+	public class defVer : Singleton<defVer> {
 		public string Ver = "v2.27";
 	}
 }

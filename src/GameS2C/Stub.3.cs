@@ -1,6 +1,5 @@
 using Nettention.Proud;
 using BrivaFen;
-using Nettention.Proud.Tasking;
 
 
 namespace GameS2C

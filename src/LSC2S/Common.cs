@@ -1,5 +1,4 @@
 using Nettention.Proud;
-using Nettention.Proud.Tasking;
 
 namespace LSC2S
 {

@@ -1,5 +1,4 @@
 using Nettention.Proud;
-using Nettention.Proud.Tasking;
 
 namespace LSS2C
 {

@@ -15,7 +15,6 @@ namespace ObvaTro
 			public string assetPath;
 			public string managedName;
 
-			[LitJson.JsonIgnore]
 			public static string FILE_NAME { get { return "AssetInfo.txt"; } }
 		}
 

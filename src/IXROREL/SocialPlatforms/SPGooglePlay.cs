@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using IXROREL.Auth;
+using ML.Auth;
 using UnityEngine;
 using Def;
 using GooglePlayGames;

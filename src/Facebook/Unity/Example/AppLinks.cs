@@ -1,7 +1,6 @@
 namespace Facebook.Unity.Example
 {
     using Facebook.Unity;
-    using Facebook.Unity.Canvas;
     using UnityEngine;
 
     internal class AppLinks : MenuBase

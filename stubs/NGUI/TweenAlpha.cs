@@ -1,0 +1,54 @@
+// Stand-in for the UI kit (NGUI): TweenAlpha, fades the widget or panel on its object.
+using UnityEngine;
+
+public class TweenAlpha : UITweener
+{
+	public float from = 1f;
+	public float to = 1f;
+
+	UIRect mRect;
+	float mValue = 1f;
+
+	UIRect rect
+	{
+		get
+		{
+			if (mRect == null)
+			{
+				mRect = GetComponent<UIRect>();
+			}
+			return mRect;
+		}
+	}
+
+	public float value
+	{
+		get { return rect != null ? rect.alpha : mValue; }
+		set
+		{
+			mValue = value;
+			if (rect != null)
+			{
+				rect.alpha = value;
+			}
+		}
+	}
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		value = Mathf.Lerp(from, to, factor);
+	}
+
+	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
+	{
+		TweenAlpha comp = Begin<TweenAlpha>(go, duration);
+		comp.from = comp.value;
+		comp.to = alpha;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+}

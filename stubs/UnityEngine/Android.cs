@@ -1,0 +1,38 @@
+// Stand-in for the Unity engine (UnityEngine): Java objects on Android; no Java is here, so calls do nothing and return defaults.
+using System;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args)
+		{
+		}
+
+		public void Call(string methodName, params object[] args)
+		{
+		}
+
+		public T Call<T>(string methodName, params object[] args)
+		{
+			return default(T);
+		}
+
+		public T GetStatic<T>(string fieldName)
+		{
+			return default(T);
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className)
+			: base(className)
+		{
+		}
+	}
+}
