@@ -12,9 +12,9 @@ using Mode = Info_Map.EGAME_MODE_TYPE;
 [Collection("Engine")]
 public class InfoMapTests : IClassFixture<InfoMapTests.TableFolder>
 {
-	public class TableFolder
+	public class TableFolder : IDisposable
 	{
-		public readonly string root = Path.Combine(Path.GetTempPath(), "InfoMapTests-" + Guid.NewGuid().ToString("N"));
+		public readonly string root = Directory.CreateTempSubdirectory("InfoMapTests").FullName;
 
 		public TableFolder()
 		{
@@ -36,6 +36,11 @@ public class InfoMapTests : IClassFixture<InfoMapTests.TableFolder>
 			Write("Stage_Table", stages);
 			Write("StartPos_Table", new Dictionary<int, List<Info_Map.CharStartPosInfo>>());
 			UnityEngine.Engine.Reset(); // forgets any table Resources has cached
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(root, true);
 		}
 
 		void Write(string name, object table)

@@ -9,25 +9,36 @@ using Xunit;
 // BundleManager is a MonoSingleton: once the engine destroys it, it can not be made again, so the engine is reset once
 // for the class and each test starts from ClearManager.
 [Collection("Engine")]
-public class ObvaTroTests : IClassFixture<ObvaTroTests.EngineStart>
+public class ObvaTroTests : IClassFixture<ObvaTroTests.CdnFolder>
 {
-	public class EngineStart
+	// A CDN folder served by file:// holding the bundle list and the bundles.
+	public class CdnFolder : IDisposable
 	{
-		public EngineStart()
+		public readonly string dir = Directory.CreateTempSubdirectory("ObvaTroTests").FullName;
+
+		public CdnFolder()
 		{
 			UnityEngine.Engine.Reset();
 		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
 	}
 
-	// A CDN folder served by file:// holding the bundle list and the bundles.
-	static string ServeList(string listJson)
+	readonly string dir;
+
+	public ObvaTroTests(CdnFolder folder)
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "ObvaTroTests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
+		dir = folder.dir;
+	}
+
+	void ServeList(string listJson)
+	{
 		File.WriteAllText(Path.Combine(dir, BundleSettings.Load().bundleListFileName), listJson);
 		BundleManager.ClearManager();
 		BundleManager.customDownloadURL = "file://" + dir;
-		return dir;
 	}
 
 	static void StepUntil(Func<bool> done)
@@ -63,7 +74,7 @@ public class ObvaTroTests : IClassFixture<ObvaTroTests.EngineStart>
 			entry.Write(Encoding.UTF8.GetBytes("hi"));
 		}
 		byte[] bundle = zip.ToArray();
-		string dir = ServeList("{\"bundles\":[{\"name\":\"testbundle\",\"size\":" + bundle.Length + ",\"hash\":\"" + Guid.NewGuid() + "\"}]}");
+		ServeList("{\"bundles\":[{\"name\":\"testbundle\",\"size\":" + bundle.Length + ",\"hash\":\"" + Guid.NewGuid() + "\"}]}");
 		File.WriteAllBytes(Path.Combine(dir, "testbundle"), bundle);
 
 		BundleManager.InitManager();
