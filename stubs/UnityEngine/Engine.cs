@@ -977,6 +977,11 @@ namespace UnityEngine
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 
+		internal static bool IsStandIn(Type type)
+		{
+			return s_StandInAssemblies.Contains(type.Assembly.GetName().Name);
+		}
+
 		static bool IsCopied(FieldInfo f)
 		{
 			if (f.IsStatic || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType))

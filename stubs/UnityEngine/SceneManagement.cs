@@ -38,26 +38,6 @@ namespace UnityEngine.SceneManagement
 		{
 			return m_Valid;
 		}
-
-		public static bool operator ==(Scene a, Scene b)
-		{
-			return a.m_Valid == b.m_Valid && a.m_Name == b.m_Name;
-		}
-
-		public static bool operator !=(Scene a, Scene b)
-		{
-			return !(a == b);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Scene s && s == this;
-		}
-
-		public override int GetHashCode()
-		{
-			return m_Name == null ? 0 : m_Name.GetHashCode();
-		}
 	}
 
 	public static class SceneManager
