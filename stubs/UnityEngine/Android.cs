@@ -18,8 +18,11 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		// A Java object asked of a static field (the current activity) is a blank one whose calls do nothing.
 		public T GetStatic<T>(string fieldName)
 		{
+			if (typeof(T) == typeof(AndroidJavaObject))
+				return (T)(object)new AndroidJavaObject(fieldName);
 			return default(T);
 		}
 

@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 
 		// 10 is the engine's value for English, the language the game falls back to.
-		public static SystemLanguage systemLanguage { get; set; } = (SystemLanguage)10;
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 

@@ -21,6 +21,7 @@ namespace UnityEngine
 	public enum SystemLanguage
 	{
 		Chinese = 6,
+		English = 10,
 		Korean = 23,
 		ChineseTraditional = 41,
 	}

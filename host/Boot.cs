@@ -1,0 +1,116 @@
+// The engine's part of the start: the first scene's objects, each scene's root script on load, and the frame loop.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Boot
+{
+	// The scenes in build order: a scene's buildIndex is its place here (GameManager.eScene_Type; EmptyScene last).
+	public static readonly string[] Scenes = { "SR_Start", "SR_Title", "SR_Login", "SR_Prologue", "SR_SummonerSelect", "SR_Lobby", "SR_Loading", "SR_Game", "EmptyScene" };
+
+	// The names of the scenes loaded so far, in order.
+	public static readonly List<string> Loaded = new List<string>();
+
+	// The script at the root of each scene (SR_Game has none: GameManager.OnLevelWasLoaded sets the battle up).
+	static readonly Dictionary<string, Type> RootScripts = new Dictionary<string, Type>
+	{
+		{ "SR_Title", typeof(Scene_Title) },
+		{ "SR_Login", typeof(Scene_Login) },
+		{ "SR_Prologue", typeof(Scene_Prologue) },
+		{ "SR_SummonerSelect", typeof(UI_SummonerSelect) },
+		{ "SR_Loading", typeof(Scene_Loading) },
+		{ "SR_Lobby", typeof(Scene_Lobby) }
+	};
+
+	// Asks for the first scene; it is loaded, and its objects built, on the first frame.
+	public static void Start()
+	{
+		Loaded.Clear();
+		SceneManager.buildScenes.Clear();
+		SceneManager.buildScenes.AddRange(Scenes);
+		SceneManager.sceneLoaded -= OnSceneLoaded;
+		SceneManager.sceneLoaded += OnSceneLoaded;
+		SceneManager.LoadScene(Scenes[0]);
+	}
+
+	// Steps at most maxFrames frames (maxFrames < 0: no bound) until Application.Quit or until holds; with realTime
+	// each frame lasts its delta time on the clock, as on a device. Returns the number of frames stepped.
+	public static int Run(int maxFrames, Func<bool> until = null, bool realTime = false)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		int frames = 0;
+		while ((maxFrames < 0 || frames < maxFrames) && !Application.isQuitting && (until == null || !until()))
+		{
+			Engine.Step();
+			frames++;
+			int ahead = (int)(frames * Engine.defaultDeltaTime * 1000f - clock.ElapsedMilliseconds);
+			if (realTime && ahead > 0)
+			{
+				Thread.Sleep(ahead);
+			}
+		}
+		return frames;
+	}
+
+	// What the scene file would hold: the root objects and their scripts.
+	static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		Loaded.Add(scene.name);
+		UnityEngine.Debug.Log("[Host] scene loaded: " + scene.name);
+		if (scene.name == "SR_Start")
+		{
+			GameObject manager = new GameObject("Manager");
+			new GameObject("InGameManager").transform.SetParent(manager.transform, false);
+			manager.AddComponent<GameManager>();
+			Spawn(typeof(DialogManager));
+			new GameObject("Scene_Start").AddComponent<Scene_Start>();
+			return;
+		}
+		if (scene.name == "EmptyScene")
+		{
+			return;
+		}
+		// Every other scene has the UI kit's root: the event camera (tagged "UICamera") and the anchor panels go under.
+		GameObject camera = new GameObject("Camera", typeof(Camera), typeof(UICamera), typeof(AudioListener));
+		camera.tag = "UICamera";
+		camera.transform.SetParent(new GameObject("UI Root", typeof(UIRoot)).transform, false);
+		new GameObject("Anchor", typeof(UIAnchor)).transform.SetParent(camera.transform, false);
+		Type rootScript;
+		if (RootScripts.TryGetValue(scene.name, out rootScript))
+		{
+			Component script = Spawn(rootScript);
+			if (script is Scene_Login)
+			{
+				// The scene's intro panel plays an animation, which Scene_Login watches to go on.
+				script.transform.Find("Panel_Intro").gameObject.AddComponent<Animation>();
+			}
+		}
+	}
+
+	// The scene's root object with its script, built inactive (as a scene file is read before anything wakes): its
+	// serialized fields (panels, cameras...) get blank placeholders, but a field of its type below it points back at it.
+	static Component Spawn(Type type)
+	{
+		GameObject go = Engine.NewPlaceholder(type.Name);
+		go.SetActive(false);
+		Component script = go.AddComponent(type);
+		foreach (Component c in go.GetComponentsInChildren<Component>(true))
+		{
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				Component blank = f.FieldType == type && (object)c != script ? (Component)f.GetValue(c) : null;
+				if (blank != null && (object)blank != script)
+				{
+					f.SetValue(c, script);
+					UnityEngine.Object.DestroyImmediate(blank.gameObject);
+				}
+			}
+		}
+		go.SetActive(true);
+		return script;
+	}
+}

@@ -1,0 +1,90 @@
+using System.Reflection;
+using Facebook.Unity.Example;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+// Job 42: the outside integrations, each joined to its SDK stand-in as the game's own code calls it.
+[Collection("Engine")]
+public class IntegrationJobTests
+{
+	// IGAW's manager, woken from its scene, joins the SDK's parts; quitting the app ends the IGAW session on the way out.
+	[Fact]
+	public void IgawSessionEndsWhenTheAppQuits()
+	{
+		UnityEngine.Engine.Reset();
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			IGAW_Manager igaw = UnityEngine.Engine.NewPlaceholder("IGAW_Manager").AddComponent<IGAW_Manager>();
+			Assert.Same(igaw.gameObject, igaw.adbrixBase.gameObject);
+			Assert.Same(igaw.gameObject, igaw.liveOpsBase.gameObject);
+			GameManager.ApplicationQuit(false);
+			Assert.Empty(logs.errors);
+			Assert.True(Application.isQuitting);
+		}
+	}
+
+	// Signed in to Google Play, a level reached unlocks each level achievement at or below it, once; a new arena best goes
+	// to the leaderboard after Arena_Finish.
+	[Fact]
+	public void GooglePlayGetsLevelAchievementsOnceAndTheArenaBest()
+	{
+		UnityEngine.Engine.Reset();
+		MonoSingleton<Info_Manager>.instance.Init();
+		MonoSingleton<Info_Manager>.instance.User.sUser.eUserType = Def.DEF_USER_TYPE.DEF_USER_TYPE_GOOGLEPLUS;
+		PlayGamesPlatform.Instance.localUser.authenticated = true;
+		try
+		{
+			using (CaughtLogs logs = new CaughtLogs())
+			{
+				UnityEngine.Engine.NewPlaceholder("GPGAndGameCenterManager").AddComponent<GPGAndGameCenterManager>();
+				MonoSingleton<GPGAndGameCenterManager>.instance.SPBase.AchievementLevelUpdate(55);
+				MonoSingleton<GPGAndGameCenterManager>.instance.SPBase.AchievementLevelUpdate(55);
+				BrivaFen.Rpy_Arena_Finish rpy = new BrivaFen.Rpy_Arena_Finish();
+				rpy.lArenaPoint = 1200;
+				MonoSingleton<Info_Manager>.instance.Recv_Rpy_Arena_Finish(rpy);
+
+				Assert.Empty(logs.errors);
+				Assert.Equal(3, logs.lines.FindAll(l => l.StartsWith("AchievementUpdate ID : ")).Count);
+				Assert.Contains("AchievementUpdate ID : CgkIkbXV3LsbEAIQBA  progress : 100", logs.lines);
+			}
+		}
+		finally
+		{
+			PlayGamesPlatform.Instance.localUser.authenticated = false;
+		}
+	}
+
+	// A lobby panel shown logs its screen to Google Analytics through the manager.
+	[Fact]
+	public void ShownPanelLogsItsScreen()
+	{
+		UnityEngine.Engine.Reset();
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			GameObject go = UnityEngine.Engine.NewPlaceholder("Panel_Mail");
+			go.SetActive(false);
+			PanelBase panel = go.AddComponent<PanelBase>();
+			typeof(PanelBase).GetField("ePanel_Name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, PanelManager.EPANEL.MAIL);
+			panel.SetActive(true);
+			Assert.Empty(logs.errors);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<GoogleAnalyticsManager>());
+		}
+	}
+
+	// The SDK's example menus: each button's request comes back to the menu's result handler.
+	[Fact]
+	public void FacebookExampleMenusShowTheirResults()
+	{
+		UnityEngine.Engine.Reset();
+		GameObject go = UnityEngine.Engine.NewPlaceholder("Menus");
+		Assembly game = typeof(GameManager).Assembly;
+		MenuBase token = (MenuBase)go.AddComponent(game.GetType("Facebook.Unity.Example.AccessTokenMenu"));
+		MenuBase links = (MenuBase)go.AddComponent(game.GetType("Facebook.Unity.Example.AppLinks"));
+
+		token.Press("Refresh Access Token");
+		Assert.Equal("Error - Not logged in", token.Status);
+		links.Press("Fetch Deferred App Link");
+		Assert.Equal("Cancelled", links.Status);
+	}
+}

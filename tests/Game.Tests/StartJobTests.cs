@@ -1,0 +1,23 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class StartJobTests
+{
+	// The start as host/ runs it: the first scene's objects, the title, then the login scene taking over.
+	[Fact]
+	public void TitleHandsOnToLogin()
+	{
+		Engine.Reset();
+		GameManager.CREATECOUNT = 0;
+		Boot.Start();
+		int frames = Boot.Run(300, () => Boot.Loaded.Contains("SR_Login") && SR_SceneManager.instance.IsOnComplete());
+
+		Assert.True(frames < 300);
+		Assert.Equal(new[] { "SR_Start", "SR_Title", "SR_Login" }, Boot.Loaded.Take(3));
+		Assert.Equal(SR_SceneManager.E_TYPE.SR_Login, SR_SceneManager.instance.SceneType);
+		Assert.NotNull(Object.FindObjectOfType<Scene_Login>());
+		Assert.Null(Object.FindObjectOfType<Scene_Title>());
+	}
+}
