@@ -29,11 +29,11 @@ namespace Nettention.Proud
 		private int m_lastHostID = 1000;
 
 		/// <summary>
-		/// Listens on every address at the port (0 picks a free one) and returns the port.
+		/// Listens on 127.0.0.1 at the port (0 picks a free one) and returns the port.
 		/// </summary>
 		public int Start(int port)
 		{
-			m_listener = new TcpListener(IPAddress.Any, port);
+			m_listener = new TcpListener(IPAddress.Loopback, port);
 			m_listener.Start();
 			TcpListener listener = m_listener;
 			Thread thread = new Thread(() => Accept(listener));

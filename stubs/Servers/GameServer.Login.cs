@@ -1,0 +1,311 @@
+// Stands in for the game's game server: member check, user creation and the login data chain (login, cards, inventory, stages, spells, quest, friends, events, missions).
+using System;
+using System.Collections.Generic;
+using BrivaFen;
+
+namespace Servers
+{
+	public static partial class GameServer
+	{
+		// Login result codes (NetManager_GS.ErrorMessage_Login / ErrorMessage_User_Create).
+		private const byte RET_NEW_ACCOUNT = 22;
+		private const byte RET_DUPLICATE_ID = 5;
+		private const byte RET_NO_GAME_DATA = 12;
+		private const byte RET_DUPLICATE_NICK = 19;
+		private const byte RET_BAD_NICK = 20;
+
+		/// <summary>
+		/// When set, an unknown account is made at member check (past the tutorial) instead of being
+		/// sent to user creation: for runs that start from the lobby.
+		/// </summary>
+		public static bool CreateOnMemberCheck;
+
+		private static void RegisterLogin()
+		{
+			On<Req_Member_Check>("Member_Check", MemberCheck);
+			On<Req_User_Create>("User_Create", UserCreate);
+			On<Req_Login>("Login", Login);
+			On<Req_Card_List>("Card_List", CardList);
+			On<Req_Inventory>("Inventory", Inventory);
+			On<Req_Stage>("Stage", Stage);
+			On<Req_Spell_List>("Spell_List", SpellList);
+			On<Req_Quest_Info>("Quest_Info", QuestInfo);
+			On<Req_Friend_My_List>("Friend_My_List", FriendMyList);
+			On<Req_Event_List>("Event_List", EventList);
+			On<Req_MissionList>("MissionList", MissionList);
+			On<Req_App_Quit>("App_Quit", AppQuit);
+			On<Req_C2S_Sync>("C2S_Sync", Sync);
+			On<Ntf_TimeStamp>("P_Ntf_TimeStamp", TimeStamp);
+		}
+
+		/// <summary>
+		/// A known account answers 1 (then the client logs in); an unknown one 22, which sends the
+		/// client to the prologue and user creation.
+		/// </summary>
+		private static object MemberCheck(Session s, _CommonHeader hd, Req_Member_Check req)
+		{
+			Rpy_Member_Check rpy = Blank<Rpy_Member_Check>();
+			string userID = req.strLoginToken ?? string.Empty;
+			rpy.strUserID = userID;
+			if (userID.Length == 0)
+			{
+				rpy.byRet = RET_DUPLICATE_ID;
+				return rpy;
+			}
+			s.UserID = userID;
+			Player player = FindPlayer(userID);
+			if (player == null && CreateOnMemberCheck)
+			{
+				player = AddPlayer(userID, "P" + (userID.GetHashCode() & 0xFFFFFF).ToString("X6"));
+				player.TutorialDone = true;
+				player.NavigationDone = true;
+			}
+			if (player == null)
+			{
+				rpy.byRet = RET_NEW_ACCOUNT;
+				return rpy;
+			}
+			s.Player = player;
+			rpy.byRet = RET_OK;
+			rpy.strNickName = player.NickName;
+			rpy.strCountryCode = player.CountryCode;
+			rpy.bySkipTuto = (byte)(player.TutorialDone ? 1 : 0);
+			rpy.bySkipNevi = (byte)(player.NavigationDone ? 1 : 0);
+			return rpy;
+		}
+
+		private static object UserCreate(Session s, _CommonHeader hd, Req_User_Create req)
+		{
+			Rpy_User_Create rpy = Blank<Rpy_User_Create>();
+			string userID = string.IsNullOrEmpty(req.strUserID) ? s.UserID : req.strUserID;
+			rpy.strUserID = userID ?? string.Empty;
+			rpy.strNickName = req.strNickName ?? string.Empty;
+			rpy.iCardPID = req.iCardPID;
+			if (string.IsNullOrEmpty(userID))
+				rpy.byRet = RET_DUPLICATE_ID;
+			else if (FindPlayer(userID) != null)
+				rpy.byRet = RET_DUPLICATE_ID;
+			else if (string.IsNullOrEmpty(req.strNickName) || req.strNickName.Trim().Length == 0 || req.strNickName.Length > 16)
+				rpy.byRet = RET_BAD_NICK;
+			else if (FindPlayerByNick(req.strNickName) != null)
+				rpy.byRet = RET_DUPLICATE_NICK;
+			else
+			{
+				Player player = new Player(userID, req.strNickName, req.iCardPID == 0 ? Player.DefaultSummoner : req.iCardPID);
+				lock (s_lock)
+					s_players[userID] = player;
+				s.UserID = userID;
+				s.Player = player;
+				rpy.byRet = RET_OK;
+			}
+			return rpy;
+		}
+
+		private static object Login(Session s, _CommonHeader hd, Req_Login req)
+		{
+			Rpy_Login rpy = Blank<Rpy_Login>();
+			Player p = FindPlayer(string.IsNullOrEmpty(req.strID) ? s.UserID : req.strID);
+			if (p == null)
+			{
+				rpy.byRet = RET_NO_GAME_DATA;
+				return rpy;
+			}
+			s.UserID = p.UserID;
+			s.Player = p;
+			EnsureMissions(p);
+			long now = Now;
+			rpy.byRet = RET_OK;
+			rpy.byMemberCls = 0;
+			rpy.iHostID = (int)s.Host;
+			rpy.lUserNo = p.UserNo;
+			rpy.strNickname = p.NickName;
+			rpy.shWorldCode = 1;
+			rpy.shServerCode = 1;
+			rpy.lLastLoginTime = p.LastLoginTime == 0 ? now : p.LastLoginTime;
+			rpy.iExp = p.Exp;
+			rpy.iStamina = p.Stamina;
+			rpy.IStaminaNextTime = p.Stamina >= Player.StaminaMax ? 0 : 300000;
+			rpy.iGold = p.Gold;
+			rpy.iDia = p.Dia;
+			rpy.iSkillPoint = p.SkillPoint;
+			rpy.ISkillPoint_NextTime = 0;
+			rpy.lServerTime = now;
+			rpy.tVip = p.Vip;
+			rpy.iClearStage = p.ClearStage;
+			rpy.byDeckNo = p.DeckNo;
+			rpy.iArenaCoin = p.ArenaCoin;
+			rpy.iWarCoin = p.WarCoin;
+			rpy.lMonth_Cash_EndTime = 0;
+			rpy.iAccureTime = p.AccureTime;
+			rpy.iCharIcon_PID = p.CharIcon;
+			rpy.iFrameIcon_PID = p.FrameIcon;
+			rpy.list_Unique_Icon = new List<SIcon>();
+			rpy.list_Frame_Icon = new List<SIcon>();
+			SIcon frame = new SIcon();
+			frame.byIndex = 0;
+			frame.iPID = p.FrameIcon;
+			rpy.list_Frame_Icon.Add(frame);
+			rpy.byTestTowerTryCnt = p.TestTowerTryCnt;
+			rpy.byTestTower1_FinalClear = p.TestTower1Clear;
+			rpy.byTestTower2_FinalClear = p.TestTower2Clear;
+			rpy.lGuildNo = p.GuildNo;
+			rpy.lMyDonate = p.GuildCoin;
+			rpy.iClearTicket = p.ClearTicket;
+			rpy.lRaidCoin = p.RaidCoin;
+			rpy.lst_NavigationComp = new List<int>(p.NavigationComp);
+			rpy.lst_GuildBuff = new List<SGuild_Buff>();
+			p.LastLoginTime = now;
+			// The client logs in only past the tutorial battle (or on a reconnect).
+			p.TutorialDone = true;
+			return rpy;
+		}
+
+		private static object CardList(Session s, _CommonHeader hd, Req_Card_List req)
+		{
+			Rpy_Card_List rpy = Blank<Rpy_Card_List>();
+			rpy.byRet = RET_OK;
+			rpy.iPageCurCnt = 0;
+			rpy.iPageMaxCnt = 1;
+			rpy.CardList = new List<SCard>(s.Player.Cards);
+			return rpy;
+		}
+
+		private static object Inventory(Session s, _CommonHeader hd, Req_Inventory req)
+		{
+			Rpy_Inventory rpy = Blank<Rpy_Inventory>();
+			rpy.byRet = RET_OK;
+			rpy.iPageCurCnt = 0;
+			rpy.iPageMaxCnt = 1;
+			rpy.ItemList = new List<SItem>(s.Player.Items);
+			return rpy;
+		}
+
+		/// <summary>
+		/// Stage PIDs by range (tools/TableMaker's MapRows): 1000-1999 normal, 2000-2999 hero,
+		/// 3000-3999 rift, 4000-4999 hero test.
+		/// </summary>
+		private static object Stage(Session s, _CommonHeader hd, Req_Stage req)
+		{
+			Rpy_Stage rpy = Blank<Rpy_Stage>();
+			rpy.byRet = RET_OK;
+			rpy.iPageCurCount = 0;
+			rpy.iPageMaxCount = 1;
+			foreach (SStageState stage in s.Player.Stages.Values)
+			{
+				int range = stage.iStage_PID / 1000;
+				if (range == 2)
+				{
+					SStageState_Hero hero = new SStageState_Hero();
+					hero.tStateState = stage;
+					rpy.listHeroStage.Add(hero);
+				}
+				else if (range == 3)
+					rpy.listRiftStage.Add(stage);
+				else if (range == 4)
+					rpy.listHeroTestStage.Add(stage);
+				else
+					rpy.listNormalStage.Add(stage);
+			}
+			return rpy;
+		}
+
+		private static object SpellList(Session s, _CommonHeader hd, Req_Spell_List req)
+		{
+			Rpy_Spell_List rpy = Blank<Rpy_Spell_List>();
+			rpy.byRet = RET_OK;
+			rpy.iPageCurCnt = 0;
+			rpy.iPageMaxCnt = 1;
+			rpy.lstSpell = new List<SSpell>(s.Player.Spells);
+			return rpy;
+		}
+
+		private static object QuestInfo(Session s, _CommonHeader hd, Req_Quest_Info req)
+		{
+			Rpy_Quest_Info rpy = Blank<Rpy_Quest_Info>();
+			rpy.iQuestPID = s.Player.QuestPID;
+			rpy.iRequireCnt1 = s.Player.QuestCount;
+			rpy.byQuestAllComplete = (byte)(s.Player.QuestPID == 0 ? 1 : 0);
+			return rpy;
+		}
+
+		private static object FriendMyList(Session s, _CommonHeader hd, Req_Friend_My_List req)
+		{
+			Rpy_Friend_My_List rpy = Blank<Rpy_Friend_My_List>();
+			rpy.byRet = RET_OK;
+			rpy.byRefresh = req.byRefresh;
+			rpy.iPageCurCnt = 0;
+			rpy.iPageMaxCnt = 1;
+			rpy.sSoldierInfo = s.Player.Soldier();
+			foreach (string id in s.Player.Friends)
+			{
+				Player f = FindPlayer(id);
+				if (f == null)
+					continue;
+				SMyFriend my = new SMyFriend();
+				my.sFriend = f.AsFriend();
+				rpy.lstMyFriend.Add(my);
+			}
+			return rpy;
+		}
+
+		private static object EventList(Session s, _CommonHeader hd, Req_Event_List req)
+		{
+			Rpy_Event_List rpy = Blank<Rpy_Event_List>();
+			rpy.byRet = RET_OK;
+			rpy.iAccureTime = s.Player.AccureTime;
+			rpy.iCurMonth_Char_AttendanceReward = 0;
+			rpy.lstEvent = new List<SEvent>(s.Player.Events.Values);
+			return rpy;
+		}
+
+		private static object MissionList(Session s, _CommonHeader hd, Req_MissionList req)
+		{
+			EnsureMissions(s.Player);
+			Rpy_MissionList rpy = Blank<Rpy_MissionList>();
+			rpy.byRet = RET_OK;
+			rpy.byMissionType = req.byMissionType;
+			rpy.lstMissionList = new List<Info_Mission.SMission_User>(s.Player.Missions.Values);
+			return rpy;
+		}
+
+		private static object AppQuit(Session s, _CommonHeader hd, Req_App_Quit req)
+		{
+			Rpy_App_Quit rpy = Blank<Rpy_App_Quit>();
+			SetRet(ref rpy, RET_OK);
+			return rpy;
+		}
+
+		/// <summary>
+		/// The 20 s keep-alive: counts the time played (the client does not wait for a reply).
+		/// </summary>
+		private static object TimeStamp(Session s, _CommonHeader hd, Ntf_TimeStamp ntf)
+		{
+			long now = Now;
+			if (s.LastStamp != 0)
+				s.Player.AccureTime += (int)Math.Min(60, now - s.LastStamp);
+			s.LastStamp = now;
+			return null;
+		}
+
+		private static object Sync(Session s, _CommonHeader hd, Req_C2S_Sync req)
+		{
+			Rpy_C2S_Sync rpy = Blank<Rpy_C2S_Sync>();
+			rpy.iAccureTime = s.Player.AccureTime;
+			return rpy;
+		}
+
+		/// <summary>
+		/// Sets byRet of a reply whose type may or may not have one.
+		/// </summary>
+		private static void SetRet<T>(ref T rpy, byte ret)
+		{
+			object boxed = rpy;
+			System.Reflection.FieldInfo field = typeof(T).GetField("byRet");
+			if (field != null)
+			{
+				field.SetValue(boxed, ret);
+				rpy = (T)boxed;
+			}
+		}
+	}
+}

@@ -1,0 +1,289 @@
+// Stands in for the game's game server: friends, ranks, guild list, arena, raid and explore state, daily dungeons, attendance, events.
+using System;
+using System.Collections.Generic;
+using BrivaFen;
+
+namespace Servers
+{
+	public static partial class GameServer
+	{
+		// Req_Friend_Management.byManagementType (BrivaFen.EFRIEND_MANAGEMENT_TYPE).
+		private const byte FRIEND_PROPOSE = 0;
+		private const byte FRIEND_PROPOSE_CANCEL = 1;
+		private const byte FRIEND_ACCEPT = 2;
+		private const byte FRIEND_REFUSE = 3;
+		private const byte FRIEND_REMOVE = 4;
+		// Req_Friend_Popup_List.byReqType (EFRIEND_REQ_TYPE).
+		private const byte FRIEND_LIST_RECEIVED = 0;
+		private const byte FRIEND_LIST_SENT = 1;
+		public const int FriendMax = 30;
+
+		private static void RegisterSocial()
+		{
+			On<Req_Friend_Popup_List>("Friend_Popup_List", FriendPopupList);
+			On<Req_Friend_Find>("Friend_Find", FriendFind);
+			On<Req_Friend_Management>("Friend_Management", FriendManagement);
+			On<Req_Rank_List>("Rank_List", RankList);
+			On<Req_Guild_List>("Guild_List", GuildList);
+			On<Req_WeekDay_Dungeon_Info>("WeekDay_Dungeon_Info", WeekDayDungeonInfo);
+			On<Req_Attendance_RewardList>("Attendance_RewardList", AttendanceRewardList);
+			On<Req_Arena_My_Info>("Arena_My_Info", ArenaMyInfo);
+			On<Req_Raid_MyInfo>("Raid_MyInfo", RaidMyInfo);
+			On<Req_Explore_My_Farm_State>("Explore_My_Farm_State", ExploreMyFarmState);
+			On<Req_Event_Read>("Event_Read", EventRead);
+			On<Req_Icon_List>("Icon_List", IconList);
+			On<Req_Check_XignCode>("Check_XignCode", CheckXignCode);
+		}
+
+		#region Friends
+		private static object FriendPopupList(Session s, _CommonHeader hd, Req_Friend_Popup_List req)
+		{
+			Player p = s.Player;
+			Rpy_Friend_Popup_List rpy = Blank<Rpy_Friend_Popup_List>();
+			rpy.byRet = RET_OK;
+			rpy.byReqType = req.byReqType;
+			rpy.iPageCurCnt = 0;
+			rpy.iPageMaxCnt = 1;
+			if (req.byReqType == FRIEND_LIST_RECEIVED || req.byReqType == FRIEND_LIST_SENT)
+			{
+				foreach (string id in req.byReqType == FRIEND_LIST_RECEIVED ? p.FriendRequests : p.SentRequests)
+				{
+					Player other = FindPlayer(id);
+					if (other != null)
+						rpy.lstFriend.Add(other.AsFriend());
+				}
+			}
+			else
+			{
+				// Recommended: other players who are not friends and not asked yet.
+				foreach (Player other in AllPlayers())
+				{
+					if (other != p && !p.Friends.Contains(other.UserID) && !p.SentRequests.Contains(other.UserID) && rpy.lstFriend.Count < 10)
+						rpy.lstFriend.Add(other.AsFriend());
+				}
+			}
+			return rpy;
+		}
+
+		private static object FriendFind(Session s, _CommonHeader hd, Req_Friend_Find req)
+		{
+			Rpy_Friend_Find rpy = Blank<Rpy_Friend_Find>();
+			Player other = FindPlayerByNick(req.strUserName ?? string.Empty);
+			if (other == null || other == s.Player)
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			rpy.byRet = RET_OK;
+			rpy.lstFriend.Add(other.AsFriend());
+			return rpy;
+		}
+
+		private static object FriendManagement(Session s, _CommonHeader hd, Req_Friend_Management req)
+		{
+			Player p = s.Player;
+			Rpy_Friend_Management rpy = Blank<Rpy_Friend_Management>();
+			rpy.byManagementType = req.byManagementType;
+			rpy.strUserName = req.strUserName ?? string.Empty;
+			Player other = FindPlayerByNick(req.strUserName ?? string.Empty);
+			rpy.byRet = RET_FAIL;
+			if (other == null || other == p)
+				return rpy;
+			switch (req.byManagementType)
+			{
+				case FRIEND_PROPOSE:
+					if (p.Friends.Contains(other.UserID) || p.SentRequests.Contains(other.UserID) || p.Friends.Count >= FriendMax)
+						return rpy;
+					p.SentRequests.Add(other.UserID);
+					other.FriendRequests.Add(p.UserID);
+					break;
+				case FRIEND_PROPOSE_CANCEL:
+					if (!p.SentRequests.Remove(other.UserID))
+						return rpy;
+					other.FriendRequests.Remove(p.UserID);
+					break;
+				case FRIEND_ACCEPT:
+					if (!p.FriendRequests.Contains(other.UserID) || p.Friends.Count >= FriendMax)
+						return rpy;
+					p.FriendRequests.Remove(other.UserID);
+					other.SentRequests.Remove(p.UserID);
+					p.Friends.Add(other.UserID);
+					other.Friends.Add(p.UserID);
+					break;
+				case FRIEND_REFUSE:
+					if (!p.FriendRequests.Remove(other.UserID))
+						return rpy;
+					other.SentRequests.Remove(p.UserID);
+					break;
+				case FRIEND_REMOVE:
+					if (!p.Friends.Remove(other.UserID))
+						return rpy;
+					other.Friends.Remove(p.UserID);
+					break;
+				default:
+					return rpy;
+			}
+			rpy.sMyFriend.sFriend = other.AsFriend();
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+		#endregion
+
+		/// <summary>
+		/// Every player ranked by arena points (then user exp).
+		/// </summary>
+		private static object RankList(Session s, _CommonHeader hd, Req_Rank_List req)
+		{
+			Rpy_Rank_List rpy = Blank<Rpy_Rank_List>();
+			rpy.byRet = RET_OK;
+			rpy.byRankType = req.byRankType;
+			List<Player> players = AllPlayers();
+			players.Sort((a, b) => a.ArenaScore != b.ArenaScore ? b.ArenaScore.CompareTo(a.ArenaScore) : b.Exp.CompareTo(a.Exp));
+			for (int i = 0; i < players.Count && i < 100; i++)
+			{
+				SRank rank = new SRank();
+				rank.iRank = i + 1;
+				rank.iCommonValue = players[i].ArenaScore;
+				rank.strName = players[i].NickName;
+				rank.iLevel = 1 + players[i].Exp / 100;
+				rank.iCharIcon_PID = players[i].CharIcon;
+				rpy.RankList.Add(rank);
+			}
+			return rpy;
+		}
+
+		private static object GuildList(Session s, _CommonHeader hd, Req_Guild_List req)
+		{
+			Rpy_Guild_List rpy = Blank<Rpy_Guild_List>();
+			rpy.byRet = RET_OK;
+			rpy.iPage = req.iPage;
+			lock (s_guilds)
+			{
+				foreach (Guild g in s_guilds)
+					rpy.lstGuild.Add(GuildInfo(g));
+			}
+			return rpy;
+		}
+
+		/// <summary>
+		/// Today's clears of each daily dungeon mode (rift 1-2, hero test 1-3).
+		/// </summary>
+		private static object WeekDayDungeonInfo(Session s, _CommonHeader hd, Req_WeekDay_Dungeon_Info req)
+		{
+			Rpy_WeekDay_Dungeon_Info rpy = Blank<Rpy_WeekDay_Dungeon_Info>();
+			rpy.byRet = RET_OK;
+			for (int mode = (int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1; mode <= (int)Info_Map.EGAME_MODE_TYPE.HERO_TEST3; mode++)
+			{
+				SWeekday_Dungeon d = new SWeekday_Dungeon();
+				d.byGameMode = (byte)mode;
+				int count;
+				s.Player.DailyClears.TryGetValue(mode, out count);
+				d.byClear_Count = (byte)count;
+				rpy.listSWday_Dungeon.Add(d);
+			}
+			return rpy;
+		}
+
+		private static object AttendanceRewardList(Session s, _CommonHeader hd, Req_Attendance_RewardList req)
+		{
+			Rpy_Attendance_RewardList rpy = Blank<Rpy_Attendance_RewardList>();
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object ArenaMyInfo(Session s, _CommonHeader hd, Req_Arena_My_Info req)
+		{
+			Player p = s.Player;
+			Rpy_Arena_My_Info rpy = Blank<Rpy_Arena_My_Info>();
+			rpy.byRet = RET_OK;
+			rpy.iArenaCoin = p.ArenaCoin;
+			List<Player> players = AllPlayers();
+			int better = 0;
+			foreach (Player o in players)
+			{
+				if (o.ArenaScore > p.ArenaScore)
+					better++;
+			}
+			rpy.lRank = better + 1;
+			rpy.fRankPer = players.Count > 0 ? 100f * (better + 1) / players.Count : 100f;
+			rpy.byArenaCnt = (byte)p.ArenaTry;
+			rpy.lRemainStartTime = Math.Max(0, p.ArenaWaitEnd - Now);
+			rpy.iArenaPoint = p.ArenaScore;
+			rpy.iBestPoint = p.ArenaScore;
+			foreach (SCard card in p.Cards)
+			{
+				if (card.IsInDeck(Player.ArenaDefenceDeck))
+					rpy.lstArenaDefenceDeck.Add(new DeckSlot(card.lCard_UID, card.byCharType));
+			}
+			return rpy;
+		}
+
+		private static object RaidMyInfo(Session s, _CommonHeader hd, Req_Raid_MyInfo req)
+		{
+			Player p = s.Player;
+			Rpy_Raid_MyInfo rpy = Blank<Rpy_Raid_MyInfo>();
+			rpy.byRet = RET_OK;
+			rpy.iRaidPID = 1;
+			rpy.lRank = RaidRank(p);
+			rpy.iDamage = p.RaidBestDamage;
+			rpy.byRaidChallengeCnt = (byte)p.RaidTry;
+			rpy.lReset_RemainTime = (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
+			rpy.iRaidCoin = (int)p.RaidCoin;
+			return rpy;
+		}
+
+		private static object ExploreMyFarmState(Session s, _CommonHeader hd, Req_Explore_My_Farm_State req)
+		{
+			Player p = s.Player;
+			Rpy_Explore_My_Farm_State rpy = Blank<Rpy_Explore_My_Farm_State>();
+			rpy.byRet = RET_OK;
+			rpy.iExploreStamina = p.ExploreStamina;
+			return rpy;
+		}
+
+		private static object EventRead(Session s, _CommonHeader hd, Req_Event_Read req)
+		{
+			Rpy_Event_Read rpy = Blank<Rpy_Event_Read>();
+			rpy.iPID = req.iPID;
+			SEvent ev;
+			if (!s.Player.Events.TryGetValue(req.iPID, out ev))
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			ev.lLast_Update_Time = Now;
+			s.Player.Events[req.iPID] = ev;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object IconList(Session s, _CommonHeader hd, Req_Icon_List req)
+		{
+			Player p = s.Player;
+			Rpy_Icon_List rpy = Blank<Rpy_Icon_List>();
+			rpy.byRet = RET_OK;
+			byte index = 0;
+			foreach (SCard card in p.Cards)
+			{
+				SIcon icon = new SIcon();
+				icon.byIndex = index++;
+				icon.iPID = card.iChar_PID;
+				rpy.lstCharIcon.Add(icon);
+			}
+			SIcon frame = new SIcon();
+			frame.iPID = p.FrameIcon;
+			rpy.lstFrameIcon.Add(frame);
+			return rpy;
+		}
+
+		/// <summary>
+		/// The anti-cheat handshake: a seed made from the client's cookie.
+		/// </summary>
+		private static object CheckXignCode(Session s, _CommonHeader hd, Req_Check_XignCode req)
+		{
+			Rpy_Check_XignCode rpy = Blank<Rpy_Check_XignCode>();
+			rpy.strSeed = ((uint)(req.strCookie ?? string.Empty).GetHashCode()).ToString("X8");
+			return rpy;
+		}
+	}
+}

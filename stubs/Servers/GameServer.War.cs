@@ -1,0 +1,419 @@
+// Stands in for the game's game server: the war ladder, guilds and explore dispatch.
+using System;
+using System.Collections.Generic;
+using BrivaFen;
+
+namespace Servers
+{
+	public class Guild
+	{
+		public long GuildNo;
+		public string Name;
+		public string Master;
+		public readonly List<string> Members = new List<string>();
+		public string Notice = string.Empty;
+		public long Donate;
+		public readonly byte[] Levels = { 1, 1, 1 };	// lobby, shop, buff room
+		public readonly Dictionary<int, int> Settings = new Dictionary<int, int>();
+	}
+
+	public static partial class GameServer
+	{
+		private const byte WAR_WIN = 0;
+		private const int WAR_GOLD_PER_STEP = 1000;
+		private const int WAR_COIN_PER_STEP = 10;
+		private const int PRICE_WAR_RESET = 50;
+		private const int PRICE_GUILD = 100;	// dia
+		private const int GUILD_MAX_MEMBERS = 30;
+		private const int EXPLORE_SLOTS = 3;
+		private const int EXPLORE_GOLD_PER_HOUR = 500;
+
+		private static readonly List<Guild> s_guilds = new List<Guild>();
+		private static long s_nextGuildNo = 1;
+
+		private static void RegisterWar()
+		{
+			On<Req_War_MyCharList>("War_MyCharList", WarMyCharList);
+			On<Req_War_MatchUser>("War_MatchUser", WarMatchUser);
+			On<Req_War_Start>("War_Start", WarStart);
+			On<Req_War_Finish>("War_Finish", WarFinish);
+			On<Req_War_Reward>("War_Reward", WarReward);
+			On<Req_War_Reset>("War_Reset", WarReset);
+			On<Req_Guild_Create>("Guild_Create", GuildCreate);
+			On<Req_Guild_Search>("Guild_Search", GuildSearch);
+			On<Req_Guild_Join>("Guild_Join", GuildJoin);
+			On<Req_Guild_Quit>("Guild_Quit", GuildQuit);
+			On<Req_Guild_My_Guild_Info>("Guild_My_Guild_Info", GuildMyInfo);
+			On<Req_Explore_Farm_Start>("Explore_Farm_Start", ExploreFarmStart);
+			On<Req_Explore_Farm_Reward>("Explore_Farm_Reward", ExploreFarmReward);
+		}
+
+		#region War ladder
+		/// <summary>
+		/// Step (1-30), resets, war coins and the HP/energy the cards kept from earlier fights.
+		/// </summary>
+		private static object WarMyCharList(Session s, _CommonHeader hd, Req_War_MyCharList req)
+		{
+			Player p = s.Player;
+			Rpy_War_MyCharList rpy = Blank<Rpy_War_MyCharList>();
+			rpy.byMyWarMatch_Step = (byte)p.WarStep;
+			rpy.byWarResetCnt = (byte)p.WarResetCount;
+			rpy.iWarCoin = p.WarCoin;
+			rpy.lstChar_State = new List<SChar_State>(p.WarStates.Values);
+			return rpy;
+		}
+
+		/// <summary>
+		/// The opponent of the current step: another player when there is one, else the player's
+		/// shadow (their own deck, UID = the step).
+		/// </summary>
+		private static SWarMatchUser WarOpponent(Player p)
+		{
+			List<Player> others = AllPlayers().FindAll(o => o != p);
+			Player o = others.Count > 0 ? others[(p.WarStep - 1) % others.Count] : p;
+			SWarMatchUser user = new SWarMatchUser();
+			user.byWarMatch_Step = (byte)p.WarStep;
+			user.lUser_UID = o == p ? p.WarStep : o.UserNo;
+			user.strName = o == p ? p.NickName + " (Shadow)" : o.NickName;
+			user.iExp = o.Exp;
+			user.iCharIconPID = o.CharIcon;
+			user.iFrameIconPID = o.FrameIcon;
+			user.lstWarMatchChar = new List<SWarMatchChar>();
+			foreach (SCard card in FightCards(o))
+			{
+				SWarMatchChar c = new SWarMatchChar();
+				c.byDeckType = 6;
+				c.iChar_PID = card.iChar_PID;
+				c.iExp = card.iExp;
+				c.byEvolution = card.byEvolution;
+				c.byEnhance = card.byEnhance;
+				user.lstWarMatchChar.Add(c);
+			}
+			return user;
+		}
+
+		private static object WarMatchUser(Session s, _CommonHeader hd, Req_War_MatchUser req)
+		{
+			Player p = s.Player;
+			Rpy_War_MatchUser rpy = Blank<Rpy_War_MatchUser>();
+			if (p.WarStep > Info_SummonersWar.MAX_WAR_STEP)
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			rpy.sWarMatchUser = WarOpponent(p);
+			p.WarOpponent = rpy.sWarMatchUser.lUser_UID;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object WarStart(Session s, _CommonHeader hd, Req_War_Start req)
+		{
+			Player p = s.Player;
+			Rpy_War_Start rpy = Blank<Rpy_War_Start>();
+			rpy.byDeckType = req.byDeckType;
+			rpy.lstDeckSlot = req.lstDeckSlot ?? new List<DeckSlot>();
+			if (p.WarOpponent == 0 || req.lMatchUser_UID != p.WarOpponent || p.WarCleared
+				|| (req.lstDeckSlot != null && req.lstDeckSlot.Count > 0 && !SetDeck(p, req.byDeckType, req.lstDeckSlot)))
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			Player o = AllPlayers().Find(x => x.UserNo == req.lMatchUser_UID) ?? p;
+			rpy.lstMatchUser_CardList = FightCards(o);
+			rpy.lstMatchUser_SpellList = new List<SSpell>(o.Spells);
+			p.InGame = true;
+			p.GameMode = (byte)Info_Map.EGAME_MODE_TYPE.SUMMONERS_WAR;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object WarFinish(Session s, _CommonHeader hd, Req_War_Finish req)
+		{
+			Player p = s.Player;
+			Rpy_War_Finish rpy = Blank<Rpy_War_Finish>();
+			rpy.byGamemodeResult = req.byGamemodeResult;
+			if (!p.InGame || p.GameMode != (byte)Info_Map.EGAME_MODE_TYPE.SUMMONERS_WAR || req.lMatchUser_UID != p.WarOpponent)
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			p.InGame = false;
+			if (req.lstMyChar_State != null)
+			{
+				foreach (SChar_State state in req.lstMyChar_State)
+					p.WarStates[state.lCard_UID] = state;
+			}
+			if (req.byGamemodeResult == WAR_WIN)
+				p.WarCleared = true;
+			rpy.byWarMatch_Step = (byte)p.WarStep;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		/// <summary>
+		/// The reward of a won step (gold and war coins by step); the ladder moves up a step.
+		/// </summary>
+		private static object WarReward(Session s, _CommonHeader hd, Req_War_Reward req)
+		{
+			Player p = s.Player;
+			Rpy_War_Reward rpy = Blank<Rpy_War_Reward>();
+			if (!p.WarCleared)
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			p.Gold += WAR_GOLD_PER_STEP * p.WarStep;
+			p.WarCoin += WAR_COIN_PER_STEP * p.WarStep;
+			rpy.byObjectType = (byte)Def.EOBJECT_TYPE.ITEM;
+			rpy.sItem = p.AddItem(7005, 1);
+			p.WarCleared = false;
+			p.WarOpponent = 0;
+			p.WarStep++;
+			rpy.byWarMatch_Step = (byte)p.WarStep;
+			rpy.iGold = p.Gold;
+			rpy.iWarCoin = p.WarCoin;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object WarReset(Session s, _CommonHeader hd, Req_War_Reset req)
+		{
+			Player p = s.Player;
+			Rpy_War_Reset rpy = Blank<Rpy_War_Reset>();
+			if (p.Dia < PRICE_WAR_RESET)
+			{
+				rpy.byRet = NotEnough(Player.ItemDia);
+				return rpy;
+			}
+			p.Dia -= PRICE_WAR_RESET;
+			p.WarStep = 1;
+			p.WarOpponent = 0;
+			p.WarCleared = false;
+			p.WarStates.Clear();
+			p.WarResetCount++;
+			rpy.byWarResetCnt = (byte)p.WarResetCount;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+		#endregion
+
+		#region Guilds
+		private static Guild FindGuild(long no)
+		{
+			lock (s_guilds)
+				return s_guilds.Find(g => g.GuildNo == no);
+		}
+
+		private static SGuild GuildInfo(Guild g)
+		{
+			SGuild info = new SGuild();
+			info.lGuildNo = g.GuildNo;
+			info.strGuildName = g.Name;
+			info.strGuildNotice = g.Notice;
+			Player master = FindPlayer(g.Master);
+			if (master != null)
+			{
+				info.iMaster_PID_CharIcon = master.CharIcon;
+				info.iMaster_PID_FrameIcon = master.FrameIcon;
+			}
+			info.byLobby_Level = g.Levels[0];
+			int value;
+			if (g.Settings.TryGetValue(4, out value))
+				info.byJoinType = (byte)value;
+			if (g.Settings.TryGetValue(5, out value))
+				info.byJoinLimit_Level = (byte)value;
+			info.byCurMemberCnt = (byte)g.Members.Count;
+			info.lst_GuildBuff = new List<SGuild_Buff>();
+			return info;
+		}
+
+		private static SMyGuild MyGuild(Player p, Guild g)
+		{
+			SMyGuild my = new SMyGuild();
+			my.sGuild = GuildInfo(g);
+			my.byMemberType = (byte)(g.Master == p.UserID ? 1 : 0);
+			my.lJoin_Time = Now;
+			my.bySkillRoom_Level = g.Levels[2];
+			my.byShop_Level = g.Levels[1];
+			my.lGuildDonate = g.Donate;
+			my.lSum_MyDonate = p.GuildDonate;
+			my.byDonate_TryCnt = (byte)p.GuildDonateTries;
+			return my;
+		}
+
+		private static object GuildCreate(Session s, _CommonHeader hd, Req_Guild_Create req)
+		{
+			Player p = s.Player;
+			Rpy_Guild_Create rpy = Blank<Rpy_Guild_Create>();
+			string name = (req.strGuildName ?? string.Empty).Trim();
+			lock (s_guilds)
+			{
+				if (p.GuildNo != 0)
+					rpy.byRet = (byte)e_NET_ERROR_Guild.Common_GuildRegister_Account;
+				else if (name.Length == 0 || s_guilds.Exists(g => g.Name == name))
+					rpy.byRet = (byte)e_NET_ERROR_Guild.Common_Name_AlreadyUse;
+				else if (p.Dia < PRICE_GUILD)
+					rpy.byRet = NotEnough(Player.ItemDia);
+				else
+				{
+					Guild g = new Guild();
+					g.GuildNo = s_nextGuildNo++;
+					g.Name = name;
+					g.Master = p.UserID;
+					g.Members.Add(p.UserID);
+					s_guilds.Add(g);
+					p.Dia -= PRICE_GUILD;
+					p.GuildNo = g.GuildNo;
+					rpy.sMyGuild = MyGuild(p, g);
+					rpy.byRet = RET_OK;
+				}
+			}
+			rpy.iDia = p.Dia;
+			rpy.iGold = p.Gold;
+			return rpy;
+		}
+
+		private static object GuildSearch(Session s, _CommonHeader hd, Req_Guild_Search req)
+		{
+			Rpy_Guild_Search rpy = Blank<Rpy_Guild_Search>();
+			lock (s_guilds)
+			{
+				foreach (Guild g in s_guilds)
+				{
+					if (string.IsNullOrEmpty(req.strGuildName) || g.Name.Contains(req.strGuildName))
+						rpy.lstGuild.Add(GuildInfo(g));
+				}
+			}
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object GuildJoin(Session s, _CommonHeader hd, Req_Guild_Join req)
+		{
+			Player p = s.Player;
+			Rpy_Guild_Join rpy = Blank<Rpy_Guild_Join>();
+			Guild g = FindGuild(req.lGuildNo);
+			lock (s_guilds)
+			{
+				if (p.GuildNo != 0)
+					rpy.byRet = (byte)e_NET_ERROR_Guild.Common_GuildRegister_Account;
+				else if (g == null)
+					rpy.byRet = (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild;
+				else if (g.Members.Count >= GUILD_MAX_MEMBERS)
+					rpy.byRet = (byte)e_NET_ERROR_Guild.GuildRegister_Apply_MemberMax;
+				else
+				{
+					g.Members.Add(p.UserID);
+					p.GuildNo = g.GuildNo;
+					rpy.sMyGuild = MyGuild(p, g);
+					rpy.byRet = RET_OK;
+				}
+			}
+			return rpy;
+		}
+
+		private static object GuildQuit(Session s, _CommonHeader hd, Req_Guild_Quit req)
+		{
+			Player p = s.Player;
+			Rpy_Guild_Quit rpy = Blank<Rpy_Guild_Quit>();
+			Guild g = FindGuild(p.GuildNo);
+			if (g == null || req.lGuildNo != p.GuildNo)
+			{
+				rpy.byRet = (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild;
+				return rpy;
+			}
+			lock (s_guilds)
+			{
+				g.Members.Remove(p.UserID);
+				if (g.Members.Count == 0)
+					s_guilds.Remove(g);
+				else if (g.Master == p.UserID)
+					g.Master = g.Members[0];
+			}
+			p.GuildNo = 0;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		private static object GuildMyInfo(Session s, _CommonHeader hd, Req_Guild_My_Guild_Info req)
+		{
+			Player p = s.Player;
+			Rpy_Guild_My_Guild_Info rpy = Blank<Rpy_Guild_My_Guild_Info>();
+			Guild g = FindGuild(p.GuildNo);
+			if (g == null)
+			{
+				rpy.byRet = (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild;
+				return rpy;
+			}
+			rpy.sMyGuild = MyGuild(p, g);
+			lock (s_guilds)
+			{
+				foreach (string id in g.Members)
+				{
+					Player m = FindPlayer(id);
+					if (m == null)
+						continue;
+					SGuildMember member = new SGuildMember();
+					member.lUserNo = m.UserNo;
+					member.strUserName = m.NickName;
+					member.byUserLevel = (byte)(1 + m.Exp / 100);
+					member.iPID_CharIcon = m.CharIcon;
+					member.iPID_FrameIcon = m.FrameIcon;
+					member.byMemberType = (byte)(g.Master == id ? 1 : 0);
+					member.lLogin_Time = m.LastLoginTime;
+					rpy.lstGuildMember.Add(member);
+				}
+			}
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+		#endregion
+
+		#region Explore dispatch
+		/// <summary>
+		/// Sends a deck on an expedition of byExplore_FarmTime hours into a free slot.
+		/// </summary>
+		private static object ExploreFarmStart(Session s, _CommonHeader hd, Req_Explore_Farm_Start req)
+		{
+			Player p = s.Player;
+			Rpy_Explore_Farm_Start rpy = Blank<Rpy_Explore_Farm_Start>();
+			rpy.byExplore_FarmType = req.byExplore_FarmType;
+			rpy.byExplore_FarmTime = req.byExplore_FarmTime;
+			rpy.byDeckType = req.byDeckType;
+			rpy.lstDeckSlot = req.lstDeckSlot ?? new List<DeckSlot>();
+			if (p.Explores.Count >= EXPLORE_SLOTS || req.byExplore_FarmTime == 0
+				|| (req.lstDeckSlot != null && req.lstDeckSlot.Count > 0 && !SetDeck(p, req.byDeckType, req.lstDeckSlot)))
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			long uid = p.NextUID();
+			p.Explores.Add(new long[] { uid, Now + req.byExplore_FarmTime * 3600L, req.byExplore_FarmTime });
+			rpy.lRegExploreUID = uid;
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+
+		/// <summary>
+		/// Collects a finished expedition of a slot: gold by its hours.
+		/// </summary>
+		private static object ExploreFarmReward(Session s, _CommonHeader hd, Req_Explore_Farm_Reward req)
+		{
+			Player p = s.Player;
+			Rpy_Explore_Farm_Reward rpy = Blank<Rpy_Explore_Farm_Reward>();
+			rpy.byExplore_SlotNum = req.byExplore_SlotNum;
+			if (req.byExplore_SlotNum >= p.Explores.Count || p.Explores[req.byExplore_SlotNum][1] > Now)
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			long[] explore = p.Explores[req.byExplore_SlotNum];
+			p.Explores.RemoveAt(req.byExplore_SlotNum);
+			rpy.lstReward_Item.Add(p.AddItem(Player.ItemGold, (int)(EXPLORE_GOLD_PER_HOUR * explore[2])));
+			rpy.byRet = RET_OK;
+			return rpy;
+		}
+		#endregion
+	}
+}
