@@ -122,11 +122,16 @@ namespace UnityEngine
 		// Forget every object, routine and time (for tests that start over).
 		public static void Reset()
 		{
-			foreach (GameObject go in LiveObjects())
+			// Objects that OnDestroy handlers make during a pass (a singleton asked for again) go in the next pass;
+			// forgotten alive, they would stay reachable from static fields while never updated.
+			for (int pass = 0; pass < 4 && Array.Exists(LiveObjects(), go => !go.m_Destroyed); pass++)
 			{
-				if ((object)go.m_Transform.m_Parent == null)
+				foreach (GameObject go in LiveObjects())
 				{
-					DestroyNow(go);
+					if ((object)go.m_Transform.m_Parent == null)
+					{
+						DestroyNow(go);
+					}
 				}
 			}
 			s_Objects.Clear();

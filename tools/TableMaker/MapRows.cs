@@ -9,7 +9,7 @@ namespace TableMaker
 	public static class MapRows
 	{
 		static Info_Map.Master_Stage Stage(int pid, EMODE mode, int chapter, int index, string words, int level, int[] monsters,
-			int deck = 0, int[] boxes = null, int stamina = 6, int scenario = 0, int towerCost = 0)
+			int deck = 0, int[] boxes = null, int stamina = 6, int scenario = 0, int towerCost = 0, int survive = 0)
 		{
 			Info_Map.Master_Stage stage = new Info_Map.Master_Stage();
 			stage.iPID = pid;
@@ -24,6 +24,9 @@ namespace TableMaker
 			stage.iScenario_PID = scenario;
 			stage.iStart_Point_No = 1;
 			stage.iTestTowerInitCost = towerCost;
+			// A survival stage is won by holding out for its seconds.
+			stage.StageMode = survive > 0 ? Def.ESTAGE_MODE.Mode_A_Timelimit_Survival : Def.ESTAGE_MODE.None;
+			stage.iStageModeValue = survive;
 			stage.Monster.iLevel = level;
 			stage.Monster.byEvolution = 1;
 			stage.Monster.bySkillLevels = new byte[] { 1, 1 };
@@ -50,9 +53,10 @@ namespace TableMaker
 			{
 				// The first-play tutorial stage (not part of the campaign's order).
 				Stage(Ids.TutorialStage, EMODE.CAMPAIGN_NORMAL, 0, 0, "First Battle", 1, weak, stamina: 0, scenario: Ids.Scenario),
-				// Campaign: two chapters of four stages, the last of each with a boss that summons.
+				// Campaign: two chapters of four stages, the last of each with a boss that summons; the
+				// second stage is held for 30 seconds.
 				Stage(1001, EMODE.CAMPAIGN_NORMAL, 0, 0, "Green Road", 1, weak),
-				Stage(1002, EMODE.CAMPAIGN_NORMAL, 0, 1, "Old Bridge", 2, weak, boxes: art),
+				Stage(1002, EMODE.CAMPAIGN_NORMAL, 0, 1, "Old Bridge", 2, weak, boxes: art, survive: 30),
 				Stage(1003, EMODE.CAMPAIGN_NORMAL, 0, 2, "Dark Wood", 3, strong),
 				Stage(1004, EMODE.CAMPAIGN_NORMAL, 0, 3, "Goblin Camp", 4, boss, deck: Ids.DeckGoblinChief, boxes: art),
 				Stage(1101, EMODE.CAMPAIGN_NORMAL, 1, 0, "Stone Hills", 5, strong),
