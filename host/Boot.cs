@@ -66,6 +66,11 @@ public static class Boot
 			GameObject manager = new GameObject("Manager");
 			new GameObject("InGameManager").transform.SetParent(manager.transform, false);
 			manager.AddComponent<GameManager>();
+			// The network clients sit on the kept Manager: each sets its client up in Start, before the login uses it.
+			foreach (Type net in new[] { typeof(BrivaFen.NetAS), typeof(BrivaFen.NetCHS), typeof(BrivaFen.NetLS), typeof(BrivaFen.NetGS), typeof(BrivaFen.NetCS) })
+			{
+				manager.AddComponent(net);
+			}
 			Spawn(typeof(DialogManager));
 			new GameObject("Scene_Start").AddComponent<Scene_Start>();
 			return;
@@ -97,6 +102,11 @@ public static class Boot
 	{
 		GameObject go = Engine.NewPlaceholder(type.Name);
 		go.SetActive(false);
+		if (type == typeof(Scene_Prologue))
+		{
+			// The prologue plays its animation on the scene's root, which Scene_Prologue watches from Awake.
+			go.AddComponent<Animation>();
+		}
 		Component script = go.AddComponent(type);
 		foreach (Component c in go.GetComponentsInChildren<Component>(true))
 		{

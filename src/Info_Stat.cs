@@ -576,15 +576,14 @@ public class Info_Stat
             }
         }
         /// <summary>
-        /// Indexes Values with E_MAIN_STAT values, so those must equal the STR, AGI and INT
-        /// positions of ECHAR_STAT_TYPE. Derived stats use the totals after artifacts and base
-        /// values have been added.
+        /// Indexes Values at the STR, AGI and INT positions of ECHAR_STAT_TYPE. Derived stats use
+        /// the totals after artifacts and base values have been added.
         /// </summary>
         void addValue(Info_Char.E_MAIN_STAT charMainStat, int iCharLevel, Info_Char.EvolutionGrowth evolGrowth, Info_Char.Master_EnhanceAddStat enhAddStat, float mobStatRatio = 0f)
         {
-            const int STR = (int)Info_Char.E_MAIN_STAT.STR;
-            const int AGI = (int)Info_Char.E_MAIN_STAT.AGI;
-            const int INT = (int)Info_Char.E_MAIN_STAT.INT;
+            const int STR = (int)Info_Stat.ECHAR_STAT_TYPE.STR;
+            const int AGI = (int)Info_Stat.ECHAR_STAT_TYPE.AGI;
+            const int INT = (int)Info_Stat.ECHAR_STAT_TYPE.INT;
             float addSTR, addAGI, addINT;
             calcAddMainStat(iCharLevel, evolGrowth, enhAddStat, out addSTR, out addAGI, out addINT, mobStatRatio);
 
@@ -685,9 +684,9 @@ public class Info_Stat
             , ArtifactStat_Value artifactStat, PlayerSlotArtifactList artifactList
             , Info_Char.EvolutionGrowth evolGrowth, Info_Char.Master_EnhanceAddStat enhAddStat)
         {
-            const int STR = (int)Info_Char.E_MAIN_STAT.STR;
-            const int AGI = (int)Info_Char.E_MAIN_STAT.AGI;
-            const int INT = (int)Info_Char.E_MAIN_STAT.INT;
+            const int STR = (int)Info_Stat.ECHAR_STAT_TYPE.STR;
+            const int AGI = (int)Info_Stat.ECHAR_STAT_TYPE.AGI;
+            const int INT = (int)Info_Stat.ECHAR_STAT_TYPE.INT;
 
             float totalSTR = charMaster.nStatus[STR], totalAGI = charMaster.nStatus[AGI], totalINT = charMaster.nStatus[INT];
             totalSTR += ((SizeFixedArray<int>)artifactStat)[STR];
