@@ -94,6 +94,23 @@ public static class Boot
 				script.transform.Find("Panel_Intro").gameObject.AddComponent<Animation>();
 			}
 		}
+		if (scene.name == "SR_Lobby")
+		{
+			FillPanelList();
+		}
+	}
+
+	// The lobby's PanelManager gets its panel list (the sheet the original imported) from Resources/Panels.txt.
+	static void FillPanelList()
+	{
+		foreach (string line in Resources.Load<TextAsset>("Panels").text.Split('\n'))
+		{
+			string[] f = line.Split(',');
+			if (f.Length == 3 && !line.StartsWith("#"))
+			{
+				MonoSingleton<PanelManager>.instance.AddPanelString(Enum.Parse<PanelManager.EPANEL>(f[0].Trim()), Enum.Parse<PanelBase.EPANEL_TYPE>(f[1].Trim()), f[2].Trim());
+			}
+		}
 	}
 
 	// The scene's root object with its script, built inactive (as a scene file is read before anything wakes): its

@@ -1019,6 +1019,13 @@ namespace UnityEngine
 				return map.TryGetValue(value, out mapped) ? mapped : value;
 			}
 			Type type = value.GetType();
+			if (type.IsValueType && !type.IsPrimitive && !type.IsEnum && depth <= 7 && type.IsDefined(typeof(SerializableAttribute), false))
+			{
+				// A serializable struct is copied field by field, so its object references point into the clone.
+				object copy = Activator.CreateInstance(type);
+				CopyFields(value, copy, map, depth + 1);
+				return copy;
+			}
 			if (type.IsValueType || value is string)
 			{
 				return value;
