@@ -179,7 +179,8 @@ namespace Servers
 			rpy.iUserExp = p.Exp;
 			rpy.iStamina = p.Stamina;
 			rpy.IStaminaNextTime = p.Stamina >= Player.StaminaMax ? 0 : 300000;
-			rpy.byRet = RET_OK;
+			// The client reads this reply's byRet as the kind of loss (failure, time-over, give-up).
+			rpy.byRet = req.byGamemodeResult;
 			return rpy;
 		}
 	}

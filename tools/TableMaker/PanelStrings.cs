@@ -58,7 +58,7 @@ namespace TableMaker
 			// Pop-ups.
 			"Popup7", "Retry", "Popup8", "Quit", "Popup11", "That is not allowed.", "Popup12", "Cannot reach the network. Please try again.",
 			"Popup15", "Owned", "Popup16", "Not enough", "Popup17", "Buy", "Popup18", "Close", "Popup19", "Level Up!", "Popup20", "Enhanced!",
-			"Popup21", "Evolved!", "Popup23", "VIP Up!", "Popup24", "Allow", "Popup43", "Stamina buys", "Popup44", "Refresh",
+			"Popup21", "Evolved!", "Popup23", "VIP Up!", "Popup24", "Allow", "Popup43", "Stamina buys", "Popup44", "Refresh", "Popup45", "Opens at level {0}.",
 			"Popup50", "Log out?", "Popup54", "Front", "Popup55", "Center", "Popup56", "Rear", "Popup57", "Go", "Popup67", "Tier Up!",
 			"Popup70", "This code was already used.", "Popup71", "Use this coupon?", "Popup73", "needed", "Popup81", "This sign-in has another save. Switch to it?",
 			"Popup84", "Fully enhanced.", "Popup87", "This coupon was already used.", "Popup88", "Coupon used.", "Popup89", "Enter a coupon code.",

@@ -142,15 +142,16 @@ namespace TableMaker
 
 			t["Mission_Table"] = Missions();
 
-			// Quests: a chain of three, each with its tasks (type, where the task is done).
+			// Quests: a chain of three, each with three tasks (type, where the task is done) and three rewards
+			// (PID, count pairs), the slots the quest popup shows.
 			const byte Adventure = (byte)Info_Quest.EQUEST_MISSION_LOCATION.ADVENTURE_NORMAL;
 			const byte Unit = (byte)Info_Quest.EQUEST_MISSION_LOCATION.UNIT;
 			const byte Spell = (byte)Info_Quest.EQUEST_MISSION_LOCATION.SPELL;
 			t["Quest_Table"] = new Dictionary<int, Info_Quest.CQuestData>
 			{
-				{ 1, Quest(1, 2, 1, "A New Summoner", Ids.Gold, 500, Task(1, 1, "Clear Green Road.", 1, Adventure), Task(2, 1, "Clear Old Bridge.", 1, Adventure)) },
-				{ 2, Quest(2, 3, 2, "Growing Stronger", Ids.ExpPotion, 3, Task(3, 1, "Enhance a unit once.", 2, Unit), Task(4, 1, "Enhance a spell once.", 3, Spell)) },
-				{ 3, Quest(3, 0, 3, "The Goblin Camp", Ids.Dia, 30, Task(5, 1, "Clear Goblin Camp.", 1, Adventure)) },
+				{ 1, Quest(1, 2, 1, "A New Summoner", new[] { Ids.Gold, 500, Ids.ExpPotion, 1, Ids.Dia, 10 }, Task(1, 1, "Clear Green Road.", 1, Adventure), Task(2, 1, "Clear Old Bridge.", 1, Adventure), Task(6, 1, "Enhance a unit once.", 2, Unit)) },
+				{ 2, Quest(2, 3, 2, "Growing Stronger", new[] { Ids.ExpPotion, 3, Ids.Gold, 1000, Ids.Dia, 10 }, Task(3, 1, "Enhance a unit once.", 2, Unit), Task(4, 1, "Enhance a spell once.", 3, Spell), Task(7, 1, "Clear Dark Wood.", 1, Adventure)) },
+				{ 3, Quest(3, 0, 3, "The Goblin Camp", new[] { Ids.Dia, 30, Ids.Gold, 2000, Ids.ExpPotion, 2 }, Task(5, 1, "Clear Goblin Camp.", 1, Adventure), Task(8, 1, "Enhance a spell once.", 3, Spell), Task(9, 1, "Enhance a unit once.", 2, Unit)) },
 			};
 
 			// Event texts, one per kind of event the server lists (BrivaFen.EEVENT_TYPE: notice, seven-day
@@ -201,7 +202,7 @@ namespace TableMaker
 			return new Info_Quest.CQuest_Mission(pid, need, S("QuestTask_" + pid, words), type, location);
 		}
 
-		static Info_Quest.CQuestData Quest(int pid, int next, int level, string words, int rewardPID, int rewardQty, params Info_Quest.CQuest_Mission[] tasks)
+		static Info_Quest.CQuestData Quest(int pid, int next, int level, string words, int[] rewards, params Info_Quest.CQuest_Mission[] tasks)
 		{
 			Info_Quest.CQuestData q = new Info_Quest.CQuestData();
 			q.iQuestPID = pid;
@@ -209,7 +210,9 @@ namespace TableMaker
 			q.iNeedLevel = level;
 			q.strQuestName = S("QuestName_" + pid, words);
 			q.lstQuestMission = new List<Info_Quest.CQuest_Mission>(tasks);
-			q.lstReward = new List<Info_Quest.SQuest_Reward> { new Info_Quest.SQuest_Reward { iPID = rewardPID, iQty = rewardQty } };
+			q.lstReward = new List<Info_Quest.SQuest_Reward>();
+			for (int i = 0; i + 1 < rewards.Length; i += 2)
+				q.lstReward.Add(new Info_Quest.SQuest_Reward { iPID = rewards[i], iQty = rewards[i + 1] });
 			return q;
 		}
 	}
