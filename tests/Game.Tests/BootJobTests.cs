@@ -1,0 +1,281 @@
+using System;
+using System.IO;
+using System.Linq;
+using BrivaFen;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The game's servers (account, channel, load balance, game, chat, CDN), started once for the class.
+public sealed class ServersFixture : IDisposable
+{
+	public ServersFixture()
+	{
+		Servers.Launcher.StartAll();
+	}
+
+	public void Dispose()
+	{
+		Servers.Launcher.StopAll();
+	}
+}
+
+// Jobs 2-9 (issue 16): boot, sign-in and the way into the lobby, each run from the host's start as a player does it, against
+// the servers. Job 1 (title, splash, login scene) is StartJobTests.TitleHandsOnToLogin.
+[Collection("Engine")]
+public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
+{
+	readonly string dataDir = Path.Combine(Path.GetTempPath(), "BootJobTests-" + Guid.NewGuid().ToString("N"));
+	readonly string oldDataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+	readonly string oldResources = Resources.rootPath;
+
+	// Each test is a new install on the device (its own saved data) and a new run of the program: the asset managers'
+	// quit flag, set when a run's objects are destroyed, is a static the program starts without.
+	public BootJobTests()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		Engine.Reset();
+		GameManager.CREATECOUNT = 0;
+		foreach (Type t in new[] { typeof(ObvaTro.MonoSingleton<ObvaTro.BundleManager>), typeof(ObvaTro.MonoSingleton<ObvaTro.AssetManager>) })
+		{
+			t.GetField("onQuit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
+		}
+	}
+
+	// The game's own logout (as AppRestart does it) clears the login state kept outside the scenes.
+	public void Dispose()
+	{
+		if (Object.FindObjectOfType<NetGS>() != null)
+		{
+			NetManager_GS.instance.GameLogout(false);
+		}
+		Engine.Reset();
+		Servers.GameServer.CreateOnMemberCheck = false;
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
+		Resources.rootPath = oldResources;
+		try
+		{
+			Directory.Delete(dataDir, true);
+		}
+		catch (IOException)
+		{
+		}
+	}
+
+	static bool Run(int maxFrames, Func<bool> until)
+	{
+		Boot.Run(maxFrames, until, true);
+		return until();
+	}
+
+	static bool InScene(string scene)
+	{
+		return Boot.Loaded.LastOrDefault() == scene;
+	}
+
+	// The player types a nickname into the summoner select's input (its label is the Label_NickName below it).
+	static UIInput TypeNickName(UI_SummonerSelect select, string nickName)
+	{
+		UIInput input = select.transform.Find("Input_NickName").GetComponent<UIInput>();
+		input.label = input.transform.Find("Label_NickName").GetComponent<UILabel>();
+		input.value = nickName;
+		return input;
+	}
+
+	// From the start to the server picker the channel server's list opens.
+	static UI_Server StartToServerList()
+	{
+		Boot.Start();
+		Assert.True(Run(1800, () => Object.FindObjectOfType<UI_Server>() != null));
+		return Object.FindObjectOfType<UI_Server>();
+	}
+
+	// The player's taps: the server list (its first group shown), the first server, then Game Start. Returns the
+	// number of servers the list showed.
+	static int PickFirstServer(UI_Server server)
+	{
+		server.OpenServerSelectPanel();
+		Boot.Run(2);
+		UI_Server_ServerList_Item[] items = Object.FindObjectsOfType<UI_Server_ServerList_Item>();
+		items.First().OnClickServer();
+		server.GameStart();
+		return items.Length;
+	}
+
+	// Job 2: a client older than the CDN's Version.txt stops after the account server's version check with the update
+	// prompt, before any table is loaded.
+	[Fact]
+	public void OlderClientIsAskedToUpdate()
+	{
+		// The program's resources, with an older Version.txt than the CDN's.
+		string root = Path.Combine(dataDir, "Resources");
+		Directory.CreateDirectory(root);
+		foreach (string dir in Directory.GetDirectories(Resources.rootPath))
+		{
+			Directory.CreateSymbolicLink(Path.Combine(root, Path.GetFileName(dir)), dir);
+		}
+		foreach (string file in Directory.GetFiles(Resources.rootPath))
+		{
+			File.Copy(file, Path.Combine(root, Path.GetFileName(file)));
+		}
+		File.WriteAllText(Path.Combine(root, "Version.txt"), "{\"ClientVersion\": 0, \"RevisionNumber\": 1}");
+		Resources.rootPath = root;
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Boot.Start();
+			Run(900, () => logs.lines.Any(l => l.StartsWith("[PatchMessage]")));
+
+			Assert.Equal(Servers.Cdn.Url, ObvaTro.BundleManager.customDownloadURL);
+			Assert.Equal(Servers.Launcher.Host, DefAddr.instance.NET_ACCOUNT_SERVER_ADDR);
+			Assert.Contains("[PatchMessage]: " + Info_Manager.instance.String.GetString("Patch2"), logs.lines);
+			Assert.False(Scene_Login.bLogining);
+		}
+	}
+
+	// Job 3: the patch done, GameManager.DataSetting loads every table and sets the managers up before the sign-in.
+	[Fact]
+	public void TablesLoadBeforeTheSignIn()
+	{
+		Boot.Start();
+		Assert.True(Run(1200, () => Object.FindObjectOfType<Scene_Login>() != null && Scene_Login.bLogining));
+
+		Assert.Equal(2, Info_Manager.instance.Char.GetSummonerPIDs().Count);
+		Assert.True(Info_Manager.instance.String.IsContainedForbiddenWord_Char("admin"));
+		Assert.NotEqual("Patch2", Info_Manager.instance.String.GetString("Patch2"));
+	}
+
+	// Job 4: a player who last signed in as a guest is signed in again as that guest, and the account server's login
+	// reply gives the user ID the channel server is then asked with.
+	[Fact]
+	public void SavedGuestSignsInAutomatically()
+	{
+		AccountManager.instance.SaveLastLoginAccount(Def.DEF_USER_TYPE.GUEST);
+		StartToServerList();
+
+		Info_User.SUser user = Info_Manager.instance.User.sUser;
+		Assert.Equal(Def.DEF_USER_TYPE.DEF_USER_TYPE_GUEST, user.eUserType);
+		Assert.StartsWith("guest_", user.strMemberID);
+		Assert.Equal(Servers.AccountServer.UserID((byte)Def.DEF_USER_TYPE.GUEST, user.strMemberID), user.strUserID);
+		Assert.NotEmpty(Info_Manager.instance.Channel.lst_ChannelInfo);
+	}
+
+	// Job 5: the channel server's groups fill the picker's list; the server tapped becomes the current one, is saved in
+	// ConnectServer.txt, and the load balancer then hands out the game and chat servers.
+	[Fact]
+	public void PickedServerIsSavedAndLeadsToTheGameServer()
+	{
+		int shown = PickFirstServer(StartToServerList());
+		Assert.True(Run(900, () => DefAddr.instance.NET_GAME_SERVER_PORT == Servers.GameServer.Port));
+
+		Info_Channel channel = Info_Manager.instance.Channel;
+		Assert.Equal(channel.lst_ChannelInfo.Count, shown);
+		Assert.Same(channel.lst_ChannelInfo[0], channel.GetCurrChannel());
+		string saved = File.ReadAllText(Util.MakeSaveDataPath("SaveGameData/ConnectServer/", "ConnectServer", ".txt"));
+		Assert.Contains(channel.lst_ChannelInfo[0].iGroupNo + "," + channel.lst_ChannelInfo[0].szGroupName, saved);
+		Assert.Equal(Servers.ChatServer.Port, DefAddr.instance.NET_CHAT_SERVER_PORT);
+	}
+
+	// Job 6: a returning player goes from the server pick through the game server's login chain straight to the lobby,
+	// with the profile loaded (nickname, cards) and every request answered, and logs in to the chat server.
+	[Fact]
+	public void ReturningPlayerGoesStraightToTheLobby()
+	{
+		Servers.GameServer.CreateOnMemberCheck = true;
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+		Assert.True(Run(300, () => NetCS.instance.IsConnected()));
+
+		Assert.DoesNotContain("SR_Prologue", Boot.Loaded);
+		Assert.True(NetManager_GS.instance.m_bLogin);
+		Servers.Player player = Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
+		Assert.Equal(player.NickName, Info_Manager.instance.User.sUser.strNickName);
+		Assert.Equal(player.Cards.Count, Info_Manager.instance.Card.GetCardCount());
+		Assert.Empty(NetGS.instance.m_NetMsgList);
+	}
+
+	// Job 7: a new player: the member check answers new (22), so the prologue, then the summoner select, where a nickname
+	// makes the user; the tutorial battle, its result button, then the login chain to the lobby.
+	[Fact]
+	public void NewPlayerIsMadeAndReachesTheLobby()
+	{
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
+		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
+		TypeNickName(select, "Newbie");
+		select.OnClickCreate();
+		Assert.True(Run(1800, () => InScene("SR_Game")));
+		// What the tutorial result's button does (Panel_TutorialResult.OnClick_TutorialEnd).
+		MonoSingleton<ResultManager>.instance.Send_TutorialEnd();
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+
+		Assert.Equal(new[] { "SR_Login", "SR_Prologue", "SR_SummonerSelect", "SR_Loading", "SR_Game", "SR_Loading", "SR_Lobby" }, Boot.Loaded.Skip(2));
+		Servers.Player player = Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
+		Assert.Equal("Newbie", player.NickName);
+		Assert.Equal("Newbie", Info_Manager.instance.User.sUser.strNickName);
+	}
+
+	// A nickname with a forbidden word is refused on the device: no user is made, the input is cleared for another try.
+	[Fact]
+	public void NickNameWithAForbiddenWordIsRefused()
+	{
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
+		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
+		UIInput input = TypeNickName(select, "admin");
+		select.OnClickCreate();
+		Boot.Run(60, null, true);
+
+		Assert.Null(Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID));
+		Assert.Equal(string.Empty, input.value);
+		Assert.Equal("SR_SummonerSelect", Boot.Loaded.Last());
+	}
+
+	// Job 8: a guest links Google from the account button: the account server links it (1) and, the box confirmed, the
+	// saved sign-in becomes Google; a Google account that already has a game of its own is refused (12) and the player is
+	// asked what to do.
+	[Fact]
+	public void GuestLinksGoogleAndAGoogleAccountInUseIsAsked()
+	{
+		AccountManager.instance.SaveLastLoginAccount(Def.DEF_USER_TYPE.GUEST);
+		StartToServerList();
+		UI_AccountButton button = new GameObject("Button_Google").AddComponent<UI_AccountButton>();
+		button.OnButtonClickGoogle();
+		Assert.True(Run(300, () => Info_Manager.instance.User.sUser.eUserType == Def.DEF_USER_TYPE.GOOGLE));
+		// The player reads the box, then confirms it.
+		Boot.Run(15, null, true);
+		Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy).CallCloseEvent();
+		Assert.Equal((int)Def.DEF_USER_TYPE.GOOGLE, ObvaTro.EncryptPrefs.GetInt("LastLoginAccount", -1));
+
+		// Another Google account on the device, one that has a game of its own.
+		PlayerPrefs.SetString("ML.Auth.google.MemberID", "google_" + Guid.NewGuid().ToString("N"));
+		Servers.AccountServer.UserID((byte)Def.DEF_USER_TYPE.GOOGLE, PlayerPrefs.GetString("ML.Auth.google.MemberID"));
+		button.OnButtonClickGoogle();
+		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.NETWORK)));
+		Assert.Equal(PlayerPrefs.GetString("ML.Auth.google.MemberID"), Info_Manager.instance.User._ChangeAuthInfo._AuthInfo.MemberID);
+	}
+
+	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client
+	// reconnects by itself (member check RE_LOGIN, then login) and resends it, and its reply clears the list. An operator
+	// notice then comes up in a box, the session kept.
+	[Fact]
+	public void DroppedGameServerIsRejoinedAndThePendingRequestResent()
+	{
+		Servers.GameServer.CreateOnMemberCheck = true;
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
+
+		NetManager_GS.instance.NetDisconnect_For_ReConnect();
+		NetManager_GS.instance.Send_Req_Quest_Info();
+		Assert.Single(NetGS.instance.m_NetMsgList);
+		Assert.True(Run(900, () => NetGS.instance.IsServerConnect() && NetGS.instance.m_NetMsgList.Count == 0));
+
+		Assert.Equal((byte)EN_MEMBERCHECK_TYPE.RE_LOGIN, NetManager_GS.instance.m_byLoginType_Last_Req_Member_Check);
+		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
+
+		Assert.False(UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX));
+		Servers.GameServer.Notice("Maintenance at six");
+		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
+		Assert.True(NetGS.instance.IsServerConnect());
+	}
+}
