@@ -24,6 +24,22 @@ public class IntegrationJobTests
 		}
 	}
 
+	// The stamina push goes to the device's activity as one '#'-joined line: time, on, title, message.
+	[Fact]
+	public void LocalPushSendsItsLineToTheActivity()
+	{
+		UnityEngine.Engine.Reset();
+		GameObject manager = new GameObject("Manager");
+		new GameObject("InGameManager").transform.SetParent(manager.transform, false);
+		GameManager game = manager.AddComponent<GameManager>();
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			game.Local_Push(3600);
+			Assert.Contains("sendData: 3600#true#SummonRush!#다함께 서먼!", logs.lines);
+			Assert.Empty(logs.errors);
+		}
+	}
+
 	// Signed in to Google Play, a level reached unlocks each level achievement at or below it, once; a new arena best goes
 	// to the leaderboard after Arena_Finish.
 	[Fact]
