@@ -1,4 +1,4 @@
-// Stands in for the game's channel server: the list of server groups with the load balancer's address, on port 6310.
+// Stands in for the game's channel server: the list of server groups (two open on the load balancer, one closed), on port 6310.
 using System.Collections.Generic;
 using BrivaFen;
 using Nettention.Proud;
@@ -36,14 +36,21 @@ namespace Servers
 			else
 			{
 				rpy.byRet = 1;
-				Info_Channel.ChannelInfo channel = new Info_Channel.ChannelInfo();
-				channel.iGroupNo = 1;
-				channel.szGroupName = "Loopback";
-				channel.szLSIP = Launcher.Host;
-				channel.wPort = (short)LoadBalancer.Port;
-				channel.byState = 0;
-				channel.byUse = 1;
-				rpy.lstServerState.Add(channel);
+				// Groups 1 and 2 open (byUse 1) on the load balancer; group 3 closed (byUse 0), with no address.
+				foreach (string name in new[] { "Loopback", "Loopback 2", "Closed" })
+				{
+					Info_Channel.ChannelInfo channel = new Info_Channel.ChannelInfo();
+					channel.iGroupNo = rpy.lstServerState.Count + 1;
+					channel.szGroupName = name;
+					channel.byState = 0;
+					channel.byUse = (byte)(name == "Closed" ? 0 : 1);
+					if (channel.byUse == 1)
+					{
+						channel.szLSIP = Launcher.Host;
+						channel.wPort = (short)LoadBalancer.Port;
+					}
+					rpy.lstServerState.Add(channel);
+				}
 			}
 			_CommonCHSHeader hd = new _CommonCHSHeader();
 			hd.iLoginVersion = Hd.iLoginVersion;

@@ -257,9 +257,9 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// An operator notice (type 2) to every player online.
+		/// An operator notice (type 2) to every player online; a kick (byIsClose 1) makes the client drop its session.
 		/// </summary>
-		public static void Notice(string text)
+		public static void Notice(string text, bool kick = false)
 		{
 			List<Session> online;
 			lock (s_lock)
@@ -270,7 +270,7 @@ namespace Servers
 					continue;
 				Ntf_Notice ntf = new Ntf_Notice();
 				ntf.byNoticeType = 2;
-				ntf.byIsClose = 0;
+				ntf.byIsClose = (byte)(kick ? 1 : 0);
 				ntf.strNotice = text ?? string.Empty;
 				Push(s, "P_Ntf_Notice", ntf);
 			}

@@ -90,16 +90,31 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		return Object.FindObjectOfType<UI_Server>();
 	}
 
-	// The player's taps: the server list (its first group shown), the first server, then Game Start. Returns the
-	// number of servers the list showed.
-	static int PickFirstServer(UI_Server server)
+	// The player opens the server list; it opens on the first group tab (OnClickGroup Group_1: servers 1-10).
+	static UI_Server_ServerList_Item[] OpenServerList(UI_Server server)
 	{
 		server.OpenServerSelectPanel();
 		Boot.Run(2);
-		UI_Server_ServerList_Item[] items = Object.FindObjectsOfType<UI_Server_ServerList_Item>();
-		items.First().OnClickServer();
+		return Object.FindObjectsOfType<UI_Server_ServerList_Item>();
+	}
+
+	// What an item shows: "number. name".
+	static string Label(UI_Server_ServerList_Item item)
+	{
+		return item.transform.Find("Label_ServerName").GetComponent<UILabel>().text;
+	}
+
+	// The item the player sees for the server (group) number.
+	static UI_Server_ServerList_Item Item(UI_Server_ServerList_Item[] items, int groupNo)
+	{
+		return items.Single(i => Label(i).StartsWith(groupNo + ". "));
+	}
+
+	// The player's taps: the server list, the first server, then Game Start.
+	static void PickFirstServer(UI_Server server)
+	{
+		Item(OpenServerList(server), 1).OnClickServer();
 		server.GameStart();
-		return items.Length;
 	}
 
 	// Job 2: a client older than the CDN's Version.txt stops after the account server's version check with the update
@@ -159,20 +174,42 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		Assert.NotEmpty(Info_Manager.instance.Channel.lst_ChannelInfo);
 	}
 
-	// Job 5: the channel server's groups fill the picker's list; the server tapped becomes the current one, is saved in
-	// ConnectServer.txt, and the load balancer then hands out the game and chat servers.
+	// Job 5: the channel server's groups fill the picker's list; the server tapped (the second group's, not the one
+	// current from the start) becomes the current one, is saved in ConnectServer.txt, and the load balancer then hands
+	// out the game and chat servers.
 	[Fact]
 	public void PickedServerIsSavedAndLeadsToTheGameServer()
 	{
-		int shown = PickFirstServer(StartToServerList());
-		Assert.True(Run(900, () => DefAddr.instance.NET_GAME_SERVER_PORT == Servers.GameServer.Port));
+		UI_Server server = StartToServerList();
+		UI_Server_ServerList_Item[] items = OpenServerList(server);
+		Info_Channel channel = Info_Manager.instance.Channel;
+		Assert.Equal(channel.lst_ChannelInfo.Select(c => c.iGroupNo + ". " + c.szGroupName).Order(), items.Select(Label).Order());
+		Item(items, 2).OnClickServer();
+		server.GameStart();
+		// The load balancer's reply replaces the fixed addresses (their ports are the servers' already).
+		string host = new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString();
+		Assert.True(Run(900, () => DefAddr.instance.NET_GAME_SERVER_ADDR == host));
+
+		Assert.Same(channel.lst_ChannelInfo[1], channel.GetCurrChannel());
+		string saved = File.ReadAllText(Util.MakeSaveDataPath("SaveGameData/ConnectServer/", "ConnectServer", ".txt"));
+		Assert.Contains(channel.lst_ChannelInfo[1].iGroupNo + "," + channel.lst_ChannelInfo[1].szGroupName, saved);
+		Assert.Equal(host, DefAddr.instance.NET_CHAT_SERVER_ADDR);
+	}
+
+	// A closed server (byUse 0): its tap does nothing (no box), the list stays open on the server current before, and
+	// nothing goes on to the load balancer or the game server.
+	[Fact]
+	public void ClosedServerIsNotPicked()
+	{
+		UI_Server server = StartToServerList();
+		Item(OpenServerList(server), 3).OnClickServer();
+		Boot.Run(30, null, true);
 
 		Info_Channel channel = Info_Manager.instance.Channel;
-		Assert.Equal(channel.lst_ChannelInfo.Count, shown);
 		Assert.Same(channel.lst_ChannelInfo[0], channel.GetCurrChannel());
-		string saved = File.ReadAllText(Util.MakeSaveDataPath("SaveGameData/ConnectServer/", "ConnectServer", ".txt"));
-		Assert.Contains(channel.lst_ChannelInfo[0].iGroupNo + "," + channel.lst_ChannelInfo[0].szGroupName, saved);
-		Assert.Equal(Servers.ChatServer.Port, DefAddr.instance.NET_CHAT_SERVER_PORT);
+		Assert.True(server.transform.Find("ServerSelect").gameObject.activeSelf);
+		Assert.DoesNotContain(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
+		Assert.NotEqual(new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString(), DefAddr.instance.NET_GAME_SERVER_ADDR);
 	}
 
 	// Job 6: a returning player goes from the server pick through the game server's login chain straight to the lobby,
@@ -277,5 +314,22 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		Servers.GameServer.Notice("Maintenance at six");
 		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
 		Assert.True(NetGS.instance.IsServerConnect());
+	}
+
+	// An operator notice that kicks (byIsClose 1) ends the session: the client drops the game server, marked kicked so it
+	// does not rejoin, and shows the notice; confirming it quits the program.
+	[Fact]
+	public void KickNoticeEndsTheSession()
+	{
+		Servers.GameServer.CreateOnMemberCheck = true;
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+
+		Servers.GameServer.Notice("Kicked", true);
+		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
+		Assert.False(NetGS.instance.IsServerConnect());
+		Assert.True(NetGS.instance.bServerKick);
+		Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy).CallCloseEvent();
+		Assert.True(Application.isQuitting);
 	}
 }
