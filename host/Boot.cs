@@ -124,6 +124,11 @@ public static class Boot
 			// The prologue plays its animation on the scene's root, which Scene_Prologue watches from Awake.
 			go.AddComponent<Animation>();
 		}
+		for (int i = 0; type == typeof(UI_SummonerSelect) && i < 10; i++)
+		{
+			// The two summoner cards each show up to five evolution stars, which IconUtil.SetEvolution finds by name.
+			go.transform.Find(string.Format("Summoner_List/Summoner_{0}/Evolution/Evolution{1}", i / 5, i % 5 + 1)).gameObject.AddComponent<UISprite>();
+		}
 		Component script = go.AddComponent(type);
 		foreach (Component c in go.GetComponentsInChildren<Component>(true))
 		{

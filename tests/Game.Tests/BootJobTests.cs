@@ -238,6 +238,8 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		PickFirstServer(StartToServerList());
 		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
 		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
+		// The player picks the second of the two summoners offered.
+		select.OnClickSummonerCard(select.transform.Find("Summoner_List/Summoner_1").gameObject);
 		TypeNickName(select, "Newbie");
 		select.OnClickCreate();
 		Assert.True(Run(1800, () => InScene("SR_Game")));
@@ -248,6 +250,7 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		Assert.Equal(new[] { "SR_Login", "SR_Prologue", "SR_SummonerSelect", "SR_Loading", "SR_Game", "SR_Loading", "SR_Lobby" }, Boot.Loaded.Skip(2));
 		Servers.Player player = Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
 		Assert.Equal("Newbie", player.NickName);
+		Assert.Equal(Info_Manager.instance.Char.GetSummonerPIDs()[1], player.SummonerPID);
 		Assert.Equal("Newbie", Info_Manager.instance.User.sUser.strNickName);
 	}
 
