@@ -64,7 +64,13 @@ public static class Boot
 		if (scene.name == "SR_Start")
 		{
 			GameObject manager = new GameObject("Manager");
-			new GameObject("InGameManager").transform.SetParent(manager.transform, false);
+			// The battle's managers wait on InGameManager, which GameManager switches on for a battle.
+			GameObject inGame = new GameObject("InGameManager");
+			inGame.transform.SetParent(manager.transform, false);
+			foreach (Type t in new[] { typeof(CharManager), typeof(StageManager), typeof(EffectManager), typeof(WeaponManager), typeof(SkillManager), typeof(ObjectSkillManager), typeof(EventSysManager), typeof(TriggerManager), typeof(SkillObjectPauseManager), typeof(SkillStaticManager), typeof(SummonStaticManager) })
+			{
+				inGame.AddComponent(t);
+			}
 			manager.AddComponent<GameManager>();
 			// The network clients sit on the kept Manager: each sets its client up in Start, before the login uses it.
 			foreach (Type net in new[] { typeof(BrivaFen.NetAS), typeof(BrivaFen.NetCHS), typeof(BrivaFen.NetLS), typeof(BrivaFen.NetGS), typeof(BrivaFen.NetCS) })
@@ -97,6 +103,23 @@ public static class Boot
 		if (scene.name == "SR_Lobby")
 		{
 			FillPanelList();
+		}
+		if (scene.name == "SR_Game")
+		{
+			// The battle scene's game camera, and the battle-cry zone effects (a radius mark, one aiming and one done
+			// effect per buff type).
+			GameObject game = new GameObject("Main Camera", typeof(Camera));
+			game.tag = "MainCamera";
+			game.AddComponent<CameraEffector>();
+			GameObject cry = new GameObject("BattleCry_Effect");
+			new GameObject("Radius").transform.SetParent(cry.transform, false);
+			GameObject zone = new GameObject("Zone");
+			zone.transform.SetParent(cry.transform, false);
+			for (int i = 0; i < 6; i++)
+			{
+				new GameObject("Zone" + i).transform.SetParent(zone.transform, false);
+			}
+			cry.AddComponent<BattleCryEfxMgr>();
 		}
 	}
 

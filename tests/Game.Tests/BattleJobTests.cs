@@ -19,20 +19,7 @@ public class BattleJobTests
 		UnityEngine.Engine.Reset();
 		GameManager.CREATECOUNT = 0;
 		Boot.Start();
-		SceneManager.sceneLoaded += BuildSceneObjects;
-		UnityEngine.Engine.Step();
-		// The battle's managers live on the persistent "Manager" object of the first scene (one a finished test left on
-		// its own object goes first).
-		GameObject manager = GameObject.Find("Manager");
-		foreach (Type t in new[] { typeof(CharManager), typeof(StageManager), typeof(EffectManager), typeof(WeaponManager), typeof(SkillManager), typeof(ObjectSkillManager), typeof(EventSysManager), typeof(TriggerManager), typeof(SkillObjectPauseManager), typeof(SkillStaticManager), typeof(SummonStaticManager) })
-		{
-			Component left = (Component)UnityEngine.Object.FindObjectOfType(t);
-			if (left != null)
-			{
-				UnityEngine.Object.DestroyImmediate(left.gameObject);
-			}
-			manager.AddComponent(t);
-		}
+		SceneManager.sceneLoaded += HoldLogin;
 		Boot.Run(300, () => Boot.Loaded.Contains("SR_Login"));
 		bool loaded = false;
 		using (CaughtLogs logs = new CaughtLogs())
@@ -63,30 +50,12 @@ public class BattleJobTests
 		Boot.Run(300, () => MonoSingleton<StageManager>.instance.bBattle);
 	}
 
-	// What the battle scene holds besides the UI root: the game camera and the battle-cry zone effects (a radius mark and
-	// one aiming and one done effect per buff type).
-	static void BuildSceneObjects(Scene scene, LoadSceneMode mode)
+	static void HoldLogin(Scene scene, LoadSceneMode mode)
 	{
 		if (scene.name == "SR_Login")
 		{
 			UnityEngine.Object.FindObjectOfType<Scene_Login>().enabled = false;
 		}
-		if (scene.name != "SR_Game")
-		{
-			return;
-		}
-		GameObject camera = new GameObject("Main Camera", typeof(Camera));
-		camera.tag = "MainCamera";
-		camera.AddComponent<CameraEffector>();
-		GameObject cry = new GameObject("BattleCry_Effect");
-		new GameObject("Radius").transform.SetParent(cry.transform, false);
-		GameObject zone = new GameObject("Zone");
-		zone.transform.SetParent(cry.transform, false);
-		for (int i = 0; i < 6; i++)
-		{
-			new GameObject("Zone" + i).transform.SetParent(zone.transform, false);
-		}
-		cry.AddComponent<BattleCryEfxMgr>();
 	}
 
 	static IEnumerator Then(IEnumerator routine, Action done)
@@ -97,7 +66,7 @@ public class BattleJobTests
 
 	static void Leave()
 	{
-		SceneManager.sceneLoaded -= BuildSceneObjects;
+		SceneManager.sceneLoaded -= HoldLogin;
 		UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
 	}
 
