@@ -47,7 +47,7 @@ public class UI_UseDiaPopup : PopupBase {
 	public void	OpenPopup(Info_VIP.EVIP_TYPE _eType, REFRESH_METHOD _Method = null)
 	{
 		// 시스템에서 사용이 되지 않는 것은 바로 상점 팝업을 연다
-		if (eNowType == Info_VIP.EVIP_TYPE.BUY_GOLD_NotUsed)
+		if (_eType == Info_VIP.EVIP_TYPE.BUY_GOLD_NotUsed)
 		{
 			UI_ChestMainShop.OpenChestMainShop(true);
 			return;

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// Serialized as in the UI kit: a copy of an object copies its delegates with their targets in the copy.
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();

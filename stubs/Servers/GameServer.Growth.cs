@@ -23,7 +23,7 @@ namespace Servers
 		private const int STAMINA_POTION = 7002;
 		private const int CHEST_BOX = 7003;
 		private const int GOLD_NUGGET = 7004;
-		private const string WelcomeCoupon = "WELCOME";
+		private const string WelcomeCoupon = "WELCOME000000001";	// 16 characters, the least UI_CouponInputPopup sends
 
 		private static void RegisterGrowth()
 		{
@@ -422,7 +422,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The one coupon of the stand-in, WELCOME, mails 100 dia once per player.
+		/// The one coupon of the stand-in, WELCOME000000001, mails 100 dia once per player.
 		/// </summary>
 		private static object Coupon(Session s, _CommonHeader hd, Req_Coupon req)
 		{

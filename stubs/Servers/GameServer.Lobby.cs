@@ -25,7 +25,8 @@ namespace Servers
 		}
 
 		// Fixed prices of the stand-in (dia unless said otherwise).
-		private const int PRICE_STAMINA = 50;		// +StaminaMax stamina
+		private const int PRICE_STAMINA = 50;		// +STAMINA_BUY stamina
+		private const int STAMINA_BUY = 120;		// what UI_UseDiaPopup shows a stamina buy gives
 		private const int PRICE_SKILLPOINT = 30;	// +10 skill points
 		private const int PRICE_CLEARTICKET = 20;	// +5 clear tickets
 		private const int PRICE_RESET = 20;		// a reset of tries or of a wait
@@ -357,21 +358,22 @@ namespace Servers
 					rpy.byRet = RET_FAIL;
 					return rpy;
 			}
+			int count;
+			p.VipUse.TryGetValue(req.byVIPType, out count);
+			price = VipCost(type, count + 1, price);
 			if (p.Dia < price)
 			{
 				rpy.byRet = NotEnough(Player.ItemDia);
 				return rpy;
 			}
 			p.Dia -= price;
-			int count;
-			p.VipUse.TryGetValue(req.byVIPType, out count);
 			p.VipUse[req.byVIPType] = ++count;
 			rpy.iUse_Count = count;
 			rpy.iValue1 = p.Dia;
 			switch (type)
 			{
 				case Def.VIP_REQ_TYPE.BUY_STAMINA:
-					p.Stamina += Player.StaminaMax;
+					p.Stamina += STAMINA_BUY;
 					p.Vip.iBuyStaminaCnt = count;
 					rpy.iValue2 = p.Stamina;
 					break;
@@ -420,6 +422,33 @@ namespace Servers
 			}
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		/// <summary>
+		/// The dia price of the n-th buy of a type today as the client shows and checks it (Info_VIP.GetVIPCost: the
+		/// VIP_Cost_Table row n, held at the table's last row); the fixed price for a type the table has no column for.
+		/// </summary>
+		private static int VipCost(Def.VIP_REQ_TYPE type, int n, int price)
+		{
+			Dictionary<int, Info_VIP.Master_VIPCost> costs = Table<Dictionary<int, Info_VIP.Master_VIPCost>>("VIP_Cost_Table");
+			if (costs == null || costs.Count == 0)
+				return price;
+			int last = 0;
+			foreach (int key in costs.Keys)
+				last = Math.Max(last, key);
+			Info_VIP.Master_VIPCost row;
+			if (!costs.TryGetValue(Math.Min(n, last), out row))
+				return price;
+			switch (type)
+			{
+				case Def.VIP_REQ_TYPE.BUY_STAMINA: return row.iBuy_Stamina;
+				case Def.VIP_REQ_TYPE.HEROMODE_RESET_TRY: return row.iReset_Hero_Try;
+				case Def.VIP_REQ_TYPE.BUY_SKILLPOINT: return row.iBuy_SkillPoint;
+				case Def.VIP_REQ_TYPE.ARENA_RESET_TRY: return row.iReset_Arena_Try;
+				case Def.VIP_REQ_TYPE.BUY_CLEARTICKET: return row.iBuy_ClearPoint;
+				case Def.VIP_REQ_TYPE.RAID_RESET_TRY: return row.iReset_Raid_Try;
+			}
+			return price;
 		}
 		#endregion
 
@@ -530,7 +559,7 @@ namespace Servers
 			Rpy_Icon_Change rpy = Blank<Rpy_Icon_Change>();
 			rpy.byIconType = req.byIconType;
 			rpy.iPID = req.iPID;
-			if (req.iPID <= 0)
+			if (req.iPID <= 0 || (req.byIconType != 0 && !p.Frames.Contains(req.iPID)))
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;

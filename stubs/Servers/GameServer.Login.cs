@@ -141,10 +141,13 @@ namespace Servers
 			rpy.iFrameIcon_PID = p.FrameIcon;
 			rpy.list_Unique_Icon = new List<SIcon>();
 			rpy.list_Frame_Icon = new List<SIcon>();
-			SIcon frame = new SIcon();
-			frame.byIndex = 0;
-			frame.iPID = p.FrameIcon;
-			rpy.list_Frame_Icon.Add(frame);
+			foreach (int pid in p.Frames)
+			{
+				SIcon frame = new SIcon();
+				frame.byIndex = (byte)rpy.list_Frame_Icon.Count;
+				frame.iPID = pid;
+				rpy.list_Frame_Icon.Add(frame);
+			}
 			rpy.byTestTowerTryCnt = p.TestTowerTryCnt;
 			rpy.byTestTower1_FinalClear = p.TestTower1Clear;
 			rpy.byTestTower2_FinalClear = p.TestTower2Clear;
@@ -153,6 +156,16 @@ namespace Servers
 			rpy.iClearTicket = p.ClearTicket;
 			rpy.lRaidCoin = p.RaidCoin;
 			rpy.lst_NavigationComp = new List<int>(p.NavigationComp);
+			Dictionary<int, Info_NavigationData.NavigationMasterData> guides = Table<Dictionary<int, Info_NavigationData.NavigationMasterData>>("Navigation_Master_Table");
+			if (p.NavigationDone && guides != null)
+			{
+				// A player past the guides has done each (but the tutorial's, which the client marks done itself).
+				foreach (int pid in guides.Keys)
+				{
+					if (pid != Info_NavigationData.TUTORIAL_NAVI_PID && !rpy.lst_NavigationComp.Contains(pid))
+						rpy.lst_NavigationComp.Add(pid);
+				}
+			}
 			rpy.lst_GuildBuff = new List<SGuild_Buff>();
 			p.LastLoginTime = now;
 			// The client logs in only past the tutorial battle (or on a reconnect).

@@ -56,6 +56,7 @@ namespace Servers
 		public byte DeckNo = 1;
 		public int CharIcon;
 		public int FrameIcon = 9001;
+		public readonly List<int> Frames = new List<int> { 9001 };	// the frames owned (Info_User.HaveCharFrameIcon)
 		public TVIP_USER Vip;
 		public int AccureTime;
 		public byte TestTowerTryCnt = 3;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using BrivaFen;
@@ -6,8 +7,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 10 (issue 17): the lobby's home and top bar, its panels read from Resources/Panels.txt and their views, found where
-// the game looks for its data after the patch (SR_Global.BASE_PATH, Resources/00_Resource_GameData/).
+// Jobs 10-14 (issue 17): the lobby's home and top bar, its panels read from Resources/Panels.txt and their views, found
+// where the game looks for its data after the patch (SR_Global.BASE_PATH, Resources/00_Resource_GameData/); dia spent
+// on refills, the profile's icon and frame, the settings, the quest and the lobby guide.
 [Collection("Engine")]
 public class LobbyJobTests : LobbyTests
 {
@@ -76,5 +78,244 @@ public class LobbyJobTests : LobbyTests
 			Assert.Equal(Info_Manager.instance.Market.GetMarketProductList(Info_Market.EMARKET_TYPE.NORMAL).Count, products.Length);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
+	}
+
+	// Job 11: a level 27 player with 170 dia buys stamina from the top bar's stamina button (the dia popup shows the first
+	// buy's price from the VIP cost table) and opens the hidden market from the home for dia; the replies update the
+	// stores and the top bar. With 20 dia left, a second stamina buy shows the buy-dia message and sends nothing.
+	[Fact]
+	public void DiaBuysStaminaAndOpensTheHiddenMarketAndTooLittleDiaAsksToBuyDia()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby(p => { p.Exp = 17550; p.Dia = 170; });
+			UI_TopInfo top = MonoSingleton<PanelManager>.instance.Top.script_TopInfo;
+			((UI_Top_Stamina)top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.ESTAMINA)).OnClickButton();
+			UI_UseDiaPopup popup = UI_PopupManager.instance.PopupUseDia;
+			Assert.True(popup.gameObject.activeSelf);
+			Assert.Equal("50", Label(popup, "Label_Dia"));
+			Assert.Equal(Info_Manager.instance.String.GetString("Cash9") + " 2 / 2", Label(popup, "Label_Count"));
+			popup.OnExchange();
+			Assert.True(Until(() => Info_Manager.instance.User.sUser.Dia == 120));
+			Boot.Run(2);
+			Assert.False(popup.gameObject.activeSelf);
+			Assert.Equal(170, Info_Manager.instance.User.sUser.Stamina);
+			Assert.Equal(1, Info_Manager.instance.VIP.GetVIPUseCount(Info_VIP.EVIP_TYPE.BUY_STAMINA));
+			Assert.Equal("120", top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.EDIA).GetValueLabel().text);
+			Assert.Equal("170[BA8F5D]/87", top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.ESTAMINA).GetValueLabel().text);
+			Assert.Equal(170, player.Stamina);
+
+			// The hidden market is shut: its button asks first, then opens it for dia.
+			Assert.False(Info_Manager.instance.Market.IsOpenHiddenMarket());
+			Button(UI_HomeButton.eHOMEBUTTON.MARKET_MYSTERY).OnClick_Home();
+			Boot.Run(2);
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast29"), Toasts());
+			PressYes();
+			Assert.True(Until(() => Info_Manager.instance.User.sUser.Dia == 20));
+			Assert.True(Info_Manager.instance.Market.IsOpenHiddenMarket());
+			Assert.Equal("20", top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.EDIA).GetValueLabel().text);
+
+			// Too little dia for the next stamina buy: the buy-dia message, no request.
+			((UI_Top_Stamina)top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.ESTAMINA)).OnClickButton();
+			popup.OnExchange();
+			Boot.Run(30, () => false, true);
+			Assert.Contains(Toasts(), t => t.Contains(Info_Manager.instance.String.GetString("Toast64")));
+			Assert.Equal(20, player.Dia);
+			Assert.Equal(1, Info_Manager.instance.VIP.GetVIPUseCount(Info_VIP.EVIP_TYPE.BUY_STAMINA));
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 12: the profile's icon chooser lists the basic icons and the picked one becomes the player's icon; the frame
+	// chooser lists the owned frames (the plain and the silver one) above the unowned (golden) one, the silver one is put
+	// on, and the golden one only shows its description and sends nothing.
+	[Fact]
+	public void ProfileChangesIconAndFrameAndAnUnownedFrameOnlyShowsItsDescription()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby(p => p.Frames.Add(9003));
+			Button(UI_HomeButton.eHOMEBUTTON.SUMMONER).OnClick_Home();
+			Boot.Run(5);
+			UI_UserInfoPopup profile = MonoSingleton<PanelManager>.instance.UserInfo;
+			profile.OnButtonClickIconChange();
+			List<int> basic = Info_Manager.instance.User.GetCharIconList(ECHAR_ICON_TYPE.BASIC);
+			UI_User_Icon[] icons = profile.transform.Find("IconSelect/Scroll").GetComponentsInChildren<UI_User_Icon>();
+			// Lines of five icons: the first ones hold the basic icons in order.
+			Assert.True(basic.Count > 1);
+			Assert.Equal((basic.Count + 4) / 5 * 5, icons.Length);
+			int pick = basic.First(pid => pid != Info_Manager.instance.User.sUser.iCharIcon_PID);
+			icons[basic.IndexOf(pick)].OnClickIcon();
+			Assert.True(Until(() => Info_Manager.instance.User.sUser.iCharIcon_PID == pick));
+			Boot.Run(2);
+			Assert.Equal(pick, player.CharIcon);
+			Assert.False(profile.transform.Find("IconSelect").gameObject.activeSelf);
+			Info_Char.Master_Char picked;
+			Assert.True(Info_Manager.instance.Char.TryGetCharData(pick, out picked));
+			Assert.Contains(picked.IconName, Field<UITexture>(profile, "Tex_Icon").mainTexture.name);
+
+			profile.OnButtonClickFrameChange();
+			UIButton[] frames = profile.transform.Find("FrameSelect/Scroll").GetComponentsInChildren<UIButton>();
+			string[] names = frames.Select(b => b.transform.Find("Label_Name").GetComponent<UILabel>().text).ToArray();
+			string[] expected = new[] { 9001, 9003, 9002 }.Select(pid => Info_Manager.instance.String.GetString(Info_Manager.instance.Item.FindItem(pid).Name)).ToArray();
+			Assert.Equal(expected, names);
+			UICamera.Notify(frames[2].gameObject, "OnClick", null);
+			Boot.Run(30, () => false, true);
+			Assert.Contains(Info_Manager.instance.String.GetString(Info_Manager.instance.Item.FindItem(9002).Description_Stat), Toasts());
+			Assert.Equal(9001, player.FrameIcon);
+			UICamera.Notify(frames[1].gameObject, "OnClick", null);
+			Assert.True(Until(() => Info_Manager.instance.User.sUser.iFrameIcon_PID == 9003));
+			Boot.Run(2);
+			Assert.Equal(9003, player.FrameIcon);
+			Assert.False(profile.transform.Find("FrameSelect").gameObject.activeSelf);
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 13: the settings popup opens on its options tab; the sleep mode set there is kept in the player's prefs when
+	// the popup closes; the language tab lists the languages and Korean reloads the string table; the account tab offers
+	// a guest the Google link; the game info tab's coupon input refuses a short code, takes the stand-in's coupon (its
+	// reward mailed) and refuses it the second time.
+	[Fact]
+	public void SettingsKeepOptionsSwitchLanguageAndTakeACouponOnce()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby();
+			Button(UI_HomeButton.eHOMEBUTTON.OPTION).OnClick_Home();
+			Boot.Run(2);
+			UI_SettingPopup settings = UI_PopupManager.instance.Popup_Setting;
+			Assert.True(settings.gameObject.activeSelf);
+			UI_TabButton[] tabs = settings.transform.Find("Tabs").GetComponentsInChildren<UI_TabButton>();
+			Assert.Equal(new[] { "Options", "Language", "Account", "Game Info" }, tabs.Select(t => t.GetComponentInChildren<UILabel>(true).text).ToArray());
+			Assert.True(settings.transform.Find("Option").gameObject.activeSelf);
+			Assert.False(Info_Manager.instance.Option.isSleepMode);
+			UICamera.Notify(settings.transform.Find("Option/Sleep").gameObject, "OnClick", null);
+			Assert.True(Info_Manager.instance.Option.isSleepMode);
+
+			UICamera.Notify(tabs[1].gameObject, "OnClick", null);
+			Boot.Run(2);
+			Assert.False(settings.transform.Find("Option").gameObject.activeSelf);
+			UI_LanguageSlot[] languages = settings.transform.Find("Language/List").GetComponentsInChildren<UI_LanguageSlot>();
+			Assert.Equal(new[] { "한국어", "English" }, languages.Select(l => Label(l, "_uiLabel")).ToArray());
+			Assert.Equal("OK", Info_Manager.instance.String.GetString("Popup3"));
+			UICamera.Notify(languages[0].gameObject, "OnClick", null);
+			Assert.Equal(Info_String.LANGUAGE.KOREAN, Info_Manager.instance.String.GetCurrLanguage());
+			Assert.Equal("확인", Info_Manager.instance.String.GetString("Popup3"));
+
+			UICamera.Notify(tabs[2].gameObject, "OnClick", null);
+			Assert.True(settings.transform.Find("Account/Google").gameObject.activeSelf);
+			Assert.False(settings.transform.Find("Account/Facebook").gameObject.activeSelf);
+
+			UICamera.Notify(tabs[3].gameObject, "OnClick", null);
+			settings.transform.Find("GameInfo").GetComponent<UI_SettingTab_GameInfo>().OnButtonClick_Coupon();
+			UI_CouponInputPopup coupon = settings.transform.Find("Sub/Coupon").GetComponent<UI_CouponInputPopup>();
+			UIInput code = Field<UIInput>(coupon, "Input_CouponNumber");
+			Assert.True(coupon.gameObject.activeSelf);
+			code.value = "WELCOME";
+			coupon.OnButtonClick_OK();
+			Boot.Run(2);
+			Assert.Contains(Info_Manager.instance.String.GetString("Popup88"), Toasts());
+			Assert.True(coupon.gameObject.activeSelf);
+			int mails = player.Mails.Count;
+			code.value = "WELCOME000000001";
+			coupon.OnButtonClick_OK();
+			Assert.False(coupon.gameObject.activeSelf);
+			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Popup91"))));
+			Assert.Equal(mails + 1, player.Mails.Count);
+			settings.transform.Find("GameInfo").GetComponent<UI_SettingTab_GameInfo>().OnButtonClick_Coupon();
+			code.value = "WELCOME000000001";
+			coupon.OnButtonClick_OK();
+			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Popup87"))));
+			Assert.Equal(mails + 1, player.Mails.Count);
+
+			settings.OnClickClose();
+			Assert.False(settings.gameObject.activeSelf);
+			Assert.Equal(-2, Info_User.PlayerPrefs_GetInt("SleepMode", 0));
+			Assert.Equal((int)Info_String.LANGUAGE.KOREAN, Info_User.PlayerPrefs_GetInt("LocalLang", -1));
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 14: the quest shows on entering the lobby; closed, the home's quest button asks the game server for it again and
+	// shows it: its name, its tasks (the first one done, the next counted) and its rewards; once every quest is done the
+	// button only says there is none.
+	[Fact]
+	public void QuestButtonShowsTheQuestAndWithNoneLeftSaysSo()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby(p => { p.QuestPID = 2; p.QuestCount = 1; });
+			UI_Quest_Popup quest = UI_PopupManager.instance.Quest_Popup;
+			Assert.True(quest.gameObject.activeSelf);
+			quest.ClosePopup();
+			Boot.Run(2);
+			Assert.False(quest.gameObject.activeSelf);
+			Button(UI_HomeButton.eHOMEBUTTON.QUEST).OnClick_Home();
+			Assert.True(Until(() => quest.gameObject.activeSelf));
+			Info_Quest.CQuestData data = Info_Manager.instance.Quest.GetQuestMasterData(2);
+			Assert.Equal(2, Info_Manager.instance.Quest.cNowQuestInfo.GetNowQuestPID());
+			Assert.Equal(Info_Manager.instance.String.GetString(data.strQuestName), quest.transform.Find("QuestInfo/Label_Title").GetComponent<UILabel>().text);
+			Transform tasks = quest.transform.Find("QuestInfo/On_QuestInfo");
+			Assert.True(tasks.Find("Quest_0/Sprite_Complete").gameObject.activeSelf);
+			Assert.False(tasks.Find("Quest_1/Sprite_Complete").gameObject.activeSelf);
+			Assert.Equal("0/1", tasks.Find("Quest_1/Label_Count").GetComponent<UILabel>().text);
+			Assert.Equal("x" + data.lstReward[1].iQty, tasks.Find("RewardInfo/Reward_1/Label_Qty").GetComponent<UILabel>().text);
+
+			player.QuestPID = 0;
+			Button(UI_HomeButton.eHOMEBUTTON.QUEST).OnClick_Home();
+			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Toast87"))));
+			Assert.False(quest.gameObject.activeSelf);
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 14 (guides): a level 12 player not yet past the lobby guide gets it on the home, its two talks one after the
+	// other; done, the guide is marked done and the game server is told.
+	[Fact]
+	public void LobbyGuideTalksOnTheHomeAndTellsTheServerItIsDone()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby(p => p.NavigationDone = false);
+			const int guide = 2;
+			Assert.True(DialogManager.instance.ActiveState());
+			Assert.Contains(Shown(), t => t == Info_Manager.instance.String.GetDialogString(103));
+			DialogManager.instance.OnClickDialog();
+			Assert.True(DialogManager.instance.ActiveState());
+			Assert.Contains(Shown(), t => t == Info_Manager.instance.String.GetDialogString(104));
+			Assert.False(Info_Manager.instance.Navigation.IsClearedNavi(guide));
+			DialogManager.instance.OnClickDialog();
+			Assert.False(DialogManager.instance.ActiveState());
+			Assert.True(Info_Manager.instance.Navigation.IsClearedNavi(guide));
+			Assert.True(Until(() => player.NavigationComp.Contains(guide)));
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// The texts of the labels shown.
+	static string[] Shown()
+	{
+		return Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text).ToArray();
+	}
+
+	// Presses the Yes button of the message box shown.
+	static void PressYes()
+	{
+		UI_MsgBox box = Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy);
+		UICamera.Notify(Field<UIButton>(Field<object>(box, "Button_Yes"), "uiBtn").gameObject, "OnClick", null);
+	}
+
+	// A serialized field a script (or a serialized struct) holds.
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	// Steps frames (the servers answering) until the condition holds, for at most 300 frames; whether it holds.
+	static bool Until(Func<bool> condition)
+	{
+		Boot.Run(300, condition, true);
+		return condition();
 	}
 }

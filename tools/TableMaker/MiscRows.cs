@@ -70,6 +70,18 @@ namespace TableMaker
 			return Row.Make<Info_NavigationData.TutorialDeckData>(new { _type = type, _iPID = pid, _iLevel = 3, _byEvolution = (byte)1, _byEnhance = (byte)0, _BeginningMana = 5, _iSkillLevel = 1 });
 		}
 
+		const int LobbyGuide = 2;
+
+		static Info_NavigationData.LobbyNaviData LobbyStep(int step, int dialog)
+		{
+			return Row.Make<Info_NavigationData.LobbyNaviData>(new
+			{
+				iPID = LobbyGuide, iStep = step, iPickingObjectPID = -1, iPickingObjectIndex = -1, iDialogTemplatePID = dialog,
+				Direct_Type = Info_NavigationData.ELOBBY_DIRECT_TYPE.NONE, Location_Type = PanelManager.EPANEL.HOME,
+				Condition_Type = Info_NavigationData.ECONDITION_LOBBY_TYPE.NOTHING,
+			});
+		}
+
 		static Info_Dialog.DialogTemplateData Template(int pid, Info_Dialog.EDIALOG_TYPE type, Info_Dialog.EDIALOG_DIRECTION dir, int charID, int textID)
 		{
 			return Row.Make<Info_Dialog.DialogTemplateData>(new
@@ -100,6 +112,13 @@ namespace TableMaker
 						condition_Type = Info_NavigationData.ENAVIGATION_CONDITION.AT_STAGE, NaviType = Info_NavigationData.ENAVIGATION_TYPE.INGAME,
 					})
 				},
+				{
+					LobbyGuide, Row.Make<Info_NavigationData.NavigationMasterData>(new
+					{
+						iPID = LobbyGuide, iCondition_Value = 10, EndTiming = Info_NavigationData.ENAVIGATION_END_TIMING.LAST_NAVI,
+						condition_Type = Info_NavigationData.ENAVIGATION_CONDITION.MORE_LEVEL, NaviType = Info_NavigationData.ENAVIGATION_TYPE.LOBBY_NAVI,
+					})
+				},
 			};
 			t["Navigation_InGame_Table"] = new Dictionary<int, List<Info_NavigationData.InGameNaviData>>
 			{
@@ -110,7 +129,11 @@ namespace TableMaker
 					}
 				},
 			};
-			t["Navigation_Lobby_Table"] = new Dictionary<int, List<Info_NavigationData.LobbyNaviData>>();
+			// A lobby guide from level 10: two talks on the home.
+			t["Navigation_Lobby_Table"] = new Dictionary<int, List<Info_NavigationData.LobbyNaviData>>
+			{
+				{ LobbyGuide, new List<Info_NavigationData.LobbyNaviData> { LobbyStep(0, 3), LobbyStep(1, 4) } },
+			};
 			// The summoner comes first: the tutorial's summoner card has UID 10000 (Info_Deck.SummonerCard).
 			t["Tutorial_Char_Info"] = new List<Info_NavigationData.TutorialDeckData>
 			{
@@ -135,6 +158,8 @@ namespace TableMaker
 			{
 				{ 1, Template(1, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(101, "Summon your units and win the fight!")) },
 				{ 2, Template(2, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.RIGHT, 2, D(102, "We will be back...")) },
+				{ 3, Template(3, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(103, "Welcome back! New places open as you level up.")) },
+				{ 4, Template(4, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(104, "Your quest shows what to do next.")) },
 			};
 
 			t["Advice_table"] = new Dictionary<int, Info_Help.Help_MasterData>

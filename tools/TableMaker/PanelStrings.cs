@@ -61,8 +61,9 @@ namespace TableMaker
 			"Popup21", "Evolved!", "Popup23", "VIP Up!", "Popup24", "Allow", "Popup43", "Stamina buys", "Popup44", "Refresh", "Popup45", "Opens at level {0}.",
 			"Popup50", "Log out?", "Popup54", "Front", "Popup55", "Center", "Popup56", "Rear", "Popup57", "Go", "Popup67", "Tier Up!",
 			"Popup70", "This code was already used.", "Popup71", "Use this coupon?", "Popup73", "needed", "Popup81", "This sign-in has another save. Switch to it?",
-			"Popup84", "Fully enhanced.", "Popup87", "This coupon was already used.", "Popup88", "Coupon used.", "Popup89", "Enter a coupon code.",
-			"Popup90", "This coupon is not valid now.", "Popup93", "Account linked.",
+			"Popup84", "Fully enhanced.", "Popup87", "This coupon was already used.", "Popup88", "This coupon code is not valid.", "Popup89", "Enter a coupon code.",
+			"Popup90", "This coupon is not valid now.", "Popup91", "Coupon used: the reward is in your mailbox.", "Popup93", "Account linked.",
+			"Setting1", "Options", "Setting2", "Language", "Setting3", "Account", "Setting4", "Game Info",
 
 			// Toasts.
 			"Toast1", "This server is not open to you.", "Toast2", "No tries left.", "Toast3", "No more retries today.", "Toast8", "Not enough diamonds.",
