@@ -153,6 +153,13 @@ public static class Boot
 			go.transform.Find(string.Format("Summoner_List/Summoner_{0}/Evolution/Evolution{1}", i / 5, i % 5 + 1)).gameObject.AddComponent<UISprite>();
 		}
 		Component script = go.AddComponent(type);
+		if (script is UI_SummonerSelect)
+		{
+			// The nickname input shows its text on its label, and its OK button makes the summoner.
+			Transform nickName = go.transform.Find("Input_NickName");
+			nickName.GetComponent<UIInput>().label = nickName.Find("Label_NickName").GetComponent<UILabel>();
+			nickName.Find("Button_Ok").GetComponent<UIButton>().onClick.Add(new EventDelegate(script as MonoBehaviour, "OnClickCreate"));
+		}
 		foreach (Component c in go.GetComponentsInChildren<Component>(true))
 		{
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

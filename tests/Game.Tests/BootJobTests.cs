@@ -73,11 +73,10 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		return Boot.Loaded.LastOrDefault() == scene;
 	}
 
-	// The player types a nickname into the summoner select's input (its label is the Label_NickName below it).
+	// The player types a nickname into the summoner select's input.
 	static UIInput TypeNickName(UI_SummonerSelect select, string nickName)
 	{
 		UIInput input = select.transform.Find("Input_NickName").GetComponent<UIInput>();
-		input.label = input.transform.Find("Label_NickName").GetComponent<UILabel>();
 		input.value = nickName;
 		return input;
 	}
@@ -317,6 +316,44 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		Servers.GameServer.Notice("Maintenance at six");
 		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
 		Assert.True(NetGS.instance.IsServerConnect());
+	}
+
+	// Job 9: in the lobby the client sends the game server its time stamp every 20 s, and the server counts the time between
+	// two stamps as time played. (Each wait of 20 s is made by moving the client's time of its last stamp back.)
+	[Fact]
+	public void TimeStampsCountTheTimePlayed()
+	{
+		Servers.GameServer.CreateOnMemberCheck = true;
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+		Servers.Player player = Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
+		int played = player.AccureTime;
+
+		for (int i = 0; i < 2; i++)
+		{
+			NetGS.instance.time_stamp -= TimeSpan.FromSeconds(20).Ticks;
+			Boot.Run(45, null, true);
+		}
+		Assert.True(Run(60, () => player.AccureTime > played));
+	}
+
+	// Job 9: the back key in the lobby asks whether to quit; OK tells the game server (App_Quit) and quits the program.
+	[Fact]
+	public void BackKeyQuitsAndTellsTheServer()
+	{
+		Servers.GameServer.CreateOnMemberCheck = true;
+		PickFirstServer(StartToServerList());
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
+
+		Input.keysUp.Add(KeyCode.Escape);
+		Boot.Run(2);
+		UI_GameQuit_Popup quit = Object.FindObjectOfType<UI_GameQuit_Popup>();
+		Assert.NotNull(quit);
+		quit.OnClickOK();
+		Assert.True(Application.isQuitting);
+		// The App_Quit request went out and waits for its reply.
+		Assert.Single(NetGS.instance.m_NetMsgList);
 	}
 
 	// An operator notice that kicks (byIsClose 1) ends the session: the client drops the game server, marked kicked so it
