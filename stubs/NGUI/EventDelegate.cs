@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// Serialized as the UI kit's is: a clone's delegate calls the clone's target (a bare callback is not kept).
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();

@@ -184,7 +184,7 @@ namespace Servers
 			lock (s_sessions)
 				to = new List<HostID>(s_sessions.Keys).ToArray();
 			Ntf_CS_Notice ntf = new Ntf_CS_Notice();
-			ntf.byNoticeType = 0;
+			ntf.byNoticeType = (byte)ENoticeType.eNoticeType_Notice;	// the kind the client shows (NetManager_CS.Recv_Ntf_CS_Notice)
 			ntf.byIsClose = 0;
 			ntf.strNotice = text ?? string.Empty;
 			if (to.Length > 0 && s_proxy != null)

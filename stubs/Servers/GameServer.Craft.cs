@@ -10,7 +10,6 @@ namespace Servers
 	{
 		private const int ARTIFACT_ENHANCE_GOLD = 500;
 		private const int ARTIFACT_ENHANCE_DIA = 10;
-		private const int GUILD_LEVEL_COINS = 100;
 
 		private static void RegisterCraft()
 		{
@@ -259,6 +258,7 @@ namespace Servers
 							return rpy;
 						}
 						g.Master = target.UserID;
+						AddGuildLog(g, target, DEFGuildManageType.PERMIT, 1);
 						break;
 					case 1:	// kick a member
 						if (target == null || target == p || !g.Members.Remove(target.UserID))
@@ -268,6 +268,7 @@ namespace Servers
 						}
 						target.GuildNo = 0;
 						rpy.lQuitTime = Now;
+						AddGuildLog(g, target, DEFGuildManageType.EXILED);
 						break;
 					case 2:	// disband
 						foreach (string id in g.Members)
@@ -286,6 +287,48 @@ namespace Servers
 					case 5:
 						g.Settings[req.byManageType] = req.iManageVal;
 						break;
+					case 6:	// answer a join request: iManageVal 1 takes the player in, 0 turns them away
+						if (target == null || !g.Waiting.Remove(target.UserID))
+						{
+							rpy.byRet = RET_FAIL;
+							return rpy;
+						}
+						if (req.iManageVal == 1 && target.GuildNo == 0)
+						{
+							g.Members.Add(target.UserID);
+							target.GuildNo = g.GuildNo;
+							AddGuildLog(g, target, DEFGuildManageType.ACCEPT, 0, p.NickName);
+						}
+						break;
+					case 7:	// buy a buff point with the guild's donations (the cost of the next point by the points used)
+						int cost;
+						Dictionary<int, int> costs = Table<Dictionary<int, int>>("Guild/GuildBuff_Point_Table");
+						if (costs == null || !costs.TryGetValue(g.BuffPointsUsed + 1, out cost) || g.Donate < cost)
+						{
+							rpy.byRet = RET_FAIL;
+							return rpy;
+						}
+						g.Donate -= cost;
+						g.BuffPoints++;
+						break;
+					case 8:	// raise a buff (iManageVal its PID) with a point
+					case 9:	// reset a buff: its points come back
+						Dictionary<int, Info_Guild.Master_GuildBuff> buffs = Table<Dictionary<int, Info_Guild.Master_GuildBuff>>("Guild/Guild_Buff_Table");
+						Info_Guild.Master_GuildBuff buff;
+						int level;
+						g.Buffs.TryGetValue(req.iManageVal, out level);
+						if (buffs == null || !buffs.TryGetValue(req.iManageVal, out buff) || (req.byManageType == 8 ? g.BuffPoints == 0 || level >= buff.iMaxLevel : level == 0))
+						{
+							rpy.byRet = RET_FAIL;
+							return rpy;
+						}
+						int change = req.byManageType == 8 ? 1 : -level;
+						g.Buffs[req.iManageVal] = level + change;
+						g.BuffPoints -= change;
+						g.BuffPointsUsed += change;
+						if (req.byManageType == 8)
+							AddGuildLog(g, p, DEFGuildManageType.UPGRADE_SKILL, req.iManageVal);
+						break;
 					default:
 						rpy.byRet = RET_FAIL;
 						return rpy;
@@ -293,6 +336,8 @@ namespace Servers
 			}
 			rpy.sGuild = GuildInfo(g);
 			rpy.lGuildDonate = g.Donate;
+			rpy.iGuild_BuffPoint = g.BuffPoints;
+			rpy.iGuild_Used_BuffPoint = g.BuffPointsUsed;
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
@@ -310,13 +355,23 @@ namespace Servers
 				rpy.byRet = g == null ? (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild : RET_FAIL;
 				return rpy;
 			}
-			if (p.GuildCoin < GUILD_LEVEL_COINS)
+			// Paid with the guild's donation points, as the next level's row asks (UI_Guild_LevelUp checks the same).
+			Dictionary<int, Info_Guild.Master_GuildLevel> levels = Table<Dictionary<int, Info_Guild.Master_GuildLevel>>("Guild/Guild_Level_Table");
+			Info_Guild.Master_GuildLevel next;
+			if (levels == null || !levels.TryGetValue(g.Levels[req.byLevelType] + 1, out next) || next.iNeedPoint == 0)
 			{
-				rpy.byRet = NotEnough(Player.ItemGuildCoin);
+				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
-			p.GuildCoin -= GUILD_LEVEL_COINS;
+			int need = req.byLevelType == 0 ? next.iNeedPoint : req.byLevelType == 1 ? next.iNeedShopBuildPoint : next.iNeedSkillBuildPoint;
+			if (g.Donate < need)
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			g.Donate -= need;
 			g.Levels[req.byLevelType]++;
+			AddGuildLog(g, p, DEFGuildManageType.LEVELUP, g.Levels[req.byLevelType]);
 			rpy.sMyGuild = MyGuild(p, g);
 			rpy.lMyDonate = p.GuildCoin;
 			rpy.byRet = RET_OK;

@@ -153,7 +153,8 @@ namespace Servers
 			rpy.iClearTicket = p.ClearTicket;
 			rpy.lRaidCoin = p.RaidCoin;
 			rpy.lst_NavigationComp = new List<int>(p.NavigationComp);
-			rpy.lst_GuildBuff = new List<SGuild_Buff>();
+			Guild guild = FindGuild(p.GuildNo);
+			rpy.lst_GuildBuff = guild != null ? GuildBuffs(guild) : new List<SGuild_Buff>();
 			p.LastLoginTime = now;
 			// The client logs in only past the tutorial battle (or on a reconnect).
 			p.TutorialDone = true;
@@ -243,6 +244,9 @@ namespace Servers
 					continue;
 				SMyFriend my = new SMyFriend();
 				my.sFriend = f.AsFriend();
+				// Non-zero: stamina may be sent to the friend today / the friend's gift waits (UI_Friend.SetButton).
+				my.byLastSendTime = (byte)(s.Player.StaminaSent.Contains(f.UserNo) ? 0 : 1);
+				my.byLastRecvTime = (byte)(s.Player.StaminaGifts.Contains(f.UserNo) ? 1 : 0);
 				rpy.lstMyFriend.Add(my);
 			}
 			return rpy;

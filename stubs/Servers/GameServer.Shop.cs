@@ -8,7 +8,6 @@ namespace Servers
 	public static partial class GameServer
 	{
 		private const int FRIEND_STAMINA = 5;
-		private const int GUILD_DONATE_GOLD = 1000;
 		private const int GUILD_DONATE_TRIES = 3;
 		private const int EXP_PER_POTION = 100;
 
@@ -122,25 +121,25 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Sends a friend stamina once a day; the friend collects it with Friend_Stamina_Recv.
+		/// Sends a friend stamina once a day; the friend collects it with Friend_Stamina_Recv. A user number of -1 sends
+		/// to (or collects from) every friend at once (UI_FriendManager.OnAllSend/OnAllReceive).
 		/// </summary>
 		private static object FriendStaminaSend(Session s, _CommonHeader hd, Req_Friend_Stamina_Send req)
 		{
 			Player p = s.Player;
 			Rpy_Friend_Stamina_Send rpy = Blank<Rpy_Friend_Stamina_Send>();
-			Player f = AllPlayers().Find(x => x.UserNo == req.lUserNo);
-			if (f == null || !p.Friends.Contains(f.UserID) || p.StaminaSent.Contains(f.UserNo))
+			foreach (Player f in AllPlayers())
 			{
-				rpy.byRet = RET_FAIL;
-				return rpy;
+				if ((req.lUserNo != -1 && f.UserNo != req.lUserNo) || !p.Friends.Contains(f.UserID) || p.StaminaSent.Contains(f.UserNo))
+					continue;
+				p.StaminaSent.Add(f.UserNo);
+				f.StaminaGifts.Add(p.UserNo);
+				SFriendStamina sent = new SFriendStamina();
+				sent.lUserNo = f.UserNo;
+				sent.lLastTime = Now;
+				rpy.lstFriendStamina.Add(sent);
 			}
-			p.StaminaSent.Add(f.UserNo);
-			f.StaminaGifts.Add(p.UserNo);
-			SFriendStamina sent = new SFriendStamina();
-			sent.lUserNo = f.UserNo;
-			sent.lLastTime = Now;
-			rpy.lstFriendStamina.Add(sent);
-			rpy.byRet = RET_OK;
+			rpy.byRet = rpy.lstFriendStamina.Count > 0 ? RET_OK : RET_FAIL;
 			return rpy;
 		}
 
@@ -148,18 +147,19 @@ namespace Servers
 		{
 			Player p = s.Player;
 			Rpy_Friend_Stamina_Recv rpy = Blank<Rpy_Friend_Stamina_Recv>();
-			if (!p.StaminaGifts.Remove(req.lUserNo))
+			foreach (long from in new List<long>(p.StaminaGifts))
 			{
-				rpy.byRet = RET_FAIL;
-				return rpy;
+				if (req.lUserNo != -1 && from != req.lUserNo)
+					continue;
+				p.StaminaGifts.Remove(from);
+				p.Stamina += FRIEND_STAMINA;
+				SFriendStamina got = new SFriendStamina();
+				got.lUserNo = from;
+				got.lLastTime = Now;
+				rpy.lstFriendStamina.Add(got);
 			}
-			p.Stamina += FRIEND_STAMINA;
-			SFriendStamina got = new SFriendStamina();
-			got.lUserNo = req.lUserNo;
-			got.lLastTime = Now;
-			rpy.lstFriendStamina.Add(got);
 			rpy.iStamina = p.Stamina;
-			rpy.byRet = RET_OK;
+			rpy.byRet = rpy.lstFriendStamina.Count > 0 ? RET_OK : RET_FAIL;
 			return rpy;
 		}
 
@@ -211,16 +211,25 @@ namespace Servers
 				rpy.byRet = g == null ? (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild : RET_FAIL;
 				return rpy;
 			}
-			if (p.Gold < GUILD_DONATE_GOLD)
+			// The gold and the guild points of the grade asked (byDonateType, a row of the donation table).
+			Dictionary<int, Info_Guild.Master_GuildDonation> grades = Table<Dictionary<int, Info_Guild.Master_GuildDonation>>("Guild/Guild_GoldDonate_Table");
+			Info_Guild.Master_GuildDonation grade;
+			if (grades == null || !grades.TryGetValue(req.byDonateType, out grade))
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
+			if (p.Gold < grade.iDonationGold)
 			{
 				rpy.byRet = NotEnough(Player.ItemGold);
 				return rpy;
 			}
-			p.Gold -= GUILD_DONATE_GOLD;
+			p.Gold -= grade.iDonationGold;
 			p.GuildDonateTries++;
-			p.GuildDonate += GUILD_DONATE_GOLD;
-			p.GuildCoin += GUILD_DONATE_GOLD / 10;
-			g.Donate += GUILD_DONATE_GOLD;
+			p.GuildDonate += grade.iGivePoint;
+			p.GuildCoin += grade.iGivePoint;
+			g.Donate += grade.iGivePoint;
+			AddGuildLog(g, p, DEFGuildManageType.DONATE);
 			rpy.lGuildDonate = g.Donate;
 			rpy.lGuildTodayDonate = g.Donate;
 			rpy.lMemberSumDonate = p.GuildDonate;
@@ -237,7 +246,13 @@ namespace Servers
 			Rpy_Guild_Log rpy = Blank<Rpy_Guild_Log>();
 			rpy.iPageCurCnt = req.iPageCurCnt;
 			rpy.iPageMaxCnt = 1;
-			rpy.byRet = FindGuild(s.Player.GuildNo) != null ? RET_OK : (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild;
+			Guild g = FindGuild(s.Player.GuildNo);
+			rpy.byRet = g != null ? RET_OK : (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild;
+			if (g != null)
+			{
+				lock (s_guilds)
+					rpy.lstGuildLog.AddRange(g.Log);
+			}
 			return rpy;
 		}
 

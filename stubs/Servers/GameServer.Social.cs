@@ -130,20 +130,39 @@ namespace Servers
 		#endregion
 
 		/// <summary>
-		/// Every player ranked by arena points (then user exp).
+		/// The ranking of the tab asked: guilds by lobby level then donations, players by raid damage or
+		/// arena points (then user exp).
 		/// </summary>
 		private static object RankList(Session s, _CommonHeader hd, Req_Rank_List req)
 		{
 			Rpy_Rank_List rpy = Blank<Rpy_Rank_List>();
 			rpy.byRet = RET_OK;
 			rpy.byRankType = req.byRankType;
+			if (req.byRankType == (byte)ERANK_TYPE.GUILD)
+			{
+				List<Guild> guilds;
+				lock (s_guilds)
+					guilds = new List<Guild>(s_guilds);
+				guilds.Sort((a, b) => a.Levels[0] != b.Levels[0] ? b.Levels[0].CompareTo(a.Levels[0]) : b.Donate.CompareTo(a.Donate));
+				for (int i = 0; i < guilds.Count && i < 100; i++)
+				{
+					SRank rank = new SRank();
+					rank.iRank = i + 1;
+					rank.iCommonValue = (int)guilds[i].Donate;
+					rank.strName = guilds[i].Name;
+					rank.iLevel = guilds[i].Levels[0];
+					rpy.RankList.Add(rank);
+				}
+				return rpy;
+			}
+			bool raid = req.byRankType == (byte)ERANK_TYPE.RAID;
 			List<Player> players = AllPlayers();
-			players.Sort((a, b) => a.ArenaScore != b.ArenaScore ? b.ArenaScore.CompareTo(a.ArenaScore) : b.Exp.CompareTo(a.Exp));
+			players.Sort((a, b) => raid ? b.RaidBestDamage.CompareTo(a.RaidBestDamage) : a.ArenaScore != b.ArenaScore ? b.ArenaScore.CompareTo(a.ArenaScore) : b.Exp.CompareTo(a.Exp));
 			for (int i = 0; i < players.Count && i < 100; i++)
 			{
 				SRank rank = new SRank();
 				rank.iRank = i + 1;
-				rank.iCommonValue = players[i].ArenaScore;
+				rank.iCommonValue = raid ? players[i].RaidBestDamage : players[i].ArenaScore;
 				rank.strName = players[i].NickName;
 				rank.iLevel = 1 + players[i].Exp / 100;
 				rank.iCharIcon_PID = players[i].CharIcon;

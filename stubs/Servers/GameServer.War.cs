@@ -15,6 +15,11 @@ namespace Servers
 		public long Donate;
 		public readonly byte[] Levels = { 1, 1, 1 };	// lobby, shop, buff room
 		public readonly Dictionary<int, int> Settings = new Dictionary<int, int>();
+		public readonly List<string> Waiting = new List<string>();	// asked to join (join type 1, by permission)
+		public readonly Dictionary<int, int> Buffs = new Dictionary<int, int>();	// buff PID, level
+		public int BuffPoints;
+		public int BuffPointsUsed;
+		public readonly List<SGuildLog> Log = new List<SGuildLog>();
 	}
 
 	public static partial class GameServer
@@ -23,7 +28,8 @@ namespace Servers
 		private const int WAR_GOLD_PER_STEP = 1000;
 		private const int WAR_COIN_PER_STEP = 10;
 		private const int PRICE_WAR_RESET = 50;
-		private const int PRICE_GUILD = 100;	// dia
+		private const int PRICE_GUILD = 200;	// dia and gold as UI_Guild_Create shows them
+		private const int PRICE_GUILD_GOLD = 100000;
 		private const int GUILD_MAX_MEMBERS = 30;
 		private const int EXPLORE_SLOTS = 3;
 		private const int EXPLORE_GOLD_PER_HOUR = 500;
@@ -205,6 +211,68 @@ namespace Servers
 				return s_guilds.Find(g => g.GuildNo == no);
 		}
 
+		/// <summary>
+		/// A guild the master has made (the guilds of other players, for tests).
+		/// </summary>
+		public static Guild AddGuild(Player master, string name)
+		{
+			Guild g = new Guild();
+			lock (s_guilds)
+			{
+				g.GuildNo = s_nextGuildNo++;
+				g.Name = name;
+				g.Master = master.UserID;
+				g.Members.Add(master.UserID);
+				s_guilds.Add(g);
+			}
+			master.GuildNo = g.GuildNo;
+			return g;
+		}
+
+		private static void AddGuildLog(Guild g, Player p, DEFGuildManageType type, int value = 0, string text = "")
+		{
+			SGuildLog log = new SGuildLog();
+			log.byManageType = (byte)type;
+			log.strUserName = p.NickName;
+			log.lLogDate = Now;
+			log.iReserve = value;
+			log.strReserve = text;
+			lock (s_guilds)
+				g.Log.Add(log);
+		}
+
+		// Every buff of the buff table at the guild's level (the client takes an empty list for no guild).
+		private static List<SGuild_Buff> GuildBuffs(Guild g)
+		{
+			List<SGuild_Buff> buffs = new List<SGuild_Buff>();
+			Dictionary<int, Info_Guild.Master_GuildBuff> table = Table<Dictionary<int, Info_Guild.Master_GuildBuff>>("Guild/Guild_Buff_Table");
+			if (table == null)
+				return buffs;
+			foreach (int pid in table.Keys)
+			{
+				SGuild_Buff buff = new SGuild_Buff();
+				buff.iBuffPID = pid;
+				g.Buffs.TryGetValue(pid, out buff.iLevel);
+				buffs.Add(buff);
+			}
+			return buffs;
+		}
+
+		private static SGuildMember GuildMember(Player m, byte memberType)
+		{
+			SGuildMember member = new SGuildMember();
+			member.lUserNo = m.UserNo;
+			member.strUserName = m.NickName;
+			member.byUserLevel = (byte)(1 + m.Exp / 100);
+			member.iPID_CharIcon = m.CharIcon;
+			member.iPID_FrameIcon = m.FrameIcon;
+			member.byMemberType = memberType;
+			member.lLogin_Time = m.LastLoginTime;
+			member.lSum_MyDonate = m.GuildDonate;
+			member.iTotal_Donate_TryCnt = m.GuildDonateTries;
+			return member;
+		}
+
 		private static SGuild GuildInfo(Guild g)
 		{
 			SGuild info = new SGuild();
@@ -224,7 +292,7 @@ namespace Servers
 			if (g.Settings.TryGetValue(5, out value))
 				info.byJoinLimit_Level = (byte)value;
 			info.byCurMemberCnt = (byte)g.Members.Count;
-			info.lst_GuildBuff = new List<SGuild_Buff>();
+			info.lst_GuildBuff = GuildBuffs(g);
 			return info;
 		}
 
@@ -239,6 +307,8 @@ namespace Servers
 			my.lGuildDonate = g.Donate;
 			my.lSum_MyDonate = p.GuildDonate;
 			my.byDonate_TryCnt = (byte)p.GuildDonateTries;
+			my.iBuffSkillPoint = g.BuffPoints;
+			my.iBuffSkillPoint_Used = g.BuffPointsUsed;
 			return my;
 		}
 
@@ -255,6 +325,8 @@ namespace Servers
 					rpy.byRet = (byte)e_NET_ERROR_Guild.Common_Name_AlreadyUse;
 				else if (p.Dia < PRICE_GUILD)
 					rpy.byRet = NotEnough(Player.ItemDia);
+				else if (p.Gold < PRICE_GUILD_GOLD)
+					rpy.byRet = NotEnough(Player.ItemGold);
 				else
 				{
 					Guild g = new Guild();
@@ -264,6 +336,7 @@ namespace Servers
 					g.Members.Add(p.UserID);
 					s_guilds.Add(g);
 					p.Dia -= PRICE_GUILD;
+					p.Gold -= PRICE_GUILD_GOLD;
 					p.GuildNo = g.GuildNo;
 					rpy.sMyGuild = MyGuild(p, g);
 					rpy.byRet = RET_OK;
@@ -304,9 +377,23 @@ namespace Servers
 					rpy.byRet = (byte)e_NET_ERROR_Guild.GuildRegister_Apply_MemberMax;
 				else
 				{
-					g.Members.Add(p.UserID);
-					p.GuildNo = g.GuildNo;
-					rpy.sMyGuild = MyGuild(p, g);
+					// The join type (Settings[4]): 0 joins, 1 waits for the master's answer, 2 takes no one; the client
+					// reads which from the reply's guild.
+					int joinType;
+					g.Settings.TryGetValue(4, out joinType);
+					if (joinType == 0)
+					{
+						g.Members.Add(p.UserID);
+						p.GuildNo = g.GuildNo;
+						rpy.sMyGuild = MyGuild(p, g);
+						AddGuildLog(g, p, DEFGuildManageType.JOIN, 0, g.Name);
+					}
+					else
+					{
+						if (joinType == 1 && !g.Waiting.Contains(p.UserID))
+							g.Waiting.Add(p.UserID);
+						rpy.sMyGuild.sGuild = GuildInfo(g);
+					}
 					rpy.byRet = RET_OK;
 				}
 			}
@@ -318,7 +405,8 @@ namespace Servers
 			Player p = s.Player;
 			Rpy_Guild_Quit rpy = Blank<Rpy_Guild_Quit>();
 			Guild g = FindGuild(p.GuildNo);
-			if (g == null || req.lGuildNo != p.GuildNo)
+			// UI_Guild_Main.OnClickGuildOut sends the player's user number in lGuildNo.
+			if (g == null || (req.lGuildNo != p.GuildNo && req.lGuildNo != p.UserNo))
 			{
 				rpy.byRet = (byte)e_NET_ERROR_Guild.Guild_Get_NoGuild;
 				return rpy;
@@ -332,6 +420,7 @@ namespace Servers
 					g.Master = g.Members[0];
 			}
 			p.GuildNo = 0;
+			AddGuildLog(g, p, DEFGuildManageType.GUILD_QUIT);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
@@ -352,17 +441,14 @@ namespace Servers
 				foreach (string id in g.Members)
 				{
 					Player m = FindPlayer(id);
-					if (m == null)
-						continue;
-					SGuildMember member = new SGuildMember();
-					member.lUserNo = m.UserNo;
-					member.strUserName = m.NickName;
-					member.byUserLevel = (byte)(1 + m.Exp / 100);
-					member.iPID_CharIcon = m.CharIcon;
-					member.iPID_FrameIcon = m.FrameIcon;
-					member.byMemberType = (byte)(g.Master == id ? 1 : 0);
-					member.lLogin_Time = m.LastLoginTime;
-					rpy.lstGuildMember.Add(member);
+					if (m != null)
+						rpy.lstGuildMember.Add(GuildMember(m, (byte)(g.Master == id ? 1 : 0)));
+				}
+				foreach (string id in g.Waiting)
+				{
+					Player m = FindPlayer(id);
+					if (m != null)
+						rpy.lstGuildMember.Add(GuildMember(m, 2));
 				}
 			}
 			rpy.byRet = RET_OK;

@@ -30,7 +30,14 @@ public abstract class LobbyTests : IClassFixture<ServersFixture>, IDisposable
 		{
 			NetManager_GS.instance.GameLogout(false);
 		}
+		ObvaTro.BundleManager.ClearManager();
 		Engine.Reset();
+		// The program's end set the asset managers' quit flag; the classes after this one start without it (nor a bundle
+		// list loaded).
+		foreach (Type t in new[] { typeof(ObvaTro.MonoSingleton<ObvaTro.BundleManager>), typeof(ObvaTro.MonoSingleton<ObvaTro.AssetManager>) })
+		{
+			t.GetField("onQuit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
+		}
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
 		try
 		{

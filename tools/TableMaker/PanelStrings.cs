@@ -85,6 +85,10 @@ namespace TableMaker
 			// Network and notices.
 			"NetworkMsg6", "The connection to the server was lost.", "NetworkMsg7", "Try again?", "NetworkMsg387", "Gold was added.",
 			"NetworkMsg407", "The game needs storage access to run.", "NetworkMsg408", "Notices turned on ({0}).", "NetworkMsg409", "Notices turned off ({0}).",
+			// Guild log lines (Info_Manager.ParseGuildLog).
+			"NetworkMsg250", "{0} joined {1}.", "NetworkMsg251", "{0} was let in by {1}.", "NetworkMsg252", "{0} was removed.",
+			"NetworkMsg256", "{0} is now {1}.", "NetworkMsg257", "{0} raised the guild to level {1}.", "NetworkMsg259", "{0} donated.",
+			"NetworkMsg402", "{0} left the guild.", "NetworkMsg403", "{0} raised {1}.",
 
 			// Profile.
 			"UserInfo8", "Icon", "UserInfo9", "Frame", "UserInfo10", "Owned", "UserInfo11", "Not owned", "UserInfo15", "Profile", "UserInfo18", "Locked", "UserInfo19", "Open",

@@ -169,12 +169,15 @@ namespace TableMaker
 			{
 				guildLevels.Add(level, Row.Make<Info_Guild.Master_GuildLevel>(new { iLevel = level, iNeedPoint = 1000 * (level - 1), iMaxMember = 10 + 5 * level, iNeedSkillBuildPoint = 500 * level, iNeedShopBuildPoint = 500 * level, fDiscount = 0.02f * level }));
 			}
+			// The row after the last level asks no points: the end marker Info_Guild.GetGuildMaxLevel looks for.
+			guildLevels.Add(6, Row.Make<Info_Guild.Master_GuildLevel>(new { iLevel = 6 }));
 			t["Guild/Guild_Level_Table"] = guildLevels;
 			t["Guild/Guild_GoldDonate_Table"] = new Dictionary<int, Info_Guild.Master_GuildDonation>
 			{
 				{ 1, Row.Make<Info_Guild.Master_GuildDonation>(new { byNum = (byte)1, iDonationGold = 1000, iGivePoint = 10 }) },
 				{ 2, Row.Make<Info_Guild.Master_GuildDonation>(new { byNum = (byte)2, iDonationGold = 10000, iGivePoint = 120 }) },
 				{ 3, Row.Make<Info_Guild.Master_GuildDonation>(new { byNum = (byte)3, iDonationGold = 50000, iGivePoint = 700 }) },
+				{ 4, Row.Make<Info_Guild.Master_GuildDonation>(new { byNum = (byte)4, iDonationGold = 100000, iGivePoint = 1500 }) },
 			};
 			t["Guild/GuildBuff_Point_Table"] = new Dictionary<int, int> { { 1, 100 }, { 2, 200 }, { 3, 400 }, { 4, 800 }, { 5, 1600 } };
 			Dictionary<int, Info_Guild.Master_GuildBuff> buffs = new Dictionary<int, Info_Guild.Master_GuildBuff>();
