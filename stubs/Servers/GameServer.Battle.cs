@@ -17,6 +17,38 @@ namespace Servers
 		}
 
 		/// <summary>
+		/// Tries a day of a heroic stage (the client shows 3 before the first clear).
+		/// </summary>
+		private const int HERO_TRIES = 3;
+
+		/// <summary>
+		/// The clear records of a mode: the heroic campaign keeps its own (under the normal stages'
+		/// PIDs), every other mode the player's Stages.
+		/// </summary>
+		private static Dictionary<int, SStageState> StagesOf(Player p, int mode)
+		{
+			return mode == (int)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC ? p.HeroStages : p.Stages;
+		}
+
+		/// <summary>
+		/// When the next stamina point comes: the client takes it for a Unix time (TimeWork's END_TIME)
+		/// and refills a point each time it has passed.
+		/// </summary>
+		private static long StaminaNextTime()
+		{
+			return Now + Info_User.MAX_STAMIAN_REFILL;
+		}
+
+		/// <summary>
+		/// Entries a day of a daily dungeon mode: 2 for the rifts, 5 for the hero tests (the most the
+		/// client's ten-sweep uses of each).
+		/// </summary>
+		private static int DailyTries(int mode)
+		{
+			return mode <= (int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT2 ? 2 : 5;
+		}
+
+		/// <summary>
 		/// Stamina a stage costs: its row's iUse_Stemina, else 6 for normal and 12 for hero
 		/// campaign stages, 0 otherwise.
 		/// </summary>
@@ -59,6 +91,9 @@ namespace Servers
 				return rpy;
 			}
 			p.Stamina -= stamina;
+			// The client counts the tower tries used (UI_TestTower_Manager: the VIP's most less this).
+			if (req.byGame_Mode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER1 || req.byGame_Mode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER2)
+				p.TestTowerTryCnt++;
 			if (req.byDeckType >= 1 && req.byDeckType <= Player.DeckCount)
 				p.DeckNo = req.byDeckType;
 			p.InGame = true;
@@ -77,7 +112,8 @@ namespace Servers
 				}
 			}
 			rpy.iStamina = p.Stamina;
-			rpy.IStamina_NextTime = p.Stamina >= Player.StaminaMax ? 0 : 300000;
+			rpy.IStamina_NextTime = StaminaNextTime();
+			rpy.byTestTowerTryCnt = p.TestTowerTryCnt;
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
@@ -105,25 +141,32 @@ namespace Servers
 				return rpy;
 			}
 			p.InGame = false;
+			Dictionary<int, SStageState> stages = StagesOf(p, req.byGameMode);
 			SStageState state;
-			if (!p.Stages.TryGetValue(req.iStage_PID, out state))
+			if (!stages.TryGetValue(req.iStage_PID, out state))
+			{
 				state.iStage_PID = req.iStage_PID;
+				if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC)
+					state.byClear_Count = HERO_TRIES;
+			}
 			state.byStar_Count = Math.Max(state.byStar_Count, req.byStar_Count);
-			if (state.byClear_Count < 255)
+			// A heroic stage counts its tries left down (the client reads them so); the others count their clears.
+			if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC)
+				state.byClear_Count = (byte)Math.Max(0, state.byClear_Count - 1);
+			else if (state.byClear_Count < 255)
 				state.byClear_Count++;
-			p.Stages[req.iStage_PID] = state;
+			stages[req.iStage_PID] = state;
 			if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL && req.iStage_PID > p.ClearStage)
 				p.ClearStage = req.iStage_PID;
 			if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER1 || req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER2)
 			{
-				Info_Map.Master_Stage last = null;
+				// The client reads the final clear as the highest floor cleared (Info_Map.IsClearStage).
 				Info_Map.Master_Stage row = StageRow(req.byGameMode, req.iStage_PID);
-				if (row != null && StageRow(req.byGameMode, req.iStage_PID + 1) == null)
-					last = row;
-				if (last != null && req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER1)
-					p.TestTower1Clear = 1;
-				else if (last != null)
-					p.TestTower2Clear = 1;
+				byte floor = (byte)(row != null ? row.iStageIndex + 1 : 0);
+				if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER1)
+					p.TestTower1Clear = Math.Max(p.TestTower1Clear, floor);
+				else
+					p.TestTower2Clear = Math.Max(p.TestTower2Clear, floor);
 			}
 			rpy.byTestTower1_FinalClear = p.TestTower1Clear;
 			rpy.byTestTower2_FinalClear = p.TestTower2Clear;
@@ -133,7 +176,8 @@ namespace Servers
 				int daily;
 				p.DailyClears.TryGetValue(req.byGameMode, out daily);
 				p.DailyClears[req.byGameMode] = ++daily;
-				rpy.byWday_Dungeon_Count = (byte)daily;
+				// The client keeps the entries left (Info_Map.GetStageWeekdayClearCount).
+				rpy.byWday_Dungeon_Count = (byte)Math.Max(0, DailyTries(req.byGameMode) - daily);
 			}
 
 			p.Gold += Math.Max(0, req.iReward_Gold);
@@ -161,10 +205,11 @@ namespace Servers
 			rpy.iGold = p.Gold;
 			rpy.iUserExp = p.Exp;
 			rpy.iStamina = p.Stamina;
-			rpy.IStamina_NextTime = p.Stamina >= Player.StaminaMax ? 0 : 300000;
+			rpy.IStamina_NextTime = StaminaNextTime();
 			rpy.iAddCardExp = cardExp;
 			rpy.lMyGuildDonate = p.GuildCoin;
 			Progress(p, MissionStageClear, req.byGameMode, req.iStage_PID);
+			ChapterProgress(p);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
@@ -178,7 +223,7 @@ namespace Servers
 			p.InGame = false;
 			rpy.iUserExp = p.Exp;
 			rpy.iStamina = p.Stamina;
-			rpy.IStaminaNextTime = p.Stamina >= Player.StaminaMax ? 0 : 300000;
+			rpy.IStaminaNextTime = StaminaNextTime();
 			// The client reads this reply's byRet as the kind of loss (failure, time-over, give-up).
 			rpy.byRet = req.byGamemodeResult;
 			return rpy;

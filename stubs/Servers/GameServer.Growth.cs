@@ -334,7 +334,7 @@ namespace Servers
 			rpy.lBlackEndTime = -1;
 			int count = Math.Max(1, (int)req.byClearTicketCnt);
 			SStageState state;
-			if (!p.Stages.TryGetValue(req.iStage_PID, out state))
+			if (!StagesOf(p, req.byGameMode).TryGetValue(req.iStage_PID, out state))
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
@@ -367,7 +367,21 @@ namespace Servers
 				drop.listReward_Item.Add(gold);
 				rpy.listDrop_Item.Add(drop);
 			}
+			// The entries left as the client keeps them: a heroic stage's tries, a daily dungeon's entries.
 			rpy.byRemain_ClearCnt = 255;
+			if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC)
+			{
+				state.byClear_Count = (byte)Math.Max(0, state.byClear_Count - count);
+				p.HeroStages[req.iStage_PID] = state;
+				rpy.byRemain_ClearCnt = state.byClear_Count;
+			}
+			else if (req.byGameMode >= (byte)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1 && req.byGameMode <= (byte)Info_Map.EGAME_MODE_TYPE.HERO_TEST3)
+			{
+				int daily;
+				p.DailyClears.TryGetValue(req.byGameMode, out daily);
+				p.DailyClears[req.byGameMode] = daily + count;
+				rpy.byRemain_ClearCnt = (byte)Math.Max(0, DailyTries(req.byGameMode) - daily - count);
+			}
 			rpy.iGold = p.Gold;
 			rpy.iUserExp = p.Exp;
 			rpy.iStamina = p.Stamina;
@@ -382,13 +396,17 @@ namespace Servers
 			Player p = s.Player;
 			Rpy_TestTower_Floor_Reset rpy = Blank<Rpy_TestTower_Floor_Reset>();
 			rpy.byGameMode = req.byGameMode;
-			if (p.Dia < PRICE_TOWER_RESET)
+			int first = req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER2 ? 15000 : 14000;
+			// The price the client shows: the reset cost of the floor to play (the last one once all are cleared).
+			int cleared = req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER2 ? p.TestTower2Clear : p.TestTower1Clear;
+			Info_Map.Master_Stage floor = StageRow(req.byGameMode, first + cleared + 1) ?? StageRow(req.byGameMode, first + cleared);
+			int price = floor != null ? floor.iTestTowerInitCost : PRICE_TOWER_RESET;
+			if (p.Dia < price)
 			{
 				rpy.byRet = NotEnough(Player.ItemDia);
 				return rpy;
 			}
-			p.Dia -= PRICE_TOWER_RESET;
-			int first = req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.TEST_TOWER2 ? 15000 : 14000;
+			p.Dia -= price;
 			foreach (int pid in new List<int>(p.Stages.Keys))
 			{
 				if (pid / 1000 == first / 1000)
@@ -398,7 +416,6 @@ namespace Servers
 				p.TestTower2Clear = 0;
 			else
 				p.TestTower1Clear = 0;
-			p.TestTowerTryCnt = 3;
 			rpy.iTestTowerFinalClear = 0;
 			rpy.iDia = p.Dia;
 			rpy.byTestTower_TryCnt = p.TestTowerTryCnt;

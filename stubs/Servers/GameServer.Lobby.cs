@@ -395,14 +395,15 @@ namespace Servers
 					// iValue2: the hero stage whose tries are reset (the request's iValue).
 					rpy.iValue2 = req.iValue;
 					SStageState stage;
-					if (!p.Stages.TryGetValue(req.iValue, out stage))
+					if (!p.HeroStages.TryGetValue(req.iValue, out stage))
 					{
 						p.Dia += price;
 						rpy.byRet = RET_FAIL;
 						return rpy;
 					}
-					stage.byClear_Count = 0;
-					p.Stages[req.iValue] = stage;
+					// The client gives the stage its 3 tries back (Info_Manager.Recv_Rpy_VIP_ResetHeroTry).
+					stage.byClear_Count = HERO_TRIES;
+					p.HeroStages[req.iValue] = stage;
 					break;
 				case Def.VIP_REQ_TYPE.ARENA_RESET_TRY:
 					p.ArenaTry = 5;

@@ -124,7 +124,7 @@ namespace Servers
 			rpy.lLastLoginTime = p.LastLoginTime == 0 ? now : p.LastLoginTime;
 			rpy.iExp = p.Exp;
 			rpy.iStamina = p.Stamina;
-			rpy.IStaminaNextTime = p.Stamina >= Player.StaminaMax ? 0 : 300000;
+			rpy.IStaminaNextTime = StaminaNextTime();
 			rpy.iGold = p.Gold;
 			rpy.iDia = p.Dia;
 			rpy.iSkillPoint = p.SkillPoint;
@@ -182,7 +182,7 @@ namespace Servers
 
 		/// <summary>
 		/// Stage PIDs by range (tools/TableMaker's MapRows): 1000-1999 normal, 2000-2999 hero,
-		/// 3000-3999 rift, 4000-4999 hero test.
+		/// 3000-3999 rift, 4000-4999 hero test; the heroic campaign's own records (HeroStages).
 		/// </summary>
 		private static object Stage(Session s, _CommonHeader hd, Req_Stage req)
 		{
@@ -205,6 +205,12 @@ namespace Servers
 					rpy.listHeroTestStage.Add(stage);
 				else
 					rpy.listNormalStage.Add(stage);
+			}
+			foreach (SStageState stage in s.Player.HeroStages.Values)
+			{
+				SStageState_Hero hero = new SStageState_Hero();
+				hero.tStateState = stage;
+				rpy.listHeroStage.Add(hero);
 			}
 			return rpy;
 		}

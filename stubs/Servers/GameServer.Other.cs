@@ -8,7 +8,8 @@ namespace Servers
 	public static partial class GameServer
 	{
 		// Mission_Table require types: 201 clear normal stage X, 202 clear heroic stage X, 401 a
-		// daily count (by PID: 1 campaign stages, 2 heroic stages, 3 daily dungeons, 17 login days).
+		// daily count (by PID: 1 campaign stages, 2 heroic stages, 3 daily dungeons, 17 login days);
+		// a chapter mission's is the chapter's mode (ChapterProgress).
 		private const int REQUIRE_NORMAL_STAGE = 201;
 		private const int REQUIRE_HERO_STAGE = 202;
 		private const int REQUIRE_COUNT = 401;
@@ -63,11 +64,11 @@ namespace Servers
 				}
 				foreach (KeyValuePair<Info_Mission.EMISSION_TYPE, Dictionary<int, Info_Mission.Master_Mission>> type in table)
 				{
-					if (type.Key != Info_Mission.EMISSION_TYPE.DAY_MISSION && type.Key != Info_Mission.EMISSION_TYPE.ACHIEVE_MISSION)
+					if (type.Key != Info_Mission.EMISSION_TYPE.DAY_MISSION && type.Key != Info_Mission.EMISSION_TYPE.ACHIEVE_MISSION && type.Key != Info_Mission.EMISSION_TYPE.CLEAR_CHAPTER)
 						continue;
 					foreach (Info_Mission.Master_Mission row in type.Value.Values)
 					{
-						if (type.Key == Info_Mission.EMISSION_TYPE.DAY_MISSION || !next.Contains(row.iPID))
+						if (type.Key != Info_Mission.EMISSION_TYPE.ACHIEVE_MISSION || !next.Contains(row.iPID))
 							AddMission(p, row);
 					}
 				}
@@ -85,6 +86,40 @@ namespace Servers
 				}
 			}
 			Progress(p, Info_Mission.iMONTH_MISSION_PID, 0, 0);
+			ChapterProgress(p);
+		}
+
+		/// <summary>
+		/// A chapter mission (its require type the chapter's mode, X the chapter index, N its stages)
+		/// counts the chapter's stages cleared with three stars, as the client's chapter reward does
+		/// (UI_ChapterReward.CheckChapterRewardOn).
+		/// </summary>
+		private static void ChapterProgress(Player p)
+		{
+			var stages = Table<Dictionary<Info_Map.EGAME_MODE_TYPE, Dictionary<int, Info_Map.Master_Stage>>>("Map/Stage_Table");
+			foreach (int pid in new List<int>(p.Missions.Keys))
+			{
+				Info_Mission.SMission_User mission = p.Missions[pid];
+				Info_Mission.Master_Mission row = MissionRow(pid);
+				if (row == null || stages == null || row.byMissionType != (byte)Info_Mission.EMISSION_TYPE.CLEAR_CHAPTER || mission.iCurCount >= mission.iRequire)
+					continue;
+				Info_Map.EGAME_MODE_TYPE mode = row.iRequireType == (int)Info_Mission.EMISSION_CHAPTER_MODE.NORMAL ? Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL : Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC;
+				Dictionary<int, SStageState> clears = StagesOf(p, (int)mode);
+				int stars = 0;
+				foreach (Info_Map.Master_Stage stage in stages[mode].Values)
+				{
+					SStageState state;
+					if (stage.iChapterIndex == row.iRequire_X && stage.iPID != Info_NavigationData.TUTORIAL_STAGE_PID && clears.TryGetValue(stage.iPID, out state) && state.byStar_Count >= 3)
+						stars++;
+				}
+				mission.iCurCount = stars;
+				if (mission.iCurCount >= mission.iRequire)
+				{
+					mission.byState = 1;
+					p.PendingComplete.Add(pid);
+				}
+				p.Missions[pid] = mission;
+			}
 		}
 
 		private static Info_Mission.SMission_User AddMission(Player p, Info_Mission.Master_Mission row)
@@ -132,9 +167,13 @@ namespace Servers
 				if (!counts)
 					continue;
 				mission.iCurCount = row.iRequireType == REQUIRE_COUNT ? mission.iCurCount + 1 : mission.iRequire;
-				p.Missions[pid] = mission;
+				// A done mission is in state 1: the client keeps only those (Info_Mission.SetUserMissionList).
 				if (mission.iCurCount >= mission.iRequire)
+				{
+					mission.byState = 1;
 					p.PendingComplete.Add(pid);
+				}
+				p.Missions[pid] = mission;
 			}
 			if (kind == Info_Mission.iMONTH_MISSION_PID)
 				p.LastMonthDay = DateTime.UtcNow.Date;
@@ -163,7 +202,7 @@ namespace Servers
 			Rpy_MissionComplete rpy = Blank<Rpy_MissionComplete>();
 			rpy.iPid = req.iPid;
 			Info_Mission.SMission_User mission;
-			if (!p.Missions.TryGetValue(req.iPid, out mission) || mission.iCurCount < mission.iRequire || mission.byState != 0)
+			if (!p.Missions.TryGetValue(req.iPid, out mission) || mission.iCurCount < mission.iRequire)
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
@@ -175,7 +214,13 @@ namespace Servers
 				if (row.lstReward_Item != null)
 				{
 					foreach (Info.SReward_Item reward in row.lstReward_Item)
-						rpy.lst_Reward.Add(p.AddItem(reward.iItem_PID, reward.iQty));
+					{
+						SItem got = p.AddItem(reward.iItem_PID, reward.iQty);
+						// The client adds a balance's quantity (Info_User.AddNoneItemData) and sets an item's.
+						if (reward.iItem_PID >= 1 && reward.iItem_PID <= 9)
+							got.iQty = reward.iQty;
+						rpy.lst_Reward.Add(got);
+					}
 				}
 				foreach (int nextPID in new[] { row.Next_Mission1_PID, row.Next_Mission2_PID })
 				{
@@ -222,7 +267,7 @@ namespace Servers
 				p.Vip.iReset_Raid_Cnt = 0;
 				p.ArenaTry = 5;
 				p.RaidTry = 3;
-				p.TestTowerTryCnt = 3;
+				p.TestTowerTryCnt = 0;	// tries used
 				p.MarketRefreshCount = 0;
 				p.DailyClears.Clear();
 				p.ShopBuys.Clear();

@@ -26,7 +26,7 @@ namespace Servers
 		public const int ItemExploreStamina = 9;
 		public static readonly int[,] StartItems = { { 7001, 5 }, { 7002, 3 }, { 7005, 10 }, { 7006, 3 }, { 8001, 20 }, { 5001, 10 } };
 		public const int StaminaMax = 60;
-		public const int DeckCount = 8;
+		public const int DeckCount = (int)Info_Card.EDECK_TYPE.EDECK_TYPE_EXPLORE_FARM_STAMINA;	// the client's deck types (Info_Card.EDECK_TYPE)
 		public const int SkillSlots = 6;
 
 		private static long s_nextUserNo = 10000;
@@ -58,7 +58,7 @@ namespace Servers
 		public int FrameIcon = 9001;
 		public TVIP_USER Vip;
 		public int AccureTime;
-		public byte TestTowerTryCnt = 3;
+		public byte TestTowerTryCnt;	// tries used today
 		public byte TestTower1Clear;
 		public byte TestTower2Clear;
 
@@ -66,12 +66,13 @@ namespace Servers
 		public readonly List<SItem> Items = new List<SItem>();
 		public readonly List<SSpell> Spells = new List<SSpell>();
 		public readonly Dictionary<int, SStageState> Stages = new Dictionary<int, SStageState>();
+		public readonly Dictionary<int, SStageState> HeroStages = new Dictionary<int, SStageState>();	// heroic campaign: the normal PIDs, byClear_Count the tries left
 		public readonly List<SMail> Mails = new List<SMail>();
 		public readonly List<string> Friends = new List<string>();
 		public readonly List<string> FriendRequests = new List<string>();	// received
 		public readonly List<string> SentRequests = new List<string>();
 		public readonly Dictionary<int, int> DailyClears = new Dictionary<int, int>();	// game mode -> clears today
-		public const int ArenaDefenceDeck = 5;
+		public const int ArenaDefenceDeck = (int)Info_Card.EDECK_TYPE.ARENA_DEFENSE;	// the deck the client saves with Deck_Set
 		public readonly List<int> NavigationComp = new List<int>();
 		public readonly Dictionary<int, Info_Mission.SMission_User> Missions = new Dictionary<int, Info_Mission.SMission_User>();
 		public readonly Dictionary<int, SEvent> Events = new Dictionary<int, SEvent>();
@@ -110,7 +111,7 @@ namespace Servers
 		public int GameStagePID;
 		public byte GameMode;
 
-		private long m_nextUID = 1;
+		private static long s_nextUID;
 
 		public Player(string userID, string nickName, int summonerPID)
 		{
@@ -146,9 +147,13 @@ namespace Servers
 			Mails.Add(NewMail("Supplies", "Gold for the road.", ItemGold, 5000));
 		}
 
+		/// <summary>
+		/// UIDs are unique over all players and stay below 10,000,000: the client takes a larger
+		/// card UID for a card not its own (UI_Setting_Card).
+		/// </summary>
 		public long NextUID()
 		{
-			return UserNo * 100000 + m_nextUID++;
+			return System.Threading.Interlocked.Increment(ref s_nextUID);
 		}
 
 		public SCard NewCard(int pid, byte charType)
@@ -277,7 +282,7 @@ namespace Servers
 			int bits = 0;
 			foreach (Info_Mission.SMission_User mission in Missions.Values)
 			{
-				if (mission.iCurCount >= mission.iRequire && mission.iRequire > 0 && mission.byState == 0)
+				if (mission.iCurCount >= mission.iRequire && mission.iRequire > 0)
 					bits |= 1 << 1;
 			}
 			foreach (SMail mail in Mails)

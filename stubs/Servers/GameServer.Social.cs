@@ -166,7 +166,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Today's clears of each daily dungeon mode (rift 1-2, hero test 1-3).
+		/// Today's entries left of each daily dungeon mode (rift 1-2, hero test 1-3).
 		/// </summary>
 		private static object WeekDayDungeonInfo(Session s, _CommonHeader hd, Req_WeekDay_Dungeon_Info req)
 		{
@@ -178,7 +178,8 @@ namespace Servers
 				d.byGameMode = (byte)mode;
 				int count;
 				s.Player.DailyClears.TryGetValue(mode, out count);
-				d.byClear_Count = (byte)count;
+				// The entries left today, as the client reads them (Info_Map.GetStageWeekdayClearCount).
+				d.byClear_Count = (byte)Math.Max(0, DailyTries(mode) - count);
 				rpy.listSWday_Dungeon.Add(d);
 			}
 			return rpy;

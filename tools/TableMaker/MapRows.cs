@@ -9,7 +9,7 @@ namespace TableMaker
 	public static class MapRows
 	{
 		static Info_Map.Master_Stage Stage(int pid, EMODE mode, int chapter, int index, string words, int level, int[] monsters,
-			int deck = 0, int[] boxes = null, int stamina = 6, int scenario = 0, int towerCost = 0, int survive = 0)
+			int deck = 0, int[] boxes = null, int stamina = 6, int scenario = 0, int towerCost = 0, int survive = 0, int costLimit = 0)
 		{
 			Info_Map.Master_Stage stage = new Info_Map.Master_Stage();
 			stage.iPID = pid;
@@ -24,9 +24,9 @@ namespace TableMaker
 			stage.iScenario_PID = scenario;
 			stage.iStart_Point_No = 1;
 			stage.iTestTowerInitCost = towerCost;
-			// A survival stage is won by holding out for its seconds.
-			stage.StageMode = survive > 0 ? Def.ESTAGE_MODE.Mode_A_Timelimit_Survival : Def.ESTAGE_MODE.None;
-			stage.iStageModeValue = survive;
+			// A survival stage is won by holding out for its seconds; a cost-limited one takes a deck of at most its cost.
+			stage.StageMode = survive > 0 ? Def.ESTAGE_MODE.Mode_A_Timelimit_Survival : (costLimit > 0 ? Def.ESTAGE_MODE.Mode_A_Cost_Limit : Def.ESTAGE_MODE.None);
+			stage.iStageModeValue = survive > 0 ? survive : costLimit;
 			stage.Monster.iLevel = level;
 			stage.Monster.byEvolution = 1;
 			stage.Monster.bySkillLevels = new byte[] { 1, 1 };
@@ -54,24 +54,25 @@ namespace TableMaker
 				// The first-play tutorial stage (not part of the campaign's order).
 				Stage(Ids.TutorialStage, EMODE.CAMPAIGN_NORMAL, 0, 0, "First Battle", 1, weak, stamina: 0, scenario: Ids.Scenario),
 				// Campaign: two chapters of four stages, the last of each with a boss that summons; the
-				// second stage is held for 30 seconds.
+				// second stage is held for 30 seconds; Bone Field takes a deck of cost 6 at most.
 				Stage(1001, EMODE.CAMPAIGN_NORMAL, 0, 0, "Green Road", 1, weak),
 				Stage(1002, EMODE.CAMPAIGN_NORMAL, 0, 1, "Old Bridge", 2, weak, boxes: art, survive: 30),
 				Stage(1003, EMODE.CAMPAIGN_NORMAL, 0, 2, "Dark Wood", 3, strong),
 				Stage(1004, EMODE.CAMPAIGN_NORMAL, 0, 3, "Goblin Camp", 4, boss, deck: Ids.DeckGoblinChief, boxes: art),
 				Stage(1101, EMODE.CAMPAIGN_NORMAL, 1, 0, "Stone Hills", 5, strong),
 				Stage(1102, EMODE.CAMPAIGN_NORMAL, 1, 1, "Windy Pass", 6, strong, boxes: art),
-				Stage(1103, EMODE.CAMPAIGN_NORMAL, 1, 2, "Bone Field", 7, strong),
+				Stage(1103, EMODE.CAMPAIGN_NORMAL, 1, 2, "Bone Field", 7, strong, costLimit: 6),
 				Stage(1104, EMODE.CAMPAIGN_NORMAL, 1, 3, "Golem Gate", 8, boss, deck: Ids.DeckGoblinChief, boxes: art),
-				// Heroic campaign: the same two chapters, harder, with summon stones.
-				Stage(2001, EMODE.CAMPAIGN_HEROIC, 0, 0, "Green Road (Hero)", 5, strong, boxes: stone, stamina: 12),
-				Stage(2002, EMODE.CAMPAIGN_HEROIC, 0, 1, "Old Bridge (Hero)", 6, strong, boxes: stone, stamina: 12),
-				Stage(2003, EMODE.CAMPAIGN_HEROIC, 0, 2, "Dark Wood (Hero)", 7, strong, boxes: stone, stamina: 12),
-				Stage(2004, EMODE.CAMPAIGN_HEROIC, 0, 3, "Goblin Camp (Hero)", 8, boss, deck: Ids.DeckGoblinChief, boxes: stone, stamina: 12),
-				Stage(2101, EMODE.CAMPAIGN_HEROIC, 1, 0, "Stone Hills (Hero)", 9, strong, boxes: stone, stamina: 12),
-				Stage(2102, EMODE.CAMPAIGN_HEROIC, 1, 1, "Windy Pass (Hero)", 10, strong, boxes: stone, stamina: 12),
-				Stage(2103, EMODE.CAMPAIGN_HEROIC, 1, 2, "Bone Field (Hero)", 11, strong, boxes: stone, stamina: 12),
-				Stage(2104, EMODE.CAMPAIGN_HEROIC, 1, 3, "Golem Gate (Hero)", 12, boss, deck: Ids.DeckGoblinChief, boxes: stone, stamina: 12),
+				// Heroic campaign: the same two chapters under the same PIDs (a heroic stage opens once its normal
+				// one is cleared, UI_StageObject), harder, with summon stones.
+				Stage(1001, EMODE.CAMPAIGN_HEROIC, 0, 0, "Green Road (Hero)", 5, strong, boxes: stone, stamina: 12),
+				Stage(1002, EMODE.CAMPAIGN_HEROIC, 0, 1, "Old Bridge (Hero)", 6, strong, boxes: stone, stamina: 12),
+				Stage(1003, EMODE.CAMPAIGN_HEROIC, 0, 2, "Dark Wood (Hero)", 7, strong, boxes: stone, stamina: 12),
+				Stage(1004, EMODE.CAMPAIGN_HEROIC, 0, 3, "Goblin Camp (Hero)", 8, boss, deck: Ids.DeckGoblinChief, boxes: stone, stamina: 12),
+				Stage(1101, EMODE.CAMPAIGN_HEROIC, 1, 0, "Stone Hills (Hero)", 9, strong, boxes: stone, stamina: 12),
+				Stage(1102, EMODE.CAMPAIGN_HEROIC, 1, 1, "Windy Pass (Hero)", 10, strong, boxes: stone, stamina: 12),
+				Stage(1103, EMODE.CAMPAIGN_HEROIC, 1, 2, "Bone Field (Hero)", 11, strong, boxes: stone, stamina: 12),
+				Stage(1104, EMODE.CAMPAIGN_HEROIC, 1, 3, "Golem Gate (Hero)", 12, boss, deck: Ids.DeckGoblinChief, boxes: stone, stamina: 12),
 				// Versus modes (the foe comes from the server), under the stage PIDs their panels open the
 				// deck with: arena 101, friend match 102, war ladder 1 and 2 (war step / 2 + 1).
 				Stage(101, EMODE.ARENA, 0, 0, "Arena", 1, new int[0], stamina: 0),
@@ -83,14 +84,14 @@ namespace TableMaker
 				Stage(10002, EMODE.EXPLORE_FARM, 1, 0, "Alchemist's Hut", 3, weak, stamina: 0),
 				Stage(10003, EMODE.EXPLORE_FARM, 2, 0, "Hot Spring", 3, weak, stamina: 0),
 				Stage(Ids.RaidStage, EMODE.RAID, 0, 0, "Dragon Lair", 10, new[] { Ids.RaidDragon }, deck: Ids.DeckRaid, stamina: 0),
-				// Test towers: three and two floors.
-				Stage(14001, EMODE.TEST_TOWER1, 0, 0, "Tower Floor 1", 2, weak, stamina: 0, towerCost: 10),
+				// Test towers: three and two floors; the first floor of the first is held for 30 seconds.
+				Stage(14001, EMODE.TEST_TOWER1, 0, 0, "Tower Floor 1", 2, weak, stamina: 0, towerCost: 10, survive: 30),
 				Stage(14002, EMODE.TEST_TOWER1, 0, 1, "Tower Floor 2", 4, strong, stamina: 0, towerCost: 12),
 				Stage(14003, EMODE.TEST_TOWER1, 0, 2, "Tower Floor 3", 6, boss, deck: Ids.DeckGoblinChief, stamina: 0, towerCost: 14),
 				Stage(15001, EMODE.TEST_TOWER2, 0, 0, "Dark Tower Floor 1", 5, strong, stamina: 0, towerCost: 10),
 				Stage(15002, EMODE.TEST_TOWER2, 0, 1, "Dark Tower Floor 2", 7, boss, deck: Ids.DeckGoblinChief, stamina: 0, towerCost: 12),
 			};
-			// Daily dungeons: three levels each, numbered from the start PID UI_DailyDungeon gives each mode.
+			// Daily dungeons: five levels each (the first held for 30 seconds), numbered from the start PID UI_DailyDungeon gives each mode.
 			AddDaily(all, EMODE.DIMENSIONAL_RIFT1, 1, "Gold Cave", weak, new[] { Ids.BoxGold });
 			AddDaily(all, EMODE.DIMENSIONAL_RIFT2, 7, "Gem Cave", weak, new[] { Ids.BoxChest });
 			AddDaily(all, EMODE.HERO_TEST1, 1, "Trial of Strength", strong, stone);
@@ -110,10 +111,10 @@ namespace TableMaker
 
 		static void AddDaily(List<Info_Map.Master_Stage> all, EMODE mode, int startPID, string words, int[] monsters, int[] boxes)
 		{
-			int[] levels = { 1, 5, 10 };
+			int[] levels = { 1, 5, 10, 15, 20 };	// the five levels UI_DungeonLevel lists
 			for (int i = 0; i < levels.Length; i++)
 			{
-				all.Add(Stage(startPID + i, mode, i, 0, words + " " + (i + 1), levels[i], monsters, boxes: boxes, stamina: 6 + 2 * i));
+				all.Add(Stage(startPID + i, mode, i, 0, words + " " + (i + 1), levels[i], monsters, boxes: boxes, stamina: 6 + 2 * i, survive: i == 0 ? 30 : 0));
 			}
 		}
 

@@ -79,7 +79,7 @@ namespace TableMaker
 					{
 						Mission(21, EMISSION.ACHIEVE_MISSION, "First Steps", "Clear stage {0}-{1}.", 201, 1001, 1, 0, Ids.Dia, 20, next: 22),
 						Mission(22, EMISSION.ACHIEVE_MISSION, "On the Road", "Clear stage {0}-{1}.", 201, 1004, 1, 0, Ids.Dia, 50),
-						Mission(23, EMISSION.ACHIEVE_MISSION, "A Hero's Path", "Clear heroic stage {0}-{1}.", 202, 2001, 1, 0, Ids.ChestBox, 1),
+						Mission(23, EMISSION.ACHIEVE_MISSION, "A Hero's Path", "Clear heroic stage {0}-{1}.", 202, 1001, 1, 0, Ids.ChestBox, 1),
 					}, m => m.iPID)
 				},
 				{

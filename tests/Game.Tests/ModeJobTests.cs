@@ -1,0 +1,432 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrivaFen;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Jobs 19 (issue 18) and 30-33 (issue 21): the deck panel, and the campaign, sweep, daily dungeon and test tower modes
+// from the lobby through UI_DeckSetting.OpenDeck, OnClickStart, the start request, the loading scene and the battle, and
+// back to the lobby through ResultManager.
+[Collection("Engine")]
+public class ModeJobTests : LobbyTests
+{
+	static PanelManager Panels
+	{
+		get { return MonoSingleton<PanelManager>.instance; }
+	}
+
+	static T Field<T>(object target, string name)
+	{
+		return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+	}
+
+	static Info_Deck.CDeck Deck()
+	{
+		return Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck");
+	}
+
+	// The card list's cells, each with the card it shows.
+	static UI_Setting_Card[] CardCells()
+	{
+		return Panels.DeckSetting._CardList.GetComponentsInChildren<UI_Setting_Card>().Where(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null).ToArray();
+	}
+
+	static Info_Deck.CDeckCard CardOf(UI_Setting_Card cell)
+	{
+		return Field<Info_Deck.CDeckCard>(cell, "card");
+	}
+
+	// A stage button of the adventure map, clicked as the engine would.
+	static void ClickStage(int stagePID)
+	{
+		UI_StageObject stage = Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == stagePID);
+		UICamera.Notify(stage.gameObject, "OnClick", null);
+		Boot.Run(5);
+	}
+
+	// The deck panel's start button: the start request goes out and its reply takes the game through the loading scene
+	// into the battle.
+	static void StartBattle()
+	{
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Panels.DeckSetting.OnAutoSetting();
+		Panels.DeckSetting.OnClickStart();
+		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
+		Assert.Equal("SR_Game", Boot.Loaded.LastOrDefault());
+	}
+
+	// A button (Button_OK, Button_Yes, Button_No) of the message box shown, clicked.
+	static void ClickBox(string button)
+	{
+		UIButton uiBtn = Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy).Select(b => Field<UIButton>(Field<object>(b, button), "uiBtn")).Single(b => b.gameObject.activeSelf);
+		UICamera.Notify(uiBtn.gameObject, "OnClick", null);
+		Boot.Run(5);
+	}
+
+	// A survival stage held to its end (the frames stepped a quarter second apart): the win's result goes to the game
+	// server, its reply shows the win panel, and its button (as the result prefab wires it) goes back to the lobby screen
+	// given.
+	static void WinSurvival(string button, Info_Map.EINGAME_TO_LOBBY_TYPE toLobby)
+	{
+		StageManager stage = MonoSingleton<StageManager>.instance;
+		Singleton<NetManager_GS>.instance.isPacketSend = false;
+		UnityEngine.Engine.defaultDeltaTime = 0.25f;
+		try
+		{
+			Boot.Run(400, () => stage.isGameEnd);
+			Boot.Run(40, () => Singleton<NetManager_GS>.instance.isPacketSend);
+		}
+		finally
+		{
+			UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
+		}
+		Assert.True(stage.bBattleWin);
+		Boot.Run(300, () => Object.FindObjectOfType<Panel_DefaultResult_Win>() != null, true);
+		Panel_DefaultResult panel = Object.FindObjectOfType<Panel_DefaultResult>();
+		UIButton ok = Field<UIButton>(panel, button);
+		ok.gameObject.AddComponent<UI_InGameUI_Button_ResultOK>();
+		typeof(UI_InGameUI_Button_ResultOK).GetField("_toLobbyType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(ok.GetComponent<UI_InGameUI_Button_ResultOK>(), toLobby);
+		UICamera.Notify(ok.gameObject, "OnClick", null);
+		Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
+		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
+		Boot.Run(5);
+	}
+
+	// Job 19: the campaign's deck of a new install opens empty with the player's four units and two spells listed; the
+	// filter to spells and the sort by cost change the card list; cards tapped in the list join the deck, one tapped in a
+	// slot leaves it; the auto setting fills the deck with the recommended units; an empty deck's start asks first and
+	// sends nothing. On Bone Field (a deck of cost 6 at most) a third unit is refused.
+	[Fact]
+	public void DeckPanelFiltersSortsFillsSlotsAndKeepsTheStageCost()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby();
+			UI_DeckSetting.OpenDeck(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1001);
+			Boot.Run(5);
+			UI_DeckSetting deck = Panels.DeckSetting;
+			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+			Assert.Equal(0, Deck()._DeckCount);
+			Assert.Equal(6, CardCells().Length);
+
+			deck._CardList.cardOrder.SetTargetFilter(SRCardList_Order.EORDER_TARGET.SPELL);
+			deck._CardList.CompleteSearchPopup();
+			Assert.True(CardCells().All(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.SPELL));
+			Assert.Equal(2, CardCells().Length);
+			deck._CardList.cardOrder.SetTargetFilter(SRCardList_Order.EORDER_TARGET.ALL);
+			deck._CardList.cardOrder.SetSortFilter(SRCardList_Order.EORDER_SORT.COST);
+			deck._CardList.CompleteSearchPopup();
+			Assert.Equal(6, CardCells().Length);
+			int[] costs = Field<List<Info_Deck.CDeckCard>>(deck._CardList, "lstShowCard").Select(c => c._type == Def.EDECKSLOT_TYPE.CHAR ? Info_Manager.instance.Char.GetCharCost(c._iPID) : Info_Manager.instance.Spell.GetSpellCost(c._iPID)).ToArray();
+			Assert.Equal(costs.OrderByDescending(c => c), costs);
+			Assert.True(costs.Distinct().Count() > 1);
+
+			UI_Setting_Card spell = CardCells().First(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.SPELL);
+			UI_Setting_Card unit = CardCells().First(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.CHAR);
+			UICamera.Notify(spell.gameObject, "OnClick", null);
+			UICamera.Notify(unit.gameObject, "OnClick", null);
+			Assert.Equal(2, Deck()._DeckCount);
+			Assert.True(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
+			Assert.Equal("2/" + Info_Manager.instance.Deck.GetMaxDeckCount(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL), Label(deck._DeckList, "label_Deckcount"));
+			UI_Setting_Deck slot = deck.GetComponentsInChildren<UI_Setting_Deck>().First(c => Field<Info_Deck.CDeckCard>(c, "m_data") != null && Field<Info_Deck.CDeckCard>(c, "m_data")._type == Def.EDECKSLOT_TYPE.SPELL);
+			UICamera.Notify(slot.gameObject, "OnClick", null);
+			Assert.Equal(1, Deck()._DeckCount);
+			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
+
+			deck.OnClearDeckSetting();
+			Assert.Equal(0, Deck()._DeckCount);
+			deck.OnAutoSetting();
+			Assert.Equal(4, Deck()._DeckCount);
+			deck.OnClearDeckSetting();
+			deck.OnClickStart();
+			Boot.Run(5);
+			Assert.Contains(Info_Manager.instance.String.GetString("Deck32"), Toasts());
+			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
+			ClickBox("Button_No");
+			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
+
+			UI_DeckSetting.OpenDeck(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1103);
+			Boot.Run(5);
+			deck.OnClearDeckSetting();
+			foreach (UI_Setting_Card card in CardCells().Where(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.CHAR && Info_Manager.instance.Char.GetCharCost(CardOf(c)._iPID) == 3))
+			{
+				UICamera.Notify(card.gameObject, "OnClick", null);
+			}
+			Boot.Run(2);
+			Assert.Equal(2, Deck()._DeckCount);
+			Assert.Equal(6, deck.NowDeckCost);
+			Assert.Equal("6/6", Label(deck._DeckList, "Label_StageValue"));
+			Assert.Contains(Info_Manager.instance.String.GetString("Deck29"), Toasts());
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 30: the adventure map shows the campaign's first chapter; stage 1002 (the next after the cleared 1001) opens
+	// its info; the start goes to the deck and through Game_Start into the battle, which is won when its 30 s run out;
+	// Game_Success records its stars and the lobby comes back on the adventure map. The heroic mode's first stage is
+	// given up. With no stamina left the stage's start asks to buy stamina and the deck stays shut.
+	[Fact]
+	public void CampaignStageIsPlayedFromTheAdventureMapAndRecorded()
+	{
+		Servers.Player player = EnterLobby(p =>
+		{
+			p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
+			p.ClearStage = 1001;
+			p.Stamina = 10;
+		});
+		Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
+		Assert.Equal(4, Object.FindObjectsOfType<UI_StageObject>().Count(s => s.GetStagePID() > 0));
+
+		ClickStage(1002);
+		UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
+		Assert.True(info.gameObject.activeSelf);
+		Assert.Equal("6", Label(info, "Label_Stamina"));
+		info.OnStartGame();
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		StartBattle();
+		Assert.Equal(4, player.Stamina);
+		WinSurvival("_Button_Adventure", Info_Map.EINGAME_TO_LOBBY_TYPE.ADVENTURE);
+		Assert.True(player.Stages[1002].byStar_Count > 0);
+		Assert.True(Info_Manager.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1002));
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
+		UI_StageIcon icon = Object.FindObjectsOfType<UI_StageObject>().Single(o => o.GetStagePID() == 1002).GetComponentInChildren<UI_StageIcon>();
+		Assert.Equal(player.Stages[1002].byStar_Count, Field<GameObject[]>(icon, "ClearLevelStars").Count(g => g.activeSelf));
+
+		// The next stage opens now, but 4 stamina is short of its 6: its start offers to buy stamina.
+		ClickStage(1003);
+		info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
+		Assert.True(info.gameObject.activeSelf);
+		info.OnStartGame();
+		Boot.Run(5);
+		Assert.Contains(Info_Manager.instance.String.GetString("Toast58+\n+Toast40"), Toasts());
+		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+	}
+
+	// Job 31: a stage cleared with three stars is swept ten times with clear tickets (a VIP 1 player): the tickets and the
+	// stamina go, the result popup lists the ten sweeps and the game server adds their gold. A stage cleared with fewer
+	// stars is refused.
+	[Fact]
+	public void ClearTicketsSweepAThreeStarStageTenTimes()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby(p =>
+			{
+				p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
+				p.Stages[1002] = new SStageState { iStage_PID = 1002, byStar_Count = 2, byClear_Count = 1 };
+				p.ClearStage = 1002;
+				p.ClearTicket = 12;
+				p.Stamina = 60;
+				p.Vip.byVIP_Grade = 1;
+				p.Vip.iOverlapped_Dia = 100;
+			});
+			Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
+			Boot.Run(5);
+			ClickStage(1001);
+			UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
+			UI_StageInfoClearTicket tickets = Field<UI_StageInfoClearTicket>(info, "_clearTicket");
+			Assert.Equal("12/10", Label(tickets, "Label_TicketCount"));
+			int gold = player.Gold;
+			tickets.OnClickClearTicket10();
+			Boot.Run(300, () => MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.gameObject.activeSelf, true);
+			Assert.Equal(2, player.ClearTicket);
+			Assert.Equal(0, player.Stamina);
+			Assert.Equal(gold + 1000, player.Gold);
+			Assert.Equal(2, Info_Manager.instance.User.sClearTicket.m_iClearTicket);
+			Assert.Equal(10, MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.GetComponentsInChildren<UI_ClearTicket>().Length);
+			Assert.Equal("2/10", Label(tickets, "Label_TicketCount"));
+			MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.OnButtonClickClose();
+			info.ClosePopup();
+
+			ClickStage(1002);
+			tickets.OnClickClearTicket();
+			Boot.Run(5);
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast86"), Toasts());
+			Assert.Equal(2, player.ClearTicket);
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 32: the daily dungeons show the entries left of each (one of the rift's two, the hero test's five); the rift's
+	// first level is played from its level popup and won, and its reply leaves no entry, so the lobby comes back on the
+	// daily dungeons and the level is refused until the day's reset.
+	[Fact]
+	public void DailyDungeonLevelIsPlayedUntilItsEntriesRunOut()
+	{
+		Servers.Player player = EnterLobby(p =>
+		{
+			p.Exp = 22000;
+			p.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1] = 1;
+		});
+		Button(UI_HomeButton.eHOMEBUTTON.DAILY_DUNGEON).OnClick_Home();
+		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON), true);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
+		Info_Map map = Info_Manager.instance.Map;
+		Assert.Equal(1, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
+		Assert.Equal(5, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.HERO_TEST1));
+
+		UI_DungeonLevel levels = Panels.DailyDungeon.GetDungeonScript();
+		Panels.DailyDungeon.OnClickDungeonButton(Panels.DailyDungeon.transform.Find("Dungeon_Button/Dungeon0").gameObject);
+		Assert.True(levels.IsActive());
+		Assert.Equal("1", levels.transform.Find("Label_RemainEnter").GetComponent<UILabel>().text);
+		levels.OnClickLevelButton(levels.transform.Find("Level/Level1").gameObject);
+		Boot.Run(5);
+		UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
+		Assert.True(info.gameObject.activeSelf);
+		info.OnStartGame();
+		Boot.Run(5);
+		StartBattle();
+		WinSurvival("_Button_Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
+		Assert.Equal(0, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
+		Assert.Equal(2, player.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1]);
+
+		Panels.DailyDungeon.OnClickDungeonButton(Panels.DailyDungeon.transform.Find("Dungeon_Button/Dungeon0").gameObject);
+		levels.OnClickLevelButton(levels.transform.Find("Level/Level1").gameObject);
+		Boot.Run(5);
+		Assert.Contains(Info_Manager.instance.String.GetString("Toast26"), Toasts());
+		Assert.False(info.gameObject.activeSelf);
+
+		// The day's reset on the game server gives the entries back; the daily dungeons opened again show them.
+		Servers.GameServer.DailyReset();
+		Boot.Run(30, null, true);
+		Panels.EscCloseEvent();
+		Panels.EscCloseEvent();
+		Boot.Run(5);
+		Assert.Equal(PanelManager.EPANEL.HOME, Panels.GetNowPanel());
+		Button(UI_HomeButton.eHOMEBUTTON.DAILY_DUNGEON).OnClick_Home();
+		Boot.Run(300, () => map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1) == 2, true);
+		Assert.Equal(2, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
+	}
+
+	// Job 33: the test tower opens on its first floor with the day's try; the floor is played and won, the lobby comes
+	// back on the tower at the second floor, and the try is used up, so the next start is refused; the floor reset (its
+	// price in diamonds, confirmed in its box) brings the tower back to its first floor.
+	[Fact]
+	public void TestTowerFloorIsClimbedThenReset()
+	{
+		Servers.Player player = EnterLobby(p => p.Exp = 22000);
+		Button(UI_HomeButton.eHOMEBUTTON.TESTTOWER).OnClick_Home();
+		Boot.Run(5);
+		UI_TestTower_Manager tower = Panels.TestTower;
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.TESTTOWER));
+		Assert.Equal("1F", Label(tower, "Label_Floor"));
+		Assert.Equal("(1/1)", Label(tower, "Label_Count"));
+
+		tower.OnGameStart();
+		Boot.Run(5);
+		StartBattle();
+		WinSurvival("_Button_Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
+		tower = Panels.TestTower;
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.TESTTOWER));
+		Assert.Equal(1, player.TestTower1Clear);
+		Assert.Equal("2F", Label(tower, "Label_Floor"));
+		Assert.Equal("(0/1)", Label(tower, "Label_Count"));
+		tower.OnGameStart();
+		Boot.Run(5);
+		Assert.Contains(Info_Manager.instance.String.GetString("Toast26"), Toasts());
+		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+
+		int dia = player.Dia;
+		tower.ResetTower();
+		Boot.Run(5);
+		ClickBox("Button_Yes");
+		Boot.Run(300, () => Label(tower, "Label_Floor") == "1F", true);
+		Assert.Equal("1F", Label(tower, "Label_Floor"));
+		Assert.Equal(0, player.TestTower1Clear);
+		Assert.Equal(dia - 12, player.Dia);
+	}
+
+	// Jobs 30 and 32: the heroic mode of the adventure map: its first stage, played out of tries, gets its three tries
+	// back for diamonds (VIP RESET_HERO_TRY); its second stage (open once the normal one and the heroic first are
+	// cleared) is started through the deck, given up from the pause panel, and the map comes back.
+	[Fact]
+	public void HeroicStageTriesAreResetAndItsBattleGivenUp()
+	{
+		Servers.Player player = EnterLobby(p =>
+		{
+			p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
+			p.Stages[1002] = new SStageState { iStage_PID = 1002, byStar_Count = 3, byClear_Count = 1 };
+			p.ClearStage = 1002;
+			p.HeroStages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 0 };
+		});
+		Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
+		Boot.Run(5);
+		Panels.Adventure.OnClickModeHeroic();
+		Boot.Run(5);
+		ClickStage(1001);
+		UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
+		Assert.Equal("0", Label(info, "Label_JoinLimit"));
+		int dia = player.Dia;
+		info.OnIsBuyRecharge();
+		Boot.Run(5);
+		ClickBox("Button_Yes");
+		Boot.Run(300, () => Label(info, "Label_JoinLimit") == "3", true);
+		Assert.Equal("3", Label(info, "Label_JoinLimit"));
+		Assert.Equal(3, player.HeroStages[1001].byClear_Count);
+		Assert.True(player.Dia < dia);
+		info.ClosePopup();
+
+		ClickStage(1002);
+		Assert.True(info.gameObject.activeSelf);
+		Assert.Equal("3", Label(info, "Label_JoinLimit"));
+		info.OnStartGame();
+		Boot.Run(5);
+		StartBattle();
+		Assert.Equal(50 - 12, player.Stamina);
+		Assert.Equal(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC, Info_Manager.instance.Map.GetLastGameMode());
+		Boot.Run(300, () => MonoSingleton<StageManager>.instance.playingTime >= 1);
+		Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickPause();
+		Object.FindObjectOfType<Panel_Pause>().OnClickToMapSelect();
+		Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
+		Assert.False(player.HeroStages.ContainsKey(1002));
+		Assert.False(player.InGame);
+	}
+
+	// Job 30: the chapter reward. With every stage of the first chapter cleared with three stars the game server's chapter
+	// mission is done; the map (on the second chapter, where the next stage is) moves back to the first, whose reward box
+	// shows 12 of 12 stars; the box opened sends MissionComplete, the diamonds come and the reward popup shows them.
+	[Fact]
+	public void ChapterRewardIsTakenOnceEveryStageHasThreeStars()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Servers.Player player = EnterLobby(p =>
+			{
+				foreach (int pid in new[] { 1001, 1002, 1003, 1004 })
+				{
+					p.Stages[pid] = new SStageState { iStage_PID = pid, byStar_Count = 3, byClear_Count = 1 };
+				}
+				p.ClearStage = 1004;
+			});
+			Assert.Equal(4, player.Missions[201].iCurCount);
+			Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
+			Boot.Run(5);
+			UI_Adventure_Manager map = Panels.Adventure;
+			UI_ChapterReward reward = Field<UI_ChapterReward>(map, "mChapterReward");
+			Assert.Equal("0/12", Label(reward, "Label_Value"));
+			map.OnClickMoveLeft();
+			Boot.Run(5);
+			Assert.Equal("12/12", Label(reward, "Label_Value"));
+			Assert.True(Field<GameObject>(reward, "gGetAble").activeSelf);
+
+			int dia = player.Dia;
+			Field<ItemBox>(reward, "itemBox").OnClickToOpen();
+			Boot.Run(300, () => map.ChapterRewardPopup.gameObject.activeSelf, true);
+			Assert.True(map.ChapterRewardPopup.gameObject.activeSelf);
+			Assert.Equal(dia + 30, player.Dia);
+			Assert.Equal(dia + 30, Info_Manager.instance.User.sUser.Dia);
+			Assert.False(player.Missions.ContainsKey(201));
+			Assert.False(Field<GameObject>(reward, "gGetAble").activeSelf);
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+}
