@@ -206,20 +206,28 @@ namespace Servers
 				return rpy;
 			}
 			int index = ev.lstEventReward.FindIndex(r => r.bySubType_Index == req.bySubType_Index);
-			if (index < 0 || ev.lstEventReward[index].byIsReward != 0)
+			// Only a reward waiting to be received (EEVENT_REWARD_STATE.WAIT_TO_RECEIVE) is given; one not yet
+			// reached or already received is refused.
+			if (index < 0 || ev.lstEventReward[index].byIsReward != (byte)EEVENT_REWARD_STATE.WAIT_TO_RECEIVE)
 			{
-				rpy.byRet = RET_FAIL;
+				rpy.byRet = index < 0 ? (byte)e_NET_ERROR_Event.Reward_Num_Wrong
+					: ev.lstEventReward[index].byIsReward == (byte)EEVENT_REWARD_STATE.ACHIEVED ? (byte)e_NET_ERROR_Event.DupReceiveEvent : (byte)e_NET_ERROR_Event.Period_ConditionNot;
 				return rpy;
 			}
 			SEvent_Reward reward = ev.lstEventReward[index];
 			foreach (SEvent_Reward_Value v in reward.lstReward_Value ?? new List<SEvent_Reward_Value>())
 			{
 				if (v.byObj_Type == (byte)Def.EOBJECT_TYPE.CARD)
+				{
 					p.Cards.Add(p.NewCard(v.iPID, 0));
-				else
-					rpy.lstItem.Add(p.AddItem(v.iPID, v.iQty));
+					continue;
+				}
+				SItem item = p.AddItem(v.iPID, v.iQty);
+				if (v.iPID >= 1 && v.iPID <= 9)
+					item.iQty = v.iQty;	// a user value goes as the amount given (Info_Manager.Recv_Rpy_Event_Reward adds it)
+				rpy.lstItem.Add(item);
 			}
-			reward.byIsReward = 1;
+			reward.byIsReward = (byte)EEVENT_REWARD_STATE.ACHIEVED;
 			ev.lstEventReward[index] = reward;
 			p.Events[req.iPID] = ev;
 			rpy.byRet = RET_OK;

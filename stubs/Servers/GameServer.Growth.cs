@@ -39,6 +39,7 @@ namespace Servers
 			On<Req_Friend_Soldier_Reg>("Friend_Soldier_Reg", FriendSoldierReg);
 			On<Req_Coupon>("Coupon", Coupon);
 			On<Req_Billing_Check>("Billing_Check", BillingCheck);
+			On<Req_Verify_Receipt>("Verify_Receipt", VerifyReceipt);
 			On<Req_Attendance_Reward_Item>("Attendance_Reward_Item", AttendanceRewardItem);
 		}
 
@@ -444,7 +445,7 @@ namespace Servers
 
 		/// <summary>
 		/// Allows a cash purchase to start (the payload names the player); the store's receipt
-		/// never comes from the billing stand-in, so Verify_Receipt keeps its failure reply.
+		/// comes only when a test sets the billing stand-in to paid.
 		/// </summary>
 		private static object BillingCheck(Session s, _CommonHeader hd, Req_Billing_Check req)
 		{
@@ -454,22 +455,64 @@ namespace Servers
 			return rpy;
 		}
 
+		private static List<Info_Market.SCASH_Product> CashTable()
+		{
+			return Table<List<Info_Market.SCASH_Product>>("Market_Cash_Table") ?? new List<Info_Market.SCASH_Product>();
+		}
+
 		/// <summary>
-		/// Today's attendance reward (1000 gold), once a day.
+		/// A store receipt of a purchase started by Billing_Check (its payload, state 0 purchased):
+		/// gives the product's items (a first purchase adds its bonus dia) and counts the dia bought.
+		/// </summary>
+		private static object VerifyReceipt(Session s, _CommonHeader hd, Req_Verify_Receipt req)
+		{
+			Player p = s.Player;
+			Rpy_Verify_Receipt rpy = Blank<Rpy_Verify_Receipt>();
+			rpy.iProductPID = req.iProductPID;
+			List<Info_Market.SCASH_Product> cash = CashTable();
+			int slot = cash.FindIndex(c => c.iPID == req.iProductPID);
+			string payload = req.szDevelopPayload ?? string.Empty;
+			if (slot < 0 || req.iPurchaseState != 0 || !payload.StartsWith(p.UserNo + "_") || !payload.EndsWith("_" + req.iProductPID))
+			{
+				rpy.iRet = RET_FAIL;
+				return rpy;
+			}
+			Info_Market.SCASH_Product product = cash[slot];
+			foreach (SReward_Item item in product.lstItem)
+				Give(p, item.iItem_PID, item.iItem_Qty, null, null, null);
+			if (p.Bought.Add((int)Info_Market.EMARKET_TYPE.CASH * 1000 + slot) && product.iProductPID == Player.ItemDia)
+				p.Dia += product.iFstBuyBns;
+			if (product.iProductPID == Player.ItemDia)
+				p.Vip.iOverlapped_Dia += product.iProductQty;
+			rpy.iDia = p.Dia;
+			rpy.iOverlapped_Dia = p.Vip.iOverlapped_Dia;
+			rpy.byOpenContents = p.Vip.byOpenContents;
+			rpy.iRet = RET_OK;
+			return rpy;
+		}
+
+		/// <summary>
+		/// Today's attendance reward (the next day of the month's list), once a day; a second claim
+		/// the same day is not yet the time (YET_NOT_THE_TIME). Dia goes as the amount given (the
+		/// client adds it), a bag item as its new total.
 		/// </summary>
 		private static object AttendanceRewardItem(Session s, _CommonHeader hd, Req_Attendance_Reward_Item req)
 		{
 			Player p = s.Player;
 			Rpy_Attendance_Reward_Item rpy = Blank<Rpy_Attendance_Reward_Item>();
-			if (p.LastAttendance == DateTime.UtcNow.Date)
+			if (p.LastAttendance == DateTime.UtcNow.Date || p.AttendCount >= ATTENDANCE_DAYS)
 			{
-				rpy.byRet = RET_FAIL;
+				rpy.byRet = (byte)EATTENDANCE_REWARD.YET_NOT_THE_TIME;
 				return rpy;
 			}
+			SAttendance_RewardList reward = Attendance(p.AttendCount);
 			p.LastAttendance = DateTime.UtcNow.Date;
-			rpy.byObjectType = (byte)Def.EOBJECT_TYPE.ITEM;
-			rpy.sItem = p.AddItem(Player.ItemGold, 1000);
-			rpy.byRet = RET_OK;
+			p.AttendCount++;
+			rpy.byObjectType = reward.byObject_type;
+			rpy.sItem = p.AddItem(reward.iPid, reward.iQty);
+			if (reward.iPid == Player.ItemDia)
+				rpy.sItem.iQty = reward.iQty;
+			rpy.byRet = (byte)EATTENDANCE_REWARD.SUCCESS;
 			return rpy;
 		}
 	}

@@ -114,6 +114,17 @@ namespace Servers
 					return new int[,] { { Player.ItemWarCoin, 100, 5005, 5 }, { Player.ItemWarCoin, 50, 7006, 1 } };
 				case Info_Market.EMARKET_TYPE.GUILD:
 					return new int[,] { { Player.ItemGuildCoin, 100, 5006, 5 }, { Player.ItemGuildCoin, 50, 8002, 5 } };
+				case Info_Market.EMARKET_TYPE.CASH:
+					// The cash products of Market_Cash_Table, paid through the store (no cost item).
+					List<Info_Market.SCASH_Product> cash = CashTable();
+					int[,] rows = new int[cash.Count, 4];
+					for (int i = 0; i < cash.Count; i++)
+					{
+						rows[i, 1] = cash[i].iPrice_Cash_Korea;
+						rows[i, 2] = cash[i].iPID;
+						rows[i, 3] = 1;
+					}
+					return rows;
 			}
 			return new int[0, 4];
 		}
@@ -295,7 +306,7 @@ namespace Servers
 			int index = p.Mails.FindIndex(m => m.lMail_UID == req.lMail_UID);
 			if (index < 0)
 			{
-				rpy.byRet = RET_FAIL;
+				rpy.byRet = (byte)ENetworkErrorCode.E_RET_MAIL_NOT_EXIST;
 				return rpy;
 			}
 			SMail mail = p.Mails[index];

@@ -93,7 +93,7 @@ namespace Servers
 			mission.iPID = row.iPID;
 			mission.iCurCount = 0;
 			mission.iRequire = Math.Max(1, row.iRequire_N);
-			mission.byState = 0;
+			mission.byState = 1;	// on the list, its reward not taken (the client lists only these: Info_Mission.SetUserMissionList)
 			p.Missions[row.iPID] = mission;
 			return mission;
 		}
@@ -163,7 +163,7 @@ namespace Servers
 			Rpy_MissionComplete rpy = Blank<Rpy_MissionComplete>();
 			rpy.iPid = req.iPid;
 			Info_Mission.SMission_User mission;
-			if (!p.Missions.TryGetValue(req.iPid, out mission) || mission.iCurCount < mission.iRequire || mission.byState != 0)
+			if (!p.Missions.TryGetValue(req.iPid, out mission) || mission.iCurCount < mission.iRequire || mission.byState != 1)
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
@@ -175,7 +175,12 @@ namespace Servers
 				if (row.lstReward_Item != null)
 				{
 					foreach (Info.SReward_Item reward in row.lstReward_Item)
-						rpy.lst_Reward.Add(p.AddItem(reward.iItem_PID, reward.iQty));
+					{
+						SItem item = p.AddItem(reward.iItem_PID, reward.iQty);
+						if (reward.iItem_PID >= 1 && reward.iItem_PID <= 9)
+							item.iQty = reward.iQty;	// a user value goes as the amount given (Info_Mission.Recv_Rpy_Mission_Complete adds it)
+						rpy.lst_Reward.Add(item);
+					}
 				}
 				foreach (int nextPID in new[] { row.Next_Mission1_PID, row.Next_Mission2_PID })
 				{

@@ -95,6 +95,7 @@ namespace Servers
 		public readonly List<TARENA_RECORD> ArenaRecords = new List<TARENA_RECORD>();
 		public long SoldierUID;
 		public DateTime LastAttendance;
+		public int AttendCount;	// attendance rewards taken this month
 		public readonly HashSet<string> Coupons = new HashSet<string>();
 		public bool MissionsMade;
 		public DateTime LastMonthDay;
@@ -174,7 +175,7 @@ namespace Servers
 		{
 			SMail mail = new SMail();
 			mail.lMail_UID = NextUID();
-			mail.byMailType = 0;
+			mail.byMailType = (byte)(pid != 0 ? Info_Mail.EMAILTYPE.REWARD : Info_Mail.EMAILTYPE.NOTICE);
 			mail.bySenderType = 0;
 			mail.strSenderName = "GM";
 			mail.lSec = GameServer.Now;
@@ -277,7 +278,7 @@ namespace Servers
 			int bits = 0;
 			foreach (Info_Mission.SMission_User mission in Missions.Values)
 			{
-				if (mission.iCurCount >= mission.iRequire && mission.iRequire > 0 && mission.byState == 0)
+				if (mission.iCurCount >= mission.iRequire && mission.iRequire > 0 && mission.byState == 1)
 					bits |= 1 << 1;
 			}
 			foreach (SMail mail in Mails)

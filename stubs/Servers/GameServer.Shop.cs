@@ -14,14 +14,16 @@ namespace Servers
 
 		/// <summary>
 		/// The chest shop: PID, shop type, goods item PID (a card chest when 0), quantity, pay
-		/// item PID, price, purchases a day (0: no limit).
+		/// item PID, price, purchases a day (0: no limit), VIP grade needed. As the client's
+		/// UI_ChestMainShopData reads them: the tabs are ESHOP_TYPE TREASURE_BOX (3), GOLD (4) and
+		/// VIP (5), and a box's or gold's PID is its item's PID (the chests 7003 and 7007, gold 2).
 		/// </summary>
 		private static readonly int[,] s_chestShop =
 		{
-			{ 1, 1, 0, 1, Player.ItemGold, 3000, 1 },
-			{ 2, 1, 0, 1, Player.ItemDia, 100, 0 },
-			{ 3, 2, 7001, 5, Player.ItemGold, 2000, 0 },
-			{ 4, 2, 8002, 10, Player.ItemDia, 50, 0 },
+			{ 7003, 3, 0, 1, Player.ItemDia, 100, 0, 0 },
+			{ 7007, 3, 0, 10, Player.ItemDia, 900, 0, 0 },
+			{ 2, 4, Player.ItemGold, 5000, Player.ItemDia, 50, 0, 0 },
+			{ 5, 5, 8002, 10, Player.ItemDia, 50, 1, 1 },
 		};
 		private static readonly int[] s_chestCards = { 1001, 1002, 1003, 1004, 1005, 1006 };
 		private static readonly Random s_random = new Random();
@@ -57,7 +59,9 @@ namespace Servers
 				product.iProduct_PID = s_chestShop[i, 0];
 				product.byShopType = (byte)s_chestShop[i, 1];
 				product.iItemPID = s_chestShop[i, 2];
-				product.iItem_Qty = s_chestShop[i, 3];
+				// A box's quantity is its free purchases left (none here).
+				product.iItem_Qty = s_chestShop[i, 1] == (int)ESHOP_TYPE.TREASURE_BOX ? 0 : s_chestShop[i, 3];
+				product.byVIPGrade = (byte)s_chestShop[i, 7];
 				product.byPay_NoneItemPID = (byte)s_chestShop[i, 4];
 				product.iPay_Price = s_chestShop[i, 5];
 				product.iPay_Price_Origin = s_chestShop[i, 5];
@@ -83,7 +87,7 @@ namespace Servers
 				if (s_chestShop[i, 0] == req.iProduct_PID)
 					row = i;
 			}
-			if (row < 0 || (s_chestShop[row, 6] > 0 && Purchases(p, req.iProduct_PID) >= s_chestShop[row, 6]))
+			if (row < 0 || (s_chestShop[row, 6] > 0 && Purchases(p, req.iProduct_PID) >= s_chestShop[row, 6]) || p.Vip.byVIP_Grade < s_chestShop[row, 7])
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
@@ -113,9 +117,12 @@ namespace Servers
 			}
 			else
 			{
-				rpy.lstItem.Add(p.AddItem(s_chestShop[row, 2], s_chestShop[row, 3]));
+				SItem item = p.AddItem(s_chestShop[row, 2], s_chestShop[row, 3]);
+				if (s_chestShop[row, 2] >= 1 && s_chestShop[row, 2] <= 9)
+					item.iQty = s_chestShop[row, 3];	// a user value goes as the amount given (Info_Manager.Recv_Rpy_Items_Take adds it)
+				rpy.lstItem.Add(item);
 			}
-			rpy.byNormal_Chest_Count = (byte)Purchases(p, 1);
+			rpy.byNormal_Chest_Count = (byte)Purchases(p, s_chestShop[0, 0]);
 			rpy.lChestNormal_NextTime = (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
 			rpy.byRet = RET_OK;
 			return rpy;

@@ -184,11 +184,34 @@ namespace Servers
 			return rpy;
 		}
 
+		/// <summary>
+		/// The month's attendance rewards (Attendance(day)), the days taken, and whether today's is
+		/// due (SUCCESS) or already taken (YET_NOT_THE_TIME).
+		/// </summary>
 		private static object AttendanceRewardList(Session s, _CommonHeader hd, Req_Attendance_RewardList req)
 		{
+			Player p = s.Player;
 			Rpy_Attendance_RewardList rpy = Blank<Rpy_Attendance_RewardList>();
-			rpy.byRet = RET_OK;
+			rpy.byRet = (byte)(p.LastAttendance == DateTime.UtcNow.Date ? EATTENDANCE_REWARD.YET_NOT_THE_TIME : EATTENDANCE_REWARD.SUCCESS);
+			rpy.byRecv_AttendReward_Count = (byte)p.AttendCount;
+			rpy.lstRewardList = new List<SAttendance_RewardList>();
+			for (int day = 0; day < ATTENDANCE_DAYS; day++)
+				rpy.lstRewardList.Add(Attendance(day));
 			return rpy;
+		}
+
+		private const int ATTENDANCE_DAYS = 28;
+
+		/// <summary>
+		/// A day's attendance reward: dia every seventh day, else potions (bag items).
+		/// </summary>
+		private static SAttendance_RewardList Attendance(int day)
+		{
+			SAttendance_RewardList reward = new SAttendance_RewardList();
+			reward.byObject_type = (byte)Def.EOBJECT_TYPE.ITEM;
+			reward.iPid = day % 7 == 6 ? Player.ItemDia : (day % 2 == 0 ? 7001 : 7002);
+			reward.iQty = day % 7 == 6 ? 50 : 2;
+			return reward;
 		}
 
 		private static object ArenaMyInfo(Session s, _CommonHeader hd, Req_Arena_My_Info req)
@@ -252,6 +275,7 @@ namespace Servers
 				return rpy;
 			}
 			ev.lLast_Update_Time = Now;
+			ev.byState = 0;	// read (the client's Info_Manager.Recv_Rpy_Event_Read does the same)
 			s.Player.Events[req.iPID] = ev;
 			rpy.byRet = RET_OK;
 			return rpy;

@@ -18,6 +18,13 @@ public abstract class LobbyTests : IClassFixture<ServersFixture>, IDisposable
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		Engine.Reset();
 		GameManager.CREATECOUNT = 0;
+		ResetBundleManagers();
+	}
+
+	// The bundle and asset managers, destroyed with the scene, would refuse to come back (their onQuit stays set) for
+	// the next test class of the collection; Dispose also clears the bundle manager's list state before that.
+	static void ResetBundleManagers()
+	{
 		foreach (Type t in new[] { typeof(ObvaTro.MonoSingleton<ObvaTro.BundleManager>), typeof(ObvaTro.MonoSingleton<ObvaTro.AssetManager>) })
 		{
 			t.GetField("onQuit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
@@ -30,7 +37,9 @@ public abstract class LobbyTests : IClassFixture<ServersFixture>, IDisposable
 		{
 			NetManager_GS.instance.GameLogout(false);
 		}
+		ObvaTro.BundleManager.ClearManager();
 		Engine.Reset();
+		ResetBundleManagers();
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
 		try
 		{

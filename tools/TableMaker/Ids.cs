@@ -63,6 +63,7 @@ namespace TableMaker
 		public const int GoldNugget = 7004;
 		public const int EnhanceStone = 7005;
 		public const int EvolutionStone = 7006;
+		public const int TenChest = 7007;   // the chest shop's ten-card chest
 		public const int Crystal = 8001;
 		public const int SpiritStone = 8002;
 		public const int ManaStone = 8003;
@@ -88,6 +89,6 @@ namespace TableMaker
 		public const int RaidStage = 1;           // a raid stage's PID is its raid table PID
 		public const int Scenario = 1;
 
-		public const int Levels = 30;
+		public const int Levels = 50;   // the black market opens at 50 (Info_Game.ECONTENTS_NEEDLEVEL.MARKET_BALCK)
 	}
 }

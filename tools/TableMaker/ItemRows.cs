@@ -63,6 +63,7 @@ namespace TableMaker
 				Item(Ids.ExpPotion, "Exp Potion", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHAR_EXP, ERARITY.NORMAL, "Gives a unit 100 exp.", value1: 100),
 				Item(Ids.StaminaPotion, "Stamina Potion", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.USER_STAMINA, ERARITY.NORMAL, "Gives 30 stamina.", value1: 30),
 				Item(Ids.ChestBox, "Small Chest", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHEST_BOX, ERARITY.MAGIC, "Holds a few things.", value1: Ids.BoxChest),
+				Item(Ids.TenChest, "Chest of Ten", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHEST_BOX, ERARITY.RARE, "Holds ten cards.", value1: Ids.BoxChest),
 				Item(Ids.GoldNugget, "Gold Nugget", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.GOLD_NUGGET, ERARITY.MAGIC, "Sells for a lot.", sell: 1000),
 				Item(Ids.EnhanceStone, "Enhance Stone", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.ARTIFACT_ENHANCE, ERARITY.MAGIC, "Makes artifacts stronger.", enhancePoint: 10),
 				Item(Ids.EvolutionStone, "Evolution Stone", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CARD_EVOLUTION, ERARITY.RARE, "Evolves a unit."),

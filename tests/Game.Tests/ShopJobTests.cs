@@ -1,0 +1,525 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using BrivaFen;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Jobs 20-25 (issue 19): the market, the chest shop, the cash shop, the mail, the missions and the events, each from the
+// lobby's home through the panels' own handlers, read back from their labels, the Info_* stores and the server's player.
+[Collection("Engine")]
+public class ShopJobTests : LobbyTests
+{
+	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+	static T Field<T>(object target, string name)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+			if (f != null)
+			{
+				return (T)f.GetValue(target);
+			}
+		}
+		throw new MissingFieldException(target.GetType().Name, name);
+	}
+
+	static bool Wait(Func<bool> until)
+	{
+		Boot.Run(300, until, true);
+		return until();
+	}
+
+	static Servers.Player Server()
+	{
+		return Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
+	}
+
+	static Info_User.SUser User()
+	{
+		return Info_Manager.instance.User.sUser;
+	}
+
+	static string Top(UI_TopInfo.ETOPINFO_TYPE type)
+	{
+		return MonoSingleton<PanelManager>.instance.Top.script_TopInfo.GetTopScript(type).GetValueLabel().text;
+	}
+
+	static string Text(string key)
+	{
+		return Info_Manager.instance.String.GetString(key);
+	}
+
+	// The active message box's right button (OK or YES), clicked as the UI kit does.
+	static void Confirm()
+	{
+		UI_MsgBox box = Object.FindObjectsOfType<UI_MsgBox>().Last(b => b.gameObject.activeInHierarchy);
+		foreach (string name in new[] { "Button_Yes", "Button_OK" })
+		{
+			UIButton button = Field<UIButton>(Field<object>(box, name), "uiBtn");
+			if (button.gameObject.activeSelf)
+			{
+				UICamera.Notify(button.gameObject, "OnClick", null);
+				return;
+			}
+		}
+	}
+
+	// Job 23: a reward mail with three gifts is read (its title and the receive button) and taken: the dia reaches the
+	// top bar, the stones the bag, and the mail leaves the list and the server; taking it again shows the code's
+	// "no such mail" box.
+	[Fact]
+	public void MailIsReadAndTakenIntoTheStoresAndTheTopBar()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby(p =>
+			{
+				SMail mail = p.NewMail("Pack", "Stones and dia.", Servers.Player.ItemDia, 40);
+				foreach (int[] gift in new[] { new[] { 5001, 3 }, new[] { 7001, 2 } })
+				{
+					SAppendItem item = new SAppendItem();
+					item.iAdd_PID = gift[0];
+					item.iAdd_Qty = gift[1];
+					mail.lstAppendItem.Add(item);
+				}
+				p.Mails.Add(mail);
+			});
+			PanelManager panels = MonoSingleton<PanelManager>.instance;
+			int stones = Info_Manager.instance.Item.FindHaveItemQty(5001);
+			Button(UI_HomeButton.eHOMEBUTTON.MAIL).OnClick_Home();
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.MAIL)));
+			Boot.Run(5);
+			UI_Mail cell = panels.Mail.GetComponentsInChildren<UI_Mail>().Single(m => Field<SMail>(m, "_sMail").strTitle == "Pack");
+			UICamera.Notify(cell.gameObject, "OnClick", null);
+			UI_Mail_Content content = panels.Mail.GetComponentInChildren<UI_Mail_Content>(true);
+			Assert.True(content.gameObject.activeSelf);
+			Assert.Equal("Pack", Label(content, "Label_Title"));
+			Assert.Equal("Stones and dia.", Label(content, "Label_Mail"));
+			Assert.Equal(Text("Mail4"), Label(content, "Label_ButtonRecv"));
+			Assert.Equal(3, content.GetComponentsInChildren<UI_Mail_RewardItem>().Length);
+
+			content.OnClickItemRecv();
+			Assert.True(Wait(() => Server().Mails.Count == 2 && Info_Manager.instance.User.sUser.Dia == 718));
+			Assert.True(Wait(() => Top(UI_TopInfo.ETOPINFO_TYPE.EDIA) == "718"));
+			Assert.Equal(stones + 3, Info_Manager.instance.Item.FindHaveItemQty(5001));
+			Assert.Equal(Server().ItemQty(7001), Info_Manager.instance.Item.FindHaveItemQty(7001));
+			Assert.False(content.gameObject.activeSelf);
+			Assert.DoesNotContain(panels.Mail.GetComponentsInChildren<UI_Mail>(), m => Field<SMail>(m, "_sMail").strTitle == "Pack");
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+
+			content.OnClickItemRecv();
+			Assert.True(Wait(() => Toasts().Contains(Text("NetworkMsg108"))));
+			Assert.Equal(718, Server().Dia);
+		}
+	}
+
+	// A product of the open market bought through its cell and the item info popup's buy button.
+	static void Buy(int slot)
+	{
+		UI_Market_Manager market = MonoSingleton<PanelManager>.instance.Market;
+		market.GetMarketNormal((byte)slot).GetComponent<UI_Market>().OnClick_Buy();
+		Field<UI_MarketItemInfo>(market, "script_ItemInfo").OnClickBuy();
+	}
+
+	static bool SoldOut(int slot)
+	{
+		return Field<UISprite>(MonoSingleton<PanelManager>.instance.Market.GetMarketNormal((byte)slot).GetComponent<UI_Market>(), "Sprite_SoldOut").gameObject.activeSelf;
+	}
+
+	// Job 20: a level 50 player opens the normal market, where the quick sell offers the gold nuggets and sells them;
+	// buys with gold and refreshes for dia; switches to the arena and war markets and pays in their coins; the guild
+	// market refuses for want of guild coins; the black and hidden markets are opened for dia from the home, then
+	// sell for dia.
+	[Fact]
+	public void MarketsSellForTheirOwnCurrencies()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby(p =>
+			{
+				p.Exp = 61250;
+				p.Dia = 1000;
+				p.ArenaCoin = 300;
+				p.WarCoin = 200;
+				p.AddItem(7004, 3);
+			});
+			PanelManager panels = MonoSingleton<PanelManager>.instance;
+			Button(UI_HomeButton.eHOMEBUTTON.MARKET_NORMAL).OnClick_Home();
+			Assert.True(Wait(() => Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.NORMAL)));
+			Boot.Run(5);
+			UI_Market_Manager market = panels.Market;
+			UI_Market_QuickSell quickSell = Field<UI_Market_QuickSell>(market, "script_QuickSell");
+			Assert.True(quickSell.gameObject.activeSelf);
+			quickSell.OnClickSell();
+			Assert.True(Wait(() => Info_Manager.instance.Item.FindHaveItemQty(7004) == 0));
+			Assert.Equal(Server().Gold, User().Gold);
+			Assert.True(User().Gold > 12345);
+			Assert.False(quickSell.gameObject.activeSelf);
+
+			int gold = User().Gold, potions = Info_Manager.instance.Item.FindHaveItemQty(7001);
+			Buy(0);
+			Assert.True(Wait(() => User().Gold == gold - 500));
+			Assert.Equal(potions + 1, Info_Manager.instance.Item.FindHaveItemQty(7001));
+			Assert.True(SoldOut(0));
+			Assert.False(SoldOut(1));
+
+			market.OnRefreshMarket();
+			Confirm();
+			Assert.True(Wait(() => User().Dia == 980));
+			Boot.Run(5);
+			Assert.False(SoldOut(0));
+
+			foreach (string name in new[] { "Button_Arena", "Button_SummonWar" })
+			{
+				market.OnClickMarketButton(Field<Transform>(market, name).gameObject);
+				Assert.True(Wait(() => Info_Manager.instance.Market.ContainMarketType(market.GetNowMarketType())));
+				Boot.Run(5);
+				Buy(1);
+			}
+			Assert.True(Wait(() => User().Arena_Coin == 250 && User().SummonersWar_Money == 150));
+			Assert.Equal(250, Server().ArenaCoin);
+			Assert.Equal(150, Server().WarCoin);
+
+			market.OnClickMarketButton(Field<Transform>(market, "Button_Guild").gameObject);
+			Assert.True(Wait(() => Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.GUILD)));
+			Boot.Run(5);
+			Buy(0);
+			Boot.Run(5);
+			Assert.Contains(Text("Toast62"), Toasts());
+			Assert.False(SoldOut(0));
+			Assert.True(panels.EscCloseEvent());
+			Boot.Run(5);
+
+			int dia = 980;
+			foreach (UI_HomeButton.eHOMEBUTTON type in new[] { UI_HomeButton.eHOMEBUTTON.MARKET_BLACK, UI_HomeButton.eHOMEBUTTON.MARKET_MYSTERY })
+			{
+				Button(type).OnClick_Home();
+				Boot.Run(5);
+				Confirm();
+				Assert.True(Wait(() => User().Dia == dia - 100));
+				Button(type).OnClick_Home();
+				Assert.True(Wait(() => panels.GetNowPanel() == PanelManager.EPANEL.MARKET && Info_Manager.instance.Market.ContainMarketType(market.GetNowMarketType())));
+				Boot.Run(5);
+				Buy(0);
+				Assert.True(Wait(() => User().Dia == dia - 150));
+				Assert.True(SoldOut(0));
+				dia -= 150;
+				Assert.True(panels.EscCloseEvent());
+				Boot.Run(5);
+			}
+			Assert.Equal(dia, Server().Dia);
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	static Info_Mission.Master_Mission Mission(int pid)
+	{
+		Info_Mission.Master_Mission row;
+		Assert.True(Info_Manager.instance.Mission.TryGetMissionDataFromPID(pid, out row));
+		return row;
+	}
+
+	static UI_Mission_ListItem[] MissionCells()
+	{
+		return MonoSingleton<PanelManager>.instance.Mission.GetComponentsInChildren<UI_Mission_ListItem>().Where(c => Field<Info_Mission.Master_Mission>(c, "cMissionInfo") != null).ToArray();
+	}
+
+	static UI_Mission_ListItem MissionCell(int pid)
+	{
+		return MissionCells().SingleOrDefault(c => Field<Info_Mission.Master_Mission>(c, "cMissionInfo").iPID == pid);
+	}
+
+	// Job 24: the daily tab lists the daily missions and the done one (daily campaign) gives its gold; the achievement tab
+	// gives the done one's dia and lists its next mission in its place; a daily mission done meanwhile (the daily dungeon,
+	// as a cleared dungeon would make it) is pushed by the server at the next request and slides in as a real-time popup.
+	[Fact]
+	public void MissionsOfBothTabsGiveTheirRewardsAndTheServerPushesOneDone()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby(p =>
+			{
+				typeof(Servers.GameServer).GetMethod("EnsureMissions", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { p });
+				foreach (int pid in new[] { 1, 21 })
+				{
+					Info_Mission.SMission_User mission = p.Missions[pid];
+					mission.iCurCount = mission.iRequire;
+					p.Missions[pid] = mission;
+				}
+			});
+			PanelManager panels = MonoSingleton<PanelManager>.instance;
+			Button(UI_HomeButton.eHOMEBUTTON.DAY_MISSION).OnClick_Home();
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.MISSION)));
+			Boot.Run(5);
+			UI_Mission_Panel missions = panels.Mission;
+			Assert.True(Field<GameObject>(missions, "goDailyTabOn").activeSelf);
+			Assert.False(Field<GameObject>(missions, "goMissionTabOn").activeSelf);
+			Assert.True(MissionCells().Length > 1);
+			Assert.All(MissionCells(), c => Assert.Equal((byte)Info_Mission.EMISSION_TYPE.DAY_MISSION, Field<Info_Mission.Master_Mission>(c, "cMissionInfo").byMissionType));
+			Assert.Equal(Text(Mission(1).strName), Label(MissionCell(1), "Label_Name"));
+
+			MissionCell(1).OnClickThisMission();
+			Assert.True(Wait(() => User().Gold == 13345));
+			Assert.Equal(13345, Server().Gold);
+			Assert.Null(MissionCell(1));
+			UI_Mission_Reward_Popup popup = Field<UI_Mission_Reward_Popup>(missions, "script_Popup");
+			Assert.True(popup.CheckMissionRewardActive());
+			Assert.Equal(Text(Mission(1).strName), Label(popup, "Label_MissionName"));
+			Assert.True(panels.EscCloseEvent());
+			Assert.False(popup.CheckMissionRewardActive());
+
+			missions.OnClickMission();
+			Assert.True(Field<GameObject>(missions, "goMissionTabOn").activeSelf);
+			Assert.NotNull(MissionCell(21));
+			Assert.Null(MissionCell(22));
+			MissionCell(21).OnClickThisMission();
+			Assert.True(Wait(() => User().Dia == 698));
+			Assert.Equal(698, Server().Dia);
+			Assert.Null(MissionCell(21));
+			Assert.NotNull(MissionCell(22));
+			Assert.True(panels.EscCloseEvent());
+			Assert.True(panels.EscCloseEvent());
+			Boot.Run(5);
+			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.MISSION));
+
+			Servers.Player player = Server();
+			Info_Mission.SMission_User dungeon = player.Missions[3];
+			dungeon.iCurCount = dungeon.iRequire;
+			player.Missions[3] = dungeon;
+			player.PendingComplete.Add(3);
+			Button(UI_HomeButton.eHOMEBUTTON.DAY_MISSION).OnClick_Home();
+			UI_RealTimeMission realTime = null;
+			Assert.True(Wait(() => (realTime = Object.FindObjectOfType<UI_RealTimeMission>()) != null && realTime.transform.Find("RealTimeMission0").gameObject.activeSelf));
+			Assert.Equal(Text(Mission(3).strName), realTime.transform.Find("RealTimeMission0/Label_Name").GetComponent<UILabel>().text);
+			Assert.True(Wait(() => MissionCell(3) != null));
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	// Job 22: while the billing stand-in answers unpaid the cash shop refuses with the code's own "shop not ready" toast;
+	// once the test sets it paid (and plays the store's part: its purchase callback sends the receipt, as the store
+	// plug-in does) the shop lists the game server's cash products, a product's Billing_Check goes to the store and the
+	// verified receipt brings the dia (with the first-purchase bonus) to the store, the top bar and the VIP count.
+	[Fact]
+	public void CashShopRefusesWhileUnpaidAndSellsDiaOncePaid()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby();
+			Button(UI_HomeButton.eHOMEBUTTON.CASHSHOP).OnClick_Home();
+			Boot.Run(5);
+			Assert.Contains(Text("NetworkMsg391"), Toasts());
+			Assert.Null(Object.FindObjectOfType<UI_CashShop>());
+
+			ML.InAppBilling.IABManager.TestPaid = true;
+			ML.InAppBilling.IABManager.OnPurchased = (slot, payload) => NetManager_GS.instance.Send_Req_Verify_Receipt((Def.ESTORE_TYPE)0, Info_User.BuyCashPID,
+				"order-1", "game", "dia." + slot, 0, 0, "token-1", payload);
+			try
+			{
+				Button(UI_HomeButton.eHOMEBUTTON.CASHSHOP).OnClick_Home();
+				Assert.True(Wait(() => Object.FindObjectsOfType<UI_Market_Cash>().Count(c => Field<int>(c, "iCashPID") != 0) > 1));
+				UI_Market_Cash[] cells = Object.FindObjectsOfType<UI_Market_Cash>().Where(c => Field<int>(c, "iCashPID") != 0).ToArray();
+				Assert.Equal(Info_Manager.instance.Market.GetMarketProductList(Info_Market.EMARKET_TYPE.CASH).Count, cells.Length);
+				Info_Market.SCASH_Product bag = Info_Manager.instance.Market.FindCashProduct(2);
+				UI_Market_Cash cell = cells.Single(c => Field<int>(c, "iCashPID") == 2);
+				Assert.Equal(string.Format(Text(bag.strDesc), bag.iProductQty, bag.iEventBns), Label(cell, "Label_Name"));
+
+				UICamera.Notify(cell.gameObject, "OnClick", null);
+				int dia = 678 + bag.iProductQty + bag.iFstBuyBns;
+				Assert.True(Wait(() => User().Dia == dia));
+				Assert.True(Wait(() => Top(UI_TopInfo.ETOPINFO_TYPE.EDIA) == dia.ToString("N0", System.Globalization.CultureInfo.InvariantCulture)));
+				Assert.Equal(dia, Server().Dia);
+				Assert.Equal(bag.iProductQty, User().iPurchaseDia);
+				Assert.Contains(2, ML.InAppBilling.IABManager.instance.consumedProductPIDs);
+				Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+			}
+			finally
+			{
+				ML.InAppBilling.IABManager.TestPaid = false;
+				ML.InAppBilling.IABManager.OnPurchased = null;
+			}
+		}
+	}
+
+	static SEvent_Reward Gift(byte index, int subType, EEVENT_REWARD_STATE state, params int[] pidQty)
+	{
+		SEvent_Reward reward = new SEvent_Reward();
+		reward.bySubType_Index = index;
+		reward.iSubType = subType;
+		reward.byIsReward = (byte)state;
+		reward.lstReward_Value = new List<SEvent_Reward_Value>();
+		for (int i = 0; i < pidQty.Length; i += 2)
+		{
+			reward.lstReward_Value.Add(new SEvent_Reward_Value { byObj_Type = (byte)Def.EOBJECT_TYPE.ITEM, iPID = pidQty[i], iQty = pidQty[i + 1] });
+		}
+		return reward;
+	}
+
+	static void AddEvent(Servers.Player p, int pid, EEVENT_TYPE type, params SEvent_Reward[] rewards)
+	{
+		SEvent ev = new SEvent();
+		ev.iPID = pid;
+		ev.byEventType = (byte)type;
+		ev.lStartTime = Servers.GameServer.Now - 24 * 3600;
+		ev.lEndTime = Servers.GameServer.Now + 7 * 24 * 3600;
+		ev.byState = 1;
+		ev.lstEventReward = new List<SEvent_Reward>(rewards);
+		p.Events[pid] = ev;
+	}
+
+	// Job 25: the game server runs a notice, a seven-day gift and a play-time event. The event panel opens on the
+	// seven-day tab, which marks the event read and takes the gift due (1000 gold); the second day's gift is not yet due
+	// and its tap sends nothing; the banner list shows the three events; the play-time tab takes its step due (30 dia)
+	// and a second tap on it sends nothing; the purchase tab refuses with its toast, as no such event runs.
+	[Fact]
+	public void EventsGiveTheirDueRewardsOnceAndNotBeforeTheirTime()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby(p =>
+			{
+				AddEvent(p, 1, EEVENT_TYPE.NOTICE);
+				AddEvent(p, 2, EEVENT_TYPE.SEVENDAY_ATTENDANCE, Gift(0, 1, EEVENT_REWARD_STATE.WAIT_TO_RECEIVE, Servers.Player.ItemGold, 1000),
+					Gift(1, 2, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10, Servers.Player.ItemGold, 500, 7001, 1, 7002, 1, 5001, 5));
+				AddEvent(p, 4, EEVENT_TYPE.SUM_CONNECT_TIME, Gift(0, 10, EEVENT_REWARD_STATE.WAIT_TO_RECEIVE, Servers.Player.ItemDia, 30),
+					Gift(1, 600, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 50));
+			});
+			PanelManager panels = MonoSingleton<PanelManager>.instance;
+			Button(UI_HomeButton.eHOMEBUTTON.EVENT).OnClick_Home();
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.EVENT)));
+			UI_Event_Panel events = panels.Event;
+			Assert.True(Wait(() => User().Gold == 13345));
+			Assert.Equal(13345, Server().Gold);
+			Assert.True(events.m_7dayReward_Tab.gameObject.activeSelf);
+			List<UI_7Day_Reward> days = Field<List<UI_7Day_Reward>>(events.m_7dayReward_Tab, "lstDayReward");
+			Assert.True(Wait(() => days[0].m_RewardState == (byte)Info_Event.EEVENT_REWARD_STATE.RECEIVED));
+			Assert.Equal((byte)EEVENT_REWARD_STATE.ACHIEVED, Server().Events[2].lstEventReward[0].byIsReward);
+			Assert.Equal(0, Server().Events[2].byState);
+			Assert.Equal((byte)Info_Event.EEVENT_REWARD_STATE.NONE, days[1].m_RewardState);
+			days[1].OnClickReward();
+			Boot.Run(30, null, true);
+			Assert.Equal((byte)EEVENT_REWARD_STATE.NOT_ACHIEVED, Server().Events[2].lstEventReward[1].byIsReward);
+			Assert.Equal(13345, Server().Gold);
+
+			events.OnBannerTab();
+			Boot.Run(5);
+			UI_Event_Banner[] banners = events.m_eventBanner_Tab.GetComponentsInChildren<UI_Event_Banner>().Where(b => Label(b, "Label_Name") != null && Label(b, "Label_Name").Length > 0).ToArray();
+			Assert.Equal(3, banners.Length);
+			Info_Event.Master_EventText text;
+			Assert.True(Info_Manager.instance.Event.TryGetEventText(2, out text));
+			Assert.Contains(banners, b => Label(b, "Label_Name") == Text(text.strName));
+
+			events.OnTimeAccureTab();
+			Assert.True(events.m_AccureReward_Tab.gameObject.activeSelf);
+			events.m_AccureReward_Tab.OnClickRewardRecive();
+			Assert.True(Wait(() => User().Dia == 708));
+			Assert.Equal(708, Server().Dia);
+			Assert.True(Wait(() => Server().Events[4].byState == 0));
+			events.m_AccureReward_Tab.OnClickRewardRecive();
+			Boot.Run(30, null, true);
+			Assert.Equal(708, Server().Dia);
+			Assert.Equal((byte)EEVENT_REWARD_STATE.NOT_ACHIEVED, Server().Events[4].lstEventReward[1].byIsReward);
+
+			events.OnDiaAccureTab();
+			Boot.Run(5);
+			Assert.Contains(Text("NetworkMsg361"), Toasts());
+
+			// Attendance: the month's list comes in and today's gift (two potions) is taken at once; once taken, today's
+			// is not yet the time: the tab, opened again, sends no claim.
+			int potions = Info_Manager.instance.Item.FindHaveItemQty(7001);
+			events.OnAttendTab();
+			Assert.True(Wait(() => Server().AttendCount == 1 && Info_Manager.instance.Item.FindHaveItemQty(7001) == potions + 2));
+			Assert.Equal(28, Info_Manager.instance.Attendance.GetRewardList().Count);
+			Assert.True(events.m_Attendance_Tab.m_activeSelf);
+			Assert.True(Wait(() => Info_Manager.instance.Attendance.GetAttendCount() == 1));
+			Assert.True(panels.EscCloseEvent());
+			Boot.Run(5);
+			Button(UI_HomeButton.eHOMEBUTTON.EVENT).OnClick_Home();
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.EVENT)));
+			events.OnAttendTab();
+			Assert.True(Wait(() => events.m_Attendance_Tab.m_activeSelf));
+			Assert.False(Info_Manager.instance.Attendance.IsHaveAttendList() && Info_Manager.instance.Attendance.GetRewardList().Any(d => d.bCanGet));
+			events.m_Attendance_Tab.AutoRecieve();
+			Boot.Run(30, null, true);
+			Assert.Equal(1, Server().AttendCount);
+			Assert.Equal(potions + 2, Info_Manager.instance.Item.FindHaveItemQty(7001));
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+
+	static UI_ChestItemSlot ChestSlot(int productPID)
+	{
+		return MonoSingleton<PanelManager>.instance.Chest.GetComponentsInChildren<UI_ChestItemSlot>()
+			.SingleOrDefault(s => Field<UI_ChestMainShopData.ShopData>(s, "_shopDataRef") != null && Field<UI_ChestMainShopData.ShopData>(s, "_shopDataRef").iProduct_PID == productPID);
+	}
+
+	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
+	// result), the chest of ten ten cards (the ten-item result), each paid in dia; a second chest of ten is refused for want
+	// of dia. The gold tab trades dia for gold (the gold message), but not past the gold the player may hold; the VIP
+	// tab's goods ask for a VIP grade the player lacks.
+	[Fact]
+	public void ChestShopSellsChestsOfOneAndTenAndGoldForDia()
+	{
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			EnterLobby(p =>
+			{
+				p.Dia = 1200;
+				p.Gold = 2000;
+			});
+			PanelManager panels = MonoSingleton<PanelManager>.instance;
+			Button(UI_HomeButton.eHOMEBUTTON.CHEST).OnClick_Home();
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.CHEST) && ChestSlot(7007) != null));
+			UI_ChestMainShop chest = panels.Chest;
+			UI_ChestResultPopMain result = Field<UI_ChestResultPopMain>(chest, "_uiChestResultPop");
+			Assert.NotNull(ChestSlot(7003));
+			Assert.Null(ChestSlot(2));
+
+			int cards = Info_Manager.instance.Card.GetCardCount();
+			ChestSlot(7003).OnButtonClickBuy();
+			Assert.True(Wait(() => User().Dia == 1100 && chest.IsActiveResultPop()));
+			Assert.Equal(cards + 1, Info_Manager.instance.Card.GetCardCount());
+			Assert.True(Field<UI_ChestResultPop_Chest1>(result, "_result_1").gameObject.activeSelf);
+			Assert.True(panels.EscCloseEvent());
+			Assert.False(chest.IsActiveResultPop());
+
+			ChestSlot(7007).OnButtonClickBuy();
+			Assert.True(Wait(() => User().Dia == 200 && chest.IsActiveResultPop()));
+			Assert.Equal(cards + 11, Info_Manager.instance.Card.GetCardCount());
+			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.GetCardCount());
+			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
+			Assert.True(panels.EscCloseEvent());
+
+			ChestSlot(7007).OnButtonClickBuy();
+			Boot.Run(5);
+			Assert.Contains(Toasts(), t => t.Contains(Text("Toast64")));
+			Assert.Equal(200, Server().Dia);
+
+			// The gold tab, as its toggle's change would select it.
+			List<UI_ChestTabButton> tabs = Field<List<UI_ChestTabButton>>(Field<UI_ChestTabButtonList>(chest, "_uiTabButtonList"), "_lstButton");
+			tabs[1].SetSelected();
+			tabs[1].OnSelectionToggle();
+			Assert.NotNull(ChestSlot(2));
+			ChestSlot(2).OnButtonClickBuy();
+			Assert.True(Wait(() => User().Dia == 150 && User().Gold == 7000));
+			Assert.Equal(7000, Server().Gold);
+			Assert.Contains(Toasts(), t => t.Contains(Text("NetworkMsg387")));
+			ChestSlot(2).OnButtonClickBuy();
+			Boot.Run(5);
+			Assert.Contains(Text("NetworkMsg388"), Toasts());
+			Assert.Equal(7000, Server().Gold);
+
+			tabs[2].SetSelected();
+			tabs[2].OnSelectionToggle();
+			ChestSlot(5).OnButtonClickBuy();
+			Boot.Run(5);
+			Assert.Contains(Toasts(), t => t.Contains(string.Format(Text("Toast85"), 1)));
+			Assert.Equal(150, Server().Dia);
+			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
+		}
+	}
+}
