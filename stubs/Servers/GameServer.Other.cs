@@ -128,7 +128,7 @@ namespace Servers
 			mission.iPID = row.iPID;
 			mission.iCurCount = 0;
 			mission.iRequire = Math.Max(1, row.iRequire_N);
-			mission.byState = 0;
+			mission.byState = 1;	// on the list, its reward not taken (the client lists only these: Info_Mission.SetUserMissionList)
 			p.Missions[row.iPID] = mission;
 			return mission;
 		}
@@ -202,7 +202,7 @@ namespace Servers
 			Rpy_MissionComplete rpy = Blank<Rpy_MissionComplete>();
 			rpy.iPid = req.iPid;
 			Info_Mission.SMission_User mission;
-			if (!p.Missions.TryGetValue(req.iPid, out mission) || mission.iCurCount < mission.iRequire)
+			if (!p.Missions.TryGetValue(req.iPid, out mission) || mission.iCurCount < mission.iRequire || mission.byState != 1)
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
