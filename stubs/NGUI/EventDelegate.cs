@@ -277,14 +277,21 @@ public class EventDelegate
 		Add(list, ev, ev != null && ev.oneShot);
 	}
 
+	// The list gets its own copy, with the parameters as they are now (the caller may set them again for another list).
 	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
 	{
 		if (list == null || ev == null || list.Contains(ev))
 		{
 			return;
 		}
-		ev.oneShot = oneShot;
-		list.Add(ev);
+		EventDelegate copy = new EventDelegate();
+		copy.mTarget = ev.mTarget;
+		copy.mMethodName = ev.mMethodName;
+		copy.mCallback = ev.mCallback;
+		copy.mMethod = ev.mMethod;
+		copy.mParameters = ev.mParameters != null ? (Parameter[])ev.mParameters.Clone() : null;
+		copy.oneShot = oneShot;
+		list.Add(copy);
 	}
 
 	public static bool Remove(List<EventDelegate> list, Callback callback)

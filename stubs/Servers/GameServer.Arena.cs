@@ -69,12 +69,13 @@ namespace Servers
 				user.iCharIconPID = o.CharIcon;
 				user.iFrameIconPID = o.FrameIcon;
 				user.lArenaPoint = o.ArenaScore;
+				user.byArenaTear = ArenaTear(o.ArenaScore);
 				user.iAddPossible_ArenaPoint = ARENA_WIN_POINTS;
 				user.lstMatchChar = new List<SArenaMatchChar>();
 				foreach (SCard card in FightCards(o))
 				{
 					SArenaMatchChar c = new SArenaMatchChar();
-					c.byDeckType = Player.ArenaDefenceDeck;
+					c.byDeckType = (byte)Def.EDECKSLOT_TYPE.CARD;	// Info_Arena.Recv_Rpy_Arena_Start: 0 a card, else a spell
 					c.iChar_PID = card.iChar_PID;
 					c.iExp = card.iExp;
 					c.byEvolution = card.byEvolution;
@@ -85,6 +86,24 @@ namespace Servers
 			}
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		/// <summary>
+		/// The tier (1-based, as the client's UI_ArenaRank reads it) of arena points: the row of
+		/// ArenaReward_Table whose grade range holds them.
+		/// </summary>
+		private static byte ArenaTear(int points)
+		{
+			List<Info_Reward.SArenaReward> rows = Table<List<Info_Reward.SArenaReward>>("ArenaReward_Table");
+			if (rows != null)
+			{
+				foreach (Info_Reward.SArenaReward row in rows)
+				{
+					if (points >= row.GradeMin && points <= row.GradeMax)
+						return row.TearNumber;
+				}
+			}
+			return 1;
 		}
 
 		private static Player Opponent(Player p, long userNo)
@@ -158,6 +177,7 @@ namespace Servers
 				record.iAddPoint = -ARENA_LOSE_POINTS;
 			}
 			record.lArenaPoint = p.ArenaScore;
+			record.byTear = ArenaTear(p.ArenaScore);
 			p.ArenaRecords.Insert(0, record);
 			if (p.ArenaRecords.Count > 20)
 				p.ArenaRecords.RemoveAt(p.ArenaRecords.Count - 1);
@@ -177,7 +197,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A friendly match against a friend's deck (no points, no tries).
+		/// A friendly match against a friend's deck (no points, no tries, no finish).
 		/// </summary>
 		private static object FriendArenaStart(Session s, _CommonHeader hd, Req_Friend_Arena_Start req)
 		{
@@ -191,13 +211,10 @@ namespace Servers
 			}
 			rpy.lstMatchUser_CardList = FightCards(o);
 			rpy.lstMatchUser_Spell = new List<SSpell>(o.Spells);
-			foreach (SCard card in p.Cards)
-			{
-				if (card.IsInDeck(p.DeckNo))
-					rpy.lstDeckSlot.Add(new DeckSlot(card.lCard_UID, card.byCharType));
-			}
-			p.InGame = true;
-			p.GameMode = (byte)Info_Map.EGAME_MODE_TYPE.FRIEND_MATCH;
+			// The friend's deck, a slot per card (Info_Card.Recv_Rpy_Friend_Arena_Start matches them in order); no finish
+			// request comes (ResultManager), so the player is not held in a game.
+			foreach (SCard card in rpy.lstMatchUser_CardList)
+				rpy.lstDeckSlot.Add(new DeckSlot(card.lCard_UID, (byte)Def.EDECKSLOT_TYPE.CARD));
 			rpy.byRet = RET_OK;
 			return rpy;
 		}

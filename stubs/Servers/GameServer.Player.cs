@@ -26,7 +26,7 @@ namespace Servers
 		public const int ItemExploreStamina = 9;
 		public static readonly int[,] StartItems = { { 7001, 5 }, { 7002, 3 }, { 7005, 10 }, { 7006, 3 }, { 8001, 20 }, { 5001, 10 } };
 		public const int StaminaMax = 60;
-		public const int DeckCount = 8;
+		public const int DeckCount = 22;	// the deck types of Info_Card.EDECK_TYPE, up to RAID
 		public const int SkillSlots = 6;
 
 		private static long s_nextUserNo = 10000;
@@ -71,7 +71,7 @@ namespace Servers
 		public readonly List<string> FriendRequests = new List<string>();	// received
 		public readonly List<string> SentRequests = new List<string>();
 		public readonly Dictionary<int, int> DailyClears = new Dictionary<int, int>();	// game mode -> clears today
-		public const int ArenaDefenceDeck = 5;
+		public const int ArenaDefenceDeck = 12;	// Info_Card.EDECK_TYPE.ARENA_DEFENSE
 		public readonly List<int> NavigationComp = new List<int>();
 		public readonly Dictionary<int, Info_Mission.SMission_User> Missions = new Dictionary<int, Info_Mission.SMission_User>();
 		public readonly Dictionary<int, SEvent> Events = new Dictionary<int, SEvent>();
@@ -84,12 +84,13 @@ namespace Servers
 		public readonly List<long> StaminaGifts = new List<long>();	// from friends, not collected
 		public int GuildDonateTries;
 		public long GuildDonate;
-		public int WarStep = 1;
-		public int WarResetCount;
+		public int WarStep;	// the board's tile: 0 the start, odd ones battles (UI_SummonersBattle)
+		public int WarResetCount;	// resets used today
 		public long WarOpponent;
 		public bool WarCleared;
 		public readonly Dictionary<long, SChar_State> WarStates = new Dictionary<long, SChar_State>();
-		public readonly List<long[]> Explores = new List<long[]>();	// UID, end time, hours
+		public readonly List<SMatchChar_State> WarFoeStates = new List<SMatchChar_State>();	// the opponent's cards, in its list's order
+		public readonly List<long[]> Explores = new List<long[]>();	// UID, end time, hours, slot, farm type
 		public long ArenaOpponent;
 		public int RaidBestDamage;
 		public readonly List<TARENA_RECORD> ArenaRecords = new List<TARENA_RECORD>();

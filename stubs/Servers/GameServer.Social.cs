@@ -210,10 +210,11 @@ namespace Servers
 			rpy.lRemainStartTime = Math.Max(0, p.ArenaWaitEnd - Now);
 			rpy.iArenaPoint = p.ArenaScore;
 			rpy.iBestPoint = p.ArenaScore;
+			rpy.byArenaTear = ArenaTear(p.ArenaScore);
 			foreach (SCard card in p.Cards)
 			{
 				if (card.IsInDeck(Player.ArenaDefenceDeck))
-					rpy.lstArenaDefenceDeck.Add(new DeckSlot(card.lCard_UID, card.byCharType));
+					rpy.lstArenaDefenceDeck.Add(new DeckSlot(card.lCard_UID, (byte)Def.EDECKSLOT_TYPE.CARD));
 			}
 			return rpy;
 		}
@@ -238,6 +239,7 @@ namespace Servers
 			Rpy_Explore_My_Farm_State rpy = Blank<Rpy_Explore_My_Farm_State>();
 			rpy.byRet = RET_OK;
 			rpy.iExploreStamina = p.ExploreStamina;
+			rpy.lstFarmUser = FarmUsers(p);
 			return rpy;
 		}
 

@@ -49,31 +49,35 @@ namespace Servers
 		}
 
 		#region War ladder
+		private const int WAR_RESETS = 1;	// a day, free (Info_Manager.Recv_Rpy_War_Reset changes no money)
+
 		/// <summary>
-		/// Step (1-30), resets, war coins and the HP/energy the cards kept from earlier fights.
+		/// Step (the board's tile, 0-30), resets left, war coins and the HP/energy the cards kept from
+		/// earlier fights.
 		/// </summary>
 		private static object WarMyCharList(Session s, _CommonHeader hd, Req_War_MyCharList req)
 		{
 			Player p = s.Player;
 			Rpy_War_MyCharList rpy = Blank<Rpy_War_MyCharList>();
 			rpy.byMyWarMatch_Step = (byte)p.WarStep;
-			rpy.byWarResetCnt = (byte)p.WarResetCount;
+			rpy.byWarResetCnt = (byte)(WAR_RESETS - p.WarResetCount);
 			rpy.iWarCoin = p.WarCoin;
 			rpy.lstChar_State = new List<SChar_State>(p.WarStates.Values);
 			return rpy;
 		}
 
 		/// <summary>
-		/// The opponent of the current step: another player when there is one, else the player's
-		/// shadow (their own deck, UID = the step).
+		/// The opponent of the next battle (a battle every second tile): another player when there is
+		/// one, else the player's shadow (their own deck, UID = the battle's number).
 		/// </summary>
 		private static SWarMatchUser WarOpponent(Player p)
 		{
 			List<Player> others = AllPlayers().FindAll(o => o != p);
-			Player o = others.Count > 0 ? others[(p.WarStep - 1) % others.Count] : p;
+			int battle = p.WarStep / 2;
+			Player o = others.Count > 0 ? others[battle % others.Count] : p;
 			SWarMatchUser user = new SWarMatchUser();
 			user.byWarMatch_Step = (byte)p.WarStep;
-			user.lUser_UID = o == p ? p.WarStep : o.UserNo;
+			user.lUser_UID = o == p ? battle + 1 : o.UserNo;
 			user.strName = o == p ? p.NickName + " (Shadow)" : o.NickName;
 			user.iExp = o.Exp;
 			user.iCharIconPID = o.CharIcon;
@@ -82,11 +86,13 @@ namespace Servers
 			foreach (SCard card in FightCards(o))
 			{
 				SWarMatchChar c = new SWarMatchChar();
-				c.byDeckType = 6;
+				c.byDeckType = (byte)Def.EDECKSLOT_TYPE.CARD;
 				c.iChar_PID = card.iChar_PID;
 				c.iExp = card.iExp;
 				c.byEvolution = card.byEvolution;
 				c.byEnhance = card.byEnhance;
+				// HP -1: none kept yet (0 is a card already beaten, CharManager.IsMatchUserDeadState).
+				c.sMatchChar_State = user.lstWarMatchChar.Count < p.WarFoeStates.Count ? p.WarFoeStates[user.lstWarMatchChar.Count] : new SMatchChar_State { iHP = -1, iEnergy = -1 };
 				user.lstWarMatchChar.Add(c);
 			}
 			return user;
@@ -144,15 +150,23 @@ namespace Servers
 				foreach (SChar_State state in req.lstMyChar_State)
 					p.WarStates[state.lCard_UID] = state;
 			}
+			p.WarFoeStates.Clear();
+			if (req.lstMatchChar_State != null && req.byGamemodeResult != WAR_WIN)
+				p.WarFoeStates.AddRange(req.lstMatchChar_State);
 			if (req.byGamemodeResult == WAR_WIN)
+			{
+				// The won battle's tile: its reward is taken there (UI_SummonersBattle.CheckBoard).
 				p.WarCleared = true;
+				p.WarStep++;
+			}
 			rpy.byWarMatch_Step = (byte)p.WarStep;
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
 
 		/// <summary>
-		/// The reward of a won step (gold and war coins by step); the ladder moves up a step.
+		/// The reward of a won battle, taken on its tile (gold and war coins by step); the ladder moves
+		/// on to the next tile.
 		/// </summary>
 		private static object WarReward(Session s, _CommonHeader hd, Req_War_Reward req)
 		{
@@ -169,6 +183,7 @@ namespace Servers
 			rpy.sItem = p.AddItem(7005, 1);
 			p.WarCleared = false;
 			p.WarOpponent = 0;
+			p.WarFoeStates.Clear();
 			p.WarStep++;
 			rpy.byWarMatch_Step = (byte)p.WarStep;
 			rpy.iGold = p.Gold;
@@ -181,18 +196,18 @@ namespace Servers
 		{
 			Player p = s.Player;
 			Rpy_War_Reset rpy = Blank<Rpy_War_Reset>();
-			if (p.Dia < PRICE_WAR_RESET)
+			if (p.WarResetCount >= WAR_RESETS)
 			{
-				rpy.byRet = NotEnough(Player.ItemDia);
+				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
-			p.Dia -= PRICE_WAR_RESET;
-			p.WarStep = 1;
+			p.WarStep = 0;
 			p.WarOpponent = 0;
 			p.WarCleared = false;
 			p.WarStates.Clear();
+			p.WarFoeStates.Clear();
 			p.WarResetCount++;
-			rpy.byWarResetCnt = (byte)p.WarResetCount;
+			rpy.byWarResetCnt = (byte)(WAR_RESETS - p.WarResetCount);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
@@ -372,7 +387,8 @@ namespace Servers
 
 		#region Explore dispatch
 		/// <summary>
-		/// Sends a deck on an expedition of byExplore_FarmTime hours into a free slot.
+		/// Sends a deck on an expedition of byExplore_FarmTime hours into its discover slot (the deck
+		/// type is EXPLORE_FARM_1 + the slot, as UI_DeckSetting.GameStart sends it).
 		/// </summary>
 		private static object ExploreFarmStart(Session s, _CommonHeader hd, Req_Explore_Farm_Start req)
 		{
@@ -382,35 +398,77 @@ namespace Servers
 			rpy.byExplore_FarmTime = req.byExplore_FarmTime;
 			rpy.byDeckType = req.byDeckType;
 			rpy.lstDeckSlot = req.lstDeckSlot ?? new List<DeckSlot>();
-			if (p.Explores.Count >= EXPLORE_SLOTS || req.byExplore_FarmTime == 0
+			int slot = req.byDeckType - (int)Info_Card.EDECK_TYPE.EXPLORE_FARM_1;
+			if (slot < 0 || slot >= EXPLORE_SLOTS || p.Explores.Exists(e => e[3] == slot) || req.byExplore_FarmTime == 0
 				|| (req.lstDeckSlot != null && req.lstDeckSlot.Count > 0 && !SetDeck(p, req.byDeckType, req.lstDeckSlot)))
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
 			long uid = p.NextUID();
-			p.Explores.Add(new long[] { uid, Now + req.byExplore_FarmTime * 3600L, req.byExplore_FarmTime });
+			p.Explores.Add(new long[] { uid, Now + req.byExplore_FarmTime * 3600L, req.byExplore_FarmTime, slot, req.byExplore_FarmType });
 			rpy.lRegExploreUID = uid;
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
 
 		/// <summary>
-		/// Collects a finished expedition of a slot: gold by its hours.
+		/// The player's expeditions as Info_Explore.SetDiscoverList reads them: one farm user (the
+		/// player) per expedition, with its slot, end time (UNIX seconds) and cards.
+		/// </summary>
+		private static List<SFarmUser> FarmUsers(Player p)
+		{
+			List<SFarmUser> users = new List<SFarmUser>();
+			foreach (long[] explore in p.Explores)
+			{
+				SFarmUser user = new SFarmUser();
+				user.lExploreUID = explore[0];
+				user.bySlotNum = (byte)explore[3];
+				user.lUser_UID = p.UserNo;
+				user.strName = p.NickName;
+				user.iExp = p.Exp;
+				user.byExplore_FarmType = (byte)explore[4];
+				user.byExplore_FarmTime = (byte)explore[2];
+				user.iCharIconPID = p.CharIcon;
+				user.iFrameIconPID = p.FrameIcon;
+				user.iFarmEndTime = (int)explore[1];
+				user.iValuePerHour = EXPLORE_GOLD_PER_HOUR;
+				user.lstFarmMatchChar = new List<SFarmChar>();
+				foreach (SCard card in p.Cards)
+				{
+					if (!card.IsInDeck((int)Info_Card.EDECK_TYPE.EXPLORE_FARM_1 + (int)explore[3]))
+						continue;
+					SFarmChar c = new SFarmChar();
+					c.iChar_PID = card.iChar_PID;
+					c.iExp = card.iExp;
+					c.byEvolution = card.byEvolution;
+					c.byEnhance = card.byEnhance;
+					user.lstFarmMatchChar.Add(c);
+				}
+				users.Add(user);
+			}
+			return users;
+		}
+
+		/// <summary>
+		/// Collects the finished expedition of a slot: gold by its hours (a user value, so the item
+		/// carries the gain, as Info_Explore.Recv_Rpy_Explore_Farm_Reward adds it).
 		/// </summary>
 		private static object ExploreFarmReward(Session s, _CommonHeader hd, Req_Explore_Farm_Reward req)
 		{
 			Player p = s.Player;
 			Rpy_Explore_Farm_Reward rpy = Blank<Rpy_Explore_Farm_Reward>();
 			rpy.byExplore_SlotNum = req.byExplore_SlotNum;
-			if (req.byExplore_SlotNum >= p.Explores.Count || p.Explores[req.byExplore_SlotNum][1] > Now)
+			long[] explore = p.Explores.Find(e => e[3] == req.byExplore_SlotNum);
+			if (explore == null || explore[1] > Now)
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
-			long[] explore = p.Explores[req.byExplore_SlotNum];
-			p.Explores.RemoveAt(req.byExplore_SlotNum);
-			rpy.lstReward_Item.Add(p.AddItem(Player.ItemGold, (int)(EXPLORE_GOLD_PER_HOUR * explore[2])));
+			p.Explores.Remove(explore);
+			SItem gold = p.AddItem(Player.ItemGold, (int)(EXPLORE_GOLD_PER_HOUR * explore[2]));
+			gold.iQty = gold.iDeltaQty;
+			rpy.lstReward_Item.Add(gold);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
