@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): legacy Animation, Animator and their clips keep what is set on them; nothing is animated.
+// Stand-in for the Unity engine (UnityEngine): legacy Animation plays the clips its asset lists on the frame loop (time,
+// speed, wrap, the clips' events); Animator and its controllers keep what is set on them and animate nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,7 @@ namespace UnityEngine
 {
 	public class AnimationClip : Object
 	{
-		readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
+		internal readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
 
 		public float length;
 		public WrapMode wrapMode;
@@ -25,56 +26,170 @@ namespace UnityEngine
 		public SendMessageOptions messageOptions;
 	}
 
+	[Serializable]
 	public class AnimationState
 	{
+		public AnimationClip clip;
 		public float time;
 		public float speed = 1f;
+		public bool enabled;
 	}
 
-	// The stand-in holds no clips (assets are blank), so nothing plays: Play reports false
-	// as the engine does for an unknown clip, and isPlaying stays false.
+	// Legacy animation: the clips are the ones the asset lists (a view sets them, e.g. "Animation clips[0].name=idle
+	// clips[0].length=1 clips[0].wrapMode=Loop"). Play starts a clip's state; the frame loop (between Update and
+	// LateUpdate) moves the playing state's time by deltaTime * speed and sends the clip's events to the object as their
+	// times pass. At its length a looping clip wraps, any other clip stops and rewinds.
+	// Blank assets hold no clips, so Play reports false as the engine does for an unknown clip.
 	public class Animation : Behaviour, IEnumerable
 	{
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		public AnimationCullingType cullingType;
+		public AnimationClip[] clips = new AnimationClip[0];
+
+		List<AnimationState> m_States;
+
+		static readonly List<Animation> s_Playing = new List<Animation>();
+
+		List<AnimationState> States
+		{
+			get
+			{
+				if (m_States == null)
+				{
+					m_States = new List<AnimationState>();
+					foreach (AnimationClip c in clips)
+					{
+						m_States.Add(new AnimationState { clip = c });
+					}
+				}
+				return m_States;
+			}
+		}
 
 		public AnimationState this[string name]
 		{
-			get { return null; }
+			get { return States.Find(s => s.clip.name == name); }
 		}
 
 		public bool isPlaying
 		{
-			get { return false; }
+			get { return m_States != null && m_States.Exists(s => s.enabled); }
 		}
 
 		public bool IsPlaying(string name)
 		{
-			return false;
+			AnimationState state = this[name];
+			return state != null && state.enabled;
 		}
 
 		public AnimationClip GetClip(string name)
 		{
-			return null;
+			AnimationState state = this[name];
+			return state == null ? null : state.clip;
 		}
 
+		// Other clips stop; the asked one starts from its beginning unless it is already playing.
 		public bool Play(string animation)
 		{
-			return false;
+			AnimationState state = this[animation];
+			if (state == null)
+			{
+				return false;
+			}
+			foreach (AnimationState s in States)
+			{
+				if (s != state)
+				{
+					Rewind(s);
+				}
+			}
+			state.enabled = true;
+			if (!s_Playing.Contains(this))
+			{
+				s_Playing.Add(this);
+			}
+			return true;
 		}
 
+		// No blending here: the clip is played at once.
 		public void CrossFade(string animation)
 		{
+			Play(animation);
 		}
 
 		public void Stop()
 		{
+			if (m_States != null)
+			{
+				m_States.ForEach(Rewind);
+			}
+		}
+
+		static void Rewind(AnimationState state)
+		{
+			state.enabled = false;
+			state.time = 0f;
 		}
 
 		public IEnumerator GetEnumerator()
 		{
-			return new AnimationState[0].GetEnumerator();
+			return States.GetEnumerator();
+		}
+
+		// The engine's animation pass of a frame.
+		internal static void AdvanceAll(float deltaTime)
+		{
+			foreach (Animation anim in s_Playing.ToArray())
+			{
+				if (!anim || !anim.isPlaying)
+				{
+					s_Playing.Remove(anim);
+				}
+				else if (anim.isActiveAndEnabled)
+				{
+					anim.Advance(deltaTime);
+				}
+			}
+		}
+
+		internal static void Reset()
+		{
+			s_Playing.Clear();
+		}
+
+		void Advance(float deltaTime)
+		{
+			AnimationState state = m_States.Find(s => s.enabled);
+			AnimationClip clip = state.clip;
+			float from = state.time;
+			float to = from + deltaTime * state.speed;
+			SendEvents(clip, from > 0f ? from : -1f, Math.Min(to, clip.length));
+			if (to < clip.length)
+			{
+				state.time = to;
+			}
+			else if ((clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode) == WrapMode.Loop)
+			{
+				state.time = clip.length > 0f ? to % clip.length : 0f;
+				SendEvents(clip, -1f, state.time);
+			}
+			else
+			{
+				Rewind(state);
+			}
+		}
+
+		// The events whose time is in (from, to].
+		void SendEvents(AnimationClip clip, float from, float to)
+		{
+			foreach (AnimationEvent e in clip.m_Events.ToArray())
+			{
+				if (e.time > from && e.time <= to && gameObject.activeInHierarchy)
+				{
+					gameObject.SendMessage(e.functionName, null, e.messageOptions);
+				}
+			}
 		}
 	}
 

@@ -63,7 +63,7 @@ namespace UnityEngine
 			Step(defaultDeltaTime);
 		}
 
-		// One frame: scene load, FixedUpdate, Start, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.
+		// One frame: scene load, FixedUpdate, Start, Update, Invoke, coroutines, animations, LateUpdate, end of frame, destroys.
 		public static void Step(float dt)
 		{
 			Time.Advance(dt);
@@ -78,6 +78,7 @@ namespace UnityEngine
 			CallAll("Update");
 			RunInvokes();
 			RunRoutines(Wait.NextFrame);
+			Animation.AdvanceAll(Time.deltaTime);
 			CallAll("LateUpdate");
 
 			RunRoutines(Wait.EndOfFrame);
@@ -145,6 +146,7 @@ namespace UnityEngine
 			Input.Reset();
 			Application.Reset();
 			Resources.Reset();
+			Animation.Reset();
 			PlayerPrefs.Reload();
 		}
 

@@ -10,14 +10,17 @@ using Xunit;
 // Jobs 30 and 39: a campaign stage entered from its Game_Start reply, played on the frame loop, ended by the stage's rules,
 // its result answered as the game server would, and left for the lobby.
 [Collection("Engine")]
-public class BattleJobTests
+public class BattleJobTests : IClassFixture<ServersFixture>
 {
 	// Start to the login scene (its own flow held still: the login path is another job), the tables loaded as the login
 	// scene loads them, the cards the login chain brings, then the stage the deck panel picks and the Game_Start reply.
-	static void EnterCampaignStage(int stagePID)
+	// A stronger deck (evolution, card exp) and a stage the player has cleared before (as the login chain's Stage reply
+	// brings it) are given where a test asks for them.
+	static void EnterCampaignStage(int stagePID, byte evolution = 0, int exp = 0, bool cleared = false)
 	{
 		UnityEngine.Engine.Reset();
 		GameManager.CREATECOUNT = 0;
+		typeof(ObvaTro.MonoSingleton<ObvaTro.AssetManager>).GetField("onQuit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
 		Boot.Start();
 		SceneManager.sceneLoaded += HoldLogin;
 		Boot.Run(300, () => Boot.Loaded.Contains("SR_Login"));
@@ -28,16 +31,26 @@ public class BattleJobTests
 			Boot.Run(300, () => loaded);
 			Assert.True(loaded, string.Join("\n", logs.errors));
 		}
+		// The asset list from the CDN, as the login scene's patch step starts it: the battle's views are found under the
+		// game data folder from then on.
+		ObvaTro.AssetManager.InitManager();
+		Boot.Run(300, () => ObvaTro.AssetManager.isInitialized, true);
 
 		Info_Manager im = MonoSingleton<Info_Manager>.instance;
 		Rpy_Card_List cards = new Rpy_Card_List { CardList = new List<SCard>() };
 		foreach (int pid in new[] { 1, 1001, 1002 })
 		{
-			cards.CardList.Add(new SCard { lCard_UID = 10 + pid, iChar_PID = pid, list_Artifact_PID = new List<int>(), list_Artifact_EnhancePoint = new List<int>(), list_Skill_Level = new List<byte> { 1, 1, 1, 1, 1, 1 } });
+			cards.CardList.Add(new SCard { lCard_UID = 10 + pid, iChar_PID = pid, byEvolution = evolution, iExp = exp, list_Artifact_PID = new List<int>(), list_Artifact_EnhancePoint = new List<int>(), list_Skill_Level = new List<byte> { 1, 1, 1, 1, 1, 1 } });
 		}
 		im.Recv_Rpy_Card_List(cards);
 		const Info_Map.EGAME_MODE_TYPE mode = Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL;
+		if (cleared)
+		{
+			im.Map.Recv_Rpy_Stage(new Rpy_Stage { byRet = 1, listNormalStage = new List<SStageState> { new SStageState { iStage_PID = stagePID, byStar_Count = 3, byClear_Count = 1 } } });
+		}
 		im.Map.SetGameMode(mode);
+		// The battle's auto and fast toggles start off, whatever an earlier battle saved.
+		im.Option.SaveInGamePlayOption(false, false);
 		MonoSingleton<StageManager>.instance.SetCurrentStageID(mode, stagePID);
 		im.Deck.SetDeckType(im.Deck.GetDeckType(mode));
 
@@ -46,6 +59,8 @@ public class BattleJobTests
 		start.listDrop_Item = new List<SDrop_Item>();
 		start.CardList_Soldier = new List<SCard>();
 		start.lst_MyGuildBattleBuff = new List<SGuild_Buff>();
+		// The battle's rolls (targets, clips, hits) from a fixed seed, so that each run plays the same battle.
+		UnityEngine.Random.seed = 7;
 		Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Start(start, new _CommonHeader(), 0);
 		Boot.Run(300, () => MonoSingleton<StageManager>.instance.bBattle);
 	}
@@ -67,7 +82,29 @@ public class BattleJobTests
 	static void Leave()
 	{
 		SceneManager.sceneLoaded -= HoldLogin;
+		Info_Game.AutoMode = false;
 		UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
+	}
+
+	// The stage cleared: Game_Success goes out, its reply (as the game server computes it) shows the win panel, and Home goes
+	// back to the lobby.
+	static void AnswerSuccessAndGoHome(int stagePID)
+	{
+		Singleton<NetManager_GS>.instance.isPacketSend = false;
+		Boot.Run(60, () => Singleton<NetManager_GS>.instance.isPacketSend);
+		Assert.True(Singleton<NetManager_GS>.instance.isPacketSend);
+		byte stars = MonoSingleton<ResultManager>.instance.GetStarCount();
+		Assert.InRange(stars, (byte)1, (byte)3);
+
+		Rpy_Game_Success rpy = new Rpy_Game_Success { byRet = 1, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = stagePID, byStar_Count = stars, byClear_Count = 1, iGold = 500, iUserExp = 20, iAddCardExp = 20, lHiddenEndTime = -1, lBlackEndTime = -1 };
+		rpy.listItem = new List<SItem>();
+		Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Success(rpy, new _CommonHeader(), 0);
+		Boot.Run(20);
+		Assert.True(MonoSingleton<Info_Manager>.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, stagePID));
+		Assert.True(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Win>() != null);
+		ClickHome();
+		Boot.Run(300, () => Boot.Loaded.Last() == "SR_Lobby");
+		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
 	// The result panel's Home button, as the panel prefab wires it.
@@ -79,27 +116,29 @@ public class BattleJobTests
 		UICamera.Notify(home.gameObject, "OnClick", null);
 	}
 
-	// Stage 1001 with nobody summoned: the three monsters of its row stand, the 240 s run out, the Game_Failure reply
-	// shows the lose panel, and Home goes back to the lobby.
+	// Stage 1001 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the
+	// stage is lost, the Game_Failure reply shows the lose panel, and Home goes back to the lobby.
 	[Fact]
-	public void StageLostByTimeOverGoesBackToTheLobby()
+	public void StageLostWhenTheSummonerFallsGoesBackToTheLobby()
 	{
 		try
 		{
 			EnterCampaignStage(1001);
 			StageManager stage = MonoSingleton<StageManager>.instance;
+			Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 			Assert.Equal(3, MonoSingleton<CharManager>.instance.Get_LiveMonsterCount());
 
-			UnityEngine.Engine.defaultDeltaTime = 0.25f;
-			Boot.Run(1200, () => stage.isGameEnd);
+			UnityEngine.Engine.defaultDeltaTime = 0.1f;
+			Boot.Run(2400, () => stage.isGameEnd);
 			Boot.Run(40);
 			Assert.True(stage.bGameOver);
-			Assert.True(stage.isTimeOver);
+			Assert.False(stage.isTimeOver);
+			Assert.True(summoner.GetHP() <= 0);
 			Assert.True(Singleton<NetManager_GS>.instance.isPacketSend);
 
-			Rpy_Game_Failure rpy = new Rpy_Game_Failure { byRet = (byte)Def.EGAME_MODE_RESULT.TIMEOVER, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = 1001, iStamina = 44 };
+			Rpy_Game_Failure rpy = new Rpy_Game_Failure { byRet = (byte)Def.EGAME_MODE_RESULT.FAILURE, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = 1001, iStamina = 44 };
 			Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Failure(rpy, new _CommonHeader(), 0);
-			Boot.Run(20);
+			Boot.Run(60);
 			Assert.True(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Lose>() != null);
 
 			ClickHome();
@@ -112,35 +151,23 @@ public class BattleJobTests
 		}
 	}
 
-	// Stage 1002 is held for 30 s: when its time runs out with the summoner standing, the monsters left fall, the stage is
-	// cleared with its stars, Game_Success goes out, and its reply shows the win panel with the rewards.
+	// Stage 1002 is held for 30 s by a grown summoner fighting its monsters alone: when its time runs out with the summoner
+	// standing, the monsters left fall, the stage is cleared with its stars, Game_Success goes out, and its reply shows the
+	// win panel with the rewards.
 	[Fact]
 	public void SurvivalStageIsWonWhenItsTimeRunsOut()
 	{
 		try
 		{
-			EnterCampaignStage(1002);
+			EnterCampaignStage(1002, 5, 19000);
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			UnityEngine.Engine.defaultDeltaTime = 0.25f;
 			Boot.Run(400, () => stage.isGameEnd);
 			Assert.True(stage.bBattleWin);
+			Assert.InRange(stage.playingTime, 30, 31);
 			Assert.Equal(0, MonoSingleton<CharManager>.instance.Get_LiveMonsterCount());
 			Assert.Equal(1, MonoSingleton<CharManager>.instance.Get_LivePlayerCount());
-			Singleton<NetManager_GS>.instance.isPacketSend = false;
-			Boot.Run(40, () => Singleton<NetManager_GS>.instance.isPacketSend);
-			Assert.True(Singleton<NetManager_GS>.instance.isPacketSend);
-			byte stars = MonoSingleton<ResultManager>.instance.GetStarCount();
-			Assert.InRange(stars, (byte)1, (byte)3);
-
-			Rpy_Game_Success rpy = new Rpy_Game_Success { byRet = 1, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = 1002, byStar_Count = stars, byClear_Count = 1, iGold = 500, iUserExp = 20, iAddCardExp = 20, lHiddenEndTime = -1, lBlackEndTime = -1 };
-			rpy.listItem = new List<SItem>();
-			Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Success(rpy, new _CommonHeader(), 0);
-			Boot.Run(20);
-			Assert.True(MonoSingleton<Info_Manager>.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1002));
-			Assert.True(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Win>() != null);
-			ClickHome();
-			Boot.Run(300, () => Boot.Loaded.Last() == "SR_Lobby");
-			Assert.Equal("SR_Lobby", Boot.Loaded.Last());
+			AnswerSuccessAndGoHome(1002);
 		}
 		finally
 		{
@@ -148,14 +175,14 @@ public class BattleJobTests
 		}
 	}
 
-	// A unit card tapped before the summoner has its cost is refused; once the mana has come in, the tap sends the card to
-	// the field, takes its cost and a second unit of the player's side stands.
+	// A unit card tapped before the summoner has its cost is refused; once the mana has come in (a grown summoner holds out
+	// meanwhile), the tap sends the card to the field, takes its cost and a second unit of the player's side stands.
 	[Fact]
 	public void CardTapNeedsManaThenSummonsASecondUnit()
 	{
 		try
 		{
-			EnterCampaignStage(1001);
+			EnterCampaignStage(1001, 5, 4500);
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
 			UI_InGameUI_Card knight = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == 1001);
@@ -171,6 +198,71 @@ public class BattleJobTests
 			Assert.Equal(2, chars.Get_LivePlayerCount());
 			Assert.Equal(cost - 3, summoner.Get_SummonCost());
 			Assert.Contains(chars.listLivePlayer, c => c.Info.PID == 1001);
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	// Stage 1001 played again with a grown deck: the knight and the archer are summoned from the card list as the mana
+	// comes in, auto skills are turned on, every unit walks, attacks and uses its skills on the frame loop (the battle
+	// sprites' clips and their hit events), the blows take HP through UtilStatus until the three monsters have fallen, and
+	// the win goes home.
+	[Fact]
+	public void BattleWonByWipingTheEnemyWithSummonedUnits()
+	{
+		try
+		{
+			EnterCampaignStage(1001, 5, 4500, true);
+			StageManager stage = MonoSingleton<StageManager>.instance;
+			CharManager chars = MonoSingleton<CharManager>.instance;
+			Char summoner = chars.Get_Summoner_Char();
+			UnityEngine.Engine.defaultDeltaTime = 0.1f;
+			Dictionary<Char, int> hp = chars.listLiveMonster.ToDictionary(m => m, m => m.GetHP());
+			bool skill = false;
+			foreach (int pid in new[] { 1001, 1002 })
+			{
+				Boot.Run(600, () => summoner.Get_SummonCost() >= 3 && summoner.Summoner_IsEnableSummon() && !MonoSingleton<SkillManager>.instance.bBtnSkill);
+				UI_InGameUI_Card card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == pid);
+				UICamera.Notify(card.gameObject, "OnClick", null);
+				Boot.Run(300, () => chars.listLivePlayer.Any(c => c.Info.PID == pid));
+			}
+			Assert.Equal(new[] { 1, 1001, 1002 }, chars.listLivePlayer.Select(c => c.Info.PID).OrderBy(p => p));
+			UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickAutoSkill();
+			Assert.True(Info_Game.AutoMode);
+			Boot.Run(3000, () =>
+			{
+				skill |= chars.listLivePlayer.Any(c => c.Info.PID != 1 && c.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
+				return stage.isGameEnd;
+			});
+			Boot.Run(100, () => stage.bBattleWin);
+			Assert.True(stage.bBattleWin);
+			Assert.True(skill);
+			Assert.All(hp.Keys, m => Assert.True(m.GetHP() <= 0));
+			Assert.Equal(0, chars.Get_LiveMonsterCount());
+			Assert.True(chars.Get_LivePlayerCount() >= 2);
+			AnswerSuccessAndGoHome(1001);
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	// On a stage not cleared yet the fast-play and auto toggles are refused with a toast.
+	[Fact]
+	public void FastPlayIsRefusedOnAStageNotClearedYet()
+	{
+		try
+		{
+			EnterCampaignStage(1001);
+			UI_InGameUI_SysMenu menu = UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>();
+			menu.OnClickPlayFast();
+			menu.OnClickAutoSkill();
+			Boot.Run(2);
+			Assert.False(Info_Game.AutoMode);
+			Assert.Contains(UnityEngine.Object.FindObjectsOfType<UI_MsgBox>().SelectMany(b => b.GetComponentsInChildren<UILabel>(true)), l => l.text == MonoSingleton<Info_Manager>.instance.String.GetString("Toast91"));
 		}
 		finally
 		{

@@ -16,6 +16,7 @@ namespace TableMaker
 		const int HealRow = 1;
 		const int BuffRow = 1;
 		const int AreaRow = 1;
+		const int BlowAreaRow = 2;
 
 		static Info_Skill.sValue V(float per, float plus)
 		{
@@ -51,11 +52,14 @@ namespace TableMaker
 				sDamage = V(damage, 0),
 				sMagicDamage = V(0, 0),
 				iDamageCount = 1,
+				iAttackEffect_Count = 1,
 				nRangeMin = (ushort)0,
 				nRangeMax = (ushort)rangeMax,
 				CastEfxPID = EfxCast,
 				HitEfxPID = EfxHit,
-				fRemoteSpeed = 10f,
+				fRemoteSpeed = 800f,
+				// A shot from afar flies as an arrow (WeaponManager's remote effects).
+				iRemoteIndex = range == Info_Skill.eSKILL_RANGE_TYPE.RANGE ? (int)WeaponManager.REMOTE_EFFECT_ID.REMOTE_ARROW : 0,
 				ETC_iAddSkill_Index = new int[0],
 				strBattleCryDesc = S("SkillCry_" + pid, desc),
 				strAbilityText = string.Empty,
@@ -74,10 +78,12 @@ namespace TableMaker
 			{
 				bool far = c.AttackRange > 200;
 				Info_Skill.eSKILL_RANGE_TYPE range = far ? Info_Skill.eSKILL_RANGE_TYPE.RANGE : Info_Skill.eSKILL_RANGE_TYPE.NONE;
-				list.Add(Skill(c.BaseSkillPID, "Attack", "A plain attack.", None, Damage, range, Enemy, SpriteAniName.E_TYPE.Attack, 1f, 1f, c.AttackRange));
+				// A close blow hits what stands in its area (Weapon_Area).
+				int area = far ? 0 : BlowAreaRow;
+				list.Add(Skill(c.BaseSkillPID, "Attack", "A plain attack.", None, Damage, range, Enemy, SpriteAniName.E_TYPE.Attack, 1f, 1f, c.AttackRange, area: area));
 				if (c.BattleCrySkillPID > 0)
 				{
-					list.Add(Skill(c.BattleCrySkillPID, "Battle Cry", "Shouts and hits the nearest foe.", Info_Skill.eSKILL_USE_TYPE.BATTLE_CRY, Damage, range, Enemy, SpriteAniName.E_TYPE.BattleCry, 0f, 1.5f, c.AttackRange));
+					list.Add(Skill(c.BattleCrySkillPID, "Battle Cry", "Shouts and hits the nearest foe.", Info_Skill.eSKILL_USE_TYPE.BATTLE_CRY, Damage, range, Enemy, SpriteAniName.E_TYPE.BattleCry, 0f, 1.5f, c.AttackRange, area: area));
 				}
 				for (int i = 0; i < c.UnitSkillPIDs.Count; i++)
 				{
@@ -95,7 +101,7 @@ namespace TableMaker
 						string[] names = { "Power Strike", "Whirl", "Rally", "Finisher" };
 						string[] descs = { "A strong blow.", "Hits all foes around.", "A blow that lifts the team.", "A last great blow." };
 						SpriteAniName.E_TYPE[] motions = { SpriteAniName.E_TYPE.Skill1, SpriteAniName.E_TYPE.Skill2, SpriteAniName.E_TYPE.Skill3, SpriteAniName.E_TYPE.Skill4 };
-						list.Add(Skill(pid, names[i], descs[i], Active, Damage, range, Enemy, motions[i], 6f + 4f * i, 2f + i, c.AttackRange));
+						list.Add(Skill(pid, names[i], descs[i], Active, Damage, range, Enemy, motions[i], 6f + 4f * i, 2f + i, c.AttackRange, area: area));
 					}
 				}
 			}
@@ -152,6 +158,7 @@ namespace TableMaker
 			t["Skill/Area_Table"] = new Dictionary<int, Info_Skill.cSkill_Area>
 			{
 				{ AreaRow, Row.Make<Info_Skill.cSkill_Area>(new { iAreaNum = (ushort)AreaRow, strAreaName = "Circle", iAreaX = 300, iAreaY = 150, vecCenterPos = new Vector2ex(0, 0), vecTargetPos = new Vector2ex(0, 0), fTotalTime = 1f }) },
+				{ BlowAreaRow, Row.Make<Info_Skill.cSkill_Area>(new { iAreaNum = (ushort)BlowAreaRow, strAreaName = "Blow", iAreaX = 600, iAreaY = 300, vecCenterPos = new Vector2ex(0, 0), vecTargetPos = new Vector2ex(0, 0), fTotalTime = 0.5f }) },
 			};
 
 			t["Skill/Skill_TargetTable"] = new Dictionary<int, Info_Skill.Master_SkillTarget>
