@@ -420,9 +420,11 @@ namespace BrivaFen
 			NOT_EQUIP = 12,
 		}
 
+		// The equip popup sends 0 for a card's own slots and Info_Card applies only replies of 0, which
+		// NetManager_GS passes on when they differ from this value, so it is not 0.
 		public enum SIM_EQUIP_SLOT : byte
 		{
-			NORMAL_ARTIFACT_SLOT = 0,
+			NORMAL_ARTIFACT_SLOT = 1,
 		}
 
 		public enum ERROR_CARD_ENHANCE : byte

@@ -85,8 +85,8 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Feeds items to an equipped artifact: each item adds its quantity to the slot's enhance
-		/// points; paid in gold, or dia when byUseDia is set.
+		/// Feeds items to an equipped artifact: each item adds its enhance points to the slot's;
+		/// paid in gold, or dia when byUseDia is set.
 		/// </summary>
 		private static object ArtifactEnhance(Session s, _CommonHeader hd, Req_Artifact_Enhance req)
 		{
@@ -113,8 +113,22 @@ namespace Servers
 					return rpy;
 				}
 			}
+			// Each item gives its EnhancePoint per piece; gold is the target rarity's rate per point added
+			// (Enhance_Artifact_Exp_Table), as the client's popup shows it.
+			int points = 0;
+			foreach (SItem item in feed)
+			{
+				Info_Item.Master_Item row = ItemRow(p.Items[p.FindItem(item.lUID)].iPID);
+				points += (row != null && row.EnhancePoint > 0 ? row.EnhancePoint : 1) * item.iQty;
+			}
+			Dictionary<Info_Item.ERARITY_TYPE, Info_Item_Reference.Master_EnhanceArtifact> grades =
+				Table<Dictionary<Info_Item.ERARITY_TYPE, Info_Item_Reference.Master_EnhanceArtifact>>("Enhance_Artifact_Exp_Table");
+			Info_Item.Master_Item targetRow = ItemRow(req.iItem_Target_PID);
+			Info_Item_Reference.Master_EnhanceArtifact grade = null;
+			if (grades != null && targetRow != null)
+				grades.TryGetValue(targetRow.ItemRarityType, out grade);
 			int costPID = req.byUseDia != 0 ? Player.ItemDia : Player.ItemGold;
-			int cost = req.byUseDia != 0 ? ARTIFACT_ENHANCE_DIA : ARTIFACT_ENHANCE_GOLD;
+			int cost = req.byUseDia != 0 ? ARTIFACT_ENHANCE_DIA : (grade != null ? grade.CalEnhanceNeedGold(points) : ARTIFACT_ENHANCE_GOLD);
 			if (p.Value(costPID) < cost)
 			{
 				rpy.byRet = NotEnough(costPID);
@@ -122,12 +136,10 @@ namespace Servers
 			}
 			p.AddValue(costPID, -cost);
 			SCard c = p.Cards[card];
-			int points = 0;
 			foreach (SItem item in feed)
 			{
 				int index = p.FindItem(item.lUID);
 				rpy.ItemList.Add(p.AddItem(p.Items[index].iPID, -item.iQty));
-				points += item.iQty;
 			}
 			c.list_Artifact_EnhancePoint[req.iTarget_SlotNum] += points;
 			p.Cards[card] = c;

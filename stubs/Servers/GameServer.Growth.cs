@@ -17,7 +17,7 @@ namespace Servers
 		private const int CRYSTAL = 8001;
 		private const int SPIRIT_STONES_PER_EVOLUTION = 5;
 		private const int TRAIN_GOLD = 500;
-		private const int TRAIN_EXP = 10;
+		private const int TRAIN_EXP = 50;
 		private const int PRICE_TOWER_RESET = 20;
 		private const int EXP_POTION = 7001;
 		private const int STAMINA_POTION = 7002;
@@ -91,8 +91,9 @@ namespace Servers
 				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
+			Info_Spell.Master_Spell row = SpellRow(req.iSpell_PID);
 			int costPID = req.byInprintType == 0 ? Player.ItemGold : Player.ItemDia;
-			int cost = req.byInprintType == 0 ? PRICE_SPELL_INPRINT_GOLD : PRICE_SPELL_INPRINT_DIA;
+			int cost = req.byInprintType == 0 ? (row != null ? row.iInprintCost_Gold : PRICE_SPELL_INPRINT_GOLD) : (row != null ? row.iInprintCost_Dia : PRICE_SPELL_INPRINT_DIA);
 			if (p.Value(costPID) < cost)
 			{
 				rpy.byRet = NotEnough(costPID);
@@ -102,8 +103,10 @@ namespace Servers
 			SSpell spell = new SSpell();
 			spell.lSpell_UID = p.NextUID();
 			spell.iSpell_PID = req.iSpell_PID;
+			spell.byEvolution = 1;
 			p.Spells.Add(spell);
 			rpy.lSpell_UID = spell.lSpell_UID;
+			rpy.byEvolution = spell.byEvolution;
 			rpy.iGold = p.Gold;
 			rpy.iDia = p.Dia;
 			rpy.byRet = RET_OK;
@@ -116,14 +119,16 @@ namespace Servers
 			Rpy_Spell_Evolution rpy = Blank<Rpy_Spell_Evolution>();
 			rpy.lSpell_UID = req.lSpell_UID;
 			int index = p.Spells.FindIndex(x => x.lSpell_UID == req.lSpell_UID);
-			if (index < 0 || p.Spells[index].byEvolution >= 5)
+			Info_Spell.SpellEvolutionCost evolCost = null;
+			Info_Spell.Master_Spell row = index < 0 ? null : SpellRow(p.Spells[index].iSpell_PID);
+			if (index < 0 || p.Spells[index].byEvolution >= 5 || (row != null && (row.GetEvolutionCost(p.Spells[index].byEvolution, out evolCost) || evolCost == null)))
 			{
 				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
 			SSpell spell = p.Spells[index];
-			int stones = SPIRIT_STONES_PER_EVOLUTION * (spell.byEvolution + 1);
-			int gold = PRICE_SPELL_EVOLUTION_GOLD * (spell.byEvolution + 1);
+			int stones = evolCost != null ? evolCost.iSpritStoneQty : SPIRIT_STONES_PER_EVOLUTION * (spell.byEvolution + 1);
+			int gold = evolCost != null ? evolCost.iGold : PRICE_SPELL_EVOLUTION_GOLD * (spell.byEvolution + 1);
 			if (p.ItemQty(SPIRIT_STONE) < stones)
 			{
 				rpy.byRet = 100;
@@ -157,12 +162,33 @@ namespace Servers
 				return rpy;
 			}
 			SSpell spell = p.Spells[index];
+			Dictionary<byte, Info_Spell.Master_SpellEnhance> rows = Table<Dictionary<byte, Info_Spell.Master_SpellEnhance>>("SpellEnhanceCost_Table");
+			Info_Spell.Master_SpellEnhance row = null;
+			if (rows != null && !rows.TryGetValue((byte)(spell.byEnhance + 1), out row))
+			{
+				rpy.byRet = RET_FAIL;
+				return rpy;
+			}
 			int costPID = req.byEnhanceType == 0 ? Player.ItemGold : Player.ItemDia;
-			int cost = req.byEnhanceType == 0 ? PRICE_SPELL_ENHANCE_GOLD * (spell.byEnhance + 1) : PRICE_SPELL_ENHANCE_DIA;
+			int cost = req.byEnhanceType == 0 ? (row != null ? row.iGoldCost : PRICE_SPELL_ENHANCE_GOLD * (spell.byEnhance + 1)) : (row != null ? row.iDiaCost : PRICE_SPELL_ENHANCE_DIA);
 			if (p.Value(costPID) < cost)
 			{
 				rpy.byRet = NotEnough(costPID);
 				return rpy;
+			}
+			// Gold pays with the row's items too (the client checks them only for gold).
+			if (req.byEnhanceType == 0 && row != null)
+			{
+				foreach (Info_Spell.SpellEnhanceNeedItem need in row.lstNeedItem)
+				{
+					if (p.ItemQty(need.itemPID) < need.itemValue)
+					{
+						rpy.byRet = 100;
+						return rpy;
+					}
+				}
+				foreach (Info_Spell.SpellEnhanceNeedItem need in row.lstNeedItem)
+					rpy.lstSrcItem.Add(p.AddItem(need.itemPID, -need.itemValue));
 			}
 			p.AddValue(costPID, -cost);
 			spell.byEnhance++;
@@ -189,23 +215,26 @@ namespace Servers
 				rpy.byRet = RET_FAIL;
 				return rpy;
 			}
+			Info_Spell.Master_SummonExp rank = SummonRank(p.Cards[index].iSummonTrainExp);
+			int gold = rank != null ? rank.iGoldCost : TRAIN_GOLD;
+			int crystals = rank != null ? rank.iCrystalCost : 1;
 			if (req.byTryType == 0)
 			{
-				if (p.Gold < TRAIN_GOLD)
+				if (p.Gold < gold)
 				{
 					rpy.byRet = NotEnough(Player.ItemGold);
 					return rpy;
 				}
-				p.Gold -= TRAIN_GOLD;
+				p.Gold -= gold;
 			}
 			else
 			{
-				if (p.ItemQty(CRYSTAL) < 1)
+				if (p.ItemQty(CRYSTAL) < crystals)
 				{
 					rpy.byRet = 100;
 					return rpy;
 				}
-				rpy.sItem_Crystal = p.AddItem(CRYSTAL, -1);
+				rpy.sItem_Crystal = p.AddItem(CRYSTAL, -crystals);
 			}
 			SCard card = p.Cards[index];
 			card.iSummonTrainExp += TRAIN_EXP;
@@ -215,6 +244,32 @@ namespace Servers
 			rpy.iGold = p.Gold;
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		/// <summary>
+		/// A spell's row of Spell_Table, or null.
+		/// </summary>
+		private static Info_Spell.Master_Spell SpellRow(int pid)
+		{
+			Dictionary<int, Info_Spell.Master_Spell> spells = Table<Dictionary<int, Info_Spell.Master_Spell>>("Spell_Table");
+			Info_Spell.Master_Spell row;
+			return spells != null && spells.TryGetValue(pid, out row) ? row : null;
+		}
+
+		/// <summary>
+		/// The summoner's training rank (SpellSummonerExp_Table) that holds the exp, or null.
+		/// </summary>
+		private static Info_Spell.Master_SummonExp SummonRank(int exp)
+		{
+			Dictionary<int, Info_Spell.Master_SummonExp> ranks = Table<Dictionary<int, Info_Spell.Master_SummonExp>>("SpellSummonerExp_Table");
+			if (ranks == null)
+				return null;
+			foreach (Info_Spell.Master_SummonExp rank in ranks.Values)
+			{
+				if (exp >= rank.iStartExp && exp <= rank.iEndExp)
+					return rank;
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -262,8 +317,8 @@ namespace Servers
 					rpy.lst_RewardItem.Add(p.AddItem(Player.ItemStamina, 30));
 					break;
 				case CHEST_BOX:
-					rpy.lst_RewardItem.Add(p.AddItem(Player.ItemGold, 2000));
-					rpy.lst_RewardItem.Add(p.AddItem(EXP_POTION, 1));
+				case HERO_CHEST:
+					OpenBox(p, rpy, ItemRow(pid).Value1);
 					break;
 				case GOLD_NUGGET:
 					rpy.lst_RewardItem.Add(p.AddItem(Player.ItemGold, 1000));
@@ -275,6 +330,34 @@ namespace Servers
 			rpy.sItem = p.AddItem(pid, -1);
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		private const int HERO_CHEST = 7008;
+
+		/// <summary>
+		/// A chest's box (Reward_Box_Table) gives every entry: a unit's PID (not an item of Item_Table) is a new card, any
+		/// other PID that many items.
+		/// </summary>
+		private static void OpenBox(Player p, Rpy_Item_Use rpy, int boxPID)
+		{
+			Dictionary<int, Info_Reward.SRewardBox> boxes = Table<Dictionary<int, Info_Reward.SRewardBox>>("Reward_Box_Table");
+			Info_Reward.SRewardBox box;
+			if (boxes == null || !boxes.TryGetValue(boxPID, out box))
+				return;
+			foreach (Info_Reward.SItemBox entry in box.sListItemBox)
+			{
+				if (ItemRow(entry.iPID) != null)
+				{
+					rpy.lst_RewardItem.Add(p.AddItem(entry.iPID, entry.iCount));
+					continue;
+				}
+				for (int i = 0; i < entry.iCount; i++)
+				{
+					SCard card = p.NewCard(entry.iPID, 0);
+					p.Cards.Add(card);
+					rpy.lst_RewardCard.Add(card);
+				}
+			}
 		}
 
 		/// <summary>

@@ -34,6 +34,8 @@ namespace Servers
 		private const int GOLD_PER_ENHANCE = 1000;	// times the new enhance level
 		private const int GOLD_PER_EVOLUTION = 5000;	// times the new evolution grade
 		private const int STONES_PER_EVOLUTION = 10;
+		// Summon stones and gold to evolve from each grade, as the client shows them (Info_Card_Reference.SetEvolutionData).
+		private static readonly int[,] EVOLUTION_COSTS = { { 10, 1000 }, { 20, 35000 }, { 50, 120000 }, { 100, 300000 }, { 150, 800000 } };
 		private const int ITEM_SELL_GOLD = 100;
 
 		private static void RegisterLobby()
@@ -471,8 +473,9 @@ namespace Servers
 			}
 			SCard card = p.Cards[index];
 			int stonePID = req.iNeed_SummonStone_PID != 0 ? req.iNeed_SummonStone_PID : 5000 + req.iCard_PID % 1000;
-			int stones = STONES_PER_EVOLUTION * (card.byEvolution + 1);
-			int gold = GOLD_PER_EVOLUTION * (card.byEvolution + 1);
+			bool known = card.byEvolution < EVOLUTION_COSTS.GetLength(0);
+			int stones = known ? EVOLUTION_COSTS[card.byEvolution, 0] : STONES_PER_EVOLUTION * (card.byEvolution + 1);
+			int gold = known ? EVOLUTION_COSTS[card.byEvolution, 1] : GOLD_PER_EVOLUTION * (card.byEvolution + 1);
 			if (p.ItemQty(stonePID) < stones)
 			{
 				rpy.byRet = 100;	// NetworkMsg388: not enough materials
@@ -512,8 +515,9 @@ namespace Servers
 			foreach (SValue_UID v in sell)
 			{
 				int index = p.FindItem(v.lTarget_UID);
+				Info_Item.Master_Item row = ItemRow(p.Items[index].iPID);
+				p.Gold += (row != null ? row.SellPrice : ITEM_SELL_GOLD) * v.iValue;
 				SItem item = p.AddItem(p.Items[index].iPID, -v.iValue);
-				p.Gold += ITEM_SELL_GOLD * v.iValue;
 				SValue_UID left = new SValue_UID();
 				left.lTarget_UID = v.lTarget_UID;
 				left.iValue = item.iQty;

@@ -138,6 +138,7 @@ namespace Servers
 				SSpell s = new SSpell();
 				s.lSpell_UID = NextUID();
 				s.iSpell_PID = spell;
+				s.byEvolution = 1;
 				Spells.Add(s);
 			}
 			for (int i = 0; i < StartItems.GetLength(0); i++)

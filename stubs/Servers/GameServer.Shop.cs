@@ -180,7 +180,7 @@ namespace Servers
 			foreach (SValue_UID v in items)
 			{
 				int index = p.FindItem(v.lTarget_UID);
-				if (index < 0 || v.iValue <= 0 || p.Items[index].iQty < v.iValue || p.Items[index].iPID != EXP_POTION)
+				if (index < 0 || v.iValue <= 0 || p.Items[index].iQty < v.iValue || ExpOf(p.Items[index].iPID) <= 0)
 				{
 					rpy.byRet = RET_FAIL;
 					return rpy;
@@ -190,14 +190,26 @@ namespace Servers
 			foreach (SValue_UID v in items)
 			{
 				int index = p.FindItem(v.lTarget_UID);
+				c.iExp += ExpOf(p.Items[index].iPID) * v.iValue;
 				rpy.lst_UseItem.Add(p.AddItem(p.Items[index].iPID, -v.iValue));
-				c.iExp += EXP_PER_POTION * v.iValue;
 			}
 			p.Cards[card] = c;
 			rpy.tCardInfo.lTarget_UID = c.lCard_UID;
 			rpy.tCardInfo.iValue = c.iExp;
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		/// <summary>
+		/// The exp an item gives a unit: the unit panel feeds equipment pieces (PIECE of sub type 0) by their Value1; an exp
+		/// potion gives EXP_PER_POTION.
+		/// </summary>
+		private static int ExpOf(int pid)
+		{
+			if (pid == EXP_POTION)
+				return EXP_PER_POTION;
+			Info_Item.Master_Item row = ItemRow(pid);
+			return row != null && row.CheckItemType(Info_Item.EITEM_TYPE.PIECE, (sbyte)Info_Item.EITEMSUB_PIECE_TYPE.EQUIP_PIECE) ? row.Value1 : 0;
 		}
 
 		private static object GuildDonate(Session s, _CommonHeader hd, Req_Guild_Donate req)

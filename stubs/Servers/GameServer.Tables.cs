@@ -46,6 +46,16 @@ namespace Servers
 		}
 
 		/// <summary>
+		/// An item's row of Item_Table, or null.
+		/// </summary>
+		public static Info_Item.Master_Item ItemRow(int pid)
+		{
+			Dictionary<int, Info_Item.Master_Item> items = Table<Dictionary<int, Info_Item.Master_Item>>("Item_Table");
+			Info_Item.Master_Item row;
+			return items != null && items.TryGetValue(pid, out row) ? row : null;
+		}
+
+		/// <summary>
 		/// The stage row of a mode, or null.
 		/// </summary>
 		public static Info_Map.Master_Stage StageRow(int mode, int pid)

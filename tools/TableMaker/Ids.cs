@@ -66,6 +66,7 @@ namespace TableMaker
 		public const int Crystal = 8001;
 		public const int SpiritStone = 8002;
 		public const int ManaStone = 8003;
+		public const int HeroChest = 7008;	// a chest that holds a unit
 		public const int DefaultFrame = 9001;
 		public const int VipFrame = 9002;
 		public const int ArenaFrame = 9003;
@@ -78,6 +79,7 @@ namespace TableMaker
 		public const int BoxArtifact = 2;
 		public const int BoxStone = 3;
 		public const int BoxChest = 4;
+		public const int BoxHero = 5;
 
 		// Summon decks of summoner monsters.
 		public const int DeckGoblinChief = 1;

@@ -21,7 +21,7 @@ namespace TableMaker
 			{
 				PID = pid,
 				Name = S("ItemName_" + pid, words),
-				IconName = "Icon_Item_" + pid,
+				IconName = type == EITEM.SUMMON_STONE ? value1.ToString() : "Icon_Item_" + pid,	// a summon stone shows its unit's face
 				ItemType = type,
 				ItemSubType = (sbyte)sub,
 				Value1 = value1,
@@ -58,7 +58,7 @@ namespace TableMaker
 				Item(Ids.Amulet, "Moon Amulet", EITEM.ARTEFACT, 0, ERARITY.RARE, "Glows at night.", enhancePoint: 10, sell: 150, recipe: Ids.AmuletRecipe, stats: new[] { 0, 0, 4, 0, 0, 15, 0, 10 }),
 				Item(Ids.Crown, "Old Crown", EITEM.ARTEFACT, 0, ERARITY.UNIQUE, "Once worn by a king.", enhancePoint: 20, sell: 300, stats: new[] { 3, 3, 3, 100 }),
 				Item(Ids.AmuletRecipe, "Amulet Recipe", EITEM.RECIPE, 0, ERARITY.RARE, "Shows how to make a Moon Amulet.", value1: Ids.Amulet, recipe: Ids.AmuletRecipe),
-				Item(Ids.IronPiece, "Iron Piece", EITEM.PIECE, (int)Info_Item.EITEMSUB_PIECE_TYPE.EQUIP_PIECE, ERARITY.NORMAL, "Used to make things.", sell: 5),
+				Item(Ids.IronPiece, "Iron Piece", EITEM.PIECE, (int)Info_Item.EITEMSUB_PIECE_TYPE.EQUIP_PIECE, ERARITY.NORMAL, "Used to make things, or fed to a unit for 100 exp.", value1: 100, sell: 5),
 
 				Item(Ids.ExpPotion, "Exp Potion", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHAR_EXP, ERARITY.NORMAL, "Gives a unit 100 exp.", value1: 100),
 				Item(Ids.StaminaPotion, "Stamina Potion", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.USER_STAMINA, ERARITY.NORMAL, "Gives 30 stamina.", value1: 30),
@@ -66,6 +66,7 @@ namespace TableMaker
 				Item(Ids.GoldNugget, "Gold Nugget", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.GOLD_NUGGET, ERARITY.MAGIC, "Sells for a lot.", sell: 1000),
 				Item(Ids.EnhanceStone, "Enhance Stone", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.ARTIFACT_ENHANCE, ERARITY.MAGIC, "Makes artifacts stronger.", enhancePoint: 10),
 				Item(Ids.EvolutionStone, "Evolution Stone", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CARD_EVOLUTION, ERARITY.RARE, "Evolves a unit."),
+				Item(Ids.HeroChest, "Hero Chest", EITEM.CONSUMABLE, (int)Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHEST_BOX, ERARITY.RARE, "Holds a unit.", value1: Ids.BoxHero),
 
 				Item(Ids.Crystal, "Crystal", EITEM.SPELLITEM, (int)Info_Item.EITEMSUB_SPELLITEM_TYPE.CRYSTAL, ERARITY.MAGIC, "Trains the summoner."),
 				Item(Ids.SpiritStone, "Spirit Stone", EITEM.SPELLITEM, (int)Info_Item.EITEMSUB_SPELLITEM_TYPE.SPIRIT_STONE, ERARITY.RARE, "Evolves spells."),
@@ -168,6 +169,7 @@ namespace TableMaker
 				{ Ids.BoxArtifact, Box(Ids.BoxArtifact, Ids.Sword, 30, 1, Ids.Shield, 20, 1, Ids.IronPiece, 50, 2) },
 				{ Ids.BoxStone, Box(Ids.BoxStone, Ids.SummonStone(Ids.Knight), 50, 1, Ids.SummonStone(Ids.Archer), 50, 1) },
 				{ Ids.BoxChest, Box(Ids.BoxChest, Ids.ExpPotion, 50, 2, Ids.EnhanceStone, 30, 1, Ids.Gold, 20, 500) },
+				{ Ids.BoxHero, Box(Ids.BoxHero, Ids.Mage, 100, 1, Ids.ExpPotion, 100, 2) },
 			};
 
 			t["ArenaReward_Table"] = new List<Info_Reward.SArenaReward>

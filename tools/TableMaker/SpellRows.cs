@@ -28,7 +28,7 @@ namespace TableMaker
 			for (int i = 0; i < Evolutions; i++)
 			{
 				skills[i] = Ids.SpellSkill(pid, i);
-				costs[i] = Row.Make<Info_Spell.SpellEvolutionCost>(new { iSpritStonePID = Ids.SpiritStone, iSpritStoneQty = 5 * i, iGold = 1000 * i });
+				costs[i] = Row.Make<Info_Spell.SpellEvolutionCost>(new { iSpritStonePID = Ids.SpiritStone, iSpritStoneQty = 5 * (i + 1), iGold = 1000 * (i + 1) });
 			}
 			return Row.Make<Info_Spell.Master_Spell>(new
 			{
@@ -58,7 +58,7 @@ namespace TableMaker
 			return new List<Info_Spell.Master_Spell>
 			{
 				Spell(Ids.FireRain, Def.E_ATTRIBUTE.FIRE, Ids.Luna, Info_Spell.ESUMMON_GRADE.LIGHT, 4, 1, "Ember"),
-				Spell(Ids.HealingLight, Def.E_ATTRIBUTE.LIGHT, Ids.Luna, Info_Spell.ESUMMON_GRADE.LIGHT, 3, 1, "Glow"),
+				Spell(Ids.HealingLight, Def.E_ATTRIBUTE.LIGHT, Ids.Luna, Info_Spell.ESUMMON_GRADE.LIGHT, 3, 2, "Glow"),
 				Spell(Ids.FrostBolt, Def.E_ATTRIBUTE.WATER, Ids.Diana, Info_Spell.ESUMMON_GRADE.LIGHT, 3, 1, "Rime"),
 				Spell(Ids.ThornWall, Def.E_ATTRIBUTE.TREE, Ids.Diana, Info_Spell.ESUMMON_GRADE.SAINT, 5, 2, "Bramble"),
 			};
