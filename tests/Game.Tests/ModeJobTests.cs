@@ -65,6 +65,18 @@ public class ModeJobTests : LobbyTests
 		Boot.Run(5);
 	}
 
+	// Cards strong enough (evolution 5, card exp) for the summoner to stand through a survival stage.
+	static void Strengthen(Servers.Player p)
+	{
+		for (int i = 0; i < p.Cards.Count; i++)
+		{
+			SCard card = p.Cards[i];
+			card.byEvolution = 5;
+			card.iExp = 19000;
+			p.Cards[i] = card;
+		}
+	}
+
 	// A survival stage held to its end (the frames stepped a quarter second apart): the win's result goes to the game
 	// server, its reply shows the win panel, and its button (as the result prefab wires it) goes back to the lobby screen
 	// given.
@@ -175,6 +187,7 @@ public class ModeJobTests : LobbyTests
 			p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
 			p.ClearStage = 1001;
 			p.Stamina = 10;
+			Strengthen(p);
 		});
 		Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
 		Boot.Run(5);
@@ -262,6 +275,7 @@ public class ModeJobTests : LobbyTests
 		{
 			p.Exp = 22000;
 			p.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1] = 1;
+			Strengthen(p);
 		});
 		Button(UI_HomeButton.eHOMEBUTTON.DAILY_DUNGEON).OnClick_Home();
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON), true);
@@ -311,7 +325,11 @@ public class ModeJobTests : LobbyTests
 	[Fact]
 	public void TestTowerFloorIsClimbedThenReset()
 	{
-		Servers.Player player = EnterLobby(p => p.Exp = 22000);
+		Servers.Player player = EnterLobby(p =>
+		{
+			p.Exp = 22000;
+			Strengthen(p);
+		});
 		Button(UI_HomeButton.eHOMEBUTTON.TESTTOWER).OnClick_Home();
 		Boot.Run(5);
 		UI_TestTower_Manager tower = Panels.TestTower;
