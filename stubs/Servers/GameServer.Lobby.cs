@@ -429,9 +429,12 @@ namespace Servers
 					p.ArenaWaitEnd = 0;
 					break;
 				case Def.VIP_REQ_TYPE.RAID_RESET_TRY:
+					// The raid's reply is read the other way round (Info_Raid/Info_Manager.Recv_Rpy_VIP_ResetRaidTry):
+					// iValue1 the tries, iValue2 the dia.
 					p.RaidTry = 3;
 					p.Vip.iReset_Raid_Cnt = count;
-					rpy.iValue2 = p.RaidTry;
+					rpy.iValue1 = p.RaidTry;
+					rpy.iValue2 = p.Dia;
 					break;
 			}
 			rpy.byRet = RET_OK;

@@ -6,10 +6,10 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 34-38 (issue 21): the arena, the friend match, the war ladder, the raid and the explore dispatch, from the lobby
-// through their panels, the start request of UI_DeckSetting.GameStart, the loading scene and the battle, and back to the
-// lobby through ResultManager. Until the deck panel's view is in, each mode is started by the calls OpenDeck and
-// GameStart make for it (the mode and stage, the deck type, a deck of the player's units and the start request).
+// Jobs 34-38 (issue 21) and the arena defence deck of job 19 (issue 18): the arena, the friend match, the war ladder,
+// the raid and the explore dispatch, from the lobby through their panels' own buttons, the deck panel they open
+// (UI_DeckSetting.OpenDeck), its start (OnClickStart and the mode's start request), the loading scene and the battle, and
+// back to the lobby through ResultManager; the arena's and the raid's tries bought back with diamonds (Send_Req_VIP).
 [Collection("Engine")]
 public class ArenaJobTests : LobbyTests
 {
@@ -23,25 +23,14 @@ public class ArenaJobTests : LobbyTests
 		return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
 	}
 
-	// A deck of the player's first three units, as the deck panel makes it when they are tapped in.
-	static Info_Deck.CDeck UnitDeck(Servers.Player player)
+	// The deck panel a mode's button opened: the recommended cards put in by its auto button, then its start button; the
+	// start request's reply takes the game through the loading scene into the battle.
+	static void StartBattle()
 	{
-		return new Info_Deck.CDeck(player.Cards.Where(c => c.byCharType == 0).Take(3).Select(c => new DeckSlot(c.lCard_UID, (byte)Def.EDECKSLOT_TYPE.CARD)).ToList());
-	}
-
-	// What OpenDeck and GameStart do for a mode with a deck of the player's units: the start request goes out, and its
-	// reply takes the game through the loading scene into the battle.
-	static void StartBattle(Servers.Player player, Info_Map.EGAME_MODE_TYPE mode, int stagePID, Action<byte, List<DeckSlot>> send)
-	{
-		Info_Manager im = Info_Manager.instance;
-		im.Map.SetGameMode(mode);
-		MonoSingleton<StageManager>.instance.SetCurrentStageID(mode, stagePID);
-		byte deckType = im.Deck.GetDeckType(mode);
-		im.Deck.SetDeckType(deckType);
-		Info_Deck.CDeck deck = UnitDeck(player);
-		im.Deck.SetDeck(deckType, deck.GetPacketData());
-		send(deckType, deck.GetPacketData_ImportSummoner());
-		MonoSingleton<StageManager>.instance.SetCurrentDeckType(deckType);
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Panels.DeckSetting.OnAutoSetting();
+		Panels.DeckSetting.OnClickStart();
 		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 		Assert.True(MonoSingleton<StageManager>.instance.bBattle);
 		Assert.Equal("SR_Game", Boot.Loaded.LastOrDefault());
@@ -62,9 +51,11 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Arena.GetComponentsInChildren<UI_ArenaUser>().Where(u => u.gameObject.activeSelf).ToArray();
 	}
 
-	// Job 34: the arena shows the player's points and the opponents the game server matched; the first is fought (its
-	// deck played by the stage) and given up, which Arena_Finish records as a loss: ten points fewer, a try used, the
-	// record in the battle record. That was the last try: the next fight is refused with a toast.
+	// Job 34: the arena shows the player's points and the opponents the game server matched; the first one's fight button
+	// opens the attack deck, whose start sends Arena_Start (its deck played by the stage); the battle is given up, which
+	// Arena_Finish records as a loss: ten points fewer, a try used, the record in the battle record. That was the last
+	// try: the next fight is refused with a toast, and the arena's recharge (confirmed in its box, VIP RESET_ARENA_TRY)
+	// buys the tries back for diamonds.
 	[Fact]
 	public void ArenaMatchIsFoughtAndRecorded()
 	{
@@ -78,16 +69,13 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(1, Info_Manager.instance.Arena.ArenaCount);
 		Assert.InRange(ArenaUsers().Length, 2, 3);
 
-		SArenaMatchUser foe = Info_Manager.instance.Arena.GetMatchUserData(4)[0].sMatchUser;
-		Assert.Contains(foe.strName, ArenaUsers().Select(u => Label(u, "Label_UserName")));
-		Info_Manager.instance.Card.MatchUserUID = foe.lUser_UID;
-		Info_Manager.instance.Arena.isArenaDeckAtk = true;
-		Info_Manager.instance.Arena.SetMatchUserData(ref foe);
-		StartBattle(player, Info_Map.EGAME_MODE_TYPE.ARENA, 101, (deckType, slots) =>
-		{
-			Info_Manager.instance.Arena.PopMatchUserData(foe.lUser_UID);
-			Singleton<NetManager_GS>.instance.Send_Req_Arena_Start(foe.lUser_UID, deckType, slots);
-		});
+		UI_ArenaUser user = ArenaUsers()[0];
+		SArenaMatchUser foe = Field<Info_Arena.SMatch>(user, "SmatchInfo").sMatchUser;
+		Assert.Equal(foe.strName, Label(user, "Label_UserName"));
+		user.OnFight();
+		Boot.Run(5);
+		Assert.Equal(Info_Manager.instance.String.GetString("Deck7"), Label(Panels.DeckSetting, "m_Button_Start"));
+		StartBattle();
 		Assert.Equal(0, player.ArenaTry);
 		Assert.Equal(foe.lstMatchChar.Count, Info_Manager.instance.Card.lst_MatchDeckSlot.Count);
 		Assert.True(MonoSingleton<CharManager>.instance.listLiveMonster.Count > 0);
@@ -110,6 +98,48 @@ public class ArenaJobTests : LobbyTests
 		Boot.Run(5);
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast74"), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+
+		int dia = player.Dia;
+		arena.OnMatchRecharge();
+		Boot.Run(5);
+		ClickYes();
+		Boot.Run(300, () => Info_Manager.instance.Arena.ArenaCount == 5, true);
+		Assert.Equal(5, Info_Manager.instance.Arena.ArenaCount);
+		Assert.Equal(5, player.ArenaTry);
+		Assert.Equal(dia - 50, player.Dia);
+		Assert.Equal(player.Dia, Info_Manager.instance.User.sUser.Dia);
+		Assert.Equal(1, Info_Manager.instance.VIP.GetVIPUseCount(Info_VIP.EVIP_TYPE.RESET_ARENA_TRY));
+	}
+
+	// Job 19's defence deck: the arena's deck button opens the defence deck (its start labelled as a save); two units
+	// tapped in from the card list and saved send Deck_Set, which keeps them as the game server's defence deck; the reply
+	// closes the deck panel back onto the arena and names the deck's summoner as the arena's defence summoner.
+	[Fact]
+	public void ArenaDefenceDeckIsSavedFromTheArena()
+	{
+		Servers.Player player = EnterLobby();
+		Button(UI_HomeButton.eHOMEBUTTON.ARENA).OnClick_Home();
+		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.ARENA), true);
+		Panels.Arena.OnUnitManage();
+		Boot.Run(5);
+		UI_DeckSetting deck = Panels.DeckSetting;
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(deck, "m_Button_Start"));
+		deck.OnClearDeckSetting();
+		UI_Setting_Card[] units = deck._CardList.GetComponentsInChildren<UI_Setting_Card>().Where(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null && Field<Info_Deck.CDeckCard>(c, "card")._type == Def.EDECKSLOT_TYPE.CHAR).Take(2).ToArray();
+		Assert.Equal(2, units.Length);
+		foreach (UI_Setting_Card unit in units)
+		{
+			UICamera.Notify(unit.gameObject, "OnClick", null);
+		}
+		deck.OnClickStart();
+		Boot.Run(300, () => !Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING) && Panels.CheckPanelActive(PanelManager.EPANEL.ARENA), true);
+		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ARENA));
+		long[] saved = units.Select(c => Field<Info_Deck.CDeckCard>(c, "card")._lUID).ToArray();
+		Assert.Equal(saved.OrderBy(u => u), player.Cards.Where(c => c.byCharType == 0 && c.IsInDeck(Servers.Player.ArenaDefenceDeck)).Select(c => c.lCard_UID).OrderBy(u => u));
+		Assert.Equal(player.SummonerPID, Panels.Arena.DeffenseSummonerPID);
+		Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
 	}
 
 	// Plays the battle on at a quarter second a frame to its end, waits for the result panel of the finish reply, then takes
@@ -134,9 +164,10 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
-	// Job 37: the raid shows the boss of the game server's raid and the tries left; the last try is fought against the
-	// boss until its time is over, Raid_Finish records the damage dealt, the result panel shows it, and the lobby comes
-	// back on the raid, where the deck is refused for want of tries.
+	// Job 37: the raid shows the boss of the game server's raid and the tries left; its deck button opens the raid's
+	// deck, whose start sends Raid_Start with the last try; the boss is fought until the time is over, Raid_Finish records
+	// the damage dealt, the result panel shows it, and the lobby comes back on the raid, where the deck is refused for
+	// want of tries; the tries are bought back with diamonds (confirmed in its box, VIP RESET_RAID_TRY).
 	[Fact]
 	public void RaidIsFoughtToItsTimeAndItsDamageRecorded()
 	{
@@ -152,8 +183,8 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("1", Label(raid, "Label_TryAmount"));
 		Assert.Equal(Info_Manager.instance.String.GetString(Info_Manager.instance.Map.GetStageInfo(Info_Map.EGAME_MODE_TYPE.RAID, 1).StageNameKey), Label(raid, "Label_BossName"));
 
-		int raidPID = Info_Manager.instance.Raid.iCurRaidPID;
-		StartBattle(player, Info_Map.EGAME_MODE_TYPE.RAID, raidPID, (deckType, slots) => Singleton<NetManager_GS>.instance.Send_Req_Raid_Start(raidPID, deckType, slots));
+		raid.OnClickDeck();
+		StartBattle();
 		Assert.Equal(0, player.RaidTry);
 		Assert.Contains(MonoSingleton<CharManager>.instance.listLiveMonster, c => c.Info.PID == 2005);
 		PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")));
@@ -167,11 +198,21 @@ public class ArenaJobTests : LobbyTests
 		Boot.Run(5);
 		Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg39"), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+
+		int dia = player.Dia;
+		raid.OnClickBuyResetCount();
+		ClickYes();
+		Boot.Run(300, () => Label(raid, "Label_TryAmount") == "3", true);
+		Assert.Equal("3", Label(raid, "Label_TryAmount"));
+		Assert.Equal(3, player.RaidTry);
+		Assert.Equal(dia - 50, player.Dia);
+		Assert.Equal(player.Dia, Info_Manager.instance.User.sUser.Dia);
 	}
 
 	// The yes button of the message box on top, clicked.
 	static void ClickYes()
 	{
+		Boot.Run(5);
 		UI_MsgBox box = Object.FindObjectsOfType<UI_MsgBox>().Last(b => b.gameObject.activeInHierarchy);
 		UIButton ok = Field<UIButton>(Field<object>(box, "Button_Yes"), "uiBtn");
 		UICamera.Notify(ok.gameObject, "OnClick", null);
@@ -183,9 +224,11 @@ public class ArenaJobTests : LobbyTests
 	}
 
 	// Job 36: the war ladder stands on the tile of a battle won before, its summoner hurt there; the tile's click takes
-	// the reward with War_Reward, moves on and has the next opponent matched with War_MatchUser. That battle starts with
-	// War_Start (the summoner at the HP it kept), is given up, and War_Finish keeps the HP for the ladder. The day's reset
-	// takes the ladder back to its start; a second reset is refused.
+	// the reward with War_Reward, moves on to the reward tile (its reward popup closed) and has the next opponent matched
+	// with War_MatchUser; that tile's click moves on to the battle tile, whose match popup's start opens the war deck
+	// (the summoner's HP shown). Its start sends War_Start (the summoner at the HP it kept); the battle is given up, and
+	// War_Finish keeps the HP for the ladder. The day's reset takes the ladder back to its start; a second reset is
+	// refused.
 	[Fact]
 	public void WarLadderRewardsMatchesFightsAndResets()
 	{
@@ -205,14 +248,27 @@ public class ArenaJobTests : LobbyTests
 		int gold = player.Gold;
 
 		ClickTile(1);
-		Boot.Run(300, () => Info_SummonersWar.byMyWarMatch_Step == 2 && Info_Manager.instance.SummonersWar.GetMatchUserUID() > 0, true);
+		UI_RewardInfo_Popup reward = null;
+		Boot.Run(300, () => (reward = Object.FindObjectOfType<UI_RewardInfo_Popup>()) != null && reward.gameObject.activeSelf, true);
+		Assert.Equal(2, Info_SummonersWar.byMyWarMatch_Step);
 		Assert.Equal(2, player.WarStep);
 		Assert.Equal(gold + 1000, Info_Manager.instance.User.sUser.Gold);
+		reward.ClosePopup();
+		Boot.Run(300, () => Info_Manager.instance.SummonersWar.GetMatchUserUID() > 0, true);
 		SWarMatchUser foe = Info_Manager.instance.SummonersWar.GetMatchUserData();
 		Assert.Equal(player.WarOpponent, foe.lUser_UID);
 		Assert.True(foe.lstWarMatchChar.Count > 1);
 
-		StartBattle(player, Info_Map.EGAME_MODE_TYPE.SUMMONERS_WAR, Info_SummonersWar.byMyWarMatch_Step / 2 + 1, (deckType, slots) => Singleton<NetManager_GS>.instance.Send_Req_War_Start(foe.lUser_UID, deckType, slots));
+		ClickTile(2);
+		UI_MatchUserInfo match = MonoSingleton<UI_PopupManager>.instance.Popup_MatchUser;
+		Boot.Run(300, () => match.gameObject.activeSelf);
+		Assert.Equal(foe.strName, Label(match, "Label_Name"));
+		Assert.True(Field<UIButton>(match, "Button_Start").gameObject.activeSelf);
+		match.OnGameStart();
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
+		StartBattle();
 		Assert.Equal(123, MonoSingleton<CharManager>.instance.Get_Summoner_Char().GetHP());
 		GiveUp();
 		Assert.Equal(123, player.WarStates[summonerUID].iHP);
@@ -221,7 +277,6 @@ public class ArenaJobTests : LobbyTests
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE), true);
 		UI_SummonersBattle war = Panels.SummonersBattle;
 		war.OnReset();
-		Boot.Run(5);
 		ClickYes();
 		Boot.Run(300, () => Info_SummonersWar.byMyWarMatch_Step == 0, true);
 		Assert.Equal(0, player.WarStep);
@@ -232,43 +287,67 @@ public class ArenaJobTests : LobbyTests
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast76"), Toasts());
 	}
 
-	// Job 35: a friend match against a friend's deck (the fight button of the friend's info popup names the friend),
+	// The info popup of a friend's row on the friends panel.
+	static UI_Friend_InfoPopup FriendInfo(string name)
+	{
+		Enumerable.Range(0, 3).Select(i => Panels.Friend.transform.Find("Friend_Tab/List/UIFriend_" + i).GetComponent<UI_Friend>()).Single(r => r.gameObject.activeSelf && Label(r, "Label_ID") == name).OpenFriendInfo();
+		Assert.True(Panels.Friend.script_FriendInfoPopup.gameObject.activeSelf);
+		return Panels.Friend.script_FriendInfoPopup;
+	}
+
+	// Job 35: a friend match from the fight button of a friend's info popup, through the deck (the arena defence deck),
 	// started with Friend_Arena_Start, played against the friend's cards and given up; no finish request goes out and the
-	// lobby comes back on the friends. A match against someone who is not a friend is refused and the lobby stays.
+	// lobby comes back on the friends. A friend who has since left the player's friends is refused by the game server
+	// and the lobby stays.
 	[Fact]
 	public void FriendMatchIsFoughtAgainstTheFriendsDeck()
 	{
 		Servers.Player friend = Servers.GameServer.AddPlayer("friend_" + Guid.NewGuid().ToString("N"), "Buddy");
-		Servers.Player stranger = Servers.GameServer.AddPlayer("stranger_" + Guid.NewGuid().ToString("N"), "Stranger");
+		Servers.Player gone = Servers.GameServer.AddPlayer("gone_" + Guid.NewGuid().ToString("N"), "Gone");
 		Servers.Player player = EnterLobby(p =>
 		{
-			p.Friends.Add(friend.UserID);
-			friend.Friends.Add(p.UserID);
+			p.Exp = 16250;
+			foreach (Servers.Player f in new[] { friend, gone })
+			{
+				p.Friends.Add(f.UserID);
+				f.Friends.Add(p.UserID);
+			}
 		});
-		Assert.True(Info_Manager.instance.Friend.ContainMyFriend(friend.UserNo));
+		Button(UI_HomeButton.eHOMEBUTTON.FRIEND).OnClick_Home();
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.FRIEND));
 
-		UI_Friend_InfoPopup.lMatchFriendNum = stranger.UserNo;
-		Singleton<NetManager_GS>.instance.Send_Req_Friend_Arena_Start(UI_Friend_InfoPopup.lMatchFriendNum);
-		Boot.Run(300, () => Object.FindObjectsOfType<UI_MsgBox>().Any(b => b.gameObject.activeInHierarchy), true);
-		Assert.Contains(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
-		Boot.Run(30);
-		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
-		Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy).CallCloseEvent();
-
-		UI_Friend_InfoPopup.lMatchFriendNum = friend.UserNo;
-		StartBattle(player, Info_Map.EGAME_MODE_TYPE.FRIEND_MATCH, 102, (deckType, slots) => Singleton<NetManager_GS>.instance.Send_Req_Friend_Arena_Start(UI_Friend_InfoPopup.lMatchFriendNum));
+		FriendInfo(friend.NickName).OnFight();
+		StartBattle();
 		Assert.Equal(friend.Cards.Count(c => c.IsInDeck(friend.DeckNo)), Info_Manager.instance.Card.lst_MatchDeckSlot.Count);
 		Assert.True(MonoSingleton<CharManager>.instance.listLiveMonster.Count > 0);
 		GiveUp();
 		Assert.False(player.InGame);
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.FRIEND), true);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.FRIEND));
+
+		player.Friends.Remove(gone.UserID);
+		gone.Friends.Remove(player.UserID);
+		FriendInfo(gone.NickName).OnFight();
+		Boot.Run(5);
+		Panels.DeckSetting.OnClickStart();
+		Boot.Run(300, () => Object.FindObjectsOfType<UI_MsgBox>().Any(b => b.gameObject.activeInHierarchy), true);
+		Assert.Contains(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
+		Boot.Run(30);
+		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
+	}
+
+	// The dig site's first slot.
+	static UI_Explore_Excavation_Slot Slot0()
+	{
+		return Panels.Explore.GetComponentsInChildren<UI_Explore_Excavation_Slot>().First(x => x.transform.parent.name == "Pos0");
 	}
 
 	// Job 38: the explore button asks for level 35, which the level table (up to 30) gives no one: it only says so, and
-	// the panel is opened by the button's own call. A deck is dispatched to dig gold for an hour (Explore_Farm_Start, as
-	// the explore popup and the deck start it), the dig site shows it; once its hour is over (the server's clock moved on)
-	// the reopened site's slot is clicked and Explore_Farm_Reward brings the gold.
+	// the panel is opened by the button's own call. The dig site's empty first slot opens the explore popup, where gold
+	// and an hour are picked; the deck it opens sends its units with Explore_Farm_Start and the dig site shows them; once
+	// the hour is over (the server's clock moved on) the reopened site's slot is clicked and Explore_Farm_Reward brings
+	// the gold.
 	[Fact]
 	public void ExploreDispatchDigsAndIsCollected()
 	{
@@ -284,17 +363,23 @@ public class ArenaJobTests : LobbyTests
 		Info_Explore explore = Info_Manager.instance.Explore;
 		Assert.Equal(0, explore.GetNowDiscoverCount());
 
-		explore.SetRegDiscoverSlot(0);
-		explore.SetRegDiscoverType((byte)Info_Explore.EDISCOVER_TYPE.EGOLD);
-		explore.SetRegDiscoverTime(1);
-		explore.SetRegExploreModify(false);
-		Info_Manager.instance.Map.SetGameMode(Info_Map.EGAME_MODE_TYPE.EXPLORE_FARM);
-		List<DeckSlot> sent = UnitDeck(player).GetPacketData();
-		Singleton<NetManager_GS>.instance.Send_Req_Explore_Farm_Start(0, explore.GetRegExploreModify(), explore.GetRegDiscoverType(), explore.GetRegDiscoverTime(), (byte)(explore.GetRegDiscoverSlot() + 15), sent);
+		Panels.Explore.script_Main.OnClickDiscover();
+		Boot.Run(5);
+		UICamera.Notify(Slot0().gameObject, "OnClick", null);
+		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
+		Panels.Explore.script_Popup.OnClickSelectTypeTab0();
+		Panels.Explore.script_Popup.OnClickSelectTimeTab0();
+		Boot.Run(5);
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
+		Panels.DeckSetting.OnAutoSetting();
+		List<DeckSlot> sent = Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck").GetPacketData();
+		Panels.DeckSetting.OnClickStart();
 		Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
 		Assert.True(explore.ContainDiscoverInfo(0));
 		Assert.True(sent.Count > 1);
 		Assert.Equal(sent.Count, explore.GetDiscoverInfo(0)[0].lstFarmMatchChar.Count);
+		Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EGOLD, player.Explores[0][4]);
 
 		player.Explores[0][1] = Servers.GameServer.Now - 1;
 		int gold = player.Gold;
@@ -302,8 +387,7 @@ public class ArenaJobTests : LobbyTests
 		Boot.Run(300, () => !Singleton<NetManager_GS>.instance.isPacketSend, true);
 		Panels.Explore.script_Main.OnClickDiscover();
 		Boot.Run(5);
-		UI_Explore_Excavation_Slot slot = Panels.Explore.GetComponentsInChildren<UI_Explore_Excavation_Slot>().First(x => x.transform.parent.name == "Pos0");
-		UICamera.Notify(slot.gameObject, "OnClick", null);
+		UICamera.Notify(Slot0().gameObject, "OnClick", null);
 		Boot.Run(300, () => explore.GetNowDiscoverCount() == 0, true);
 		Assert.Equal(gold + 500, player.Gold);
 		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
