@@ -178,12 +178,12 @@ namespace Servers
 				p.AddItem(pid, 1);
 			}
 			p.Gold -= gold;
-			while (c.list_Artifact_PID.Count < 4)
+			int[] artifacts = EnhanceRecipe(c.byEnhance) ?? new int[0];
+			while (c.list_Artifact_PID.Count < artifacts.Length)
 			{
 				c.list_Artifact_PID.Add(0);
 				c.list_Artifact_EnhancePoint.Add(0);
 			}
-			int[] artifacts = { 6001, 6002, 6003, 6004 };
 			for (int slot = 0; slot < c.list_Artifact_PID.Count && slot < artifacts.Length; slot++)
 			{
 				if (c.list_Artifact_PID[slot] != 0 || p.ItemQty(artifacts[slot]) < 1)

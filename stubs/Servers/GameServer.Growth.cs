@@ -274,8 +274,8 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Uses one item: an exp potion gives its targets 100 exp, a stamina potion 30 stamina, a
-		/// chest box or gold nugget gold; other items cannot be used.
+		/// Uses an item: exp potions give their targets the potion's exp, an evolution stone evolves its
+		/// target, a stamina potion gives 30 stamina, a chest box or gold nugget gold; other items cannot be used.
 		/// </summary>
 		private static object ItemUse(Session s, _CommonHeader hd, Req_Item_Use req)
 		{
@@ -288,11 +288,21 @@ namespace Servers
 				return rpy;
 			}
 			int pid = p.Items[index].iPID;
+			int used = 1;
 			List<SValue_UID> targets = req.lstTarget_Card ?? new List<SValue_UID>();
 			switch (pid)
 			{
 				case EXP_POTION:
 					if (targets.Count == 0)
+					{
+						rpy.byRet = RET_FAIL;
+						return rpy;
+					}
+					// Each target takes iValue potions of the item's exp (Value1), as the client's use popup sends them.
+					used = 0;
+					foreach (SValue_UID t in targets)
+						used += t.iValue;
+					if (used < 1 || p.Items[index].iQty < used)
 					{
 						rpy.byRet = RET_FAIL;
 						return rpy;
@@ -306,7 +316,7 @@ namespace Servers
 							return rpy;
 						}
 						SCard c = p.Cards[card];
-						c.iExp += 100;
+						c.iExp += ItemRow(pid).Value1 * t.iValue;
 						p.Cards[card] = c;
 						SValue_UID after = new SValue_UID();
 						after.lTarget_UID = c.lCard_UID;
@@ -314,6 +324,24 @@ namespace Servers
 						rpy.lstTarget_Card.Add(after);
 					}
 					break;
+				case EVOLUTION_STONE:
+				{
+					// Evolves one unit of the stone's grade (Value1) a grade up; the target carries the new grade.
+					int card = targets.Count == 1 ? p.FindCard(targets[0].lTarget_UID) : -1;
+					if (card < 0 || p.Cards[card].byEvolution != ItemRow(pid).Value1)
+					{
+						rpy.byRet = RET_FAIL;
+						return rpy;
+					}
+					SCard c = p.Cards[card];
+					c.byEvolution++;
+					p.Cards[card] = c;
+					SValue_UID after = new SValue_UID();
+					after.lTarget_UID = c.lCard_UID;
+					after.iValue = c.byEvolution;
+					rpy.lstTarget_Card.Add(after);
+					break;
+				}
 				case STAMINA_POTION:
 					rpy.lst_RewardItem.Add(p.AddItem(Player.ItemStamina, 30));
 					break;
@@ -328,12 +356,13 @@ namespace Servers
 					rpy.byRet = RET_FAIL;
 					return rpy;
 			}
-			rpy.sItem = p.AddItem(pid, -1);
+			rpy.sItem = p.AddItem(pid, -used);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
 
 		private const int HERO_CHEST = 7008;
+		private const int EVOLUTION_STONE = 7006;
 
 		/// <summary>
 		/// A chest's box (Reward_Box_Table) gives every entry: a unit's PID (not an item of Item_Table) is a new card, any

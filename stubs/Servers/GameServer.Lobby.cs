@@ -32,7 +32,6 @@ namespace Servers
 		private const int PRICE_RESET = 20;		// a reset of tries or of a wait
 		private const int PRICE_OPEN_MARKET = 100;
 		private const int PRICE_MARKET_REFRESH = 20;
-		private const int GOLD_PER_ENHANCE = 1000;	// times the new enhance level
 		private const int GOLD_PER_EVOLUTION = 5000;	// times the new evolution grade
 		private const int STONES_PER_EVOLUTION = 10;
 		// Summon stones and gold to evolve from each grade, as the client shows them (Info_Card_Reference.SetEvolutionData).
@@ -467,6 +466,10 @@ namespace Servers
 		#endregion
 
 		#region Cards and items
+		/// <summary>
+		/// Enhances a card whose six artifact slots hold the items of its step's recipe (Enhance_Recipe_Table, as the
+		/// client checks before asking): the artifacts are used up and the slots empty for the next step's recipe.
+		/// </summary>
 		private static object CardEnhance(Session s, _CommonHeader hd, Req_Card_Enhance req)
 		{
 			Player p = s.Player;
@@ -476,28 +479,49 @@ namespace Servers
 			int index = p.FindCard(req.lCard_UID);
 			if (index < 0 || p.Cards[index].iChar_PID != req.iCard_PID)
 			{
-				rpy.byRet = RET_FAIL;
+				rpy.byRet = (byte)_Define.ERROR_CARD_ENHANCE.WRONG_INPUT;
 				return rpy;
 			}
 			SCard card = p.Cards[index];
-			int next = card.byEnhance + 1;
-			int gold = GOLD_PER_ENHANCE * next;
-			if (p.Gold < gold)
+			int[] recipe = EnhanceRecipe(card.byEnhance);
+			if (recipe == null || Def.ValCheck.IsCharFullEnhance(card.byEnhance))
 			{
-				rpy.byRet = NotEnough(Player.ItemGold);
+				rpy.byRet = (byte)_Define.ERROR_CARD_ENHANCE.ALREADY_MAX;
 				return rpy;
 			}
-			p.Gold -= gold;
-			card.byEnhance = (byte)next;
+			for (int slot = 0; slot < recipe.Length; slot++)
+			{
+				if (slot >= card.list_Artifact_PID.Count || card.list_Artifact_PID[slot] != recipe[slot])
+				{
+					rpy.byRet = (byte)_Define.ERROR_CARD_ENHANCE.NONE_DATA;
+					return rpy;
+				}
+			}
+			card.byEnhance = (byte)(card.byEnhance + 1);
+			for (int slot = 0; slot < card.list_Artifact_PID.Count; slot++)
+			{
+				card.list_Artifact_PID[slot] = 0;
+				card.list_Artifact_EnhancePoint[slot] = 0;
+			}
 			p.Cards[index] = card;
 			rpy.byEnhance = card.byEnhance;
-			SItem goldLeft = new SItem();
-			goldLeft.iPID = Player.ItemGold;
-			goldLeft.iQty = p.Gold;
-			goldLeft.iDeltaQty = -gold;
-			rpy.lstRefundItem.Add(goldLeft);
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		/// <summary>
+		/// The six artifacts an enhance step takes (the card recipe the tables give every unit), or null past the last step.
+		/// </summary>
+		public static int[] EnhanceRecipe(byte enhance)
+		{
+			Dictionary<int, Info_Card_Reference.Master_Enhance_Recipe> recipes = Table<Dictionary<int, Info_Card_Reference.Master_Enhance_Recipe>>("Enhance_Recipe_Table");
+			Info_Card_Reference.Master_Enhance_Recipe recipe;
+			if (recipes == null || !recipes.TryGetValue(1, out recipe) || recipe[enhance] == null)
+				return null;
+			int[] items = new int[6];
+			for (int slot = 0; slot < items.Length; slot++)
+				items[slot] = recipe[enhance][slot];
+			return items;
 		}
 
 		private static object CardEvolution(Session s, _CommonHeader hd, Req_Card_Evolution req)

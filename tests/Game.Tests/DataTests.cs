@@ -80,14 +80,15 @@ public class DataTests
 				Assert.Equal(sums.Select(s => (s.byMasterType, s.iCheckSum)), im.Get_CheckSum_List().Select(s => (s.byMasterType, s.iCheckSum)));
 
 				// Knight (1001) at level 10, evolution 2, enhance 1, from the rows: STR/AGI/INT 10 + growth 1.5 * 10 +
-				// enhance step 1's 2 + recipe step 0's Sword (STR 2, ATK 10) and Shield (AGI 2, HP 50, DEF 10) gives
-				// STR 29, AGI 29, INT 27; HP 400 + 50 + 29 * 18 = 972; ATK 30 + 10 + STR 29 + round(29 * 0.4) = 81;
-				// MAGIC_ATK 30 + round(27 * 2.4) = 95; DEF 10 + 10 + round(29 * 0.15) + round(29 * 0.08) = 26.
+				// enhance step 1's 2 + recipe step 0's Sword (STR 2, ATK 10), Shield (AGI 2, HP 50, DEF 10), Ring (INT 2),
+				// Boots (AGI 1, HP 30), Crown (STR/AGI/INT 3, HP 100) and Cloak (AGI 2, HP 40) gives STR 32, AGI 35, INT 32;
+				// HP 400 + 220 + 32 * 18 = 1196; ATK 30 + 10 + STR 32 + round(AGI 35 * 0.4) = 86; MAGIC_ATK 30 + round(32 * 2.4)
+				// = 107; DEF 10 + 10 + round(32 * 0.15) + round(35 * 0.08) = 28.
 				Info_Stat.CharStat_Result stats = new Info_Stat.CharStat_Result();
 				new Info_Stat.MyCharTotalStat_BattlePower(im.Char.GetCharData(1001), 2, 1, null).CalcCharTotalStatTo(10, null, ref stats);
 				Info_Stat.ECHAR_STAT_TYPE[] shown = { Info_Stat.ECHAR_STAT_TYPE.STR, Info_Stat.ECHAR_STAT_TYPE.AGI, Info_Stat.ECHAR_STAT_TYPE.INT,
 					Info_Stat.ECHAR_STAT_TYPE.HP, Info_Stat.ECHAR_STAT_TYPE.ATK, Info_Stat.ECHAR_STAT_TYPE.MAGIC_ATK, Info_Stat.ECHAR_STAT_TYPE.DEF };
-				Assert.Equal(new float[] { 29, 29, 27, 972, 81, 95, 26 }, shown.Select(s => stats[s]));
+				Assert.Equal(new float[] { 32, 35, 32, 1196, 86, 107, 28 }, shown.Select(s => stats[s]));
 			}
 		}
 		finally

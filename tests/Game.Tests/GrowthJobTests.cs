@@ -14,7 +14,8 @@ public class GrowthJobTests : LobbyTests
 {
 	const int Knight = 1001, Archer = 1002, Mage = 1003, KnightStone = 5001, FireRain = 301, HealingLight = 302;
 	const int Sword = 6001, Shield = 6002, Amulet = 6003, IronPiece = 6201, ExpPotion = 7001, GoldNugget = 7004;
-	const int EnhanceStone = 7005, HeroChest = 7008, SpiritStone = 8002, ManaStone = 8003;
+	const int EnhanceStone = 7005, EvolutionStone = 7006, HeroChest = 7008, SpiritStone = 8002, ManaStone = 8003;
+	const int Crown = 6004, Ring = 6005, Boots = 6006, Cloak = 6007;
 
 	static T Field<T>(object script, string name)
 	{
@@ -72,8 +73,9 @@ public class GrowthJobTests : LobbyTests
 
 	// Job 15: the unit list shows the owned units among all; the knight's info shows level 1, two iron pieces (100 exp
 	// each) fed through its item popup raise it to level 2, its ten summon stones evolve it (the level-up popup shows the
-	// evolution) and its first skill levels up; the archer, already at the top exp a level 12 summoner allows, takes no
-	// more (the client's toast) and the game server is not asked.
+	// evolution) and its first skill levels up with the last skill point, so the skill tab's buy button shows and buys ten
+	// points with dia; the archer, already at the top exp a level 12 summoner allows, takes no more (the client's toast)
+	// and the game server is not asked.
 	[Fact]
 	public void UnitsListShowInfoAndLevelWithExpItems()
 	{
@@ -82,6 +84,7 @@ public class GrowthJobTests : LobbyTests
 			EnterLobby(p =>
 			{
 				p.AddItem(IronPiece, 3);
+				p.SkillPoint = 1;
 				int archer = p.Cards.FindIndex(c => c.iChar_PID == Archer);
 				SCard card = p.Cards[archer];
 				card.iExp = 7799;
@@ -141,6 +144,21 @@ public class GrowthJobTests : LobbyTests
 			Assert.True(Server().Gold < gold - 1000);
 			Assert.Equal("2", Label(skill, "Label_Level"));
 
+			// No points left: the tab's buy button shows; after a yes it buys ten points for the dia the VIP table asks.
+			GameObject buy = Field<GameObject>(info.m_SkillTab, "Button_BuySkillPoint");
+			Assert.True(buy.activeSelf);
+			int dia = Server().Dia;
+			int price = Info_Manager.instance.VIP.GetVIPCost(Info_VIP.EVIP_TYPE.BUY_SKILL_POINT, 0);
+			UICamera.Notify(buy, "OnClick", null);
+			Yes();
+			Reply();
+			Assert.Equal(10, Server().SkillPoint);
+			Assert.Equal(10, Info_Manager.instance.User.sUser.SkillPoint);
+			Assert.Equal(dia - price, Server().Dia);
+			Assert.Equal(dia - price, Info_Manager.instance.User.sUser.Dia);
+			Assert.Equal("10", Label(info.m_SkillTab, "Label_SkillPoint"));
+			Assert.False(buy.activeSelf);
+
 			panels.Unit.ESCCloseEvent();
 			Boot.Run(5);
 			info = OpenUnit(Archer);
@@ -156,9 +174,10 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Job 16: the knight's first enhance takes a sword and a shield. Its sword slot, tapped, offers a sword in the bag
-	// and equips it, and enhances it with enhance stones; enhancing the unit with the shield slot still empty is turned
-	// down by the client; auto-equip puts on the shield; the archer's amulet slot fuses the amulet from its recipe.
+	// Job 16: the knight's first enhance takes a sword, a shield, a ring, boots, a crown and a cloak. Its sword slot, tapped,
+	// offers a sword in the bag and equips it, and enhances it with enhance stones; enhancing the unit with the other slots
+	// still empty is turned down by the client; auto-equip puts on the other five and the enhance takes all six; the
+	// archer's amulet slot fuses the amulet from its recipe.
 	[Fact]
 	public void EquipmentPutsOnBySlotAndAutoEquip()
 	{
@@ -168,6 +187,8 @@ public class GrowthJobTests : LobbyTests
 			{
 				p.AddItem(Sword, 2);
 				p.AddItem(Shield, 1);
+				foreach (int pid in new[] { Ring, Boots, Crown, Cloak })
+					p.AddItem(pid, 1);
 				p.AddItem(IronPiece, 3);
 				int archer = p.Cards.FindIndex(c => c.iChar_PID == Archer);
 				SCard card = p.Cards[archer];
@@ -223,9 +244,23 @@ public class GrowthJobTests : LobbyTests
 			Assert.True(auto.gameObject.activeSelf);
 			auto.OnClick_AutoEquip();
 			Reply();
-			Assert.Equal(Shield, Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID[1]);
-			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ON, knight.GetEquipState(1, true));
+			Assert.Equal(new[] { Sword, Shield, Ring, Boots, Crown, Cloak }, Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID);
+			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ON, knight.GetEquipState(5, true));
 			Assert.Equal(0, Info_Manager.instance.Item.FindHaveItemQty(Shield));
+
+			// All six on, the enhance (after a yes) takes them: the slots are empty for the next step's recipe, the
+			// sword's again (one is left in the bag), and the level-up popup shows the enhance.
+			baseInfo.OnClickCardEnhance();
+			Yes();
+			Reply();
+			Assert.Equal(1, Server().Cards.Single(c => c.iChar_PID == Knight).byEnhance);
+			Assert.All(Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID, pid => Assert.Equal(0, pid));
+			Assert.Equal(1, knight.byEnhance);
+			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE, knight.GetEquipState(0, true));
+			baseInfo.EndEnhanceEffect();
+			Boot.Run(5);
+			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.ENHANCE, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
+			Assert.True(UI_PopupManager.instance.Popup_LevelUp.gameObject.activeInHierarchy);
 
 			// The archer, enhanced twice, needs a moon amulet in its third slot: the slot offers the fuse, and three iron
 			// pieces and a sword make the amulet for 500 gold.
@@ -252,12 +287,12 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Presses the yes button of the message box that is up.
+	// Presses the yes button of the message box that is up (a toast may be up beside it).
 	static void Yes()
 	{
-		UI_MsgBox box = Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy);
-		object yes = box.GetType().GetField("Button_Yes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-		UICamera.Notify(Field<UIButton>(yes, "uiBtn").gameObject, "OnClick", null);
+		GameObject yes = Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy)
+			.Select(b => Field<UIButton>(Field<object>(b, "Button_Yes"), "uiBtn").gameObject).Single(go => go.activeInHierarchy);
+		UICamera.Notify(yes, "OnClick", null);
 	}
 
 	static PlayerSpellInfo MySpell(int pid)
@@ -361,7 +396,8 @@ public class GrowthJobTests : LobbyTests
 	}
 
 	// Job 17: the inventory lists the bag and its tabs sort it; selling two gold nuggets pays their price, the hero chest adds its unit and potions,
-	// and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
+	// its two potions go to the knight and the archer through the potion's unit popup, an evolution stone evolves the
+	// knight, and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
 	[Fact]
 	public void InventoryUsesSellsAndFusesItems()
 	{
@@ -419,6 +455,40 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(0, items.FindHaveItemQty(HeroChest));
 			Assert.Equal(potions + 2, items.FindHaveItemQty(ExpPotion));
 			Assert.Equal(potions + 2, Server().ItemQty(ExpPotion));
+
+			// Two potions (100 exp each): one tapped onto the knight's cell, one onto the archer's, sent with Use.
+			int knightExp = Server().Cards.Single(c => c.iChar_PID == Knight).iExp;
+			int archerExp = Server().Cards.Single(c => c.iChar_PID == Archer).iExp;
+			SelectItem(inventory, ExpPotion);
+			desc.OnClickItemButton();
+			UI_Inventory_ItemUse potionUse = Field<UI_Inventory_ItemUse>(desc, "_popupPotionUse");
+			List<UI_Inventory_ItemUse.CardInfo> units = Field<List<UI_Inventory_ItemUse.CardInfo>>(potionUse, "_lstCardInfo");
+			foreach (int pid in new[] { Knight, Archer })
+				Tap(Field<UIScrollPanel>(potionUse, "_cardScrollPanel").GetScrollCell(units.FindIndex(u => u.iPID == pid)).gameObject);
+			potionUse.OnButtonUse();
+			Reply();
+			Assert.Equal(knightExp + 100, Server().Cards.Single(c => c.iChar_PID == Knight).iExp);
+			Assert.Equal(archerExp + 100, Server().Cards.Single(c => c.iChar_PID == Archer).iExp);
+			Assert.Equal(knightExp + 100, Info_Manager.instance.Card.GetMyCardByPID(Knight).iExp);
+			Assert.Equal(archerExp + 100, Info_Manager.instance.Card.GetMyCardByPID(Archer).iExp);
+			Assert.Equal(potions, items.FindHaveItemQty(ExpPotion));
+			Assert.Equal(potions, Server().ItemQty(ExpPotion));
+
+			// An evolution stone lists the grade 0 units; the knight, tapped, evolves to grade 1.
+			int stones = Server().ItemQty(EvolutionStone);
+			SelectItem(inventory, EvolutionStone);
+			desc.OnClickItemButton();
+			UI_Inventory_CharEvolution evolution = Field<UI_Inventory_CharEvolution>(desc, "_popupEvolution");
+			Assert.True(evolution.gameObject.activeSelf);
+			int knightCell = Field<List<PlayerMyCharInfo>>(evolution, "lstUseAbleCard").FindIndex(c => c.iCard_PID == Knight);
+			UICamera.Notify(Field<UIScrollPanel>(evolution, "mScroll_Card").GetScrollCell(knightCell).gameObject, "OnClick", null);
+			evolution.OnClickUse();
+			Reply();
+			Assert.Equal(1, Server().Cards.Single(c => c.iChar_PID == Knight).byEvolution);
+			Assert.Equal(1, Info_Manager.instance.Card.GetMyCardByPID(Knight).byEvolution);
+			Assert.Equal(stones - 1, items.FindHaveItemQty(EvolutionStone));
+			Assert.Equal(stones - 1, Server().ItemQty(EvolutionStone));
+			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.EVOLUTION, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
 
 			// Three pieces and the sword make the amulet for 500 gold; one piece is left, too few for another.
 			SelectItem(inventory, IronPiece);

@@ -54,7 +54,10 @@ namespace TableMaker
 		public const int Shield = 6002;
 		public const int Amulet = 6003;
 		public const int Crown = 6004;
-		public static readonly int[] Artifacts = { Sword, Shield, Amulet, Crown };
+		public const int Ring = 6005;
+		public const int Boots = 6006;
+		public const int Cloak = 6007;
+		public static readonly int[] Artifacts = { Sword, Shield, Amulet, Crown, Ring, Boots, Cloak };
 		public const int AmuletRecipe = 6101;
 		public const int IronPiece = 6201;
 		public const int ExpPotion = 7001;

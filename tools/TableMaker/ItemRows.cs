@@ -57,6 +57,9 @@ namespace TableMaker
 				Item(Ids.Shield, "Iron Shield", EITEM.ARTEFACT, 0, ERARITY.MAGIC, "A sturdy shield.", enhancePoint: 5, sell: 80, stats: new[] { 0, 2, 0, 50, 0, 0, 10 }),
 				Item(Ids.Amulet, "Moon Amulet", EITEM.ARTEFACT, 0, ERARITY.RARE, "Glows at night.", enhancePoint: 10, sell: 150, recipe: Ids.AmuletRecipe, stats: new[] { 0, 0, 4, 0, 0, 15, 0, 10 }),
 				Item(Ids.Crown, "Old Crown", EITEM.ARTEFACT, 0, ERARITY.UNIQUE, "Once worn by a king.", enhancePoint: 20, sell: 300, stats: new[] { 3, 3, 3, 100 }),
+				Item(Ids.Ring, "Silver Ring", EITEM.ARTEFACT, 0, ERARITY.NORMAL, "A plain ring.", enhancePoint: 5, sell: 40, stats: new[] { 0, 0, 2 }),
+				Item(Ids.Boots, "Leather Boots", EITEM.ARTEFACT, 0, ERARITY.NORMAL, "Light boots.", enhancePoint: 5, sell: 40, stats: new[] { 0, 1, 0, 30 }),
+				Item(Ids.Cloak, "Grey Cloak", EITEM.ARTEFACT, 0, ERARITY.MAGIC, "Keeps out the rain.", enhancePoint: 5, sell: 60, stats: new[] { 0, 2, 0, 40 }),
 				Item(Ids.AmuletRecipe, "Amulet Recipe", EITEM.RECIPE, 0, ERARITY.RARE, "Shows how to make a Moon Amulet.", value1: Ids.Amulet, recipe: Ids.AmuletRecipe),
 				Item(Ids.IronPiece, "Iron Piece", EITEM.PIECE, (int)Info_Item.EITEMSUB_PIECE_TYPE.EQUIP_PIECE, ERARITY.NORMAL, "Used to make things, or fed to a unit for 100 exp.", value1: 100, sell: 5),
 
@@ -149,13 +152,13 @@ namespace TableMaker
 			}
 			t["Enhance_Artifact_Exp_Table"] = artifactExp;
 
-			// Artifacts a unit needs for each enhance step (six slots per step).
+			// Artifacts a unit needs for each enhance step: all six slots filled, as the client's enhance asks.
 			List<Info_Card_Reference.Enhance_Source> steps = new List<Info_Card_Reference.Enhance_Source>();
 			for (int i = 0; i < Info_Char.MAX_CARD_ENHANCE; i++)
 			{
 				steps.Add(Row.Make<Info_Card_Reference.Enhance_Source>(new
 				{
-					ItemPIDs = i < 2 ? new[] { Ids.Sword, Ids.Shield, 0, 0, 0, 0 } : new[] { Ids.Sword, Ids.Shield, Ids.Amulet, Ids.Crown, 0, 0 },
+					ItemPIDs = i < 2 ? new[] { Ids.Sword, Ids.Shield, Ids.Ring, Ids.Boots, Ids.Crown, Ids.Cloak } : new[] { Ids.Sword, Ids.Shield, Ids.Amulet, Ids.Crown, Ids.Ring, Ids.Boots },
 				}));
 			}
 			t["Enhance_Recipe_Table"] = new Dictionary<int, Info_Card_Reference.Master_Enhance_Recipe>

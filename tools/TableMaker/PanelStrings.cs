@@ -71,7 +71,7 @@ namespace TableMaker
 			"Toast14", "Clear the stage first.", "Toast15", "Your friend list is full.", "Toast16", "Already a friend.", "Toast17", "Too many requests sent.",
 			"Toast18", "Request already sent.", "Toast19", "Request sent.", "Toast20", "Friend removed.", "Toast21", "Enter a name.",
 			"Toast22", "Enter a channel from {0} to {1}.", "Toast23", "Not enough pieces.", "Toast24", "You have no more of these.", "Toast25", "This unit cannot take more exp.",
-			"Toast26", "No tower tries left today.", "Toast29", "Open the hidden shop?", "Toast30", "Open the black market?", "Toast32", "Evolve this unit?",
+			"Toast26", "No tower tries left today.", "Toast29", "Open the hidden shop?", "Toast30", "Open the black market?", "Toast32", "Enhance this unit with its six artifacts?",
 			"Toast37", "Reconnecting.", "Toast40", "Buy gold with diamonds?", "Toast43", "Reset the war ladder?", "Toast44", "Reset the tower and start again?",
 			"Toast45", "Not enough diamonds to refresh.", "Toast46", "Your level is too low for this guild.", "Toast48", "This artifact is at its top level.",
 			"Toast50", "This spell cannot evolve further.", "Toast51", "Not enough spirit stones.", "Toast52", "No empty slot.", "Toast53", "Not enough to engrave.",
