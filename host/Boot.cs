@@ -71,6 +71,9 @@ public static class Boot
 			{
 				inGame.AddComponent(t);
 			}
+			// TimeUtil sets Time.timeScale for the battle (fast play, the ending slow, pause); it wakes before
+			// GameManager, whose DevModeDisplay links to it on waking.
+			manager.AddComponent<TimeUtil>();
 			manager.AddComponent<GameManager>();
 			// The network clients sit on the kept Manager: each sets its client up in Start, before the login uses it.
 			foreach (Type net in new[] { typeof(BrivaFen.NetAS), typeof(BrivaFen.NetCHS), typeof(BrivaFen.NetLS), typeof(BrivaFen.NetGS), typeof(BrivaFen.NetCS) })

@@ -16,7 +16,7 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 	// scene loads them, the cards the login chain brings, then the stage the deck panel picks and the Game_Start reply.
 	// A stronger deck (evolution, card exp) and a stage the player has cleared before (as the login chain's Stage reply
 	// brings it) are given where a test asks for them.
-	static void EnterCampaignStage(int stagePID, byte evolution = 0, int exp = 0, bool cleared = false)
+	static void EnterCampaignStage(int stagePID, byte evolution = 0, int exp = 0, bool cleared = false, bool spell = false)
 	{
 		UnityEngine.Engine.Reset();
 		GameManager.CREATECOUNT = 0;
@@ -43,6 +43,8 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 			cards.CardList.Add(new SCard { lCard_UID = 10 + pid, iChar_PID = pid, byEvolution = evolution, iExp = exp, list_Artifact_PID = new List<int>(), list_Artifact_EnhancePoint = new List<int>(), list_Skill_Level = new List<byte> { 1, 1, 1, 1, 1, 1 } });
 		}
 		im.Recv_Rpy_Card_List(cards);
+		// The spell book's Fire Rain (spell 301), as the login chain's Spell_List brings it, for a deck that holds it.
+		im.Recv_Rpy_Spell_List(new Rpy_Spell_List { byRet = 1, lstSpell = new List<SSpell> { new SSpell { lSpell_UID = SpellUID, iSpell_PID = 301 } } });
 		const Info_Map.EGAME_MODE_TYPE mode = Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL;
 		if (cleared)
 		{
@@ -56,6 +58,10 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 
 		Rpy_Game_Start start = new Rpy_Game_Start { byRet = 1, byGame_Mode = (byte)mode, iStage_PID = stagePID, byDeckType = im.Deck.GetNowDeckType(), iStamina = 44 };
 		start.lstDeckSlot = cards.CardList.Select(c => new DeckSlot(c.lCard_UID, (byte)Def.EDECKSLOT_TYPE.CARD)).ToList();
+		if (spell)
+		{
+			start.lstDeckSlot.Add(new DeckSlot(SpellUID, (byte)Def.EDECKSLOT_TYPE.SPELL));
+		}
 		start.listDrop_Item = new List<SDrop_Item>();
 		start.CardList_Soldier = new List<SCard>();
 		start.lst_MyGuildBattleBuff = new List<SGuild_Buff>();
@@ -64,6 +70,8 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 		Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Start(start, new _CommonHeader(), 0);
 		Boot.Run(300, () => MonoSingleton<StageManager>.instance.bBattle);
 	}
+
+	const long SpellUID = 501;
 
 	static void HoldLogin(Scene scene, LoadSceneMode mode)
 	{
@@ -130,7 +138,8 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Boot.Run(2400, () => stage.isGameEnd);
-			Boot.Run(40);
+			// The fall is played in the ending slow (TimeUtil) before the stage is lost.
+			Boot.Run(300, () => stage.bGameOver);
 			Assert.True(stage.bGameOver);
 			Assert.False(stage.isTimeOver);
 			Assert.True(summoner.GetHP() <= 0);
@@ -292,6 +301,104 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 			Boot.Run(300, () => Boot.Loaded.Last() == "SR_Lobby");
 			Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 			Assert.Equal(Info_Map.EINGAME_TO_LOBBY_TYPE.HOME, MonoSingleton<Info_Manager>.instance.Map.GetInGameToLobbyType());
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	// Fire Rain in the deck shows as a spell card in the battle's card list: a tap before the summoner has its cost is
+	// refused, a tap once the mana has come in casts it (its cost taken, the card gone) and its blast takes HP from every
+	// monster standing, even one far out of the summoner's reach.
+	[Fact]
+	public void SpellCardTapCastsFireRainOnTheMonsters()
+	{
+		try
+		{
+			EnterCampaignStage(1001, 5, 4500, false, true);
+			CharManager chars = MonoSingleton<CharManager>.instance;
+			Char summoner = chars.Get_Summoner_Char();
+			UI_InGameUI_SpellCard card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single();
+			Assert.Equal(301, card._mySpellCard.iSpellPID);
+			Assert.True(summoner.Get_SummonCost() < 4);
+			UICamera.Notify(card.gameObject, "OnClick", null);
+			Boot.Run(2);
+			Assert.True(card.gameObject.activeSelf);
+
+			Boot.Run(900, () => summoner.Get_SummonCost() >= 4 && summoner.Summoner_IsEnableSummon());
+			int cost = summoner.Get_SummonCost();
+			Dictionary<Char, int> hp = chars.listLiveMonster.ToDictionary(m => m, m => m.GetHP());
+			UICamera.Notify(card.gameObject, "OnClick", null);
+			Assert.False(card.gameObject.activeSelf);
+			Assert.Equal(cost - 4, summoner.Get_SummonCost());
+			Boot.Run(300, () => hp.Keys.All(m => m.GetHP() < hp[m]));
+			Assert.All(hp.Keys, m => Assert.True(m.GetHP() < hp[m]));
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	// The knight summoned, a tap on its card before its skill is ready uses nothing (the not-enough-mana tip); once it is
+	// ready the card glows, and a tap plays its Power Strike (the skill's clip) and puts the glow out.
+	[Fact]
+	public void SkillButtonTapPlaysTheUnitsSkill()
+	{
+		try
+		{
+			EnterCampaignStage(1001, 5, 4500, true);
+			CharManager chars = MonoSingleton<CharManager>.instance;
+			Char summoner = chars.Get_Summoner_Char();
+			UnityEngine.Engine.defaultDeltaTime = 0.1f;
+			Boot.Run(600, () => summoner.Get_SummonCost() >= 3 && summoner.Summoner_IsEnableSummon());
+			UI_InGameUI_Card card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == 1001);
+			UICamera.Notify(card.gameObject, "OnClick", null);
+			Boot.Run(300, () => chars.listLivePlayer.Any(c => c.Info.PID == 1001));
+			Char knight = chars.listLivePlayer.Single(c => c.Info.PID == 1001);
+			UI_InGameUI_CardSkill skill = card.GetComponent<UI_InGameUI_CardSkill>();
+			UICamera.Notify(card.gameObject, "OnClick", null);
+			Assert.False(skill.IsUsingSkillState());
+
+			Boot.Run(1200, () => skill.IsAbleUseSkillState());
+			Assert.True(skill.IsAbleUseSkillState());
+			UICamera.Notify(card.gameObject, "OnClick", null);
+			Assert.True(skill.IsUsingSkillState());
+			Assert.False(skill.IsAbleUseSkillState());
+			Boot.Run(60, () => knight.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
+			Assert.True(knight.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	// The frames the battle clock takes for the given seconds, counted from its next tick.
+	static int FramesForSeconds(StageManager stage, int seconds)
+	{
+		int tick = stage.playingTime;
+		Boot.Run(600, () => stage.playingTime > tick);
+		tick = stage.playingTime;
+		return Boot.Run(600, () => stage.playingTime >= tick + seconds);
+	}
+
+	// On a cleared stage the fast-play toggle speeds the battle: its clock runs 1.4 times as fast per frame.
+	[Fact]
+	public void FastPlayOnAClearedStageSpeedsTheBattle()
+	{
+		try
+		{
+			EnterCampaignStage(1001, 5, 4500, true);
+			StageManager stage = MonoSingleton<StageManager>.instance;
+			int normal = FramesForSeconds(stage, 7);
+			UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickPlayFast();
+			Assert.Equal(1.4f, Time.timeScale, 3);
+			int fast = FramesForSeconds(stage, 7);
+			Assert.InRange(normal, 209, 212);
+			// Each second of the clock is a whole number of frames: 30 at the normal pace, 22 at 1.4 times.
+			Assert.InRange(normal / (float)fast, 1.3f, 1.45f);
 		}
 		finally
 		{

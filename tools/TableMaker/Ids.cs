@@ -37,7 +37,8 @@ namespace TableMaker
 		public const int FrostBolt = 303;
 		public const int ThornWall = 304;
 		public static readonly int[] Spells = { FireRain, HealingLight, FrostBolt, ThornWall };
-		public static int SpellSkill(int spellPID, int evolution) { return 200000 + spellPID * 10 + evolution; }
+		// The game reads a spell skill's last five digits as spell PID * 100 + evolution (Info_Spell.ConvSkillToSpellPID).
+		public static int SpellSkill(int spellPID, int evolution) { return 200000 + spellPID * 100 + evolution; }
 
 		// Items. 1..9 are the "none items" of Def.ENONE_ITEM_PID (they change user values, not the bag).
 		public const int Dia = 1;

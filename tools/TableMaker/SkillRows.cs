@@ -25,7 +25,7 @@ namespace TableMaker
 
 		static Info_Skill.Master_Skill Skill(int pid, string words, string desc, Info_Skill.eSKILL_USE_TYPE use, Info_Skill.eSKILL_BASE_TYPE type,
 			Info_Skill.eSKILL_RANGE_TYPE range, Info_Skill.eTARGET_TYPE target, SpriteAniName.E_TYPE motion, float cool, float damage, int rangeMax,
-			int heal = 0, int buff = 0, int area = 0)
+			int heal = 0, int buff = 0, int area = 0, int skillEfx = 0)
 		{
 			return Row.Make<Info_Skill.Master_Skill>(new
 			{
@@ -57,6 +57,7 @@ namespace TableMaker
 				nRangeMax = (ushort)rangeMax,
 				CastEfxPID = EfxCast,
 				HitEfxPID = EfxHit,
+				SkillEfxPID = skillEfx,
 				fRemoteSpeed = 800f,
 				// A shot from afar flies as an arrow (WeaponManager's remote effects).
 				iRemoteIndex = range == Info_Skill.eSKILL_RANGE_TYPE.RANGE ? (int)WeaponManager.REMOTE_EFFECT_ID.REMOTE_ARROW : 0,
@@ -114,7 +115,7 @@ namespace TableMaker
 					list.Add(Skill(pid, SpellRows.Words(spell.iPID), heal ? "Heals every friend." : "Hurts foes in an area.", Active,
 						heal ? Info_Skill.eSKILL_BASE_TYPE.SKILL_LIFEHEAL : Info_Skill.eSKILL_BASE_TYPE.SKILL_DAMAGE, Info_Skill.eSKILL_RANGE_TYPE.AREA,
 						heal ? Info_Skill.eTARGET_TYPE.MY_TEAM : Info_Skill.eTARGET_TYPE.ENEMY_ALL, SpriteAniName.E_TYPE.Cast_Once, 0f, heal ? 0f : 2f + evolution, 1000,
-						heal: heal ? HealRow : 0, area: AreaRow));
+						heal: heal ? HealRow : 0, area: AreaRow, skillEfx: heal ? 0 : EfxSpell));
 				}
 			}
 			return list;
@@ -136,7 +137,8 @@ namespace TableMaker
 				effects.Add(e[0], Row.Make<Info_Skill.Master_SkillEffect>(new
 				{
 					strPrefabPath = "Effect/", strPrefabName = name, fFadeInTime = 0f, fLoopTime = 0.5f, fFadeOutTime = 0f, fEffect3D_DestoryTime = 1f,
-					eEffectOrder = EffectManager.ORDERTYPE.MID_CENTER, vEffectPos = new Vector3ex(), fEffectScale = 1f, bEffect_ParticleDirection = false,
+					// A spell's blast lands at the foe's feet (its area is laid there).
+					eEffectOrder = e[0] == EfxSpell ? EffectManager.ORDERTYPE.CUSTOM_ENEMY_LOW : EffectManager.ORDERTYPE.MID_CENTER, vEffectPos = new Vector3ex(), fEffectScale = 1f, bEffect_ParticleDirection = false,
 				}));
 			}
 			t["Skill/SkillEffect_Table"] = effects;
