@@ -50,6 +50,7 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 			NetManager_GS.instance.GameLogout(false);
 		}
 		Engine.Reset();
+		Engine.defaultDeltaTime = 1f / 30f;
 		Servers.GameServer.CreateOnMemberCheck = false;
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
 		Resources.rootPath = oldResources;
@@ -230,7 +231,8 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 	}
 
 	// Job 7: a new player: the member check answers new (22), so the prologue, then the summoner select, where a nickname
-	// makes the user; the tutorial battle, its result button, then the login chain to the lobby.
+	// makes the user; the tutorial battle won with the player's unit cards, its result button, then the login chain to the
+	// lobby.
 	[Fact]
 	public void NewPlayerIsMadeAndReachesTheLobby()
 	{
@@ -241,9 +243,24 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		select.OnClickSummonerCard(select.transform.Find("Summoner_List/Summoner_1").gameObject);
 		TypeNickName(select, "Newbie");
 		select.OnClickCreate();
-		Assert.True(Run(1800, () => InScene("SR_Game")));
-		// What the tutorial result's button does (Panel_TutorialResult.OnClick_TutorialEnd).
-		MonoSingleton<ResultManager>.instance.Send_TutorialEnd();
+		Assert.True(Run(1800, () => InScene("SR_Game") && MonoSingleton<StageManager>.instance.bBattle));
+		// The tutorial battle (stepped at 0.1 s a frame): the knight's and the archer's cards as the mana comes in, until the
+		// goblin falls; then the tutorial result's button.
+		StageManager stage = MonoSingleton<StageManager>.instance;
+		Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
+		Engine.defaultDeltaTime = 0.1f;
+		foreach (int pid in new[] { 1001, 1002 })
+		{
+			Boot.Run(300, () => summoner.Get_SummonCost() >= 3 && summoner.Summoner_IsEnableSummon());
+			UICamera.Notify(Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == pid).gameObject, "OnClick", null);
+			Boot.Run(100, () => MonoSingleton<CharManager>.instance.listLivePlayer.Any(c => c.Info.PID == pid));
+		}
+		Boot.Run(300, () => stage.bBattleWin);
+		Assert.True(stage.bBattleWin);
+		Func<Panel_TutorialResult> result = () => Object.FindObjectOfType<Panel_TutorialResult>();
+		Assert.True(Run(60, () => result() != null && result().gameObject.activeInHierarchy));
+		Engine.defaultDeltaTime = 1f / 30f;
+		UICamera.Notify(result().transform.Find("Button_TutorialEnd").gameObject, "OnClick", null);
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 
 		Assert.Equal(new[] { "SR_Login", "SR_Prologue", "SR_SummonerSelect", "SR_Loading", "SR_Game", "SR_Loading", "SR_Lobby" }, Boot.Loaded.Skip(2));

@@ -51,8 +51,8 @@ namespace TableMaker
 			int[] stone = { Ids.BoxGold, Ids.BoxStone };
 			List<Info_Map.Master_Stage> all = new List<Info_Map.Master_Stage>
 			{
-				// The first-play tutorial stage (not part of the campaign's order).
-				Stage(Ids.TutorialStage, EMODE.CAMPAIGN_NORMAL, 0, 0, "First Battle", 1, weak, stamina: 0, scenario: Ids.Scenario),
+				// The first-play tutorial stage (not part of the campaign's order): one goblin, for a new player's first units.
+				Stage(Ids.TutorialStage, EMODE.CAMPAIGN_NORMAL, 0, 0, "First Battle", 1, new[] { Ids.Goblin }, stamina: 0, scenario: Ids.Scenario),
 				// Campaign: two chapters of four stages, the last of each with a boss that summons; the
 				// second stage is held for 30 seconds; Bone Field takes a deck of cost 6 at most.
 				Stage(1001, EMODE.CAMPAIGN_NORMAL, 0, 0, "Green Road", 1, weak),
