@@ -62,7 +62,8 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 		{
 			start.lstDeckSlot.Add(new DeckSlot(SpellUID, (byte)Def.EDECKSLOT_TYPE.SPELL));
 		}
-		start.listDrop_Item = new List<SDrop_Item>();
+		// The stage's drops: two iron pieces, which the win panel lists.
+		start.listDrop_Item = new List<SDrop_Item> { new SDrop_Item { iStep_PID = 1, listReward_Item = new List<SReward_Item> { new SReward_Item { iItem_PID = IronPiece, iItem_Qty = 2 } } } };
 		start.CardList_Soldier = new List<SCard>();
 		start.lst_MyGuildBattleBuff = new List<SGuild_Buff>();
 		// The battle's rolls (targets, clips, hits) from a fixed seed, so that each run plays the same battle.
@@ -72,6 +73,7 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 	}
 
 	const long SpellUID = 501;
+	const int IronPiece = 6201;
 
 	static void HoldLogin(Scene scene, LoadSceneMode mode)
 	{
@@ -94,8 +96,8 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 		UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
 	}
 
-	// The stage cleared: Game_Success goes out, its reply (as the game server computes it) shows the win panel, and Home goes
-	// back to the lobby.
+	// The stage cleared: Game_Success goes out, its reply (as the game server computes it) shows the win panel with the gold
+	// and exp gained and the stage's drops (with no error from the panel), and Home goes back to the lobby.
 	static void AnswerSuccessAndGoHome(int stagePID)
 	{
 		Singleton<NetManager_GS>.instance.isPacketSend = false;
@@ -104,24 +106,28 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 		byte stars = MonoSingleton<ResultManager>.instance.GetStarCount();
 		Assert.InRange(stars, (byte)1, (byte)3);
 
-		Rpy_Game_Success rpy = new Rpy_Game_Success { byRet = 1, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = stagePID, byStar_Count = stars, byClear_Count = 1, iGold = 500, iUserExp = 20, iAddCardExp = 20, lHiddenEndTime = -1, lBlackEndTime = -1 };
-		rpy.listItem = new List<SItem>();
-		Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Success(rpy, new _CommonHeader(), 0);
-		Boot.Run(20);
+		Info_User.SUser user = MonoSingleton<Info_Manager>.instance.User.sUser;
+		Rpy_Game_Success rpy = new Rpy_Game_Success { byRet = 1, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = stagePID, byStar_Count = stars, byClear_Count = 1, iGold = user.Gold + 500, iUserExp = user.Exp + 20, iAddCardExp = 20, lHiddenEndTime = -1, lBlackEndTime = -1 };
+		rpy.listItem = new List<SItem> { new SItem { lUID = 900, iPID = IronPiece, iQty = 2 } };
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Success(rpy, new _CommonHeader(), 0);
+			Boot.Run(20);
+			Assert.DoesNotContain(logs.errors, e => e.Contains("DivideByZero") || e.Contains("NullReference"));
+		}
 		Assert.True(MonoSingleton<Info_Manager>.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, stagePID));
-		Assert.True(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Win>() != null);
+		Panel_DefaultResult_Win win = UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Win>();
+		Assert.Equal(new[] { "500", "20" }, new[] { "_Label_Gold", "_Label_Exp" }.Select(f => ((UILabel)typeof(Panel_DefaultResult_Win).GetField(f, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(win)).text));
+		Assert.Equal(new[] { "2" }, win.GetComponentsInChildren<UI_InGameUI_ResultItem>().Select(c => ((UILabel)typeof(UI_InGameUI_ResultItem).GetField("Label_Qty", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(c)).text));
 		ClickHome();
 		Boot.Run(300, () => Boot.Loaded.Last() == "SR_Lobby");
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
-	// The result panel's Home button, as the panel prefab wires it.
+	// The result panel's Home button, clicked.
 	static void ClickHome()
 	{
-		Panel_DefaultResult panel = UnityEngine.Object.FindObjectOfType<Panel_DefaultResult>();
-		UIButton home = (UIButton)typeof(Panel_DefaultResult).GetField("_Button_Home", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(panel);
-		home.gameObject.AddComponent<UI_InGameUI_Button_ResultOK>();
-		UICamera.Notify(home.gameObject, "OnClick", null);
+		UICamera.Notify(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult>().transform.Find("Home").gameObject, "OnClick", null);
 	}
 
 	// Stage 1001 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the

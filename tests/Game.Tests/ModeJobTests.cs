@@ -78,8 +78,7 @@ public class ModeJobTests : LobbyTests
 	}
 
 	// A survival stage held to its end (the frames stepped a quarter second apart): the win's result goes to the game
-	// server, its reply shows the win panel, and its button (as the result prefab wires it) goes back to the lobby screen
-	// given.
+	// server, its reply shows the win panel, and its button of the name given goes back to the lobby screen given.
 	static void WinSurvival(string button, Info_Map.EINGAME_TO_LOBBY_TYPE toLobby)
 	{
 		StageManager stage = MonoSingleton<StageManager>.instance;
@@ -96,11 +95,10 @@ public class ModeJobTests : LobbyTests
 		}
 		Assert.True(stage.bBattleWin);
 		Boot.Run(300, () => Object.FindObjectOfType<Panel_DefaultResult_Win>() != null, true);
-		Panel_DefaultResult panel = Object.FindObjectOfType<Panel_DefaultResult>();
-		UIButton ok = Field<UIButton>(panel, button);
-		ok.gameObject.AddComponent<UI_InGameUI_Button_ResultOK>();
-		typeof(UI_InGameUI_Button_ResultOK).GetField("_toLobbyType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(ok.GetComponent<UI_InGameUI_Button_ResultOK>(), toLobby);
-		UICamera.Notify(ok.gameObject, "OnClick", null);
+		GameObject ok = Object.FindObjectOfType<Panel_DefaultResult>().transform.Find(button).gameObject;
+		Assert.True(ok.activeSelf);
+		UICamera.Notify(ok, "OnClick", null);
+		Assert.Equal(toLobby, Info_Manager.instance.Map.GetInGameToLobbyType());
 		Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 		Boot.Run(5);
@@ -203,7 +201,7 @@ public class ModeJobTests : LobbyTests
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		StartBattle();
 		Assert.Equal(4, player.Stamina);
-		WinSurvival("_Button_Adventure", Info_Map.EINGAME_TO_LOBBY_TYPE.ADVENTURE);
+		WinSurvival("Adventure", Info_Map.EINGAME_TO_LOBBY_TYPE.ADVENTURE);
 		Assert.True(player.Stages[1002].byStar_Count > 0);
 		Assert.True(Info_Manager.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1002));
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
@@ -295,7 +293,7 @@ public class ModeJobTests : LobbyTests
 		info.OnStartGame();
 		Boot.Run(5);
 		StartBattle();
-		WinSurvival("_Button_Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
+		WinSurvival("Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
 		Assert.Equal(0, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
 		Assert.Equal(2, player.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1]);
@@ -340,7 +338,7 @@ public class ModeJobTests : LobbyTests
 		tower.OnGameStart();
 		Boot.Run(5);
 		StartBattle();
-		WinSurvival("_Button_Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
+		WinSurvival("Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
 		tower = Panels.TestTower;
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.TESTTOWER));
 		Assert.Equal(1, player.TestTower1Clear);
