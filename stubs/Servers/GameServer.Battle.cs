@@ -111,6 +111,7 @@ namespace Servers
 					}
 				}
 			}
+			RollDrops(p, rpy);
 			rpy.iStamina = p.Stamina;
 			rpy.IStamina_NextTime = StaminaNextTime();
 			rpy.byTestTowerTryCnt = p.TestTowerTryCnt;
@@ -119,8 +120,42 @@ namespace Servers
 		}
 
 		/// <summary>
+		/// The stage's drops: every item of its row's reward boxes (Reward_Box_Table), one drop a box
+		/// (iStep_PID the box, bySlot its place); the player keeps them until the win gives them.
+		/// </summary>
+		private static void RollDrops(Player p, Rpy_Game_Start rpy)
+		{
+			p.GameDrops.Clear();
+			Info_Map.Master_Stage row = StageRow(rpy.byGame_Mode, rpy.iStage_PID);
+			Dictionary<int, Info_Reward.SRewardBox> boxes = Table<Dictionary<int, Info_Reward.SRewardBox>>("Reward_Box_Table");
+			if (row == null || boxes == null)
+				return;
+			for (int i = 0; i < row.Reward.iRewardBoxPIDs.Length; i++)
+			{
+				Info_Reward.SRewardBox box;
+				if (!boxes.TryGetValue(row.Reward.iRewardBoxPIDs[i], out box))
+					continue;
+				SDrop_Item drop = new SDrop_Item();
+				drop.iStep_PID = box.iBoxPID;
+				drop.bySlot = (byte)i;
+				drop.listReward_Item = new List<SReward_Item>();
+				foreach (Info_Reward.SItemBox entry in box.sListItemBox)
+				{
+					if (ItemRow(entry.iPID) == null)
+						continue;
+					SReward_Item item = new SReward_Item();
+					item.iItem_PID = entry.iPID;
+					item.iItem_Qty = entry.iCount;
+					drop.listReward_Item.Add(item);
+					p.GameDrops.Add(item);
+				}
+				rpy.listDrop_Item.Add(drop);
+			}
+		}
+
+		/// <summary>
 		/// Ends the started battle as a win: records the stage's stars and clears, gives the gold
-		/// and items the battle dropped (as the client reports them), the stage's user exp and card
+		/// the client reports and the drops rolled at Game_Start, the stage's user exp and card
 		/// exp to the deck's cards.
 		/// </summary>
 		private static object GameSuccess(Session s, _CommonHeader hd, Req_Game_Success req)
@@ -181,14 +216,14 @@ namespace Servers
 			}
 
 			p.Gold += Math.Max(0, req.iReward_Gold);
-			if (req.listReward_Item != null)
+			// Bag items go back in listItem; user values (gold, with no UID) in their own fields.
+			foreach (SReward_Item drop in p.GameDrops)
 			{
-				foreach (SReward_Item reward in req.listReward_Item)
-				{
-					if (reward.iItem_PID > 0 && reward.iItem_Qty > 0)
-						rpy.listItem.Add(p.AddItem(reward.iItem_PID, reward.iItem_Qty));
-				}
+				SItem item = p.AddItem(drop.iItem_PID, drop.iItem_Qty);
+				if (item.lUID != 0)
+					rpy.listItem.Add(item);
 			}
+			p.GameDrops.Clear();
 			Info_Map.Master_Stage stage = StageRow(req.byGameMode, req.iStage_PID);
 			int userExp = stage != null ? stage.Reward.iUser_Exp : 10;
 			int cardExp = CARD_EXP_PER_LEVEL * (stage != null ? Math.Max(1, stage.Monster.iLevel) : 1);

@@ -113,6 +113,7 @@ namespace Servers
 		public bool InGame;
 		public int GameStagePID;
 		public byte GameMode;
+		public readonly List<SReward_Item> GameDrops = new List<SReward_Item>();	// the started battle's drops, given at its win
 
 		private static long s_nextUID;
 

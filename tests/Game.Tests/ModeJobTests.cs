@@ -78,8 +78,9 @@ public class ModeJobTests : LobbyTests
 	}
 
 	// A survival stage held to its end (the frames stepped a quarter second apart): the win's result goes to the game
-	// server, its reply shows the win panel, and its button of the name given goes back to the lobby screen given.
-	static void WinSurvival(string button, Info_Map.EINGAME_TO_LOBBY_TYPE toLobby)
+	// server, its reply shows the win panel (read by atWin, when given), and its button of the name given goes back to the
+	// lobby screen given.
+	static void WinSurvival(string button, Info_Map.EINGAME_TO_LOBBY_TYPE toLobby, Action<Panel_DefaultResult_Win> atWin = null)
 	{
 		StageManager stage = MonoSingleton<StageManager>.instance;
 		Singleton<NetManager_GS>.instance.isPacketSend = false;
@@ -95,6 +96,7 @@ public class ModeJobTests : LobbyTests
 		}
 		Assert.True(stage.bBattleWin);
 		Boot.Run(300, () => Object.FindObjectOfType<Panel_DefaultResult_Win>() != null, true);
+		atWin?.Invoke(Object.FindObjectOfType<Panel_DefaultResult_Win>());
 		GameObject ok = Object.FindObjectOfType<Panel_DefaultResult>().transform.Find(button).gameObject;
 		Assert.True(ok.activeSelf);
 		UICamera.Notify(ok, "OnClick", null);
@@ -201,7 +203,11 @@ public class ModeJobTests : LobbyTests
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		StartBattle();
 		Assert.Equal(4, player.Stamina);
-		WinSurvival("Adventure", Info_Map.EINGAME_TO_LOBBY_TYPE.ADVENTURE);
+		// The stage's drops (its row's gold and artifact boxes) show on the win panel and reach the bag.
+		WinSurvival("Adventure", Info_Map.EINGAME_TO_LOBBY_TYPE.ADVENTURE, win =>
+			Assert.Equal(new[] { "100", "1", "1", "2" }, win.GetComponentsInChildren<UI_InGameUI_ResultItem>().Select(c => Label(c, "Label_Qty"))));
+		Assert.Equal(2, Info_Manager.instance.Item.FindHaveItem(6201).Qty);
+		Assert.Equal(new[] { 1, 1, 2 }, new[] { 6001, 6002, 6201 }.Select(pid => player.Items.Single(i => i.iPID == pid).iQty));
 		Assert.True(player.Stages[1002].byStar_Count > 0);
 		Assert.True(Info_Manager.instance.Map.IsClearStage(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1002));
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
