@@ -256,6 +256,7 @@ namespace Servers
 			rpy.byGameMode = req.byGameMode;
 			rpy.iStage_PID = req.iStage_PID;
 			p.InGame = false;
+			p.GameDrops.Clear();	// a lost battle's drops are not given
 			rpy.iUserExp = p.Exp;
 			rpy.iStamina = p.Stamina;
 			rpy.IStaminaNextTime = StaminaNextTime();
