@@ -26,15 +26,16 @@ public static class Boot
 		{ "SR_Lobby", typeof(Scene_Lobby) }
 	};
 
-	// Asks for the first scene; it is loaded, and its objects built, on the first frame.
-	public static void Start()
+	// Asks for the first scene (or another one of the scenes, or the effect editor's "EffectEdit"); it is loaded, and its
+	// objects built, on the first frame.
+	public static void Start(string first = "SR_Start")
 	{
 		Loaded.Clear();
 		SceneManager.buildScenes.Clear();
 		SceneManager.buildScenes.AddRange(Scenes);
 		SceneManager.sceneLoaded -= OnSceneLoaded;
 		SceneManager.sceneLoaded += OnSceneLoaded;
-		SceneManager.LoadScene(Scenes[0]);
+		SceneManager.LoadScene(first);
 	}
 
 	// Steps at most maxFrames frames (maxFrames < 0: no bound) until Application.Quit or until holds; with realTime
@@ -86,6 +87,16 @@ public static class Boot
 		}
 		if (scene.name == "EmptyScene")
 		{
+			return;
+		}
+		if (scene.name == "EffectEdit")
+		{
+			// The effect editor's scene: the object its inspector looks for, then the manager that sets the battle's
+			// managers up from Awake.
+			GameObject edit = new GameObject("EffectEdit");
+			edit.AddComponent<SkillTable_Data>();
+			edit.AddComponent<SkillTableInspectorProcess>();
+			new GameObject("EffectEditManager").AddComponent<EffectEditManager>();
 			return;
 		}
 		// Every other scene has the UI kit's root: the event camera (tagged "UICamera") and the anchor panels go under.

@@ -1,8 +1,10 @@
-// The start: runs the game from its first scene. Usage: Host [--frames N | --seconds S]; without either it runs until Application.Quit.
-// The player's input comes from standard input, one action a line (see Act).
+// The start: runs the game from its first scene. Usage: Host [--frames N | --seconds S] [--scene NAME]; without a bound it
+// runs until Application.Quit. The player's input comes from standard input, one action a line (see Act).
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -15,6 +17,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		int frames = -1;
+		string scene = Boot.Scenes[0];
 		for (int i = 0; i + 1 < args.Length; i++)
 		{
 			if (args[i] == "--frames")
@@ -24,6 +27,10 @@ public static class Program
 			else if (args[i] == "--seconds")
 			{
 				frames = (int)Math.Ceiling(float.Parse(args[i + 1], CultureInfo.InvariantCulture) / Engine.defaultDeltaTime);
+			}
+			else if (args[i] == "--scene")
+			{
+				scene = args[i + 1];
 			}
 		}
 		Thread reader = new Thread(() =>
@@ -36,69 +43,114 @@ public static class Program
 		});
 		reader.IsBackground = true;
 		reader.Start();
-		Boot.Start();
-		int stepped = Boot.Run(frames, () => { Act(); return false; }, true);
+		Boot.Start(scene);
+		int stepped = Boot.Run(frames, () =>
+		{
+			string line;
+			if (input.TryPeek(out line) && Act(line))
+			{
+				input.TryDequeue(out line);
+			}
+			return false;
+		}, true);
 		Engine.Shutdown();
 		UnityEngine.Debug.Log("[Host] stopped after " + stepped + " frames" + (Application.isQuitting ? " (quit)" : "") + "; scenes: " + string.Join(" -> ", Boot.Loaded));
 		return 0;
 	}
 
-	// Before each frame, the player's next action, once it can be done:
-	//   tap <object name or path>             the UI camera's click (OnClick) on that object
-	//   type <object name or path> <text>     the keyboard's text into that object's input field
-	//   wait <seconds>                        the player waits
-	// An object is acted on once it has been active (shown) for a frame; until then the action waits.
-	static void Act()
+	// Before each frame, the player's next action; returns true once it is done:
+	//   tap <object>                 the UI camera's click (OnClick) on that object
+	//   type <object> <text>         the keyboard's text into that object's input field
+	//   submit <object>              the keyboard's Enter on that object's input field (its onSubmit)
+	//   key back                     the device's back key, down and up in one frame
+	//   wait <seconds>               the player waits (on the clock: a paused game's time does not count)
+	//   background <seconds>         the app goes to the background for that long and comes back
+	// <object> is a name or a path from a root, with [n] after it for the n-th such shown object (1 = the first) in
+	// hierarchy order. An object is acted on once it has been active (shown) for a frame; until then the action waits.
+	public static bool Act(string line)
 	{
-		string line;
-		if (!input.TryPeek(out line) || Time.time < waitUntil)
-		{
-			return;
-		}
 		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length < 2 || line.StartsWith("#"))
 		{
-			input.TryDequeue(out line);
-			return;
+			return true;
 		}
 		if (words[0] == "wait")
 		{
-			waitUntil = Time.time + float.Parse(words[1], CultureInfo.InvariantCulture);
-			input.TryDequeue(out line);
-			return;
+			if (waitUntil == 0f)
+			{
+				waitUntil = Time.realtimeSinceStartup + float.Parse(words[1], CultureInfo.InvariantCulture);
+			}
+			if (Time.realtimeSinceStartup < waitUntil)
+			{
+				return false;
+			}
+			waitUntil = 0f;
+			return true;
+		}
+		if (words[0] == "key" || words[0] == "background")
+		{
+			UnityEngine.Debug.Log("[Host] " + line);
+			if (words[0] == "key" && words[1] == "back")
+			{
+				Input.keysDown.Add(KeyCode.Escape);
+				Input.keysUp.Add(KeyCode.Escape);
+			}
+			else if (words[0] == "background")
+			{
+				Engine.Broadcast("OnApplicationPause", true);
+				Thread.Sleep(TimeSpan.FromSeconds(float.Parse(words[1], CultureInfo.InvariantCulture)));
+				Engine.Broadcast("OnApplicationPause", false);
+			}
+			return true;
 		}
 		GameObject go = Find(words[1]);
 		if (go == null || go != seen)
 		{
 			seen = go;
-			return;
+			return false;
 		}
 		UnityEngine.Debug.Log("[Host] " + line);
+		UIInput field = go.GetComponent<UIInput>();
 		if (words[0] == "tap")
 		{
 			UICamera.Notify(go, "OnClick", null);
 		}
-		else if (words[0] == "type" && go.GetComponent<UIInput>() != null)
+		else if (words[0] == "type" && field != null)
 		{
-			go.GetComponent<UIInput>().value = words.Length > 2 ? words[2] : "";
+			field.value = words.Length > 2 ? words[2] : "";
+		}
+		else if (words[0] == "submit" && field != null)
+		{
+			field.Submit();
 		}
 		seen = null;
-		input.TryDequeue(out line);
+		return true;
 	}
 
-	// The first active object of that name, or whose path from its root ends with that path.
-	static GameObject Find(string path)
+	// The n-th active object (path[n], 1 = the first; no [n]: the first) whose name is that name or whose path from its
+	// root ends with that path, in hierarchy order: roots in the order made, children in their order.
+	public static GameObject Find(string path)
 	{
-		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+		int n = 1;
+		int open = path.LastIndexOf('[');
+		if (open > 0 && path.EndsWith("]"))
 		{
-			string full = t.name;
-			for (Transform p = t.parent; p != null; p = p.parent)
+			n = int.Parse(path.Substring(open + 1, path.Length - open - 2), CultureInfo.InvariantCulture);
+			path = path.Substring(0, open);
+		}
+		foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).OrderBy(t => t.gameObject.GetInstanceID()))
+		{
+			foreach (Transform t in root.GetComponentsInChildren<Transform>())
 			{
-				full = p.name + "/" + full;
-			}
-			if (t.gameObject.activeInHierarchy && (full == path || full.EndsWith("/" + path)))
-			{
-				return t.gameObject;
+				string full = t.name;
+				for (Transform p = t.parent; p != null; p = p.parent)
+				{
+					full = p.name + "/" + full;
+				}
+				if ((full == path || full.EndsWith("/" + path)) && --n == 0)
+				{
+					return t.gameObject;
+				}
 			}
 		}
 		return null;

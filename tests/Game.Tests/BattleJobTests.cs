@@ -10,7 +10,7 @@ using Xunit;
 // Jobs 30 and 39: a campaign stage entered from its Game_Start reply, played on the frame loop, ended by the stage's rules,
 // its result answered as the game server would, and left for the lobby.
 [Collection("Engine")]
-public class BattleJobTests : IClassFixture<ServersFixture>
+public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 {
 	// Start to the login scene (its own flow held still: the login path is another job), the tables loaded as the login
 	// scene loads them, the cards the login chain brings, then the stage the deck panel picks and the Game_Start reply.
@@ -40,7 +40,7 @@ public class BattleJobTests : IClassFixture<ServersFixture>
 		Rpy_Card_List cards = new Rpy_Card_List { CardList = new List<SCard>() };
 		foreach (int pid in new[] { 1, 1001, 1002 })
 		{
-			cards.CardList.Add(new SCard { lCard_UID = 10 + pid, iChar_PID = pid, byEvolution = evolution, iExp = exp, list_Artifact_PID = new List<int>(), list_Artifact_EnhancePoint = new List<int>(), list_Skill_Level = new List<byte> { 1, 1, 1, 1, 1, 1 } });
+			cards.CardList.Add(new SCard { lCard_UID = 10 + pid, iChar_PID = pid, byCharType = (byte)(pid == 1 ? 1 : 0), byEvolution = evolution, iExp = exp, list_Artifact_PID = new List<int>(), list_Artifact_EnhancePoint = new List<int>(), list_Skill_Level = new List<byte> { 1, 1, 1, 1, 1, 1 } });
 		}
 		im.Recv_Rpy_Card_List(cards);
 		// The spell book's Fire Rain (spell 301), as the login chain's Spell_List brings it, for a deck that holds it.

@@ -23,17 +23,14 @@ public sealed class ServersFixture : IDisposable
 // Jobs 2-9 (issue 16): boot, sign-in and the way into the lobby, each run from the host's start as a player does it, against
 // the servers. Job 1 (title, splash, login scene) is StartJobTests.TitleHandsOnToLogin.
 [Collection("Engine")]
-public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
+public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 {
-	readonly string dataDir = Path.Combine(Path.GetTempPath(), "BootJobTests-" + Guid.NewGuid().ToString("N"));
-	readonly string oldDataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
 	readonly string oldResources = Resources.rootPath;
 
 	// Each test is a new install on the device (its own saved data) and a new run of the program: the asset managers'
 	// quit flag, set when a run's objects are destroyed, is a static the program starts without.
 	public BootJobTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		Engine.Reset();
 		GameManager.CREATECOUNT = 0;
 		foreach (Type t in new[] { typeof(ObvaTro.MonoSingleton<ObvaTro.BundleManager>), typeof(ObvaTro.MonoSingleton<ObvaTro.AssetManager>) })
@@ -43,7 +40,7 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 	}
 
 	// The game's own logout (as AppRestart does it) clears the login state kept outside the scenes.
-	public void Dispose()
+	public override void Dispose()
 	{
 		if (Object.FindObjectOfType<NetGS>() != null)
 		{
@@ -52,15 +49,8 @@ public class BootJobTests : IClassFixture<ServersFixture>, IDisposable
 		Engine.Reset();
 		Engine.defaultDeltaTime = 1f / 30f;
 		Servers.GameServer.CreateOnMemberCheck = false;
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
 		Resources.rootPath = oldResources;
-		try
-		{
-			Directory.Delete(dataDir, true);
-		}
-		catch (IOException)
-		{
-		}
+		base.Dispose();
 	}
 
 	static bool Run(int maxFrames, Func<bool> until)

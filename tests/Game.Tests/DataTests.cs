@@ -7,7 +7,7 @@ using Xunit;
 // The login's data step (GameManager.DataSetting -> Info_Manager.DataInit) over the tables the build made
 // (tools/TableMaker, copied beside the tests under Resources/Tables), and the look-ups the jobs rest on.
 [Collection("Engine")]
-public class DataTests
+public class DataTests : EngineTests
 {
 	// The kept "Manager" object with GameManager (its Awake creates the stores and preloads the strings), the login
 	// scene's UI camera and its script held still.

@@ -5,7 +5,7 @@ using Xunit;
 
 // Job 40: the debug views and the file log, as far as they run without the servers.
 [Collection("Engine")]
-public class DebugJobTests
+public class DebugJobTests : EngineTests
 {
 	// With the FPS display on, TimeUtil's readout reaches the dev-mode overlay's FPS label every half second.
 	[Fact]

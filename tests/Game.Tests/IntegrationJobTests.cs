@@ -6,7 +6,7 @@ using Xunit;
 
 // Job 42: the outside integrations, each joined to its SDK stand-in as the game's own code calls it.
 [Collection("Engine")]
-public class IntegrationJobTests
+public class IntegrationJobTests : EngineTests
 {
 	// IGAW's manager, woken from its scene, joins the SDK's parts; quitting the app ends the IGAW session on the way out.
 	[Fact]

@@ -33,13 +33,13 @@ public class LobbyJobTests : LobbyTests
 			Assert.Equal(Info_String.FormatLevelString(12), Label(top, "_uiSummoner", "Label_Level"));
 			Assert.Equal("Tester", Label(top, "_uiSummoner", "Label_Name"));
 
-			Button(UI_HomeButton.eHOMEBUTTON.FRIEND).OnClick_Home();
+			Play("tap Buttons/Friend");
 			Boot.Run(5);
 			Assert.Contains(string.Format(Info_Manager.instance.String.GetString("Popup45"), 15), Toasts());
 			Assert.Null(panels.GetPanel(PanelManager.EPANEL.FRIEND));
 			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
 
-			Button(UI_HomeButton.eHOMEBUTTON.CHAT).OnClick_Home();
+			Play("tap Buttons/Chat");
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.CHAT, panels.GetNowPanel());
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.CHAT));
@@ -50,14 +50,14 @@ public class LobbyJobTests : LobbyTests
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.HOME));
 			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.CHAT));
 
-			Button(UI_HomeButton.eHOMEBUTTON.SUMMONER).OnClick_Home();
+			Play("tap Buttons/Summoner");
 			Boot.Run(5);
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.SUMMONER));
 			Assert.Equal("Tester", Label(panels.UserInfo, "Label_ID"));
 			Assert.Equal("12", Label(panels.UserInfo, "Label_Level"));
 
 			// The mailbox opens once the game server's mail list is in, with its mails to show and the empty marker hidden.
-			Button(UI_HomeButton.eHOMEBUTTON.MAIL).OnClick_Home();
+			Play("tap Buttons/Mail");
 			Boot.Run(300, () => panels.CheckPanelActive(PanelManager.EPANEL.MAIL), true);
 			UI_Mail_List mails = panels.Mail.GetComponentInChildren<UI_Mail_List>(true);
 			int shown = ((System.Collections.ICollection)typeof(UI_Mail_List).GetField("_lstShowMailData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(mails)).Count;
@@ -69,7 +69,7 @@ public class LobbyJobTests : LobbyTests
 			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.MAIL));
 
 			// The normal market asks the game server for its list and shows each product from the product template.
-			Button(UI_HomeButton.eHOMEBUTTON.MARKET_NORMAL).OnClick_Home();
+			Play("tap Buttons/Market");
 			Boot.Run(300, () => Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.NORMAL), true);
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.MARKET, panels.GetNowPanel());
@@ -135,7 +135,7 @@ public class LobbyJobTests : LobbyTests
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			Servers.Player player = EnterLobby(p => p.Frames.Add(9003));
-			Button(UI_HomeButton.eHOMEBUTTON.SUMMONER).OnClick_Home();
+			Play("tap Buttons/Summoner");
 			Boot.Run(5);
 			UI_UserInfoPopup profile = MonoSingleton<PanelManager>.instance.UserInfo;
 			profile.OnButtonClickIconChange();

@@ -7,15 +7,11 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // What the lobby jobs' tests share: a new install, the servers, and the way into the lobby from the start.
-public abstract class LobbyTests : IClassFixture<ServersFixture>, IDisposable
+public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 {
-	readonly string dataDir = Path.Combine(Path.GetTempPath(), "LobbyJobTests-" + Guid.NewGuid().ToString("N"));
-	readonly string oldDataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-
 	// A new install and a new run of the program, as in BootJobTests.
 	protected LobbyTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		Engine.Reset();
 		GameManager.CREATECOUNT = 0;
 		ResetBundleManagers();
@@ -31,7 +27,7 @@ public abstract class LobbyTests : IClassFixture<ServersFixture>, IDisposable
 		}
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		if (Object.FindObjectOfType<NetGS>() != null)
 		{
@@ -40,14 +36,7 @@ public abstract class LobbyTests : IClassFixture<ServersFixture>, IDisposable
 		ObvaTro.BundleManager.ClearManager();
 		Engine.Reset();
 		ResetBundleManagers();
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
-		try
-		{
-			Directory.Delete(dataDir, true);
-		}
-		catch (IOException)
-		{
-		}
+		base.Dispose();
 	}
 
 	// From the start, a returning level 12 player (a guest the game server already knows, changed by setup if given) picks

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class StartJobTests
+public class StartJobTests : EngineTests
 {
 	// The start as host/ runs it: the first scene's objects, the title, then the login scene taking over.
 	[Fact]

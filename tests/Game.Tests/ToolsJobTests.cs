@@ -38,7 +38,7 @@ sealed class CaughtLogs : IDisposable
 
 // Job 41: the effect and skill editor scene and the editor tools, each on the GameObject its scene gives it.
 [Collection("Engine")]
-public class ToolsJobTests
+public class ToolsJobTests : EngineTests
 {
 	// The editor scene's manager loads the data and sets up every battle manager from Awake (the scene leaves its in-game
 	// UI unassigned).
