@@ -91,9 +91,9 @@ public static class Boot
 		}
 		if (scene.name == "EffectEdit")
 		{
-			// The effect editor's scene: the object its inspector looks for, then the manager that sets the battle's
-			// managers up from Awake.
-			GameObject edit = new GameObject("EffectEdit");
+			// The effect editor's scene: the object its inspector looks for (with the effect children its data asks
+			// for), then the manager that sets the battle's managers up from Awake.
+			GameObject edit = Engine.NewPlaceholder("EffectEdit");
 			edit.AddComponent<SkillTable_Data>();
 			edit.AddComponent<SkillTableInspectorProcess>();
 			new GameObject("EffectEditManager").AddComponent<EffectEditManager>();

@@ -40,17 +40,18 @@ sealed class CaughtLogs : IDisposable
 [Collection("Engine")]
 public class ToolsJobTests : EngineTests
 {
-	// The editor scene's manager loads the data and sets up every battle manager from Awake (the scene leaves its in-game
-	// UI unassigned).
+	// The editor scene, started as the host's --scene starts it: its manager loads the data and sets up every battle
+	// manager from Awake (the scene leaves its in-game UI unassigned), and its inspector finds the "EffectEdit" object.
 	[Fact]
 	public void EffectEditSceneSetsUpTheManagers()
 	{
 		UnityEngine.Engine.Reset();
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			new GameObject("EffectEditManager").AddComponent<EffectEditManager>();
+			Boot.Start("EffectEdit");
 			UnityEngine.Engine.Step();
 			Assert.Equal(new string[0], logs.errors);
+			Assert.NotNull(MonoSingleton<SkillTableInspectorProcess>.instance.EffectEdit);
 			Assert.False(MonoSingleton<WeaponManager>.instance.enabled);
 			Assert.NotEqual("Login1", MonoSingleton<Info_Manager>.instance.String.GetString("Login1"));
 		}
