@@ -327,6 +327,7 @@ public class Scene_Login : MonoSingleton<Scene_Login>
             {
                 string logFormat = Info_Manager.instance.String.GetString("Patch4");
                 sb.AppendFormat(logFormat, Util.ConvertByteToSize(updatesize));
+                Debug.Log("[Scene_Login] CheckUpdateSize: " + sb);
                 UI_PopupManager.instance.MSGBOX.OpenTwoButtonNetworkMsg(sb.ToString(), "Popup2", "Popup1", delegate ()    // 1.아니요  2. 예
                 {
                     // 아니요

@@ -386,6 +386,7 @@ namespace ObvaTro
 				return null;
 			}
 
+			Debug.LogFormat("BundleManager.LoadBundle('{0}') - loaded from '{1}'.", bundleName, BundlePath(bundleName));
 			loaded = new LoadedBundle();
 			loaded.bundle = bundle;
 			loaded.refCount = 1;

@@ -1,9 +1,16 @@
-// Stands in for the game's CDN: serves Version.txt, the bundle list and AssetInfo.txt over HTTP on loopback port 8080.
+// Stands in for the game's CDN: serves Version.txt, the bundle list, AssetInfo.txt and the bundles over HTTP on loopback
+// port 8080. The bundles are the game-data views (Resources/00_Resource_GameData), made when the CDN starts: one bundle
+// per folder that holds view files, a zip (the engine stand-in's AssetBundle) of its views, each entry named by its
+// asset path ("Assets/00_Resource_GameData/Prefab/UI/Lobby/Panel/Home.prefab", the view's text).
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using LitJson;
 
 namespace Servers
 {
@@ -11,7 +18,15 @@ namespace Servers
 	{
 		public const int Port = 8080;
 
+		/// <summary>
+		/// The folder of the game's data, the part of Resources/ that the client asks the asset list for.
+		/// </summary>
+		public const string GameData = "00_Resource_GameData";
+
 		private static HttpListener s_listener;
+		private static Dictionary<string, byte[]> s_bundles = new Dictionary<string, byte[]>();
+		private static string s_bundleList = "{\"bundles\": []}";
+		private static string s_assetInfo = "{}";
 
 		/// <summary>
 		/// The download base the version-check reply hands out.
@@ -23,6 +38,7 @@ namespace Servers
 
 		public static void Start()
 		{
+			MakeBundles();
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
 			listener.Prefixes.Add("http://localhost:" + Port + "/");
@@ -53,22 +69,98 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The client's own version (Resources/Version.txt beside the program) so no store update is
-		/// asked for; no bundles and no bundled assets, so everything loads from Resources.
+		/// Packs each folder of the game data that holds view files (*.prefab.txt) into a bundle named after the folder's
+		/// path ("prefab_ui_lobby_panel"), and writes the bundle list (name, size, hash of the bundle's bytes: a bundle
+		/// the client has kept with the same hash is not fetched again) and the asset list (each view's managed name, the
+		/// path the game asks for: "00_Resource_GameData/Prefab/UI/Lobby/Panel/Home.prefab", its bundle and asset path).
 		/// </summary>
-		private static string Content(string name)
+		private static void MakeBundles()
+		{
+			Dictionary<string, byte[]> bundles = new Dictionary<string, byte[]>();
+			JsonData list = new JsonData();
+			list.SetJsonType(JsonType.Array);
+			JsonData assets = new JsonData();
+			assets.SetJsonType(JsonType.Object);
+			string version = Launcher.ResourcePath("Version.txt");
+			string root = version == null ? null : Path.Combine(Path.GetDirectoryName(version), GameData);
+			if (root != null && Directory.Exists(root))
+			{
+				List<string> folders = new List<string>(Directory.GetDirectories(root, "*", SearchOption.AllDirectories));
+				folders.Add(root);
+				folders.Sort(StringComparer.Ordinal);
+				foreach (string folder in folders)
+				{
+					string[] views = Directory.GetFiles(folder, "*.prefab.txt");
+					if (views.Length == 0)
+						continue;
+					Array.Sort(views, StringComparer.Ordinal);
+					string relative = Path.GetRelativePath(Path.GetDirectoryName(root), folder).Replace('\\', '/');
+					string name = relative.Substring(Math.Min(relative.Length, GameData.Length + 1)).Replace('/', '_').ToLowerInvariant();
+					if (name.Length == 0)
+						name = GameData.ToLowerInvariant();
+					MemoryStream zip = new MemoryStream();
+					using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+					{
+						foreach (string view in views)
+						{
+							string managedName = relative + "/" + Path.GetFileNameWithoutExtension(view);
+							string assetPath = "Assets/" + managedName;
+							ZipArchiveEntry entry = archive.CreateEntry(assetPath);
+							// A fixed time, so that the same views make the same bytes (and hash) at each start.
+							entry.LastWriteTime = new DateTimeOffset(1980, 1, 1, 0, 0, 0, TimeSpan.Zero);
+							using (Stream s = entry.Open())
+							{
+								byte[] text = File.ReadAllBytes(view);
+								s.Write(text, 0, text.Length);
+							}
+							JsonData asset = new JsonData();
+							asset["bundleName"] = name;
+							asset["assetPath"] = assetPath;
+							asset["managedName"] = managedName;
+							assets[managedName] = asset;
+						}
+					}
+					byte[] bytes = zip.ToArray();
+					bundles[name] = bytes;
+					JsonData info = new JsonData();
+					info["name"] = name;
+					info["size"] = (long)bytes.Length;
+					info["hash"] = Convert.ToHexString(SHA1.HashData(bytes)).ToLowerInvariant();
+					list.Add(info);
+				}
+			}
+			JsonData bundleList = new JsonData();
+			bundleList["bundles"] = list;
+			s_bundles = bundles;
+			s_bundleList = bundleList.ToJson();
+			s_assetInfo = assets.ToJson();
+			Launcher.Log("CDN: " + bundles.Count + " bundles of " + assets.Count + " game-data views" + (root == null ? "" : " from " + root));
+		}
+
+		/// <summary>
+		/// The client's own version (Resources/Version.txt beside the program) so no store update is
+		/// asked for; the bundle list, the asset list and the bundles made at the start.
+		/// </summary>
+		private static byte[] Content(string name)
 		{
 			switch (name.ToLowerInvariant())
 			{
 				case "version.txt":
 					string path = Launcher.ResourcePath("Version.txt");
 					if (path != null)
-						return File.ReadAllText(path);
-					return "{\"ClientVersion\": 1, \"RevisionNumber\": 1}";
+						return File.ReadAllBytes(path);
+					return Encoding.UTF8.GetBytes("{\"ClientVersion\": 1, \"RevisionNumber\": 1}");
 				case "bundlelist.txt":
-					return "{\"bundles\": []}";
+					return Encoding.UTF8.GetBytes(s_bundleList);
 				case "assetinfo.txt":
-					return "{}";
+					return Encoding.UTF8.GetBytes(s_assetInfo);
+			}
+			byte[] bundle;
+			if (s_bundles.TryGetValue(name, out bundle))
+			{
+				if (Launcher.Verbose)
+					Launcher.Log("CDN: bundle " + name + " (" + bundle.Length + " bytes)");
+				return bundle;
 			}
 			return null;
 		}
@@ -92,10 +184,10 @@ namespace Servers
 					int slash = name.LastIndexOf('/');
 					if (slash >= 0)
 						name = name.Substring(slash + 1);
-					string text = Content(name);
-					byte[] body = Encoding.UTF8.GetBytes(text ?? "not found");
-					context.Response.StatusCode = text == null ? 404 : 200;
-					context.Response.ContentType = "text/plain; charset=utf-8";
+					byte[] content = Content(name);
+					byte[] body = content ?? Encoding.UTF8.GetBytes("not found");
+					context.Response.StatusCode = content == null ? 404 : 200;
+					context.Response.ContentType = s_bundles.ContainsKey(name) ? "application/octet-stream" : "text/plain; charset=utf-8";
 					context.Response.ContentLength64 = body.Length;
 					context.Response.OutputStream.Write(body, 0, body.Length);
 					context.Response.Close();
