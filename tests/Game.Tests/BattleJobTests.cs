@@ -33,6 +33,7 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 		}
 		// The asset list from the CDN, as the login scene's patch step starts it: the battle's views are found under the
 		// game data folder from then on.
+		LobbyTests.FetchBundles();
 		ObvaTro.AssetManager.InitManager();
 		Boot.Run(300, () => ObvaTro.AssetManager.isInitialized, true);
 

@@ -76,6 +76,8 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	static UI_Server StartToServerList()
 	{
 		Boot.Start();
+		// Yes on the new install's prompt to download the new data (the message box's first button).
+		Play("tap uiBtn");
 		Assert.True(Run(1800, () => Object.FindObjectOfType<UI_Server>() != null));
 		return Object.FindObjectOfType<UI_Server>();
 	}
@@ -142,6 +144,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void TablesLoadBeforeTheSignIn()
 	{
 		Boot.Start();
+		Play("tap uiBtn");
 		Assert.True(Run(1200, () => Object.FindObjectOfType<Scene_Login>() != null && Scene_Login.bLogining));
 
 		Assert.Equal(2, Info_Manager.instance.Char.GetSummonerPIDs().Count);

@@ -18,8 +18,8 @@ public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 	}
 
 	// The bundle and asset managers, destroyed with the scene, would refuse to come back (their onQuit stays set) for
-	// the next test class of the collection; Dispose also clears the bundle manager's list state before that.
-	static void ResetBundleManagers()
+	// the next test class of the collection; Dispose also clears their list state before that.
+	protected static void ResetBundleManagers()
 	{
 		foreach (Type t in new[] { typeof(ObvaTro.MonoSingleton<ObvaTro.BundleManager>), typeof(ObvaTro.MonoSingleton<ObvaTro.AssetManager>) })
 		{
@@ -34,6 +34,7 @@ public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 			NetManager_GS.instance.GameLogout(false);
 		}
 		ObvaTro.BundleManager.ClearManager();
+		ObvaTro.AssetManager.ClearManager();
 		Engine.Reset();
 		ResetBundleManagers();
 		base.Dispose();
@@ -55,6 +56,8 @@ public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 		player.Stamina = 50;
 		setup?.Invoke(player);
 		Boot.Start();
+		// A new install: Yes (the message box's first button) on the prompt to download the new data.
+		Play("tap uiBtn");
 		Boot.Run(1800, () => Object.FindObjectOfType<UI_Server>() != null, true);
 		UI_Server server = Object.FindObjectOfType<UI_Server>();
 		server.OpenServerSelectPanel();
@@ -65,6 +68,20 @@ public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal("SR_Lobby", Boot.Loaded.LastOrDefault());
 		Assert.Equal(player.UserID, Info_Manager.instance.User.sUser.strUserID);
 		return player;
+	}
+
+	// The patch step's download for a test that holds the login scene: the bundle list and every bundle (the player's Yes
+	// to the prompt taken as given), as Scene_Login's co_StartPatch fetches them; the manager is made first, so that
+	// ClearManager drops what an earlier run left.
+	public static void FetchBundles()
+	{
+		ResetBundleManagers();
+		_ = ObvaTro.BundleManager.Instance;
+		ObvaTro.BundleManager.ClearManager();
+		ObvaTro.BundleManager.InitManager();
+		Boot.Run(300, () => ObvaTro.BundleManager.isReadyPredownload, true);
+		ObvaTro.BundleManager.Instance.StartPredownload();
+		Boot.Run(300, () => ObvaTro.BundleManager.isInitialized, true);
 	}
 
 	protected static UI_HomeButton Button(UI_HomeButton.eHOMEBUTTON type)
