@@ -1,7 +1,8 @@
 // Stands in for the game's CDN: serves Version.txt, the bundle list, AssetInfo.txt and the bundles over HTTP on loopback
 // port 8080. The bundles are the game-data views (Resources/00_Resource_GameData), made when the CDN starts: one bundle
-// per folder that holds view files, a zip (the engine stand-in's AssetBundle) of its views, each entry named by its
-// asset path ("Assets/00_Resource_GameData/Prefab/UI/Lobby/Panel/Home.prefab", the view's text).
+// per folder two names down (Prefab/UI, Prefab/Char_3D, ...), a zip (the engine stand-in's AssetBundle) of the views
+// under it, each entry named by its asset path ("Assets/00_Resource_GameData/Prefab/UI/Lobby/Panel/Home.prefab", the
+// view's text).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,65 +70,69 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Packs each folder of the game data that holds view files (*.prefab.txt) into a bundle named after the folder's
-		/// path ("prefab_ui_lobby_panel"), and writes the bundle list (name, size, hash of the bundle's bytes: a bundle
-		/// the client has kept with the same hash is not fetched again) and the asset list (each view's managed name, the
-		/// path the game asks for: "00_Resource_GameData/Prefab/UI/Lobby/Panel/Home.prefab", its bundle and asset path).
+		/// Packs the game data's view files (*.prefab.txt) into bundles, one per folder two names down (with what is under
+		/// it): "Prefab/UI/Lobby/Panel/Home" goes in "prefab_ui". Writes the bundle list (name, size, and as the version
+		/// a hash of the bundle's bytes: a bundle the client keeps with the same hash is not fetched again) and the asset
+		/// list (each view's managed name, the path the game asks for, "00_Resource_GameData/Prefab/UI/Lobby/Panel/Home.prefab",
+		/// with its bundle and asset path).
 		/// </summary>
 		private static void MakeBundles()
 		{
+			SortedDictionary<string, List<string>> groups = new SortedDictionary<string, List<string>>(StringComparer.Ordinal);
+			string version = Launcher.ResourcePath("Version.txt");
+			string root = version == null ? null : Path.Combine(Path.GetDirectoryName(version), GameData);
+			if (root != null && Directory.Exists(root))
+			{
+				string[] views = Directory.GetFiles(root, "*.prefab.txt", SearchOption.AllDirectories);
+				Array.Sort(views, StringComparer.Ordinal);
+				foreach (string view in views)
+				{
+					string[] folders = Path.GetRelativePath(root, Path.GetDirectoryName(view)).Replace('\\', '/').Split('/');
+					string name = folders[0] == "." ? GameData : string.Join("_", folders, 0, Math.Min(2, folders.Length));
+					name = name.ToLowerInvariant();
+					if (!groups.ContainsKey(name))
+						groups[name] = new List<string>();
+					groups[name].Add(view);
+				}
+			}
+
 			Dictionary<string, byte[]> bundles = new Dictionary<string, byte[]>();
 			JsonData list = new JsonData();
 			list.SetJsonType(JsonType.Array);
 			JsonData assets = new JsonData();
 			assets.SetJsonType(JsonType.Object);
-			string version = Launcher.ResourcePath("Version.txt");
-			string root = version == null ? null : Path.Combine(Path.GetDirectoryName(version), GameData);
-			if (root != null && Directory.Exists(root))
+			foreach (KeyValuePair<string, List<string>> group in groups)
 			{
-				List<string> folders = new List<string>(Directory.GetDirectories(root, "*", SearchOption.AllDirectories));
-				folders.Add(root);
-				folders.Sort(StringComparer.Ordinal);
-				foreach (string folder in folders)
+				MemoryStream zip = new MemoryStream();
+				using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
 				{
-					string[] views = Directory.GetFiles(folder, "*.prefab.txt");
-					if (views.Length == 0)
-						continue;
-					Array.Sort(views, StringComparer.Ordinal);
-					string relative = Path.GetRelativePath(Path.GetDirectoryName(root), folder).Replace('\\', '/');
-					string name = relative.Substring(Math.Min(relative.Length, GameData.Length + 1)).Replace('/', '_').ToLowerInvariant();
-					if (name.Length == 0)
-						name = GameData.ToLowerInvariant();
-					MemoryStream zip = new MemoryStream();
-					using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+					foreach (string view in group.Value)
 					{
-						foreach (string view in views)
+						string managedName = GameData + "/" + Path.GetRelativePath(root, view).Replace('\\', '/');
+						managedName = managedName.Substring(0, managedName.Length - ".txt".Length);
+						string assetPath = "Assets/" + managedName;
+						ZipArchiveEntry entry = archive.CreateEntry(assetPath);
+						// A fixed time, so that the same views make the same bytes (and hash) at each start.
+						entry.LastWriteTime = new DateTimeOffset(1980, 1, 1, 0, 0, 0, TimeSpan.Zero);
+						using (Stream s = entry.Open())
 						{
-							string managedName = relative + "/" + Path.GetFileNameWithoutExtension(view);
-							string assetPath = "Assets/" + managedName;
-							ZipArchiveEntry entry = archive.CreateEntry(assetPath);
-							// A fixed time, so that the same views make the same bytes (and hash) at each start.
-							entry.LastWriteTime = new DateTimeOffset(1980, 1, 1, 0, 0, 0, TimeSpan.Zero);
-							using (Stream s = entry.Open())
-							{
-								byte[] text = File.ReadAllBytes(view);
-								s.Write(text, 0, text.Length);
-							}
-							JsonData asset = new JsonData();
-							asset["bundleName"] = name;
-							asset["assetPath"] = assetPath;
-							asset["managedName"] = managedName;
-							assets[managedName] = asset;
+							byte[] text = File.ReadAllBytes(view);
+							s.Write(text, 0, text.Length);
 						}
+						JsonData asset = new JsonData();
+						asset["bundleName"] = group.Key;
+						asset["assetPath"] = assetPath;
+						asset["managedName"] = managedName;
+						assets[managedName] = asset;
 					}
-					byte[] bytes = zip.ToArray();
-					bundles[name] = bytes;
-					JsonData info = new JsonData();
-					info["name"] = name;
-					info["size"] = (long)bytes.Length;
-					info["hash"] = Convert.ToHexString(SHA1.HashData(bytes)).ToLowerInvariant();
-					list.Add(info);
 				}
+				byte[] bytes = zip.ToArray();
+				bundles[group.Key] = bytes;
+				JsonData info = new JsonData();
+				info["name"] = group.Key;
+				info["size"] = (long)bytes.Length;
+				info["hash"] = Convert.ToHexString(SHA1.HashData(bytes)).ToLowerInvariant();
+				list.Add(info);
 			}
 			JsonData bundleList = new JsonData();
 			bundleList["bundles"] = list;

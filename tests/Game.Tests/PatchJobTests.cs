@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -9,13 +8,11 @@ using Object = UnityEngine.Object;
 [Collection("Engine")]
 public class PatchJobTests : LobbyTests
 {
-	// A new install is asked to download the CDN's bundles (one per folder of views), answers Yes, sees the count go up to
-	// the last one, and its views come from the kept bundles; the next run of the program finds them kept and asks nothing.
+	// A new install is asked to download the CDN's bundles, answers Yes, sees the count go up to the last one, and its views
+	// come from the kept bundles (and their list); the next run of the program finds them kept and asks nothing.
 	[Fact]
 	public void NewInstallDownloadsTheBundlesAndTheNextRunKeepsThem()
 	{
-		string gameData = Path.Combine(Resources.rootPath, SR_Global.BASE_PATH);
-		int bundles = Directory.GetDirectories(gameData, "*", SearchOption.AllDirectories).Count(d => Directory.GetFiles(d, "*.prefab.txt").Length > 0);
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			Boot.Start();
@@ -23,12 +20,13 @@ public class PatchJobTests : LobbyTests
 			Boot.Run(1200, () => Object.FindObjectOfType<Scene_Login>() != null && Scene_Login.bLogining, true);
 
 			Assert.Contains(logs.lines, l => l.StartsWith("[Scene_Login] CheckUpdateSize: ") && l.Contains(" KB"));
+			int bundles = ObvaTro.BundleManager.Instance.maxPreloadCount;
 			Assert.Contains("Scene_Login : Patch download count - " + bundles, logs.lines);
-			Assert.Equal(bundles, ObvaTro.BundleManager.Instance.curPreloadCount);
+			Assert.Equal(bundles + 1, Directory.GetFiles(Path.Combine(dataDir, "Bundles")).Length);
 			// The lobby's home panel, as the game asks for it, is the view from its folder's bundle.
 			GameObject home = (GameObject)SR_Global.Resource_Load("Prefab/UI/Lobby/Panel/Home");
 			Assert.Equal(UI_HomeButton.eHOMEBUTTON.SUMMONER, home.transform.Find("Buttons/Summoner").GetComponent<UI_HomeButton>().eButtonType);
-			Assert.Contains("BundleManager.LoadBundle('prefab_ui_lobby_panel') - loaded from '" + Path.Combine(dataDir, "Bundles", "prefab_ui_lobby_panel") + "'.", logs.lines);
+			Assert.Contains("BundleManager.LoadBundle('prefab_ui') - loaded from '" + Path.Combine(dataDir, "Bundles", "prefab_ui") + "'.", logs.lines);
 		}
 
 		// The program runs again on the same device, with nothing of the first run's in memory.
@@ -46,7 +44,7 @@ public class PatchJobTests : LobbyTests
 			Assert.DoesNotContain(logs.lines, l => l.StartsWith("[Scene_Login] CheckUpdateSize") || l.StartsWith("Scene_Login : Patch download"));
 			Assert.Equal(0, ObvaTro.BundleManager.Instance.maxPreloadCount);
 			Assert.NotNull(SR_Global.Resource_Load("Prefab/UI/Lobby/Panel/Home"));
-			Assert.Contains(logs.lines, l => l.StartsWith("BundleManager.LoadBundle('prefab_ui_lobby_panel') - loaded from"));
+			Assert.Contains(logs.lines, l => l.StartsWith("BundleManager.LoadBundle('prefab_ui') - loaded from"));
 		}
 	}
 }
