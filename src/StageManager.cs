@@ -1063,6 +1063,11 @@ public class StageManager : MonoSingleton<StageManager>
         SummonInfoList.Add(_Info);
     }
 
+    public int Get_SummonerInfoCount()
+    {
+        return SummonInfoList.Count;
+    }
+
     private void Clear_SummonerInfo()
     {
         SummonInfoList.Clear();

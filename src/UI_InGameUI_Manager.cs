@@ -453,7 +453,8 @@ public class UI_InGameUI_Manager : MonoSingleton<UI_InGameUI_Manager>
         Init_Cards_SummonMode();
         CreateSpellDeck();
 
-        summonerInfo.Init_Summoner(MonoSingleton<CharManager>.instance.Get_Summoner_Char(), SummonInfo.eUseSummonerType.PLAYER, Info_Summon_Deck.ESUMMON_PATTERN.TICK_TIME, 0);
+        // In the arena the player's summoner is listed with the opponent's, at the place it is added.
+        summonerInfo.Init_Summoner(MonoSingleton<CharManager>.instance.Get_Summoner_Char(), SummonInfo.eUseSummonerType.PLAYER, Info_Summon_Deck.ESUMMON_PATTERN.TICK_TIME, isArenaMode ? MonoSingleton<StageManager>.instance.Get_SummonerInfoCount() : 0);
 
         // 소환사 소환 정보 등록.
         if( isArenaMode == true )

@@ -31,7 +31,8 @@ namespace TableMaker
 				Energy_Conversion = cost,
 				// STR AGI INT HP ATK MAGIC_ATK DEF MAGIC_DEF ... MP ATK_SPEED ATK_DELAY MOV_SPEED (points a second, Char.GetMoveSpeed)
 				nStatus = Row.Values<Info_Stat.CharStat_Values, float>(10, 10, 10, hp, attack, attack, 10, 10, 5, 0, 5, 0, 0, 90, 1, 1, 5, 0, 0, 0, 100, 1, 1, 60),
-				DetectRange = 600,
+				// Units see across the middle of the field: an arena's two sides are summoned about 750 apart.
+				DetectRange = 800,
 				AttackRange = attackRange,
 				RewardGoldType = 1,
 				EvolGrowth = Growth(),
