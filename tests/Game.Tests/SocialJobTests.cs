@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 26-29 (issue 20): rankings, friends, guild and chat, each from the lobby through the home's buttons and the
-// panels' own handlers, against the servers.
+// Jobs 26-29 (issues 20, 34): rankings, friends, guild and chat, each from the lobby by the player's taps on the home's
+// buttons and the panels' buttons, against the servers.
 [Collection("Engine")]
 public class SocialJobTests : LobbyTests
 {
@@ -25,9 +25,15 @@ public class SocialJobTests : LobbyTests
 		return Servers.GameServer.AddPlayer(id, name + id.Substring(6, 6));
 	}
 
-	static void Click(UI_HomeButton.eHOMEBUTTON type)
+	// The path of a shown object from its root, as the host's tap takes it.
+	static string PathOf(GameObject go)
 	{
-		Button(type).OnClick_Home();
+		string path = go.name;
+		for (Transform t = go.transform.parent; t != null; t = t.parent)
+		{
+			path = t.name + "/" + path;
+		}
+		return path;
 	}
 
 	// Waits for the game server's reply that makes the condition true.
@@ -39,7 +45,8 @@ public class SocialJobTests : LobbyTests
 	}
 
 	// Job 26: the home's rank button opens the arena ranking once its list is in, the player's own line among the others
-	// in order; the raid tab asks for its list and shows it; closing the panel drops the lists.
+	// in order; the raid and guild tabs ask for their lists and show them; the arena tab tapped again is shown from the
+	// kept list; closing the panel drops the lists.
 	[Fact]
 	public void RankTabsShowTheListsWithMyRank()
 	{
@@ -51,26 +58,38 @@ public class SocialJobTests : LobbyTests
 			rival = Other("Rival");
 			rival.ArenaScore = 900000;
 			rival.RaidBestDamage = 6000000;
+			Servers.GameServer.AddGuild(rival, "Top" + rival.NickName.Substring(5)).Levels[0] = 9;
 		});
 		Info_Rank ranks = Info_Manager.instance.Rank;
+		Func<string[]> names = () => Panels.Rank.transform.Find("Scroll").GetComponentsInChildren<UI_Rank>().Select(c => Label(c, "Label_Name")).ToArray();
 
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Click(UI_HomeButton.eHOMEBUTTON.RANK);
+			Play("tap Buttons/Rank");
 			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.RANK));
 			Assert.Equal(new[] { rival.NickName, me.NickName }, ranks.GetRankList(ERANK_TYPE.ARENA).Take(2).Select(r => r.strName));
 			UI_Rank[] cells = Panels.Rank.transform.Find("Scroll").GetComponentsInChildren<UI_Rank>();
 			Assert.Equal(new[] { rival.NickName, me.NickName }, cells.Take(2).Select(c => Label(c, "Label_Name")));
 			Assert.Equal("800000", Label(cells[1], "Label_Value"));
 
-			Panels.Rank.OnRaidPersonRank();
+			Play("tap Tabs/Button_RaidPerson");
 			Await(() => ranks.IsContainedData(ERANK_TYPE.RAID));
 			Assert.Equal(me.NickName, ranks.GetRankList(ERANK_TYPE.RAID)[0].strName);
 			cells = Panels.Rank.transform.Find("Scroll").GetComponentsInChildren<UI_Rank>();
 			Assert.Equal(new[] { me.NickName, rival.NickName }, cells.Take(2).Select(c => Label(c, "Label_Name")));
 			Assert.Equal("7000000", Label(cells[0], "Label_Value"));
 
-			Assert.True(Panels.EscCloseEvent());
+			Play("tap Tabs/Button_Guild");
+			Await(() => ranks.IsContainedData(ERANK_TYPE.GUILD));
+			Boot.Run(2);
+			Assert.Equal("Top" + rival.NickName.Substring(5), Label(Panels.Rank.transform.Find("Scroll").GetComponentInChildren<UI_Rank>(), "Label_largeName"));
+
+			// The arena's list is kept: tapped again, its tab shows it without asking.
+			Play("tap Tabs/Button_Arena");
+			Boot.Run(5);
+			Assert.Equal(new[] { rival.NickName, me.NickName }, names().Take(2));
+
+			Play("tap Rank/Button_Close");
 			Boot.Run(5);
 			Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.RANK));
 			Assert.False(ranks.IsContainedData(ERANK_TYPE.ARENA));
@@ -89,19 +108,16 @@ public class SocialJobTests : LobbyTests
 		return Rows(list).Select(r => Label(r, "Label_ID")).ToArray();
 	}
 
-	static void ClickRow(string list, string name, string button)
+	// The path of the shown row of that name in a friend list, for a tap on one of its buttons.
+	static string Row(string list, string name)
 	{
-		UICamera.Notify(Rows(list).Single(r => Label(r, "Label_ID") == name).transform.Find(button).gameObject, "OnClick", null);
+		return list + "/" + Rows(list).Single(r => Label(r, "Label_ID") == name).name;
 	}
 
-	static void Tab(string button)
-	{
-		Panels.Friend.OnTabButton(Panels.Friend.transform.Find("Button_TabList/" + button).gameObject);
-	}
-
-	// Job 27: a level 26 player opens the friends: two friends, one with a stamina gift to collect, then a gift to each;
-	// the requests tab accepts one and refuses the other; the search tab shows recommendations, finds a player by name
-	// and asks them; an unknown name gets the game server's refusal; a friend is removed from their info popup.
+	// Job 27: a level 26 player opens the friends: two friends with stamina gifts to collect, A's from A's row and the
+	// rest by receive all, then a gift to each by send all; the requests tab accepts one and refuses the other; the
+	// search tab shows recommendations, an empty search is refused, a player is found by name and asked; an unknown name
+	// gets the game server's refusal; a friend is removed from their info popup.
 	[Fact]
 	public void FriendsListRequestsSearchAndStamina()
 	{
@@ -118,8 +134,8 @@ public class SocialJobTests : LobbyTests
 			{
 				p.Friends.Add(f.UserID);
 				f.Friends.Add(p.UserID);
+				p.StaminaGifts.Add(f.UserNo);
 			}
-			p.StaminaGifts.Add(a.UserNo);
 			foreach (Servers.Player f in new[] { c, d })
 			{
 				p.FriendRequests.Add(f.UserID);
@@ -130,17 +146,21 @@ public class SocialJobTests : LobbyTests
 
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Click(UI_HomeButton.eHOMEBUTTON.FRIEND);
+			Play("tap Buttons/Friend");
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.FRIEND, Panels.GetNowPanel());
 			Assert.Equal(new[] { a.NickName, b.NickName }, Names("Friend_Tab/List"));
 
-			// A's gift is collected from A's row (its first button while a gift can be sent too), then one is sent to each.
-			ClickRow("Friend_Tab/List", a.NickName, "Button_Slot_1");
+			// A's gift is collected from A's row (its first button while a gift can be sent too), B's by receive all, then
+			// one is sent to each.
+			Play("tap " + Row("Friend_Tab/List", a.NickName) + "/Button_Slot_1");
 			Await(() => Info_Manager.instance.User.sUser.Stamina == 55);
-			Assert.Equal(55, me.Stamina);
 			Assert.Equal(0, friends.GetMyFriend(a.UserNo).byLastRecvTime);
-			Panels.Friend.OnAllSend();
+			Play("tap Button_List/Button_AllReceive");
+			Await(() => Info_Manager.instance.User.sUser.Stamina == 60);
+			Assert.Equal(60, me.Stamina);
+			Assert.Equal(0, friends.GetMyFriend(b.UserNo).byLastRecvTime);
+			Play("tap Button_List/Button_AllSend");
 			Await(() => friends.GetMyFriend(b.UserNo).byLastSendTime == 0);
 			Assert.Equal(0, friends.GetMyFriend(a.UserNo).byLastSendTime);
 			Assert.Contains(me.UserNo, a.StaminaGifts);
@@ -148,12 +168,12 @@ public class SocialJobTests : LobbyTests
 			Assert.False(Rows("Friend_Tab/List")[0].transform.Find("Button_Slot_2").gameObject.activeSelf);
 
 			// The requests to me: C accepted, D refused.
-			Tab("Button_Accept");
+			Play("tap Button_TabList/Button_Accept");
 			Await(() => friends.GetAcceptListCount() == 2);
 			Assert.Equal(new[] { c.NickName, d.NickName }, Names("Friend_Tab/List"));
-			ClickRow("Friend_Tab/List", c.NickName, "Button_Slot_1");
+			Play("tap " + Row("Friend_Tab/List", c.NickName) + "/Button_Slot_1");
 			Await(() => friends.ContainMyFriend(c.UserNo));
-			ClickRow("Friend_Tab/List", d.NickName, "Button_Slot_2");
+			Play("tap " + Row("Friend_Tab/List", d.NickName) + "/Button_Slot_2");
 			Await(() => friends.GetAcceptListCount() == 0);
 			Assert.Contains(c.UserID, me.Friends);
 			Assert.Contains(me.UserID, c.Friends);
@@ -162,32 +182,33 @@ public class SocialJobTests : LobbyTests
 			Assert.Empty(d.SentRequests);
 			Assert.Empty(Names("Friend_Tab/List"));
 
-			// Recommendations leave out friends; E is found by name and asked.
-			Tab("Button_Search");
+			// Recommendations leave out friends; a search with nothing typed is refused; E is found by name and asked.
+			Play("tap Button_TabList/Button_Search");
 			Await(() => friends.lstRecommendFriend.Count > 0);
 			Assert.DoesNotContain(friends.lstRecommendFriend, f => f.lUserNo == a.UserNo || f.lUserNo == c.UserNo);
 			Assert.Equal(friends.lstRecommendFriend.Take(3).Select(f => f.strUserName), Names("Search_Tab/SearchList"));
-			UIInput input = Panels.Friend.transform.Find("Search_Tab/Input_ID/Input_Text").GetComponent<UIInput>();
-			input.value = e.NickName;
-			Panels.Friend.SearchFriend(input.gameObject);
+			Play("tap Search_Tab/Input_ID/Input_Text");
+			Boot.Run(2);
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast21"), Toasts());
+			Play("type Search_Tab/Input_ID/Input_Text " + e.NickName, "tap Search_Tab/Input_ID/Input_Text");
 			Await(() => Names("Search_Tab/SearchList").SequenceEqual(new[] { e.NickName }));
-			ClickRow("Search_Tab/SearchList", e.NickName, "Button_Slot_2");
+			Play("tap " + Row("Search_Tab/SearchList", e.NickName) + "/Button_Slot_2");
 			Await(() => friends.ContainRequestFriend(e.UserNo));
 			Assert.Contains(e.UserID, me.SentRequests);
 			Assert.Contains(me.UserID, e.FriendRequests);
 			Assert.Empty(logs.errors);
 
 			// Nobody has that name: the game server refuses and the box says so.
-			input.value = "Nobody";
-			Panels.Friend.SearchFriend(input.gameObject);
+			Play("type Search_Tab/Input_ID/Input_Text Nobody", "tap Search_Tab/Input_ID/Input_Text");
 			Await(() => Toasts().Contains(Info_Manager.instance.String.GetString("NetworkMsg187")));
 
 			// A is removed from A's info popup.
-			Tab("Button_Friend");
+			Play("tap Button_TabList/Button_Friend");
 			Boot.Run(300, () => Names("Friend_Tab/List").Contains(a.NickName), true);
-			Rows("Friend_Tab/List").Single(r => Label(r, "Label_ID") == a.NickName).OpenFriendInfo();
+			Play("tap " + Row("Friend_Tab/List", a.NickName) + "/CharIcon");
 			Assert.True(Panels.Friend.script_FriendInfoPopup.gameObject.activeSelf);
-			Panels.Friend.script_FriendInfoPopup.OnDeleteFriend();
+			Assert.Equal(a.NickName, Label(Panels.Friend.script_FriendInfoPopup, "Label_ID"));
+			Play("tap FriendInfo_Popup/Button_Delete");
 			Await(() => !friends.ContainMyFriend(a.UserNo));
 			Assert.False(Panels.Friend.script_FriendInfoPopup.gameObject.activeSelf);
 			Assert.Equal(new[] { b.NickName, c.NickName }, Names("Friend_Tab/List"));
@@ -201,9 +222,10 @@ public class SocialJobTests : LobbyTests
 		return (T)script.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(script);
 	}
 
-	// Job 29: the chat server login follows the game login; a line sent from the chat panel comes back from the chat
-	// server with its forbidden word masked; a second line within the flood limit stays in the input with a warning and goes
-	// once the limit is past; the channel changes (one out of range gets its toast); a server notice rolls and joins the chat.
+	// Job 29: the chat server login follows the game login; a line sent with Enter from the chat panel comes back from the
+	// chat server with its forbidden word masked; a second line sent with the button within the flood limit stays in the
+	// input with a warning and goes once the limit is past; the channel changes (one out of range gets its toast); a
+	// server notice rolls and joins the chat.
 	[Fact]
 	public void ChatLinesComeBackMaskedAcrossChannelsWithNotices()
 	{
@@ -216,7 +238,7 @@ public class SocialJobTests : LobbyTests
 
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Click(UI_HomeButton.eHOMEBUTTON.CHAT);
+			Play("tap Buttons/Chat");
 			Boot.Run(5);
 			UI_ChatManager chat = Panels.Chat;
 			UITextList lines = Field<UITextList>(chat, "ChatTextList");
@@ -226,30 +248,26 @@ public class SocialJobTests : LobbyTests
 
 			// The flood limit counts from the lobby's load too.
 			Boot.Run(100);
-			input.value = "hello badword there";
-			chat.OnSubmitInputChat();
+			Play("type Input_Chat hello badword there", "submit Input_Chat");
 			Assert.Equal(string.Empty, input.value);
 			Await(() => shown(from + "hello ******* there"));
 			Assert.False(shown("badword"));
-			input.value = "again";
-			chat.OnSubmitInputChat();
+			Play("type Input_Chat again", "tap Button_Send");
 			Assert.Equal("again", input.value);
 			Assert.True(shown("[A0A0A0]"));
 			Boot.Run(100);
-			chat.OnSubmitInputChat();
+			Play("tap Button_Send");
 			Await(() => shown(from + "again"));
 
-			UIInput channel = Field<UIInput>(chat, "Input_ChannelNo");
-			channel.value = "3";
-			chat.OnSubmitInputChannelNo();
+			Play("type Input_ChannelNo 3", "submit Input_ChannelNo");
 			Await(() => NetManager_GS.instance.m_iChannel == 3);
 			Assert.Equal(Info_Manager.instance.String.GetString("Login12") + " 3", Field<UILabel>(chat, "Label_Channel").text);
 			Assert.True(shown("Channel3"));
-			channel.value = "99";
-			chat.OnSubmitInputChannelNo();
+			Play("type Input_ChannelNo 99", "tap Button_ChannelOk");
 			Boot.Run(5);
 			Assert.Contains(string.Format(Info_Manager.instance.String.GetString("Toast22"), 1, Servers.ChatServer.MaxChannel), Toasts());
 			Assert.Equal(3, NetManager_GS.instance.m_iChannel);
+			Assert.Equal(Info_Manager.instance.String.GetString("Login12") + " 3", Field<UILabel>(chat, "Label_Channel").text);
 
 			Servers.ChatServer.Notice("Maintenance at noon");
 			Await(() => shown("Maintenance at noon"));
@@ -269,7 +287,7 @@ public class SocialJobTests : LobbyTests
 		return Panels.Guild.transform.Find(path).GetComponent<UIInput>();
 	}
 
-	// Answers yes (or OK) on the message box asking.
+	// The player taps yes (or OK) on the message box asking.
 	static void Confirm()
 	{
 		UI_MsgBox box = Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy);
@@ -278,14 +296,20 @@ public class SocialJobTests : LobbyTests
 			UIButton yes = Field<UIButton>(Field<object>(box, button), "uiBtn");
 			if (yes.gameObject.activeSelf)
 			{
-				UICamera.Notify(yes.gameObject, "OnClick", null);
+				Play("tap " + PathOf(yes.gameObject));
 				return;
 			}
 		}
 	}
 
+	// The player taps a shown item of a guild scroll (a clone of its template), or a button of it.
+	static void TapIn(Component item, string button = null)
+	{
+		Play("tap " + PathOf(button == null ? item.gameObject : item.transform.Find(button).gameObject));
+	}
+
 	// Job 28, without a guild: the guild list, a search, a request to a guild that takes members by permission, a free join
-	// and quitting it, a name too long, then a guild of one's own, disbanded.
+	// and quitting it, a guild of one's own (a name left empty and one too long refused), disbanded.
 	[Fact]
 	public void GuildListSearchJoinQuitCreateAndDisband()
 	{
@@ -304,7 +328,7 @@ public class SocialJobTests : LobbyTests
 
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Click(UI_HomeButton.eHOMEBUTTON.GUILD);
+			Play("tap Buttons/Guild");
 			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.GUILD));
 			UI_Guild_Joinable joinable = Panels.Guild.m_Guild_JoinAble;
 			Assert.True(joinable.activeSelf);
@@ -313,43 +337,38 @@ public class SocialJobTests : LobbyTests
 			Assert.Contains(strict.Name, GuildItems("Joinable/List/Scroll"));
 
 			// The search finds the guild that asks the master; the request waits for the answer.
-			joinable.OnClickTab(Panels.Guild.transform.Find("Joinable/Tabs/Tab_2").gameObject);
-			GuildInput("Joinable/Search/Input").value = strict.Name;
-			joinable.mGuildSearch.OnSearch();
+			Play("tap Joinable/Tabs/Tab_2", "type Joinable/Search/Input " + strict.Name, "tap Joinable/Search/Button_Search");
 			Await(() => GuildItems("Joinable/Search/Scroll").SequenceEqual(new[] { strict.Name }));
-			Panels.Guild.transform.Find("Joinable/Search/Scroll").GetComponentInChildren<UI_Guild_ListItem>().OnClickRequest();
+			TapIn(Panels.Guild.transform.Find("Joinable/Search/Scroll").GetComponentInChildren<UI_Guild_ListItem>(), "Button_Request");
 			Await(() => Toasts().Contains(Info_Manager.instance.String.GetString("Guild8")));
 			Assert.Contains(me.UserID, strict.Waiting);
 			Assert.Equal(0, guild.GetGuildNo());
 
-			// The open guild takes the player at once; the main tab shows it; quitting goes back to the list.
-			GuildInput("Joinable/Search/Input").value = open.Name;
-			joinable.mGuildSearch.OnSearch();
+			// The open guild (searched with Enter) takes the player at once; the main tab shows it; quitting goes back to
+			// the list.
+			Play("type Joinable/Search/Input " + open.Name, "submit Joinable/Search/Input");
 			Await(() => GuildItems("Joinable/Search/Scroll").SequenceEqual(new[] { open.Name }));
-			Panels.Guild.transform.Find("Joinable/Search/Scroll").GetComponentInChildren<UI_Guild_ListItem>().OnClickRequest();
+			TapIn(Panels.Guild.transform.Find("Joinable/Search/Scroll").GetComponentInChildren<UI_Guild_ListItem>(), "Button_Request");
 			Await(() => Panels.Guild.m_Guild_Joined.activeSelf);
 			Assert.Equal(open.GuildNo, guild.GetGuildNo());
 			Assert.Equal(open.GuildNo, me.GuildNo);
 			Assert.Equal(open.Name, Label(Panels.Guild.m_Guild_Joined.m_Main, "Label_GuildName"));
 			Assert.False(guild.IsGuildMaster());
-			Panels.Guild.m_Guild_Joined.m_Main.OnClickGuildOut();
+			Play("tap Joined/Main/Button_Out");
 			Confirm();
 			Await(() => joinable.activeSelf && guild.GetGuildNo() == 0);
 			Assert.DoesNotContain(me.UserID, open.Members);
 			Assert.Equal(0, me.GuildNo);
 
-			// A name of 15 letters is refused by the create tab; a good one makes the player its master.
-			joinable.OnClickTab(Panels.Guild.transform.Find("Joinable/Tabs/Tab_1").gameObject);
-			UIInput name = GuildInput("Joinable/Create/Input");
-			name.value = "FifteenLetters!";
-			joinable.mGuildCreate.OnChange();
-			joinable.mGuildCreate.OnCreate();
+			// No name, then a name of 15 letters, are refused by the create tab; a good one makes the player its master.
+			Play("tap Joinable/Tabs/Tab_1", "tap Joinable/Create/Button_Create");
+			Boot.Run(2);
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast61"), Toasts());
+			Play("type Joinable/Create/Input FifteenLetters!", "tap Joinable/Create/Button_Create");
 			Boot.Run(2);
 			Assert.Contains(Info_Manager.instance.String.GetString("SummonerSelect5"), Toasts());
 			Assert.Equal(0, me.GuildNo);
-			name.value = "Mine" + tag;
-			joinable.mGuildCreate.OnChange();
-			joinable.mGuildCreate.OnCreate();
+			Play("type Joinable/Create/Input Mine" + tag, "tap Joinable/Create/Button_Create");
 			Await(() => Panels.Guild.m_Guild_Joined.activeSelf && guild.GetGuildNo() != 0);
 			Assert.Equal(me.GuildNo, guild.GetGuildNo());
 			Assert.True(guild.IsGuildMaster());
@@ -359,9 +378,7 @@ public class SocialJobTests : LobbyTests
 			Assert.Equal(100000, Info_Manager.instance.User.sUser.Gold);
 
 			// Alone in it, the master disbands it from the settings.
-			Panels.Guild.m_Guild_Joined.m_Main.OnClickGuildSetting();
-			Panels.Guild.m_Guild_Joined.m_Setting.OnDisperse();
-			Panels.Guild.m_Guild_Joined.m_Setting.OnClickDisperse();
+			Play("tap Joined/Main/Button_Setting", "tap Joined/Setting/Button_Disband", "tap Joined/Setting/Popup_Disperse/Button_Ok");
 			Await(() => joinable.activeSelf && guild.GetGuildNo() == 0);
 			Assert.Equal(0, me.GuildNo);
 			Assert.DoesNotContain("Mine" + tag, GuildItems("Joinable/List/Scroll"));
@@ -402,10 +419,11 @@ public class SocialJobTests : LobbyTests
 		});
 		Info_Guild guild = Info_Manager.instance.Guild;
 		Func<string, string[]> names = scroll => Cells<MonoBehaviour>(scroll).Where(c => c is UI_Guild_Main_Slot_Member || c is UI_Guild_MemberInfo).Select(c => Label(c, "Label_Name")).ToArray();
+		Func<string, UI_Guild_Main_Slot_Member> member = name => Cells<UI_Guild_Main_Slot_Member>("Joined/Main/Members/Scroll").Single(c => Label(c, "Label_Name") == name);
 
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Click(UI_HomeButton.eHOMEBUTTON.GUILD);
+			Play("tap Buttons/Guild");
 			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.GUILD) && Panels.Guild.m_Guild_Joined.activeSelf);
 			UI_Guild_Joined joined = Panels.Guild.m_Guild_Joined;
 			Assert.True(guild.IsGuildMaster());
@@ -413,91 +431,86 @@ public class SocialJobTests : LobbyTests
 			Assert.Equal(new[] { me.NickName, m1.NickName, m2.NickName }, names("Joined/Main/Members/Scroll").Take(3));
 
 			// Settings: a notice with a forbidden word is refused; then the notice, the join type and the level are saved.
-			joined.m_Main.OnClickGuildSetting();
+			Play("tap Joined/Main/Button_Setting");
 			Assert.True(joined.m_Setting.activeSelf);
-			UIInput notice = Panels.Guild.transform.Find("Joined/Setting/Notice").GetComponent<UIInput>();
-			notice.value = "no badword here";
-			joined.m_Setting.OnClickSaveAndReturnToGuildMain();
+			Play("type Joined/Setting/Notice no badword here", "tap Joined/Setting/Button_Save");
 			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg334"), Toasts());
-			notice.value = "Be kind";
-			joined.m_Setting.SetGuildType(Panels.Guild.transform.Find("Joined/Setting/Type/Button_Right").gameObject);
-			joined.m_Setting.SetRequireLevel(Panels.Guild.transform.Find("Joined/Setting/Level/Button_Right").gameObject);
-			joined.m_Setting.OnClickSaveAndReturnToGuildMain();
+			Play("type Joined/Setting/Notice Be kind", "tap Joined/Setting/Type/Button_Right", "tap Joined/Setting/Level/Button_Right", "tap Joined/Setting/Button_Save");
 			Await(() => guild.GetMyGuildInfo().sGuild.byJoinLimit_Level == 5 && guild.GetMyGuildInfo().sGuild.byJoinType == 1 && guild.GetMyGuildInfo().sGuild.strGuildNotice == "Be kind");
 			Assert.Equal("Be kind", mine.Notice);
 			Assert.Equal(1, mine.Settings[4]);
 			Assert.Equal(5, mine.Settings[5]);
 			Assert.True(joined.m_Main.activeSelf);
 
-			// Join requests: Ann taken in, Bob turned away.
-			joined.m_Main.OnClickGuildSetting();
-			joined.m_Setting.OpenJoinRequest();
+			// Join requests: Ann taken in, Bob turned away; the back key goes back to the settings, then to the main tab.
+			Play("tap Joined/Main/Button_Setting", "tap Joined/Setting/Button_JoinRequest");
 			Assert.Equal(new[] { a.NickName, b.NickName }, names("Joined/JoinRequest/Scroll"));
-			Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll")[0].OnClickAccept();
+			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll")[0], "Request/Button_Accept");
 			Await(() => mine.Members.Contains(a.UserID));
-			Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll")[1].OnClickRefuse();
+			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll")[1], "Request/Button_Refuse");
 			Await(() => !mine.Waiting.Contains(b.UserID));
 			Assert.Equal(mine.GuildNo, a.GuildNo);
 			Assert.Equal(0, b.GuildNo);
+			Play("key back", "key back");
+			Assert.True(joined.m_Main.activeSelf);
 
-			// Milo is kicked from his member line.
-			joined.m_Setting.OnClickSaveAndReturnToGuildMain();
-			Cells<UI_Guild_Main_Slot_Member>("Joined/Main/Members/Scroll").Single(c => Label(c, "Label_Name") == m2.NickName).OnClickKickOut();
+			// Milo is kicked from his member line's menu.
+			TapIn(member(m2.NickName));
+			TapIn(member(m2.NickName), "Menu/Button_KickOut");
 			Confirm();
 			Await(() => guild.GetGuildMember(m2.UserNo).lUserNo == 0);
 			Assert.DoesNotContain(m2.UserID, mine.Members);
 			Assert.Equal(0, m2.GuildNo);
 
 			// The second donation grade (10,000 gold for 120 points), then the guild's level up for 1,000 points.
-			joined.m_Main.OnClickDonation();
+			Play("tap Joined/Main/Button_Donation");
 			Assert.True(joined.m_Donation.activeSelf);
-			joined.m_Donation.OnClickDonation(Panels.Guild.transform.Find("Joined/Donation/Button_Donation_1").gameObject);
+			Play("tap Joined/Donation/Button_Donation_1");
 			Await(() => guild.GetMyGuildInfo().lGuildDonate == 1120);
 			Assert.Equal(190000, me.Gold);
 			Assert.Equal(190000, Info_Manager.instance.User.sUser.Gold);
-			joined.m_Donation.CloseDonation();
-			joined.m_Main.OnClickGuildLevelUp();
+			Play("tap Joined/Donation/Button_Close", "tap Joined/Main/Button_LevelUp");
 			Assert.True(joined.m_Levelup.activeSelf);
 			Assert.Equal("1000", Label(joined.m_Levelup, "Label_NeedGuildPoint"));
-			joined.m_Levelup.OnClickLevelUp();
+			Play("tap Joined/LevelUp/Button_Ok");
 			Await(() => guild.GetMyGuildInfo().sGuild.byLobby_Level == 2);
 			Assert.Equal(2, mine.Levels[0]);
 			Assert.Equal(120, mine.Donate);
 			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg345"), Toasts());
-			joined.m_Levelup.CloseGuildLevelUp();
+			Play("tap Joined/LevelUp/Button_Close");
 
 			// Buffs: a point bought with 100 of the guild's points, the first buff raised with it, then reset.
-			Panels.Guild.transform.Find("Joined/Main/Contents/Tab_Buffs").GetComponent<UI_Guild_Main_Tab_Button>().SetSelected();
+			Play("tap Joined/Main/Contents/Tab_Buffs");
 			UI_Guild_Main_Tab_Buffs buffs = Panels.Guild.transform.Find("Joined/Main/Buffs").GetComponent<UI_Guild_Main_Tab_Buffs>();
 			Assert.True(buffs.gameObject.activeSelf);
 			Assert.Equal(guild.GetGuildBuffCount(), Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll").Length);
-			buffs.OnClickBuyBuffPoint();
+			Play("tap Joined/Main/Buffs/Button_BuyBuffPoint");
 			Confirm();
 			Await(() => guild.GetMyGuildInfo().iBuffSkillPoint == 1);
 			Assert.Equal(20, mine.Donate);
-			Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0].OnClickLevelUp();
+			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0], "Button_LevelUp");
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 1);
 			Assert.Equal(1, mine.Buffs[guild.GetMyGuildBuffList()[0].iPID]);
 			Assert.Equal(0, guild.GetMyGuildInfo().iBuffSkillPoint);
-			Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0].OnClickLevelReset();
+			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0], "Button_LevelReset");
 			Confirm();
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 0);
 			Assert.Equal(1, guild.GetMyGuildInfo().iBuffSkillPoint);
 
 			// The log tells of Ann's joining and Milo's leaving; the activity lists the members.
-			joined.m_Main.OnClickGuildSetting();
-			joined.m_Setting.OpenGuildLog();
+			Play("tap Joined/Main/Button_Setting", "tap Joined/Setting/Button_Log");
 			Await(() => joined.m_LogInfo.activeSelf);
 			string log = string.Join("\n", Cells<UI_Guild_Log>("Joined/LogInfo/Scroll").Select(l => Label(l, "Label_Log")));
 			Assert.Contains(a.NickName, log);
 			Assert.Contains(m2.NickName, log);
-			joined.m_Setting.OpenActivity();
+			Play("key back", "tap Joined/Setting/Button_Activity");
 			Await(() => joined.m_Activity.activeSelf);
 			Assert.Equal(new[] { me.NickName, m1.NickName, a.NickName }.OrderBy(n => n), names("Joined/Activity/Scroll").OrderBy(n => n));
 
 			// The guild is handed to Mona: the player is a member now.
-			joined.m_Setting.OnClickSaveAndReturnToGuildMain();
-			Cells<UI_Guild_Main_Slot_Member>("Joined/Main/Members/Scroll").Single(c => Label(c, "Label_Name") == m1.NickName).OnClickEntrust();
+			Play("key back", "key back", "tap Joined/Main/Contents/Tab_Members");
+			TapIn(member(m1.NickName));
+			TapIn(member(m1.NickName), "Menu/Button_Entrust");
 			Confirm();
 			Await(() => !guild.IsGuildMaster() && guild.GetGuildNo() == mine.GuildNo);
 			Assert.Equal(m1.UserID, mine.Master);
