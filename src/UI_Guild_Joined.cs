@@ -168,6 +168,9 @@ public class UI_Guild_Joined : CachingMonoBehaviour
             case UI_Guild_Setting.EGUILD_MANAGE_TYPE.JOIN_LIMIT_LEVEL:
             case UI_Guild_Setting.EGUILD_MANAGE_TYPE.JOIN_LIMIT_LEVEL_BOX:
             case UI_Guild_Setting.EGUILD_MANAGE_TYPE.STATE_INFO:
+            case (UI_Guild_Setting.EGUILD_MANAGE_TYPE)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_BUFF_SKILLPOINT_BUY:
+            case (UI_Guild_Setting.EGUILD_MANAGE_TYPE)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_BUFF_SKILLPOINT_UP:
+            case (UI_Guild_Setting.EGUILD_MANAGE_TYPE)BrivaFen.EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_BUFF_SKILLPOINT_RESET:
                 m_Main.Refresh();
                 break;
         }

@@ -25,11 +25,11 @@ public class SocialJobTests : LobbyTests
 		return Servers.GameServer.AddPlayer(id, name + id.Substring(6, 6));
 	}
 
-	// The path of a shown object from its root, as the host's tap takes it.
+	// The path of a shown object up to its root (left out: "UI Root" has a space), as the host's tap takes it.
 	static string PathOf(GameObject go)
 	{
 		string path = go.name;
-		for (Transform t = go.transform.parent; t != null; t = t.parent)
+		for (Transform t = go.transform.parent; t != null && t.parent != null; t = t.parent)
 		{
 			path = t.name + "/" + path;
 		}
@@ -287,6 +287,14 @@ public class SocialJobTests : LobbyTests
 		return Panels.Guild.transform.Find(path).GetComponent<UIInput>();
 	}
 
+	// The player taps a shown object (one of several of its path: a clone of a template, a button of a message box).
+	static void Tap(GameObject go)
+	{
+		string path = PathOf(go);
+		int n = Enumerable.Range(1, 50).First(i => Program.Find(path + "[" + i + "]") == go);
+		Play("tap " + path + "[" + n + "]");
+	}
+
 	// The player taps yes (or OK) on the message box asking.
 	static void Confirm()
 	{
@@ -296,16 +304,29 @@ public class SocialJobTests : LobbyTests
 			UIButton yes = Field<UIButton>(Field<object>(box, button), "uiBtn");
 			if (yes.gameObject.activeSelf)
 			{
-				Play("tap " + PathOf(yes.gameObject));
+				Tap(yes.gameObject);
 				return;
 			}
+		}
+	}
+
+	// The player presses back, first while a message box's layer is kept (a toast leaves it), then that many times.
+	static void Back(int times)
+	{
+		while (MonoSingleton<UI_PopupManager>.instance.CheckCallStack())
+		{
+			Play("key back");
+		}
+		for (int i = 0; i < times; i++)
+		{
+			Play("key back");
 		}
 	}
 
 	// The player taps a shown item of a guild scroll (a clone of its template), or a button of it.
 	static void TapIn(Component item, string button = null)
 	{
-		Play("tap " + PathOf(button == null ? item.gameObject : item.transform.Find(button).gameObject));
+		Tap(button == null ? item.gameObject : item.transform.Find(button).gameObject);
 	}
 
 	// Job 28, without a guild: the guild list, a search, a request to a guild that takes members by permission, a free join
@@ -435,6 +456,7 @@ public class SocialJobTests : LobbyTests
 			Assert.True(joined.m_Setting.activeSelf);
 			Play("type Joined/Setting/Notice no badword here", "tap Joined/Setting/Button_Save");
 			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg334"), Toasts());
+			Confirm();
 			Play("type Joined/Setting/Notice Be kind", "tap Joined/Setting/Type/Button_Right", "tap Joined/Setting/Level/Button_Right", "tap Joined/Setting/Button_Save");
 			Await(() => guild.GetMyGuildInfo().sGuild.byJoinLimit_Level == 5 && guild.GetMyGuildInfo().sGuild.byJoinType == 1 && guild.GetMyGuildInfo().sGuild.strGuildNotice == "Be kind");
 			Assert.Equal("Be kind", mine.Notice);
@@ -445,13 +467,14 @@ public class SocialJobTests : LobbyTests
 			// Join requests: Ann taken in, Bob turned away; the back key goes back to the settings, then to the main tab.
 			Play("tap Joined/Main/Button_Setting", "tap Joined/Setting/Button_JoinRequest");
 			Assert.Equal(new[] { a.NickName, b.NickName }, names("Joined/JoinRequest/Scroll"));
-			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll")[0], "Request/Button_Accept");
+			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll").Single(c => Label(c, "Label_Name") == a.NickName), "Request/Button_Accept");
 			Await(() => mine.Members.Contains(a.UserID));
-			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll")[1], "Request/Button_Refuse");
+			Boot.Run(2);
+			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll").Single(c => Label(c, "Label_Name") == b.NickName), "Request/Button_Refuse");
 			Await(() => !mine.Waiting.Contains(b.UserID));
 			Assert.Equal(mine.GuildNo, a.GuildNo);
 			Assert.Equal(0, b.GuildNo);
-			Play("key back", "key back");
+			Back(2);
 			Assert.True(joined.m_Main.activeSelf);
 
 			// Milo is kicked from his member line's menu.
@@ -503,12 +526,14 @@ public class SocialJobTests : LobbyTests
 			string log = string.Join("\n", Cells<UI_Guild_Log>("Joined/LogInfo/Scroll").Select(l => Label(l, "Label_Log")));
 			Assert.Contains(a.NickName, log);
 			Assert.Contains(m2.NickName, log);
-			Play("key back", "tap Joined/Setting/Button_Activity");
+			Back(1);
+			Play("tap Joined/Setting/Button_Activity");
 			Await(() => joined.m_Activity.activeSelf);
 			Assert.Equal(new[] { me.NickName, m1.NickName, a.NickName }.OrderBy(n => n), names("Joined/Activity/Scroll").OrderBy(n => n));
 
 			// The guild is handed to Mona: the player is a member now.
-			Play("key back", "key back", "tap Joined/Main/Contents/Tab_Members");
+			Back(2);
+			Play("tap Joined/Main/Contents/Tab_Members");
 			TapIn(member(m1.NickName));
 			TapIn(member(m1.NickName), "Menu/Button_Entrust");
 			Confirm();
