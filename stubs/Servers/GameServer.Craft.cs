@@ -210,6 +210,7 @@ namespace Servers
 			Rpy_Event_Reward rpy = Blank<Rpy_Event_Reward>();
 			rpy.iPID = req.iPID;
 			rpy.bySubType_Index = req.bySubType_Index;
+			UpdateEvents(p);
 			SEvent ev;
 			if (!p.Events.TryGetValue(req.iPID, out ev) || ev.lstEventReward == null)
 			{

@@ -36,6 +36,7 @@ namespace Servers
 			On<Req_App_Quit>("App_Quit", AppQuit);
 			On<Req_C2S_Sync>("C2S_Sync", Sync);
 			On<Ntf_TimeStamp>("P_Ntf_TimeStamp", TimeStamp);
+			On<Req_Check_XignCode>("Check_XignCode", CheckXignCode);
 		}
 
 		/// <summary>
@@ -57,8 +58,8 @@ namespace Servers
 			if (player == null && CreateOnMemberCheck)
 			{
 				player = AddPlayer(userID, "P" + (userID.GetHashCode() & 0xFFFFFF).ToString("X6"));
-				player.TutorialDone = true;
-				player.NavigationDone = true;
+				player.MakeReady();
+				AddTableEvents(player);
 			}
 			if (player == null)
 			{
@@ -92,6 +93,7 @@ namespace Servers
 			else
 			{
 				Player player = new Player(userID, req.strNickName, req.iCardPID == 0 ? Player.DefaultSummoner : req.iCardPID);
+				AddTableEvents(player);
 				lock (s_lock)
 					s_players[userID] = player;
 				s.UserID = userID;
@@ -169,6 +171,11 @@ namespace Servers
 			Guild guild = FindGuild(p.GuildNo);
 			rpy.lst_GuildBuff = guild != null ? GuildBuffs(guild) : new List<SGuild_Buff>();
 			p.LastLoginTime = now;
+			if (p.LastLoginDay != DateTime.UtcNow.Date)
+			{
+				p.LastLoginDay = DateTime.UtcNow.Date;
+				p.LoginDays++;
+			}
 			// The client logs in only past the tutorial battle (or on a reconnect).
 			p.TutorialDone = true;
 			return rpy;
@@ -277,18 +284,125 @@ namespace Servers
 			rpy.byRet = RET_OK;
 			rpy.iAccureTime = s.Player.AccureTime;
 			rpy.iCurMonth_Char_AttendanceReward = 0;
+			UpdateEvents(s.Player);
 			rpy.lstEvent = new List<SEvent>(s.Player.Events.Values);
 			return rpy;
+		}
+
+		private const int EVENT_DAYS = 30;
+		private static readonly int[] s_playMinutes = { 10, 30, 60 };
+
+		/// <summary>
+		/// The events of Event_Table, running for EVENT_DAYS from the player's creation. Its PIDs are the event kinds
+		/// (tools/TableMaker ShopRows; BrivaFen.EEVENT_TYPE): 1 a notice, 2 seven days of gifts (day n: n x 1000 gold,
+		/// the seventh 100 dia), 3 diamonds bought (100 and 500: never reached while the store is unpaid), 4 play time
+		/// (10, 30 and 60 minutes: 10, 20 and 50 dia).
+		/// </summary>
+		private static void AddTableEvents(Player p)
+		{
+			Dictionary<int, Info_Event.Master_EventText> table = Table<Dictionary<int, Info_Event.Master_EventText>>("Event_Table");
+			if (table == null)
+				return;
+			foreach (int pid in table.Keys)
+			{
+				if (pid < (int)EEVENT_TYPE.NOTICE || pid > (int)EEVENT_TYPE.SUM_CONNECT_TIME || p.Events.ContainsKey(pid))
+					continue;
+				SEvent ev = new SEvent();
+				ev.iPID = pid;
+				ev.byEventType = (byte)pid;
+				ev.lStartTime = p.CreateTime - 3600;
+				ev.lEndTime = p.CreateTime + EVENT_DAYS * 24 * 3600;
+				ev.byState = 1;
+				ev.lstEventReward = new List<SEvent_Reward>();
+				switch ((EEVENT_TYPE)pid)
+				{
+					case EEVENT_TYPE.SEVENDAY_ATTENDANCE:
+						for (int day = 1; day <= 7; day++)
+							ev.lstEventReward.Add(EventGift(day - 1, day, day < 7 ? Player.ItemGold : Player.ItemDia, day < 7 ? 1000 * day : 100));
+						break;
+					case EEVENT_TYPE.SUM_CHARGE:
+						ev.lstEventReward.Add(EventGift(0, 100, Player.ItemGold, 10000));
+						ev.lstEventReward.Add(EventGift(1, 500, Player.ItemDia, 50));
+						break;
+					case EEVENT_TYPE.SUM_CONNECT_TIME:
+						for (int i = 0; i < s_playMinutes.Length; i++)
+							ev.lstEventReward.Add(EventGift(i, s_playMinutes[i], Player.ItemDia, new[] { 10, 20, 50 }[i]));
+						break;
+				}
+				p.Events[pid] = ev;
+			}
+		}
+
+		private static SEvent_Reward EventGift(int index, int subType, int pid, int qty)
+		{
+			SEvent_Reward gift = new SEvent_Reward();
+			gift.bySubType_Index = (byte)index;
+			gift.iSubType = subType;
+			gift.byIsReward = (byte)EEVENT_REWARD_STATE.NOT_ACHIEVED;
+			gift.lstReward_Value = new List<SEvent_Reward_Value> { new SEvent_Reward_Value { byObj_Type = (byte)Def.EOBJECT_TYPE.ITEM, iPID = pid, iQty = qty } };
+			return gift;
+		}
+
+		/// <summary>
+		/// Makes the gifts reached waiting to be received: the seven-day event's days logged in, the play-time
+		/// event's minutes played.
+		/// </summary>
+		private static void UpdateEvents(Player p)
+		{
+			foreach (int pid in new List<int>(p.Events.Keys))
+			{
+				SEvent ev = p.Events[pid];
+				if (ev.lstEventReward == null)
+					continue;
+				for (int i = 0; i < ev.lstEventReward.Count; i++)
+				{
+					SEvent_Reward gift = ev.lstEventReward[i];
+					bool reached = ev.byEventType == (byte)EEVENT_TYPE.SEVENDAY_ATTENDANCE ? gift.iSubType <= p.LoginDays
+						: ev.byEventType == (byte)EEVENT_TYPE.SUM_CONNECT_TIME && gift.iSubType * 60 <= p.AccureTime;
+					if (reached && gift.byIsReward == (byte)EEVENT_REWARD_STATE.NOT_ACHIEVED)
+					{
+						gift.byIsReward = (byte)EEVENT_REWARD_STATE.WAIT_TO_RECEIVE;
+						ev.lstEventReward[i] = gift;
+					}
+				}
+			}
 		}
 
 		private static object MissionList(Session s, _CommonHeader hd, Req_MissionList req)
 		{
 			EnsureMissions(s.Player);
+			// The login chain ends here: the anti-cheat seed follows the reply once a session.
+			s.SeedDue = s.Seed == null;
 			Rpy_MissionList rpy = Blank<Rpy_MissionList>();
 			rpy.byRet = RET_OK;
 			rpy.byMissionType = req.byMissionType;
 			rpy.lstMissionList = new List<Info_Mission.SMission_User>(s.Player.Missions.Values);
 			return rpy;
+		}
+
+		/// <summary>
+		/// Sends the session's anti-cheat seed (a random one), which the client answers with its cookie.
+		/// </summary>
+		private static void SendSeed(Session s)
+		{
+			s.SeedDue = false;
+			lock (s_random)
+				s.Seed = s_random.Next().ToString("X8");
+			Rpy_Check_XignCode seed = new Rpy_Check_XignCode();
+			seed.strSeed = s.Seed;
+			Push(s, "P_Rpy_Check_XignCode", seed);
+		}
+
+		/// <summary>
+		/// Takes the client's answer to the seed (no reply: a reply would be a new seed). The cookie comes from the
+		/// device's anti-cheat module, which the stand-in device does not have, so any answer is kept as it is.
+		/// </summary>
+		private static object CheckXignCode(Session s, _CommonHeader hd, Req_Check_XignCode req)
+		{
+			s.Player.AntiCheatAnswer = req.strCookie ?? string.Empty;
+			if (Launcher.Verbose)
+				Launcher.Log("game: anti-cheat answer to seed " + s.Seed + ": '" + s.Player.AntiCheatAnswer + "'");
+			return null;
 		}
 
 		private static object AppQuit(Session s, _CommonHeader hd, Req_App_Quit req)

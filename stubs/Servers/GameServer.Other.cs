@@ -184,6 +184,8 @@ namespace Servers
 		/// </summary>
 		private static void FlushPushes(Session s)
 		{
+			if (s.SeedDue && s.Player != null)
+				SendSeed(s);
 			if (s.Player == null || s.Player.PendingComplete.Count == 0)
 				return;
 			Ntf_Mission_Complete_Popup ntf = new Ntf_Mission_Complete_Popup();
@@ -319,6 +321,30 @@ namespace Servers
 				ntf.strNotice = text ?? string.Empty;
 				Push(s, "P_Ntf_Notice", ntf);
 			}
+		}
+
+		/// <summary>
+		/// The operator's kick of one account (its user ID or nickname): an operator notice (type 1) that closes the
+		/// client's session (NetManager_GS.Recv_Ntf_Notice). Returns the sessions kicked.
+		/// </summary>
+		public static int Kick(string account)
+		{
+			List<Session> online;
+			lock (s_lock)
+				online = new List<Session>(s_sessions.Values);
+			int kicked = 0;
+			foreach (Session s in online)
+			{
+				if (s.Player == null || (s.Player.UserID != account && s.Player.NickName != account))
+					continue;
+				Ntf_Notice ntf = new Ntf_Notice();
+				ntf.byNoticeType = 1;
+				ntf.byIsClose = 1;
+				ntf.strNotice = string.Empty;
+				Push(s, "P_Ntf_Notice", ntf);
+				kicked++;
+			}
+			return kicked;
 		}
 		#endregion
 	}

@@ -114,6 +114,18 @@ namespace Servers
 		public int GameStagePID;
 		public byte GameMode;
 		public readonly List<SReward_Item> GameDrops = new List<SReward_Item>();	// the started battle's drops, given at its win
+		public int LoginDays;	// days logged in on (the seven-day event's days)
+		public DateTime LastLoginDay;
+		public string AntiCheatAnswer;	// the client's last answer to the anti-cheat seed (null: none yet)
+
+		// The --ready-players account: a few of each item, and of each currency enough for two of the dearest purchase
+		// (the ten-card chest 900 dia, a guild 100,000 gold and a donation of 100,000).
+		public const int ReadyItems = 10;
+		public const int ReadyGold = 500000;
+		public const int ReadyDia = 5000;
+		public const int ReadyCoins = 1000;
+		public const int ReadyCardExp = 19000;	// card level 20 (Exp_Char_Table)
+		public const byte ReadyEvolution = 3;
 
 		private static long s_nextUID;
 
@@ -150,6 +162,88 @@ namespace Servers
 				AddItem(StartItems[i, 0], StartItems[i, 1]);
 			Mails.Add(NewMail("Welcome", "Welcome, summoner! Here is a gift.", ItemDia, 100));
 			Mails.Add(NewMail("Supplies", "Gold for the road.", ItemGold, 5000));
+		}
+
+		/// <summary>
+		/// Makes this player the --ready-players account: past the tutorial and the guides, at the top level of
+		/// Exp_User_Table (so every lobby gate is open), with both summoners, every unit grown, every spell, a few of
+		/// each item of Item_Table (not the user values or frames), and gold, dia and coins to spend.
+		/// </summary>
+		public void MakeReady()
+		{
+			TutorialDone = true;
+			NavigationDone = true;
+			Dictionary<int, UserLevelData> levels = GameServer.Table<Dictionary<int, UserLevelData>>("Exp_User_Table");
+			if (levels != null)
+			{
+				foreach (UserLevelData row in levels.Values)
+					Exp = Math.Max(Exp, row.StartExp);
+			}
+			Gold = ReadyGold;
+			Dia = ReadyDia;
+			ArenaCoin = WarCoin = GuildCoin = ReadyCoins;
+			ClearTicket = 30;
+			Dictionary<int, Info_Char.Master_Char> chars = GameServer.Table<Dictionary<int, Info_Char.Master_Char>>("Char_Table");
+			if (chars != null)
+			{
+				foreach (Info_Char.Master_Char row in chars.Values)
+				{
+					bool summoner = row.PID < 100;
+					if ((summoner || row.bUserChar) && !Cards.Exists(c => c.iChar_PID == row.PID))
+						Cards.Add(NewCard(row.PID, (byte)(summoner ? 1 : 0)));
+				}
+			}
+			for (int i = 0; i < Cards.Count; i++)
+			{
+				SCard card = Cards[i];
+				card.byEvolution = ReadyEvolution;
+				card.iExp = ReadyCardExp;
+				Cards[i] = card;
+			}
+			Dictionary<int, Info_Spell.Master_Spell> spells = GameServer.Table<Dictionary<int, Info_Spell.Master_Spell>>("Spell_Table");
+			if (spells != null)
+			{
+				foreach (int pid in spells.Keys)
+				{
+					if (!Spells.Exists(x => x.iSpell_PID == pid))
+					{
+						SSpell spell = new SSpell();
+						spell.lSpell_UID = NextUID();
+						spell.iSpell_PID = pid;
+						spell.byEvolution = 1;
+						Spells.Add(spell);
+					}
+				}
+			}
+			Dictionary<int, Info_Item.Master_Item> items = GameServer.Table<Dictionary<int, Info_Item.Master_Item>>("Item_Table");
+			if (items != null)
+			{
+				foreach (Info_Item.Master_Item row in items.Values)
+				{
+					if (row.PID > ItemExploreStamina && row.ItemType != Info_Item.EITEM_TYPE.USR_FRAME && ItemQty(row.PID) < ReadyItems)
+						AddItem(row.PID, ReadyItems - ItemQty(row.PID));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The user level of the experience (Exp_User_Table; 1 + Exp / 100 when the table is missing).
+		/// </summary>
+		public int Level
+		{
+			get
+			{
+				Dictionary<int, UserLevelData> levels = GameServer.Table<Dictionary<int, UserLevelData>>("Exp_User_Table");
+				if (levels == null)
+					return 1 + Exp / 100;
+				int level = 1;
+				foreach (UserLevelData row in levels.Values)
+				{
+					if (Exp >= row.StartExp && row.Level > level)
+						level = row.Level;
+				}
+				return level;
+			}
 		}
 
 		/// <summary>
@@ -323,7 +417,7 @@ namespace Servers
 			SFriend f = new SFriend();
 			f.strUserName = NickName;
 			f.lUserNo = UserNo;
-			f.iUserLevel = 1 + Exp / 100;
+			f.iUserLevel = Level;
 			f.iPID_CharIcon = CharIcon;
 			f.iPID_FrameIcon = FrameIcon;
 			f.sSoldierIcon = Soldier();

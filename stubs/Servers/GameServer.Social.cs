@@ -32,7 +32,6 @@ namespace Servers
 			On<Req_Explore_My_Farm_State>("Explore_My_Farm_State", ExploreMyFarmState);
 			On<Req_Event_Read>("Event_Read", EventRead);
 			On<Req_Icon_List>("Icon_List", IconList);
-			On<Req_Check_XignCode>("Check_XignCode", CheckXignCode);
 		}
 
 		#region Friends
@@ -164,7 +163,7 @@ namespace Servers
 				rank.iRank = i + 1;
 				rank.iCommonValue = raid ? players[i].RaidBestDamage : players[i].ArenaScore;
 				rank.strName = players[i].NickName;
-				rank.iLevel = 1 + players[i].Exp / 100;
+				rank.iLevel = players[i].Level;
 				rank.iCharIcon_PID = players[i].CharIcon;
 				rpy.RankList.Add(rank);
 			}
@@ -319,16 +318,6 @@ namespace Servers
 			SIcon frame = new SIcon();
 			frame.iPID = p.FrameIcon;
 			rpy.lstFrameIcon.Add(frame);
-			return rpy;
-		}
-
-		/// <summary>
-		/// The anti-cheat handshake: a seed made from the client's cookie.
-		/// </summary>
-		private static object CheckXignCode(Session s, _CommonHeader hd, Req_Check_XignCode req)
-		{
-			Rpy_Check_XignCode rpy = Blank<Rpy_Check_XignCode>();
-			rpy.strSeed = ((uint)(req.strCookie ?? string.Empty).GetHashCode()).ToString("X8");
 			return rpy;
 		}
 	}

@@ -277,7 +277,7 @@ namespace Servers
 			SGuildMember member = new SGuildMember();
 			member.lUserNo = m.UserNo;
 			member.strUserName = m.NickName;
-			member.byUserLevel = (byte)(1 + m.Exp / 100);
+			member.byUserLevel = (byte)m.Level;
 			member.iPID_CharIcon = m.CharIcon;
 			member.iPID_FrameIcon = m.FrameIcon;
 			member.byMemberType = memberType;

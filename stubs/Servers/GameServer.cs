@@ -29,6 +29,8 @@ namespace Servers
 			public string UserID;
 			public Player Player;
 			public long LastStamp;
+			public string Seed;	// the anti-cheat seed sent (null: none yet)
+			public bool SeedDue;
 		}
 
 		/// <summary>

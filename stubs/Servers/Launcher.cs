@@ -14,6 +14,7 @@ namespace Servers
 		private static readonly List<NetServer> s_servers = new List<NetServer>();
 		private static Thread s_pump;
 		private static volatile bool s_running;
+		private static readonly System.Collections.Concurrent.ConcurrentQueue<Action> s_posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 
 		/// <summary>
 		/// The host the addresses handed out point at: env GAME_SERVER_HOST, default 127.0.0.1.
@@ -89,6 +90,14 @@ namespace Servers
 			}
 		}
 
+		/// <summary>
+		/// Runs an action on the servers' thread, between two pumps.
+		/// </summary>
+		public static void Post(Action action)
+		{
+			s_posted.Enqueue(action);
+		}
+
 		public static void StopAll()
 		{
 			lock (s_lock)
@@ -124,6 +133,18 @@ namespace Servers
 					}
 				}
 				GameServer.Tick();
+				Action action;
+				while (s_posted.TryDequeue(out action))
+				{
+					try
+					{
+						action();
+					}
+					catch (Exception e)
+					{
+						Log("posted: " + e);
+					}
+				}
 				Thread.Sleep(2);
 			}
 		}

@@ -1,4 +1,4 @@
-// Stands in for the game's servers: starts the account, channel, load-balance, game and chat server stand-ins and the CDN on loopback. Usage: Servers [seconds] [--ready-players] (--ready-players: an unknown account starts past user creation and the tutorial)
+// Stands in for the game's servers: starts the account, channel, load-balance, game and chat server stand-ins and the CDN on loopback. Usage: Servers [seconds] [--ready-players] (--ready-players: an unknown account starts past user creation and the tutorial, at the top level with goods to spend); operator lines on standard input: notice <text>, kick <account>, reset
 using System;
 using System.Globalization;
 using System.Threading;
@@ -18,6 +18,7 @@ namespace Servers
 					seconds = double.Parse(arg, CultureInfo.InvariantCulture);
 			}
 			Launcher.StartAll();
+			Operator.Start(Console.In);
 			Console.WriteLine("[Servers] host " + Launcher.Host + ": account " + AccountServer.Port + ", channel " + ChannelServer.Port
 				+ ", load balance " + LoadBalancer.Port + ", game " + GameServer.Port + ", chat " + ChatServer.Port + ", CDN " + Cdn.Url);
 			if (seconds >= 0)

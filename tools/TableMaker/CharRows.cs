@@ -69,8 +69,9 @@ namespace TableMaker
 			const Info_Char.E_TRIBE Human = Info_Char.E_TRIBE.HUMAN;
 			return new List<Info_Char.Master_Char>
 			{
-				Char(Ids.Luna, "Luna", "Luna", Human, Info_Char.E_JOB_CLASS.SUMMONER, Def.E_ATTRIBUTE.LIGHT, Info_Char.E_MAIN_STAT.INT, Info_Char.E_ATTACK_TYPE.SUPPORT, 30000, 0, 1000, 20, 500, false, "A summoner of light."),
-				Char(Ids.Diana, "Diana", "Diana", Human, Info_Char.E_JOB_CLASS.SUMMONER, Def.E_ATTRIBUTE.DARK, Info_Char.E_MAIN_STAT.INT, Info_Char.E_ATTACK_TYPE.SUPPORT, 30000, 0, 1000, 20, 500, false, "A summoner of shadow."),
+				// A summoner holds out (2000 HP) for the twelve seconds between the units its mana pays for.
+				Char(Ids.Luna, "Luna", "Luna", Human, Info_Char.E_JOB_CLASS.SUMMONER, Def.E_ATTRIBUTE.LIGHT, Info_Char.E_MAIN_STAT.INT, Info_Char.E_ATTACK_TYPE.SUPPORT, 30000, 0, 2000, 20, 500, false, "A summoner of light."),
+				Char(Ids.Diana, "Diana", "Diana", Human, Info_Char.E_JOB_CLASS.SUMMONER, Def.E_ATTRIBUTE.DARK, Info_Char.E_MAIN_STAT.INT, Info_Char.E_ATTACK_TYPE.SUPPORT, 30000, 0, 2000, 20, 500, false, "A summoner of shadow."),
 				Char(Ids.Knight, "Knight", "Knight", Human, Info_Char.E_JOB_CLASS.WARRIOR, Def.E_ATTRIBUTE.LIGHT, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 3, 400, 30, 100, true, "Holds the front line."),
 				Char(Ids.Archer, "Archer", "Archer", Info_Char.E_TRIBE.ELF, Info_Char.E_JOB_CLASS.ARCHER, Def.E_ATTRIBUTE.TREE, Info_Char.E_MAIN_STAT.AGI, Info_Char.E_ATTACK_TYPE.ATTACK, 30000, 3, 250, 40, 450, true, "Shoots from afar."),
 				Char(Ids.Mage, "Mage", "Mage", Human, Info_Char.E_JOB_CLASS.WIZARD, Def.E_ATTRIBUTE.FIRE, Info_Char.E_MAIN_STAT.INT, Info_Char.E_ATTACK_TYPE.ATTACK, 30000, 4, 220, 50, 400, true, "Throws fire."),

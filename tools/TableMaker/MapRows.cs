@@ -133,15 +133,17 @@ namespace TableMaker
 			t["Map/Stage_Table"] = Stages();
 
 			// Start slots by side (Info_Char.E_LOAD_TYPE: 0 player, 1 monster); the type is the front (1),
-			// center (2) or rear (3) row of Master_Char.Position / 10000.
-			List<Info_Map.CharStartPosInfo> player = new List<Info_Map.CharStartPosInfo>();
-			List<Info_Map.CharStartPosInfo> monster = new List<Info_Map.CharStartPosInfo>();
+			// center (2) or rear (3) row of Master_Char.Position / 10000. x counts from the round's start, where
+			// the player's summoner stands at 150 and the foe's (a stage's first monster) at 1280 - 150
+			// (CharManager's summoner positions). The player's rows come in from the left edge; the monsters'
+			// rows stand on their own half (600 to 700), within sight (a DetectRange of 600) of the summoner, so
+			// that they walk up to it and a first unit, paid at 8 s, meets them before they reach it.
 			for (int row = 1; row <= 3; row++)
 			{
 				for (int i = 0; i < 3; i++)
 				{
 					player.Add(Pos(row, -150f * row, -60f + 60f * i, 0.1f * i));
-					monster.Add(Pos(row, 150f * row, -60f + 60f * i, 0.1f * i));
+					monster.Add(Pos(row, 550f + 50f * row, -60f + 60f * i, 0.1f * i));
 				}
 			}
 			t["Map/StartPos_Table"] = new Dictionary<int, List<Info_Map.CharStartPosInfo>>
