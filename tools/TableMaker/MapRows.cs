@@ -138,6 +138,8 @@ namespace TableMaker
 			// (CharManager's summoner positions). The player's rows come in from the left edge; the monsters'
 			// rows stand on their own half (600 to 700), within sight (a DetectRange of 600) of the summoner, so
 			// that they walk up to it and a first unit, paid at 8 s, meets them before they reach it.
+			List<Info_Map.CharStartPosInfo> player = new List<Info_Map.CharStartPosInfo>();
+			List<Info_Map.CharStartPosInfo> monster = new List<Info_Map.CharStartPosInfo>();
 			for (int row = 1; row <= 3; row++)
 			{
 				for (int i = 0; i < 3; i++)
