@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK for Unity (Facebook.Unity) and its example MenuBase: nobody is logged in, so every request answers plainly with an error or as cancelled.
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity) and its example MenuBase: nobody is logged in, so every request answers plainly with an error or as cancelled; each call is logged (ServiceLog).
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -41,6 +41,12 @@ namespace Facebook.Unity
 	{
 		public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
 		{
+			ServiceLog.Call("Facebook", "GetAppLink");
+			AnswerNoLink(callback);
+		}
+
+		static void AnswerNoLink(FacebookDelegate<IAppLinkResult> callback)
+		{
 			Result result = new Result();
 			result.Cancelled = true;
 			result.Url = string.Empty;
@@ -55,6 +61,7 @@ namespace Facebook.Unity
 		{
 			public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback)
 			{
+				ServiceLog.Call("Facebook", "RefreshCurrentAccessToken");
 				Result result = new Result();
 				result.Error = "Not logged in";
 				result.RawResult = "{\"error\":\"Not logged in\"}";
@@ -66,7 +73,8 @@ namespace Facebook.Unity
 
 			public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback)
 			{
-				GetAppLink(callback);
+				ServiceLog.Call("Facebook", "FetchDeferredAppLinkData");
+				AnswerNoLink(callback);
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Google Play Games (GooglePlayGames.PlayGamesPlatform): shows no UI; reports answer success only while signed in.
+// Stand-in for Google Play Games (GooglePlayGames.PlayGamesPlatform): shows no UI; reports answer success only while signed in; each call is logged (ServiceLog).
 using System;
 
 namespace GooglePlayGames
@@ -21,14 +21,17 @@ namespace GooglePlayGames
 
 		public void ShowAchievementsUI()
 		{
+			ServiceLog.Call("GPG", "ShowAchievementsUI");
 		}
 
 		public void ShowLeaderboardUI()
 		{
+			ServiceLog.Call("GPG", "ShowLeaderboardUI");
 		}
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
+			ServiceLog.Call("GPG", "ReportProgress", achievementID, progress, localUser.authenticated);
 			if (callback != null)
 			{
 				callback(localUser.authenticated);
@@ -37,6 +40,7 @@ namespace GooglePlayGames
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
+			ServiceLog.Call("GPG", "ReportScore", score, board, localUser.authenticated);
 			if (callback != null)
 			{
 				callback(localUser.authenticated);

@@ -1,4 +1,5 @@
-// Stand-in for the in-house sign-in service (ML.Auth): every provider signs in with a member id kept on this machine and a fresh token.
+// Stand-in for the in-house sign-in service (ML.Auth): every provider signs in with a member id kept on this machine and a fresh token;
+// with GAME_SIGNIN_CANCEL=n the player cancels the first n Google sign-ins on the device. Each call is logged (ServiceLog).
 using System;
 using UnityEngine;
 
@@ -32,6 +33,7 @@ namespace ML.Auth
 			MemberID = id;
 			AuthToken = Guid.NewGuid().ToString("N");
 			RawResult = "{\"provider\":\"" + Provider + "\",\"memberId\":\"" + MemberID + "\",\"token\":\"" + AuthToken + "\"}";
+			ServiceLog.Call("Auth", "Authenticate", Provider, MemberID);
 			if (callback != null)
 			{
 				callback(this, true);
@@ -40,6 +42,7 @@ namespace ML.Auth
 
 		public virtual void UnAuthenticate(callAuthResult callback)
 		{
+			ServiceLog.Call("Auth", "UnAuthenticate", Provider, MemberID);
 			MemberID = null;
 			AuthToken = null;
 			RawResult = null;
@@ -65,9 +68,24 @@ namespace ML.Auth
 			get { return "google"; }
 		}
 
-		// Signing in here is signing in to Play Games too.
+		// Signing in here is signing in to Play Games too. The player cancels the first GAME_SIGNIN_CANCEL sign-ins on the
+		// device (counted in PlayerPrefs): the result is false and nothing is signed in.
 		public override void Authenticate(callAuthResult callback)
 		{
+			int cancels;
+			int.TryParse(Environment.GetEnvironmentVariable("GAME_SIGNIN_CANCEL"), out cancels);
+			int cancelled = PlayerPrefs.GetInt("ML.Auth.google.Cancelled", 0);
+			if (cancelled < cancels)
+			{
+				PlayerPrefs.SetInt("ML.Auth.google.Cancelled", cancelled + 1);
+				PlayerPrefs.Save();
+				ServiceLog.Call("Auth", "Authenticate", Provider, "cancelled");
+				if (callback != null)
+				{
+					callback(this, false);
+				}
+				return;
+			}
 			GooglePlayGames.PlayGamesPlatform.Instance.localUser.authenticated = true;
 			base.Authenticate(callback);
 		}
@@ -99,6 +117,7 @@ namespace ML.Auth
 	{
 		public static AuthBase Init(AuthBase auth)
 		{
+			ServiceLog.Call("Auth", "Init", auth.GetType().Name);
 			auth.Init();
 			return auth;
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the in-house IGAWorks wrappers (ML.IGAW: Adbrix analytics and LiveOps push/popups): records and shows nothing.
+// Stand-in for the in-house IGAWorks wrappers (ML.IGAW: Adbrix analytics and LiveOps push/popups): shows nothing; each call is logged (ServiceLog).
 using UnityEngine;
 
 namespace ML.IGAW
@@ -70,10 +70,12 @@ namespace ML.IGAW
 	{
 		public void Init()
 		{
+			ServiceLog.Call("IGAW", "Init");
 		}
 
 		public void EndSession()
 		{
+			ServiceLog.Call("IGAW", "EndSession");
 		}
 	}
 
@@ -81,14 +83,17 @@ namespace ML.IGAW
 	{
 		public virtual void Init()
 		{
+			ServiceLog.Call("IGAW", "Adbrix Init");
 		}
 
 		public virtual void InAppActivity(string activity)
 		{
+			ServiceLog.Call("IGAW", "InAppActivity", activity);
 		}
 
 		public virtual void NewUserSession(string session)
 		{
+			ServiceLog.Call("IGAW", "NewUserSession", session);
 		}
 	}
 
@@ -100,14 +105,17 @@ namespace ML.IGAW
 	{
 		public virtual void Init()
 		{
+			ServiceLog.Call("IGAW", "LiveOps Init");
 		}
 
 		public virtual void PushOnOff(bool enable)
 		{
+			ServiceLog.Call("IGAW", "PushOnOff", enable);
 		}
 
 		public virtual void ShowPopup(string spaceKey)
 		{
+			ServiceLog.Call("IGAW", "ShowPopup", spaceKey);
 		}
 	}
 
