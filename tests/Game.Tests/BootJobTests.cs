@@ -28,7 +28,8 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	readonly string oldResources = Resources.rootPath;
 
 	// Each test is a new install on the device (its own saved data) and a new run of the program: the asset managers'
-	// quit flag, set when a run's objects are destroyed, is a static the program starts without.
+	// quit flag, set when a run's objects are destroyed, and the asset manager's state and list of assets, made after the
+	// patch step (views loaded before it come from Resources/ itself), are statics the program starts without.
 	public BootJobTests()
 	{
 		Engine.Reset();
@@ -37,6 +38,9 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		{
 			t.GetField("onQuit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
 		}
+		System.Reflection.FieldInfo status = typeof(ObvaTro.AssetManager).GetField("m_currentStatus", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		status.SetValue(null, Enum.Parse(status.FieldType, "NONE"));
+		ObvaTro.AssetManager.ManagedAsset.ClearManagedAssets();
 	}
 
 	// The game's own logout (as AppRestart does it) clears the login state kept outside the scenes.
@@ -72,39 +76,24 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		return input;
 	}
 
-	// From the start to the server picker the channel server's list opens.
-	static UI_Server StartToServerList()
+	// From the start to the login panel's server picker.
+	static void StartToServerList()
 	{
 		Boot.Start();
 		Assert.True(Run(1800, () => Object.FindObjectOfType<UI_Server>() != null));
-		return Object.FindObjectOfType<UI_Server>();
 	}
 
-	// The player opens the server list; it opens on the first group tab (OnClickGroup Group_1: servers 1-10).
-	static UI_Server_ServerList_Item[] OpenServerList(UI_Server server)
-	{
-		server.OpenServerSelectPanel();
-		Boot.Run(2);
-		return Object.FindObjectsOfType<UI_Server_ServerList_Item>();
-	}
-
-	// What an item shows: "number. name".
+	// What a server list item shows: "number. name".
 	static string Label(UI_Server_ServerList_Item item)
 	{
 		return item.transform.Find("Label_ServerName").GetComponent<UILabel>().text;
 	}
 
-	// The item the player sees for the server (group) number.
-	static UI_Server_ServerList_Item Item(UI_Server_ServerList_Item[] items, int groupNo)
+	// The player's tap on Game Start, on the server current from the start (the first).
+	static void PickFirstServer()
 	{
-		return items.Single(i => Label(i).StartsWith(groupNo + ". "));
-	}
-
-	// The player's taps: the server list, the first server, then Game Start.
-	static void PickFirstServer(UI_Server server)
-	{
-		Item(OpenServerList(server), 1).OnClickServer();
-		server.GameStart();
+		StartToServerList();
+		Play("tap Button_GameStart");
 	}
 
 	// Job 2: a client older than the CDN's Version.txt stops after the account server's version check with the update
@@ -170,12 +159,11 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void PickedServerIsSavedAndLeadsToTheGameServer()
 	{
-		UI_Server server = StartToServerList();
-		UI_Server_ServerList_Item[] items = OpenServerList(server);
+		StartToServerList();
+		Play("tap Button_ServerSelect", "tap Group_2");
 		Info_Channel channel = Info_Manager.instance.Channel;
-		Assert.Equal(channel.lst_ChannelInfo.Select(c => c.iGroupNo + ". " + c.szGroupName).Order(), items.Select(Label).Order());
-		Item(items, 2).OnClickServer();
-		server.GameStart();
+		Assert.Equal(channel.lst_ChannelInfo.Select(c => c.iGroupNo + ". " + c.szGroupName).Order(), Object.FindObjectsOfType<UI_Server_ServerList_Item>().Select(Label).Order());
+		Play("tap UIServer_ServerList_Item(Clone)[2]", "tap Button_GameStart");
 		// The load balancer's reply replaces the fixed addresses (their ports are the servers' already).
 		string host = new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString();
 		Assert.True(Run(900, () => DefAddr.instance.NET_GAME_SERVER_ADDR == host));
@@ -191,13 +179,13 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void ClosedServerIsNotPicked()
 	{
-		UI_Server server = StartToServerList();
-		Item(OpenServerList(server), 3).OnClickServer();
+		StartToServerList();
+		Play("tap Button_ServerSelect", "tap UIServer_ServerList_Item(Clone)[3]");
 		Boot.Run(30, null, true);
 
 		Info_Channel channel = Info_Manager.instance.Channel;
 		Assert.Same(channel.lst_ChannelInfo[0], channel.GetCurrChannel());
-		Assert.True(server.transform.Find("ServerSelect").gameObject.activeSelf);
+		Assert.NotNull(Program.Find("Server/ServerSelect"));
 		Assert.DoesNotContain(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
 		Assert.NotEqual(new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString(), DefAddr.instance.NET_GAME_SERVER_ADDR);
 	}
@@ -208,7 +196,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void ReturningPlayerGoesStraightToTheLobby()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetCS.instance.IsConnected()));
 
@@ -226,7 +214,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void NewPlayerIsMadeAndReachesTheLobby()
 	{
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
 		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
 		// The player picks the second of the two summoners offered.
@@ -264,7 +252,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void NickNameWithAForbiddenWordIsRefused()
 	{
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
 		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
 		UIInput input = TypeNickName(select, "admin");
@@ -307,7 +295,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void DroppedGameServerIsRejoinedAndThePendingRequestResent()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
 
@@ -331,7 +319,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void TimeStampsCountTheTimePlayed()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Servers.Player player = Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
 		int played = player.AccureTime;
@@ -349,7 +337,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void BackKeyQuitsAndTellsTheServer()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
 
@@ -369,7 +357,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void KickNoticeEndsTheSession()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 
 		Servers.GameServer.Notice("Kicked", true);
