@@ -138,19 +138,28 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.NotEqual("Patch2", Info_Manager.instance.String.GetString("Patch2"));
 	}
 
-	// Job 4: a player who last signed in as a guest is signed in again as that guest, and the account server's login
-	// reply gives the user ID the channel server is then asked with.
+	// Job 4: on a new device the player cancels the Google sign-in (the sign-in's setting GAME_SIGNIN_CANCEL=1), so the
+	// code falls back to a guest, kept as the last sign-in; the account server's login reply gives the user ID the channel
+	// server is then asked with, and Game Start takes the guest on as a new player.
 	[Fact]
-	public void SavedGuestSignsInAutomatically()
+	public void CancelledGoogleSignInFallsBackToAGuest()
 	{
-		AccountManager.instance.SaveLastLoginAccount(Def.DEF_USER_TYPE.GUEST);
-		StartToServerList();
+		Environment.SetEnvironmentVariable("GAME_SIGNIN_CANCEL", "1");
+		try
+		{
+			PickFirstServer();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SIGNIN_CANCEL", null);
+		}
 
 		Info_User.SUser user = Info_Manager.instance.User.sUser;
 		Assert.Equal(Def.DEF_USER_TYPE.DEF_USER_TYPE_GUEST, user.eUserType);
 		Assert.StartsWith("guest_", user.strMemberID);
+		Assert.Equal((int)Def.DEF_USER_TYPE.GUEST, ObvaTro.EncryptPrefs.GetInt("LastLoginAccount", -1));
 		Assert.Equal(Servers.AccountServer.UserID((byte)Def.DEF_USER_TYPE.GUEST, user.strMemberID), user.strUserID);
-		Assert.NotEmpty(Info_Manager.instance.Channel.lst_ChannelInfo);
+		Assert.True(Run(900, () => InScene("SR_Prologue")));
 	}
 
 	// Job 5: the channel server's groups fill the picker's list; the server tapped (the second group's, not the one
@@ -288,11 +297,12 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal(PlayerPrefs.GetString("ML.Auth.google.MemberID"), Info_Manager.instance.User._ChangeAuthInfo._AuthInfo.MemberID);
 	}
 
-	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client
-	// reconnects by itself (member check RE_LOGIN, then login) and resends it, and its reply clears the list. An operator
+	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client's own
+	// tries to rejoin used up (as in a long outage), it asks Retry (the left button, No's place) or Quit; the player's
+	// Retry rejoins (member check RE_LOGIN, then login) and resends the request, and its reply clears the list. An operator
 	// notice then comes up in a box, the session kept.
 	[Fact]
-	public void DroppedGameServerIsRejoinedAndThePendingRequestResent()
+	public void DroppedGameServerIsRejoinedOnRetryAndThePendingRequestResent()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
 		PickFirstServer();
@@ -302,6 +312,10 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		NetManager_GS.instance.NetDisconnect_For_ReConnect();
 		NetManager_GS.instance.Send_Req_Quest_Info();
 		Assert.Single(NetGS.instance.m_NetMsgList);
+		NetGS.instance.iConnectTryCnt = NetGS.instance.iMaxConnectTryCnt;
+		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.NETWORK)));
+		Assert.Equal(Info_Manager.instance.String.GetString("Popup7"), Program.Find("Button_No/Label").GetComponent<UILabel>().text);
+		Play("tap Button_No");
 		Assert.True(Run(900, () => NetGS.instance.IsServerConnect() && NetGS.instance.m_NetMsgList.Count == 0));
 
 		Assert.Equal((byte)EN_MEMBERCHECK_TYPE.RE_LOGIN, NetManager_GS.instance.m_byLoginType_Last_Req_Member_Check);
@@ -332,7 +346,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(60, () => player.AccureTime > played));
 	}
 
-	// Job 9: the back key in the lobby asks whether to quit; OK tells the game server (App_Quit) and quits the program.
+	// Job 9: the back key in the lobby asks whether to quit; Quit tells the game server (App_Quit) and quits the program.
 	[Fact]
 	public void BackKeyQuitsAndTellsTheServer()
 	{
@@ -341,11 +355,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
 
-		Input.keysUp.Add(KeyCode.Escape);
-		Boot.Run(2);
-		UI_GameQuit_Popup quit = Object.FindObjectOfType<UI_GameQuit_Popup>();
-		Assert.NotNull(quit);
-		quit.OnClickOK();
+		Play("key back", "tap Button_Quit");
 		Assert.True(Application.isQuitting);
 		// The App_Quit request went out and waits for its reply.
 		Assert.Single(NetGS.instance.m_NetMsgList);
@@ -364,7 +374,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
 		Assert.False(NetGS.instance.IsServerConnect());
 		Assert.True(NetGS.instance.bServerKick);
-		Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy).CallCloseEvent();
+		Play("tap Button_OK");
 		Assert.True(Application.isQuitting);
 	}
 }
