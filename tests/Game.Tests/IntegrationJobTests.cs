@@ -63,6 +63,7 @@ public class IntegrationJobTests : EngineTests
 				Assert.Empty(logs.errors);
 				Assert.Equal(3, logs.lines.FindAll(l => l.StartsWith("AchievementUpdate ID : ")).Count);
 				Assert.Contains("AchievementUpdate ID : CgkIkbXV3LsbEAIQBA  progress : 100", logs.lines);
+				Assert.Single(logs.lines, l => l.StartsWith("[GPG] ReportScore 1200 "));
 			}
 		}
 		finally
@@ -71,7 +72,7 @@ public class IntegrationJobTests : EngineTests
 		}
 	}
 
-	// A lobby panel shown logs its screen to Google Analytics through the manager.
+	// A lobby panel shown logs its screen to Google Analytics through the manager (the stand-in's line shows the call).
 	[Fact]
 	public void ShownPanelLogsItsScreen()
 	{
@@ -84,7 +85,7 @@ public class IntegrationJobTests : EngineTests
 			typeof(PanelBase).GetField("ePanel_Name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, PanelManager.EPANEL.MAIL);
 			panel.SetActive(true);
 			Assert.Empty(logs.errors);
-			Assert.NotNull(UnityEngine.Object.FindObjectOfType<GoogleAnalyticsManager>());
+			Assert.Contains("[GA] LogScreen MAIL", logs.lines);
 		}
 	}
 
