@@ -81,7 +81,12 @@ public static class Boot
 			{
 				manager.AddComponent(net);
 			}
-			Spawn(typeof(DialogManager));
+			// A talk of the guides is tapped on to go on: each dialog's click calls DialogManager.OnClickDialog.
+			Component dialogs = Spawn(typeof(DialogManager));
+			foreach (string dialog in new[] { "default_Dialog", "bubble_Dialog", "explain_Dialog" })
+			{
+				dialogs.transform.Find(dialog).GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour)dialogs, "OnClickDialog"));
+			}
 			new GameObject("Scene_Start").AddComponent<Scene_Start>();
 			return;
 		}
