@@ -14,8 +14,9 @@ using Object = UnityEngine.Object;
 public class LobbyJobTests : LobbyTests
 {
 	// A level 12 player: the lobby opens on the home with the top bar showing what the game server sent; the friend list
-	// (level 15) shows its toast and stays shut; the chat opens over the home and the back key returns; the profile shows
-	// the player; the mailbox and the normal market (level 5) show what the game server lists.
+	// (level 15) shows its toast and stays shut; the chat opens over the home and its back button returns; the profile
+	// shows the player; the mailbox and the normal market (level 5) show what the game server lists, and their back
+	// buttons return home.
 	[Fact]
 	public void HomeOpensPanelsBehindTheirLevelGatesAndTheTopBarShowsTheUser()
 	{
@@ -44,7 +45,7 @@ public class LobbyJobTests : LobbyTests
 			Assert.Equal(PanelManager.EPANEL.CHAT, panels.GetNowPanel());
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.CHAT));
 			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.HOME));
-			Assert.True(panels.EscCloseEvent());
+			Play("tap Chat/Button_Back");
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.HOME));
@@ -55,6 +56,8 @@ public class LobbyJobTests : LobbyTests
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.SUMMONER));
 			Assert.Equal("Tester", Label(panels.UserInfo, "Label_ID"));
 			Assert.Equal("12", Label(panels.UserInfo, "Label_Level"));
+			Play("tap UserInfo/Button_Close");
+			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.SUMMONER));
 
 			// The mailbox opens once the game server's mail list is in, with its mails to show and the empty marker hidden.
 			Play("tap Buttons/Mail");
@@ -64,7 +67,7 @@ public class LobbyJobTests : LobbyTests
 			Assert.True(shown > 1);
 			Assert.Equal(Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID).Mails.Count, shown);
 			Assert.False(mails.transform.Find("Empty").gameObject.activeSelf);
-			Assert.True(panels.EscCloseEvent());
+			Play("tap Mail/Button_Back");
 			Boot.Run(5);
 			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.MAIL));
 
@@ -76,11 +79,14 @@ public class LobbyJobTests : LobbyTests
 			UI_Market[] products = panels.Market.transform.Find("Scroll/Grid").GetComponentsInChildren<UI_Market>();
 			Assert.True(products.Length > 1);
 			Assert.Equal(Info_Manager.instance.Market.GetMarketProductList(Info_Market.EMARKET_TYPE.NORMAL).Count, products.Length);
+			Play("tap Market/Button_Back");
+			Boot.Run(5);
+			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
 
-	// Job 11: a level 27 player with 170 dia buys stamina from the top bar's stamina button (the dia popup shows the first
+	// Job 11: a level 27, VIP 2 player with 170 dia buys stamina from the top bar's stamina button (the dia popup shows the first
 	// buy's price from the VIP cost table) and opens the hidden market from the home for dia; the replies update the
 	// stores and the top bar. With 20 dia left, a second stamina buy shows the buy-dia message and sends nothing.
 	[Fact]
@@ -88,14 +94,14 @@ public class LobbyJobTests : LobbyTests
 	{
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Servers.Player player = EnterLobby(p => { p.Exp = 17550; p.Dia = 170; });
+			Servers.Player player = EnterLobby(p => { p.Exp = 17550; p.Dia = 170; p.Vip.iOverlapped_Dia = 500; });
 			UI_TopInfo top = MonoSingleton<PanelManager>.instance.Top.script_TopInfo;
-			((UI_Top_Stamina)top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.ESTAMINA)).OnClickButton();
+			Play("tap Top/Stamina/Button");
 			UI_UseDiaPopup popup = UI_PopupManager.instance.PopupUseDia;
 			Assert.True(popup.gameObject.activeSelf);
 			Assert.Equal("50", Label(popup, "Label_Dia"));
-			Assert.Equal(Info_Manager.instance.String.GetString("Cash9") + " 2 / 2", Label(popup, "Label_Count"));
-			popup.OnExchange();
+			Assert.Equal(Info_Manager.instance.String.GetString("Cash9") + " 4 / 4", Label(popup, "Label_Count"));
+			Play("tap UIPopup_UseDia/Button_Exchange");
 			Assert.True(Until(() => Info_Manager.instance.User.sUser.Dia == 120));
 			Boot.Run(2);
 			Assert.False(popup.gameObject.activeSelf);
@@ -107,8 +113,7 @@ public class LobbyJobTests : LobbyTests
 
 			// The hidden market is shut: its button asks first, then opens it for dia.
 			Assert.False(Info_Manager.instance.Market.IsOpenHiddenMarket());
-			Button(UI_HomeButton.eHOMEBUTTON.MARKET_MYSTERY).OnClick_Home();
-			Boot.Run(2);
+			Play("tap Buttons/Mystery");
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast29"), Toasts());
 			PressYes();
 			Assert.True(Until(() => Info_Manager.instance.User.sUser.Dia == 20));
@@ -116,8 +121,7 @@ public class LobbyJobTests : LobbyTests
 			Assert.Equal("20", top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.EDIA).GetValueLabel().text);
 
 			// Too little dia for the next stamina buy: the buy-dia message, no request.
-			((UI_Top_Stamina)top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.ESTAMINA)).OnClickButton();
-			popup.OnExchange();
+			Play("tap Top/Stamina/Button", "tap UIPopup_UseDia/Button_Exchange");
 			Boot.Run(30, () => false, true);
 			Assert.Contains(Toasts(), t => t.Contains(Info_Manager.instance.String.GetString("Toast64")));
 			Assert.Equal(20, player.Dia);
@@ -135,17 +139,16 @@ public class LobbyJobTests : LobbyTests
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			Servers.Player player = EnterLobby(p => p.Frames.Add(9003));
-			Play("tap Buttons/Summoner");
-			Boot.Run(5);
+			Play("tap Buttons/Summoner", "tap Button_IconChange");
 			UI_UserInfoPopup profile = MonoSingleton<PanelManager>.instance.UserInfo;
-			profile.OnButtonClickIconChange();
 			List<int> basic = Info_Manager.instance.User.GetCharIconList(ECHAR_ICON_TYPE.BASIC);
 			UI_User_Icon[] icons = profile.transform.Find("IconSelect/Scroll").GetComponentsInChildren<UI_User_Icon>();
 			// Lines of five icons: the first ones hold the basic icons in order.
 			Assert.True(basic.Count > 1);
 			Assert.Equal((basic.Count + 4) / 5 * 5, icons.Length);
 			int pick = basic.First(pid => pid != Info_Manager.instance.User.sUser.iCharIcon_PID);
-			icons[basic.IndexOf(pick)].OnClickIcon();
+			int at = basic.IndexOf(pick);
+			Play(string.Format("tap Line_{0}/User_Icon_{1}", at / 5, at % 5));
 			Assert.True(Until(() => Info_Manager.instance.User.sUser.iCharIcon_PID == pick));
 			Boot.Run(2);
 			Assert.Equal(pick, player.CharIcon);
@@ -154,16 +157,17 @@ public class LobbyJobTests : LobbyTests
 			Assert.True(Info_Manager.instance.Char.TryGetCharData(pick, out picked));
 			Assert.Contains(picked.IconName, Field<UITexture>(profile, "Tex_Icon").mainTexture.name);
 
-			profile.OnButtonClickFrameChange();
+			Play("tap Button_FrameChange");
 			UIButton[] frames = profile.transform.Find("FrameSelect/Scroll").GetComponentsInChildren<UIButton>();
 			string[] names = frames.Select(b => b.transform.Find("Label_Name").GetComponent<UILabel>().text).ToArray();
 			string[] expected = new[] { 9001, 9003, 9002 }.Select(pid => Info_Manager.instance.String.GetString(Info_Manager.instance.Item.FindItem(pid).Name)).ToArray();
 			Assert.Equal(expected, names);
-			UICamera.Notify(frames[2].gameObject, "OnClick", null);
+			// The golden frame is the first of the unowned block.
+			Play("tap Frame_0[2]");
 			Boot.Run(30, () => false, true);
 			Assert.Contains(Info_Manager.instance.String.GetString(Info_Manager.instance.Item.FindItem(9002).Description_Stat), Toasts());
 			Assert.Equal(9001, player.FrameIcon);
-			UICamera.Notify(frames[1].gameObject, "OnClick", null);
+			Play("tap Frame_1");
 			Assert.True(Until(() => Info_Manager.instance.User.sUser.iFrameIcon_PID == 9003));
 			Boot.Run(2);
 			Assert.Equal(9003, player.FrameIcon);
@@ -182,54 +186,44 @@ public class LobbyJobTests : LobbyTests
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			Servers.Player player = EnterLobby();
-			Button(UI_HomeButton.eHOMEBUTTON.OPTION).OnClick_Home();
-			Boot.Run(2);
+			Play("tap Buttons/Option");
 			UI_SettingPopup settings = UI_PopupManager.instance.Popup_Setting;
 			Assert.True(settings.gameObject.activeSelf);
 			UI_TabButton[] tabs = settings.transform.Find("Tabs").GetComponentsInChildren<UI_TabButton>();
 			Assert.Equal(new[] { "Options", "Language", "Account", "Game Info" }, tabs.Select(t => t.GetComponentInChildren<UILabel>(true).text).ToArray());
 			Assert.True(settings.transform.Find("Option").gameObject.activeSelf);
 			Assert.False(Info_Manager.instance.Option.isSleepMode);
-			UICamera.Notify(settings.transform.Find("Option/Sleep").gameObject, "OnClick", null);
+			Play("tap Option/Sleep");
 			Assert.True(Info_Manager.instance.Option.isSleepMode);
 
-			UICamera.Notify(tabs[1].gameObject, "OnClick", null);
-			Boot.Run(2);
+			Play("tap Tab_Language");
 			Assert.False(settings.transform.Find("Option").gameObject.activeSelf);
 			UI_LanguageSlot[] languages = settings.transform.Find("Language/List").GetComponentsInChildren<UI_LanguageSlot>();
 			Assert.Equal(new[] { "한국어", "English" }, languages.Select(l => Label(l, "_uiLabel")).ToArray());
 			Assert.Equal("OK", Info_Manager.instance.String.GetString("Popup3"));
-			UICamera.Notify(languages[0].gameObject, "OnClick", null);
+			Play("tap LanguageCell(Clone)[1]");
 			Assert.Equal(Info_String.LANGUAGE.KOREAN, Info_Manager.instance.String.GetCurrLanguage());
 			Assert.Equal("확인", Info_Manager.instance.String.GetString("Popup3"));
 
-			UICamera.Notify(tabs[2].gameObject, "OnClick", null);
+			Play("tap Tab_Account");
 			Assert.True(settings.transform.Find("Account/Google").gameObject.activeSelf);
 			Assert.False(settings.transform.Find("Account/Facebook").gameObject.activeSelf);
 
-			UICamera.Notify(tabs[3].gameObject, "OnClick", null);
-			settings.transform.Find("GameInfo").GetComponent<UI_SettingTab_GameInfo>().OnButtonClick_Coupon();
+			Play("tap Tab_GameInfo", "tap Button_Coupon", "type Sub/Coupon/Input WELCOME", "tap Sub/Coupon/Button_OK");
 			UI_CouponInputPopup coupon = settings.transform.Find("Sub/Coupon").GetComponent<UI_CouponInputPopup>();
-			UIInput code = Field<UIInput>(coupon, "Input_CouponNumber");
-			Assert.True(coupon.gameObject.activeSelf);
-			code.value = "WELCOME";
-			coupon.OnButtonClick_OK();
 			Boot.Run(2);
 			Assert.Contains(Info_Manager.instance.String.GetString("Popup88"), Toasts());
 			Assert.True(coupon.gameObject.activeSelf);
 			int mails = player.Mails.Count;
-			code.value = "WELCOME000000001";
-			coupon.OnButtonClick_OK();
+			Play("type Sub/Coupon/Input WELCOME000000001", "tap Sub/Coupon/Button_OK");
 			Assert.False(coupon.gameObject.activeSelf);
 			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Popup91"))));
 			Assert.Equal(mails + 1, player.Mails.Count);
-			settings.transform.Find("GameInfo").GetComponent<UI_SettingTab_GameInfo>().OnButtonClick_Coupon();
-			code.value = "WELCOME000000001";
-			coupon.OnButtonClick_OK();
+			Play("tap Button_Coupon", "type Sub/Coupon/Input WELCOME000000001", "tap Sub/Coupon/Button_OK");
 			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Popup87"))));
 			Assert.Equal(mails + 1, player.Mails.Count);
 
-			settings.OnClickClose();
+			Play("tap UI_Option_Popup/Button_Close");
 			Assert.False(settings.gameObject.activeSelf);
 			Assert.Equal(-2, Info_User.PlayerPrefs_GetInt("SleepMode", 0));
 			Assert.Equal((int)Info_String.LANGUAGE.KOREAN, Info_User.PlayerPrefs_GetInt("LocalLang", -1));
@@ -237,9 +231,9 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 14: the quest shows on entering the lobby; closed, the home's quest button asks the game server for it again and
-	// shows it: its name, its tasks (the first one done, the next counted) and its rewards; once every quest is done the
-	// button only says there is none.
+	// Job 14: the quest shows on entering the lobby; folded, the home's quest button asks the game server for it again and
+	// shows it: its name, its tasks (the first one done, the next counted) and its rewards; the next task's go-to button
+	// opens the spell book where it is done; once every quest is done the button only says there is none.
 	[Fact]
 	public void QuestButtonShowsTheQuestAndWithNoneLeftSaysSo()
 	{
@@ -248,11 +242,14 @@ public class LobbyJobTests : LobbyTests
 			Servers.Player player = EnterLobby(p => { p.QuestPID = 2; p.QuestCount = 1; });
 			UI_Quest_Popup quest = UI_PopupManager.instance.Quest_Popup;
 			Assert.True(quest.gameObject.activeSelf);
-			quest.ClosePopup();
-			Boot.Run(2);
-			Assert.False(quest.gameObject.activeSelf);
-			Button(UI_HomeButton.eHOMEBUTTON.QUEST).OnClick_Home();
-			Assert.True(Until(() => quest.gameObject.activeSelf));
+			Play("tap UI_Quest_Popup/QuestInfo/Close_Object/Button_Close");
+			Assert.False(quest.transform.Find("QuestInfo/On_QuestInfo").gameObject.activeSelf);
+			// The quest comes back folded as it was left; the fold button unfolds it.
+			Play("tap Buttons/Quest");
+			Boot.Run(30, () => false, true);
+			Assert.True(quest.transform.Find("QuestInfo/Off_QuestInfo").gameObject.activeSelf);
+			Play("tap UI_Quest_Popup/QuestInfo/Close_Object/Button_Close");
+			Assert.True(quest.transform.Find("QuestInfo/On_QuestInfo").gameObject.activeSelf);
 			Info_Quest.CQuestData data = Info_Manager.instance.Quest.GetQuestMasterData(2);
 			Assert.Equal(2, Info_Manager.instance.Quest.cNowQuestInfo.GetNowQuestPID());
 			Assert.Equal(Info_Manager.instance.String.GetString(data.strQuestName), quest.transform.Find("QuestInfo/Label_Title").GetComponent<UILabel>().text);
@@ -261,9 +258,13 @@ public class LobbyJobTests : LobbyTests
 			Assert.False(tasks.Find("Quest_1/Sprite_Complete").gameObject.activeSelf);
 			Assert.Equal("0/1", tasks.Find("Quest_1/Label_Count").GetComponent<UILabel>().text);
 			Assert.Equal("x" + data.lstReward[1].iQty, tasks.Find("RewardInfo/Reward_1/Label_Qty").GetComponent<UILabel>().text);
+			Play("tap Quest_1/Button_Move");
+			Boot.Run(5);
+			Assert.Equal(PanelManager.EPANEL.SPELLBOOK, MonoSingleton<PanelManager>.instance.GetNowPanel());
+			Play("tap SpellBook/Button_Back");
 
 			player.QuestPID = 0;
-			Button(UI_HomeButton.eHOMEBUTTON.QUEST).OnClick_Home();
+			Play("tap Buttons/Quest");
 			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Toast87"))));
 			Assert.False(quest.gameObject.activeSelf);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
@@ -271,7 +272,7 @@ public class LobbyJobTests : LobbyTests
 	}
 
 	// Job 14 (guides): a level 12 player not yet past the lobby guide gets it on the home, its two talks one after the
-	// other; done, the guide is marked done and the game server is told.
+	// other as the player taps on them; done, the guide is marked done and the game server is told.
 	[Fact]
 	public void LobbyGuideTalksOnTheHomeAndTellsTheServerItIsDone()
 	{
@@ -281,11 +282,11 @@ public class LobbyJobTests : LobbyTests
 			const int guide = 2;
 			Assert.True(DialogManager.instance.ActiveState());
 			Assert.Contains(Shown(), t => t == Info_Manager.instance.String.GetDialogString(103));
-			DialogManager.instance.OnClickDialog();
+			Play("tap default_Dialog(Clone)");
 			Assert.True(DialogManager.instance.ActiveState());
 			Assert.Contains(Shown(), t => t == Info_Manager.instance.String.GetDialogString(104));
 			Assert.False(Info_Manager.instance.Navigation.IsClearedNavi(guide));
-			DialogManager.instance.OnClickDialog();
+			Play("tap default_Dialog(Clone)");
 			Assert.False(DialogManager.instance.ActiveState());
 			Assert.True(Info_Manager.instance.Navigation.IsClearedNavi(guide));
 			Assert.True(Until(() => player.NavigationComp.Contains(guide)));
