@@ -179,7 +179,7 @@ public class LobbyJobTests : LobbyTests
 	// Job 13: the settings popup opens on its options tab; the sleep mode set there is kept in the player's prefs when
 	// the popup closes; the language tab lists the languages and Korean reloads the string table; the account tab offers
 	// a guest the Google link; the game info tab's coupon input refuses a short code, takes the stand-in's coupon (its
-	// reward mailed) and refuses it the second time.
+	// reward mailed) and refuses it the second time; the guest then links Google.
 	[Fact]
 	public void SettingsKeepOptionsSwitchLanguageAndTakeACouponOnce()
 	{
@@ -223,6 +223,9 @@ public class LobbyJobTests : LobbyTests
 			Assert.True(Until(() => Toasts().Contains(Info_Manager.instance.String.GetString("Popup87"))));
 			Assert.Equal(mails + 1, player.Mails.Count);
 
+			// The guest links Google from the account tab.
+			Play("tap Tab_Account", "tap Account/Google");
+			Assert.True(Until(() => Info_Manager.instance.User.sUser.GetUserType() == Def.DEF_USER_TYPE.DEF_USER_TYPE_GOOGLEPLUS));
 			Play("tap UI_Option_Popup/Button_Close");
 			Assert.False(settings.gameObject.activeSelf);
 			Assert.Equal(-2, Info_User.PlayerPrefs_GetInt("SleepMode", 0));
