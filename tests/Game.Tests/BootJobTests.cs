@@ -28,7 +28,8 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	readonly string oldResources = Resources.rootPath;
 
 	// Each test is a new install on the device (its own saved data) and a new run of the program: the asset managers'
-	// quit flag, set when a run's objects are destroyed, is a static the program starts without.
+	// quit flag, set when a run's objects are destroyed, and the asset manager's state and list of assets, made after the
+	// patch step (views loaded before it come from Resources/ itself), are statics the program starts without.
 	public BootJobTests()
 	{
 		Engine.Reset();
@@ -37,6 +38,9 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		{
 			t.GetField("onQuit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
 		}
+		System.Reflection.FieldInfo status = typeof(ObvaTro.AssetManager).GetField("m_currentStatus", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		status.SetValue(null, Enum.Parse(status.FieldType, "NONE"));
+		ObvaTro.AssetManager.ManagedAsset.ClearManagedAssets();
 	}
 
 	// The game's own logout (as AppRestart does it) clears the login state kept outside the scenes.
@@ -72,41 +76,26 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		return input;
 	}
 
-	// From the start to the server picker the channel server's list opens.
-	static UI_Server StartToServerList()
+	// From the start to the login panel's server picker.
+	static void StartToServerList()
 	{
 		Boot.Start();
 		// Yes on the new install's prompt to download the new data (the message box's first button).
 		Play("tap uiBtn");
 		Assert.True(Run(1800, () => Object.FindObjectOfType<UI_Server>() != null));
-		return Object.FindObjectOfType<UI_Server>();
 	}
 
-	// The player opens the server list; it opens on the first group tab (OnClickGroup Group_1: servers 1-10).
-	static UI_Server_ServerList_Item[] OpenServerList(UI_Server server)
-	{
-		server.OpenServerSelectPanel();
-		Boot.Run(2);
-		return Object.FindObjectsOfType<UI_Server_ServerList_Item>();
-	}
-
-	// What an item shows: "number. name".
+	// What a server list item shows: "number. name".
 	static string Label(UI_Server_ServerList_Item item)
 	{
 		return item.transform.Find("Label_ServerName").GetComponent<UILabel>().text;
 	}
 
-	// The item the player sees for the server (group) number.
-	static UI_Server_ServerList_Item Item(UI_Server_ServerList_Item[] items, int groupNo)
+	// The player's tap on Game Start, on the server current from the start (the first).
+	static void PickFirstServer()
 	{
-		return items.Single(i => Label(i).StartsWith(groupNo + ". "));
-	}
-
-	// The player's taps: the server list, the first server, then Game Start.
-	static void PickFirstServer(UI_Server server)
-	{
-		Item(OpenServerList(server), 1).OnClickServer();
-		server.GameStart();
+		StartToServerList();
+		Play("tap Button_GameStart");
 	}
 
 	// Job 2: a client older than the CDN's Version.txt stops after the account server's version check with the update
@@ -152,19 +141,28 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.NotEqual("Patch2", Info_Manager.instance.String.GetString("Patch2"));
 	}
 
-	// Job 4: a player who last signed in as a guest is signed in again as that guest, and the account server's login
-	// reply gives the user ID the channel server is then asked with.
+	// Job 4: on a new device the player cancels the Google sign-in (the sign-in's setting GAME_SIGNIN_CANCEL=1), so the
+	// code falls back to a guest, kept as the last sign-in; the account server's login reply gives the user ID the channel
+	// server is then asked with, and Game Start takes the guest on as a new player.
 	[Fact]
-	public void SavedGuestSignsInAutomatically()
+	public void CancelledGoogleSignInFallsBackToAGuest()
 	{
-		AccountManager.instance.SaveLastLoginAccount(Def.DEF_USER_TYPE.GUEST);
-		StartToServerList();
+		Environment.SetEnvironmentVariable("GAME_SIGNIN_CANCEL", "1");
+		try
+		{
+			PickFirstServer();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SIGNIN_CANCEL", null);
+		}
 
 		Info_User.SUser user = Info_Manager.instance.User.sUser;
 		Assert.Equal(Def.DEF_USER_TYPE.DEF_USER_TYPE_GUEST, user.eUserType);
 		Assert.StartsWith("guest_", user.strMemberID);
+		Assert.Equal((int)Def.DEF_USER_TYPE.GUEST, ObvaTro.EncryptPrefs.GetInt("LastLoginAccount", -1));
 		Assert.Equal(Servers.AccountServer.UserID((byte)Def.DEF_USER_TYPE.GUEST, user.strMemberID), user.strUserID);
-		Assert.NotEmpty(Info_Manager.instance.Channel.lst_ChannelInfo);
+		Assert.True(Run(900, () => InScene("SR_Prologue")));
 	}
 
 	// Job 5: the channel server's groups fill the picker's list; the server tapped (the second group's, not the one
@@ -173,12 +171,11 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void PickedServerIsSavedAndLeadsToTheGameServer()
 	{
-		UI_Server server = StartToServerList();
-		UI_Server_ServerList_Item[] items = OpenServerList(server);
+		StartToServerList();
+		Play("tap Button_ServerSelect", "tap Group_2");
 		Info_Channel channel = Info_Manager.instance.Channel;
-		Assert.Equal(channel.lst_ChannelInfo.Select(c => c.iGroupNo + ". " + c.szGroupName).Order(), items.Select(Label).Order());
-		Item(items, 2).OnClickServer();
-		server.GameStart();
+		Assert.Equal(channel.lst_ChannelInfo.Select(c => c.iGroupNo + ". " + c.szGroupName).Order(), Object.FindObjectsOfType<UI_Server_ServerList_Item>().Select(Label).Order());
+		Play("tap UIServer_ServerList_Item(Clone)[2]", "tap Button_GameStart");
 		// The load balancer's reply replaces the fixed addresses (their ports are the servers' already).
 		string host = new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString();
 		Assert.True(Run(900, () => DefAddr.instance.NET_GAME_SERVER_ADDR == host));
@@ -194,13 +191,13 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void ClosedServerIsNotPicked()
 	{
-		UI_Server server = StartToServerList();
-		Item(OpenServerList(server), 3).OnClickServer();
+		StartToServerList();
+		Play("tap Button_ServerSelect", "tap UIServer_ServerList_Item(Clone)[3]");
 		Boot.Run(30, null, true);
 
 		Info_Channel channel = Info_Manager.instance.Channel;
 		Assert.Same(channel.lst_ChannelInfo[0], channel.GetCurrChannel());
-		Assert.True(server.transform.Find("ServerSelect").gameObject.activeSelf);
+		Assert.NotNull(Program.Find("Server/ServerSelect"));
 		Assert.DoesNotContain(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
 		Assert.NotEqual(new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString(), DefAddr.instance.NET_GAME_SERVER_ADDR);
 	}
@@ -211,7 +208,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void ReturningPlayerGoesStraightToTheLobby()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetCS.instance.IsConnected()));
 
@@ -229,7 +226,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void NewPlayerIsMadeAndReachesTheLobby()
 	{
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
 		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
 		// The player picks the second of the two summoners offered.
@@ -267,7 +264,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	[Fact]
 	public void NickNameWithAForbiddenWordIsRefused()
 	{
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
 		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
 		UIInput input = TypeNickName(select, "admin");
@@ -303,20 +300,25 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal(PlayerPrefs.GetString("ML.Auth.google.MemberID"), Info_Manager.instance.User._ChangeAuthInfo._AuthInfo.MemberID);
 	}
 
-	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client
-	// reconnects by itself (member check RE_LOGIN, then login) and resends it, and its reply clears the list. An operator
+	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client's own
+	// tries to rejoin used up (as in a long outage), it asks Retry (the left button, No's place) or Quit; the player's
+	// Retry rejoins (member check RE_LOGIN, then login) and resends the request, and its reply clears the list. An operator
 	// notice then comes up in a box, the session kept.
 	[Fact]
-	public void DroppedGameServerIsRejoinedAndThePendingRequestResent()
+	public void DroppedGameServerIsRejoinedOnRetryAndThePendingRequestResent()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
 
 		NetManager_GS.instance.NetDisconnect_For_ReConnect();
 		NetManager_GS.instance.Send_Req_Quest_Info();
 		Assert.Single(NetGS.instance.m_NetMsgList);
+		NetGS.instance.iConnectTryCnt = NetGS.instance.iMaxConnectTryCnt;
+		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.NETWORK)));
+		Assert.Equal(Info_Manager.instance.String.GetString("Popup7"), Program.Find("Button_No/Label").GetComponent<UILabel>().text);
+		Play("tap Button_No");
 		Assert.True(Run(900, () => NetGS.instance.IsServerConnect() && NetGS.instance.m_NetMsgList.Count == 0));
 
 		Assert.Equal((byte)EN_MEMBERCHECK_TYPE.RE_LOGIN, NetManager_GS.instance.m_byLoginType_Last_Req_Member_Check);
@@ -334,7 +336,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void TimeStampsCountTheTimePlayed()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Servers.Player player = Servers.GameServer.FindPlayer(Info_Manager.instance.User.sUser.strUserID);
 		int played = player.AccureTime;
@@ -347,20 +349,16 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(60, () => player.AccureTime > played));
 	}
 
-	// Job 9: the back key in the lobby asks whether to quit; OK tells the game server (App_Quit) and quits the program.
+	// Job 9: the back key in the lobby asks whether to quit; Quit tells the game server (App_Quit) and quits the program.
 	[Fact]
 	public void BackKeyQuitsAndTellsTheServer()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
 
-		Input.keysUp.Add(KeyCode.Escape);
-		Boot.Run(2);
-		UI_GameQuit_Popup quit = Object.FindObjectOfType<UI_GameQuit_Popup>();
-		Assert.NotNull(quit);
-		quit.OnClickOK();
+		Play("key back", "tap Button_Quit");
 		Assert.True(Application.isQuitting);
 		// The App_Quit request went out and waits for its reply.
 		Assert.Single(NetGS.instance.m_NetMsgList);
@@ -372,14 +370,14 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void KickNoticeEndsTheSession()
 	{
 		Servers.GameServer.CreateOnMemberCheck = true;
-		PickFirstServer(StartToServerList());
+		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 
 		Servers.GameServer.Notice("Kicked", true);
 		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
 		Assert.False(NetGS.instance.IsServerConnect());
 		Assert.True(NetGS.instance.bServerKick);
-		Object.FindObjectsOfType<UI_MsgBox>().Single(b => b.gameObject.activeInHierarchy).CallCloseEvent();
+		Play("tap Button_OK");
 		Assert.True(Application.isQuitting);
 	}
 }
