@@ -81,6 +81,7 @@ namespace TableMaker
 		{
 			AddFixedKeys();
 			PanelStrings.Add();
+			MessageStrings.Add();
 
 			Type conv = Row.Nested(typeof(Info_String), "Master_StringTableConv");
 			t["StringTableConv"] = Row.Dic(typeof(Info_String.LANGUAGE), conv,
