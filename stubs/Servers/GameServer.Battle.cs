@@ -185,6 +185,8 @@ namespace Servers
 					state.byClear_Count = HERO_TRIES;
 			}
 			state.byStar_Count = Math.Max(state.byStar_Count, req.byStar_Count);
+			if (Launcher.Verbose)
+				Launcher.Log("game: stage " + req.iStage_PID + " (mode " + req.byGameMode + ") cleared with " + req.byStar_Count + " stars");
 			// A heroic stage counts its tries left down (the client reads them so); the others count their clears.
 			if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC)
 				state.byClear_Count = (byte)Math.Max(0, state.byClear_Count - 1);
