@@ -286,6 +286,8 @@ namespace Servers
 			rpy.iCurMonth_Char_AttendanceReward = 0;
 			UpdateEvents(s.Player);
 			rpy.lstEvent = new List<SEvent>(s.Player.Events.Values);
+			if (Launcher.Verbose)
+				Launcher.Log("game: events listed: " + string.Join(", ", rpy.lstEvent.ConvertAll(e => e.iPID + " (type " + e.byEventType + ", " + (e.lstEventReward != null ? e.lstEventReward.Count : 0) + " gifts)")));
 			return rpy;
 		}
 

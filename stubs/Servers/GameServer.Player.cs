@@ -166,7 +166,7 @@ namespace Servers
 
 		/// <summary>
 		/// Makes this player the --ready-players account: past the tutorial and the guides, at the top level of
-		/// Exp_User_Table (so every lobby gate is open), with both summoners, every unit grown, every spell, a few of
+		/// Exp_User_Table (so every lobby gate is open), with the markets open, both summoners, every unit grown, every spell, a few of
 		/// each item of Item_Table (not the user values or frames), and gold, dia and coins to spend.
 		/// </summary>
 		public void MakeReady()
@@ -183,6 +183,8 @@ namespace Servers
 			Dia = ReadyDia;
 			ArenaCoin = WarCoin = GuildCoin = ReadyCoins;
 			ClearTicket = 30;
+			// The mystery and black markets stand open for a week (their buttons show only while open or for VIP 4).
+			Vip.lHiddenEndTime = Vip.lBlackEndTime = GameServer.Now + 7 * 24 * 3600;
 			Dictionary<int, Info_Char.Master_Char> chars = GameServer.Table<Dictionary<int, Info_Char.Master_Char>>("Char_Table");
 			if (chars != null)
 			{
