@@ -168,7 +168,7 @@ namespace TableMaker
 						iDeck_Index = Ids.DeckRaid, bySpell_Enhance = (byte)1,
 						lstSummonDeck = new List<Info_Summon_Deck.Master_SummonDeck.SummonDeck>
 						{
-							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Skeleton), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.FrostBolt),
+							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Skeleton), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.SpellSkill(Ids.FrostBolt, 0)),
 						},
 					})
 				},
