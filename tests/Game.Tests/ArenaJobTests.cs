@@ -164,10 +164,12 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
-	// Job 37: the raid shows the boss of the game server's raid and the tries left; its deck button opens the raid's
-	// deck, whose start sends Raid_Start with the last try; the boss is fought until the time is over, Raid_Finish records
-	// the damage dealt, the result panel shows it, and the lobby comes back on the raid, where the deck is refused for
-	// want of tries; the tries are bought back with diamonds (confirmed in its box, VIP RESET_RAID_TRY).
+	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
+	// button opens the raid's deck, whose start sends Raid_Start with the last try; the boss summons its minions and casts
+	// its spell, the player's units are tapped in as the mana comes in and fight until the battle is over, Raid_Finish
+	// records the damage dealt, the result panel shows it, with no exception on the way, and the lobby comes back on the
+	// raid, where the deck is refused for want of tries; the tries are bought back with diamonds (confirmed in its box,
+	// VIP RESET_RAID_TRY).
 	[Fact]
 	public void RaidIsFoughtToItsTimeAndItsDamageRecorded()
 	{
@@ -176,7 +178,7 @@ public class ArenaJobTests : LobbyTests
 			p.Exp = 9600;
 			p.RaidTry = 1;
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.AKA_RAID).OnClick_Home();
+		Play("tap Buttons/Raid");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.RAID), true);
 		UI_Raid_Panel raid = Panels.Raid;
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.RAID));
@@ -187,7 +189,29 @@ public class ArenaJobTests : LobbyTests
 		StartBattle();
 		Assert.Equal(0, player.RaidTry);
 		Assert.Contains(MonoSingleton<CharManager>.instance.listLiveMonster, c => c.Info.PID == 2005);
-		PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")));
+		CharManager chars = MonoSingleton<CharManager>.instance;
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			UnityEngine.Engine.defaultDeltaTime = 0.25f;
+			try
+			{
+				Boot.Run(1500, () =>
+				{
+					foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
+					{
+						UICamera.Notify(card.gameObject, "OnClick", null);
+					}
+					return MonoSingleton<StageManager>.instance.isGameEnd;
+				});
+			}
+			finally
+			{
+				UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
+			}
+			PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")));
+			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception") || e.Contains("Index Error"));
+		}
+		Assert.True(player.RaidBestDamage > 0);
 		Assert.False(player.InGame);
 
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.RAID), true);
@@ -223,12 +247,13 @@ public class ArenaJobTests : LobbyTests
 		UICamera.Notify(Panels.SummonersBattle.transform.Find("Scroll/Board/Tiles/" + step).gameObject, "OnClick", null);
 	}
 
-	// Job 36: the war ladder stands on the tile of a battle won before, its summoner hurt there; the tile's click takes
-	// the reward with War_Reward, moves on to the reward tile (its reward popup closed) and has the next opponent matched
-	// with War_MatchUser; that tile's click moves on to the battle tile, whose match popup's start opens the war deck
-	// (the summoner's HP shown). Its start sends War_Start (the summoner at the HP it kept); the battle is given up, and
-	// War_Finish keeps the HP for the ladder. The day's reset takes the ladder back to its start; a second reset is
-	// refused.
+	// Job 36: the war ladder (the home's war button) stands on the tile of a battle won before, its summoner hurt there;
+	// the tile's click takes the reward with War_Reward, moves on to the reward tile (its reward popup closed) and has the
+	// next opponent matched with War_MatchUser; that tile's click moves on to the battle tile, whose match popup shows the
+	// opponent's deck and its start opens the war deck (the summoner's HP shown). Its start sends War_Start (the summoner
+	// at the HP it kept); the battle is fought to its end, War_Finish keeps the summoner's HP for the ladder and the result
+	// panel goes back to the lobby, with no exception on the way. The day's reset takes the ladder back to its start; a
+	// second reset is refused.
 	[Fact]
 	public void WarLadderRewardsMatchesFightsAndResets()
 	{
@@ -241,7 +266,7 @@ public class ArenaJobTests : LobbyTests
 			summonerUID = p.Cards.First(c => c.iChar_PID == p.SummonerPID).lCard_UID;
 			p.WarStates[summonerUID] = new SChar_State { lCard_UID = summonerUID, iHP = 123, iEnergy = 0 };
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.SUMMONERSWAR).OnClick_Home();
+		Play("tap Buttons/War");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE), true);
 		Assert.Equal(1, Info_SummonersWar.byMyWarMatch_Step);
 		Assert.Equal(1, Info_SummonersWar.byWarResetCnt);
@@ -259,9 +284,11 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(player.WarOpponent, foe.lUser_UID);
 		Assert.True(foe.lstWarMatchChar.Count > 1);
 
+		CaughtLogs logs = new CaughtLogs();
 		ClickTile(2);
 		UI_MatchUserInfo match = MonoSingleton<UI_PopupManager>.instance.Popup_MatchUser;
 		Boot.Run(300, () => match.gameObject.activeSelf);
+		Assert.True(match.gameObject.activeSelf);
 		Assert.Equal(foe.strName, Label(match, "Label_Name"));
 		Assert.True(Field<UIButton>(match, "Button_Start").gameObject.activeSelf);
 		match.OnGameStart();
@@ -269,9 +296,30 @@ public class ArenaJobTests : LobbyTests
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
 		StartBattle();
-		Assert.Equal(123, MonoSingleton<CharManager>.instance.Get_Summoner_Char().GetHP());
-		GiveUp();
-		Assert.Equal(123, player.WarStates[summonerUID].iHP);
+		CharManager chars = MonoSingleton<CharManager>.instance;
+		Char summoner = chars.Get_Summoner_Char();
+		Assert.Equal(123, summoner.GetHP());
+		UnityEngine.Engine.defaultDeltaTime = 0.25f;
+		try
+		{
+			Boot.Run(1500, () =>
+			{
+				foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
+				{
+					UICamera.Notify(card.gameObject, "OnClick", null);
+				}
+				return MonoSingleton<StageManager>.instance.isGameEnd;
+			});
+		}
+		finally
+		{
+			UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
+		}
+		Assert.True(MonoSingleton<StageManager>.instance.isGameEnd);
+		PlayToResult<Panel_DefaultResult>(panel => Assert.Equal(Math.Max(0, summoner.GetHP()), player.WarStates[summonerUID].iHP));
+		logs.Dispose();
+		Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
+		Assert.False(player.InGame);
 		Assert.Equal(2, player.WarStep);
 
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE), true);
