@@ -158,7 +158,7 @@ namespace TableMaker
 						iDeck_Index = Ids.DeckGoblinChief, bySpell_Enhance = (byte)0,
 						lstSummonDeck = new List<Info_Summon_Deck.Master_SummonDeck.SummonDeck>
 						{
-							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Goblin), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.FireRain),
+							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Goblin), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.SpellSkill(Ids.FireRain, 0)),
 						},
 					})
 				},
