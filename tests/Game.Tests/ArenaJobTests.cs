@@ -284,41 +284,42 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(player.WarOpponent, foe.lUser_UID);
 		Assert.True(foe.lstWarMatchChar.Count > 1);
 
-		CaughtLogs logs = new CaughtLogs();
-		ClickTile(2);
-		UI_MatchUserInfo match = MonoSingleton<UI_PopupManager>.instance.Popup_MatchUser;
-		Boot.Run(300, () => match.gameObject.activeSelf);
-		Assert.True(match.gameObject.activeSelf);
-		Assert.Equal(foe.strName, Label(match, "Label_Name"));
-		Assert.True(Field<UIButton>(match, "Button_Start").gameObject.activeSelf);
-		match.OnGameStart();
-		Boot.Run(5);
-		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
-		Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
-		StartBattle();
-		CharManager chars = MonoSingleton<CharManager>.instance;
-		Char summoner = chars.Get_Summoner_Char();
-		Assert.Equal(123, summoner.GetHP());
-		UnityEngine.Engine.defaultDeltaTime = 0.25f;
-		try
+		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Boot.Run(1500, () =>
+			ClickTile(2);
+			UI_MatchUserInfo match = MonoSingleton<UI_PopupManager>.instance.Popup_MatchUser;
+			Boot.Run(300, () => match.gameObject.activeSelf);
+			Assert.True(match.gameObject.activeSelf);
+			Assert.Equal(foe.strName, Label(match, "Label_Name"));
+			Assert.True(Field<UIButton>(match, "Button_Start").gameObject.activeSelf);
+			match.OnGameStart();
+			Boot.Run(5);
+			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+			Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
+			StartBattle();
+			CharManager chars = MonoSingleton<CharManager>.instance;
+			Char summoner = chars.Get_Summoner_Char();
+			Assert.Equal(123, summoner.GetHP());
+			UnityEngine.Engine.defaultDeltaTime = 0.25f;
+			try
 			{
-				foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
+				Boot.Run(1500, () =>
 				{
-					UICamera.Notify(card.gameObject, "OnClick", null);
-				}
-				return MonoSingleton<StageManager>.instance.isGameEnd;
-			});
+					foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
+					{
+						UICamera.Notify(card.gameObject, "OnClick", null);
+					}
+					return MonoSingleton<StageManager>.instance.isGameEnd;
+				});
+			}
+			finally
+			{
+				UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
+			}
+			Assert.True(MonoSingleton<StageManager>.instance.isGameEnd);
+			PlayToResult<Panel_DefaultResult>(panel => Assert.Equal(Math.Max(0, summoner.GetHP()), player.WarStates[summonerUID].iHP));
+			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
 		}
-		finally
-		{
-			UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
-		}
-		Assert.True(MonoSingleton<StageManager>.instance.isGameEnd);
-		PlayToResult<Panel_DefaultResult>(panel => Assert.Equal(Math.Max(0, summoner.GetHP()), player.WarStates[summonerUID].iHP));
-		logs.Dispose();
-		Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
 		Assert.False(player.InGame);
 		Assert.Equal(2, player.WarStep);
 
