@@ -162,7 +162,7 @@ namespace TableMaker
 						iDeck_Index = Ids.DeckGoblinChief, bySpell_Enhance = (byte)0,
 						lstSummonDeck = new List<Info_Summon_Deck.Master_SummonDeck.SummonDeck>
 						{
-							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Goblin), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.FireRain),
+							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Goblin), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.SpellSkill(Ids.FireRain, 0)),
 						},
 					})
 				},
@@ -172,7 +172,7 @@ namespace TableMaker
 						iDeck_Index = Ids.DeckRaid, bySpell_Enhance = (byte)1,
 						lstSummonDeck = new List<Info_Summon_Deck.Master_SummonDeck.SummonDeck>
 						{
-							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Skeleton), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.FrostBolt),
+							Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Skeleton), Slot(Def.EDECKSLOT_TYPE.CHAR, Ids.Orc), Slot(Def.EDECKSLOT_TYPE.SPELL, Ids.SpellSkill(Ids.FrostBolt, 0)),
 						},
 					})
 				},
