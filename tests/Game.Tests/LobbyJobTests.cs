@@ -45,7 +45,7 @@ public class LobbyJobTests : LobbyTests
 			Assert.Equal(PanelManager.EPANEL.CHAT, panels.GetNowPanel());
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.CHAT));
 			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.HOME));
-			Play("tap Chat/Button_Back");
+			Play("tap Chat/Button_Close");
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.HOME));
