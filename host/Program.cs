@@ -113,6 +113,9 @@ public static class Program
 		UIInput field = go.GetComponent<UIInput>();
 		if (words[0] == "tap")
 		{
+			// As the UI kit's camera sends a touch: press, release, then click.
+			UICamera.Notify(go, "OnPress", true);
+			UICamera.Notify(go, "OnPress", false);
 			UICamera.Notify(go, "OnClick", null);
 		}
 		else if (words[0] == "type" && field != null)

@@ -10,6 +10,7 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
+	[Serializable]
 	public class Parameter
 	{
 		public UnityEngine.Object obj;
@@ -31,6 +32,11 @@ public class EventDelegate
 		{
 			get
 			{
+				if (obj is Component c && string.IsNullOrEmpty(field) && !expectedType.IsInstanceOfType(c) && typeof(Component).IsAssignableFrom(expectedType))
+				{
+					// A view names the object: the method gets that object's component of the type it takes.
+					return c.GetComponent(expectedType);
+				}
 				if (obj == null || string.IsNullOrEmpty(field))
 				{
 					return obj;
