@@ -24,7 +24,7 @@ public class Info_Item : InfoType
         USR_FRAME,          //  유저 프레임
         END,                // item_type 중 끝번호
 
-        CONSUMPTION = CONSUMABLE, EQUIPMENT = ARTEFACT, EXP = USER_EXP, SUMMON = SUMMON_STONE,   // names callers use
+        CONSUMPTION = CONSUMABLE, EQUIPMENT = ARTEFACT, EXP = PIECE, SUMMON = SUMMON_STONE,   // names callers use (EXP: the pieces a unit is fed, UI_Unit_ItemUse)
     };
     public enum ERARITY_TYPE : byte
     {

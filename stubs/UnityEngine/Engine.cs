@@ -1039,7 +1039,8 @@ namespace UnityEngine
 			if (value is Array array)
 			{
 				Type element = type.GetElementType();
-				if (element.IsValueType || element == typeof(string))
+				// Plain values are shared; serializable structs are copied one by one, so their object references point into the clone.
+				if (element.IsPrimitive || element.IsEnum || element == typeof(string) || (element.IsValueType && !element.IsDefined(typeof(SerializableAttribute), false)))
 				{
 					return array.Clone();
 				}

@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 15-18 (issue 18): units, equipment, inventory and the spell book, each opened from the lobby's home buttons and
-// played through the panels' own handlers against the game server.
+// Jobs 15-18 (issues 18, 32): units, equipment, inventory and the spell book, each opened from the lobby's home buttons and
+// played by the player's taps on the panels' buttons against the game server.
 [Collection("Engine")]
 public class GrowthJobTests : LobbyTests
 {
@@ -34,48 +34,56 @@ public class GrowthJobTests : LobbyTests
 		Boot.Run(5);
 	}
 
-	// Clicks the inventory's cell of an item, as a player taps it in the list.
-	static void SelectItem(UI_Inventory inventory, int pid)
+	// The host's tap on that object: its name and its place among the shown objects of that name.
+	static string TapOn(GameObject go)
 	{
-		int index = Field<List<Info_Item.HaveItemInfo>>(inventory, "_lstSortedItem").FindIndex(i => i.PID == pid);
-		Assert.True(index >= 0, "no cell for item " + pid);
-		UICamera.Notify(Field<UIScrollPanel>(inventory, "_itemScrollPanel").GetScrollCell(index).gameObject, "OnClick", null);
+		for (int n = 1; ; n++)
+		{
+			GameObject found = Program.Find(go.name + "[" + n + "]");
+			Assert.NotNull(found);
+			if (found == go)
+			{
+				return "tap " + go.name + "[" + n + "]";
+			}
+		}
+	}
+
+	// The cell of a scroll panel that shows the index-th entry of its list.
+	static GameObject Cell(object script, string panel, int index)
+	{
+		Assert.True(index >= 0, "no cell in " + panel);
+		return Field<UIScrollPanel>(script, panel).GetScrollCell(index).gameObject;
+	}
+
+	// The inventory's cell of an item.
+	static GameObject ItemCell(UI_Inventory inventory, int pid)
+	{
+		return Cell(inventory, "_itemScrollPanel", Field<List<Info_Item.HaveItemInfo>>(inventory, "_lstSortedItem").FindIndex(i => i.PID == pid));
 	}
 
 	// Opens a unit's info from the unit list, as a player taps its card.
 	static UI_Unit_CardInfo OpenUnit(int pid)
 	{
 		UI_Unit_CardList list = Field<UI_Unit_CardList>(MonoSingleton<PanelManager>.instance.Unit, "script_CardList");
-		int index = Field<System.Collections.IList>(list, "lstShowCard").Cast<UI_Unit_CardList.SCard_Info>().ToList().FindIndex(c => c.iPID == pid);
-		Assert.True(index >= 0, "no card for unit " + pid);
-		UICamera.Notify(Field<UIScrollPanel>(list, "_unitScrollPanel").GetScrollCell(index).gameObject, "OnClick", null);
+		Play(TapOn(Cell(list, "_unitScrollPanel", Field<System.Collections.IList>(list, "lstShowCard").Cast<UI_Unit_CardList.SCard_Info>().ToList().FindIndex(c => c.iPID == pid))));
 		Boot.Run(5);
 		Assert.True(MonoSingleton<PanelManager>.instance.Unit.activeCardInfo);
 		return MonoSingleton<PanelManager>.instance.Unit.CardInfo;
 	}
 
-	// A tap as the engine sends it: press, click, release.
-	static void Tap(GameObject go)
-	{
-		UICamera.Notify(go, "OnPress", true);
-		UICamera.Notify(go, "OnClick", null);
-		UICamera.Notify(go, "OnPress", false);
-	}
-
-	// Feeds one exp item of the unit's item popup, as a player taps its cell.
+	// Taps an exp item's cell of the unit's item popup.
 	static void FeedItem(UI_Unit_ItemUse popup, int pid)
 	{
-		int index = Field<List<Info_Item.HaveItemInfo>>(popup, "lstHaveItem").FindIndex(i => i.PID == pid);
-		Tap(Field<UIScrollPanel>(popup, "Scroll_Item").GetScrollCell(index).gameObject);
+		Play(TapOn(Cell(popup, "Scroll_Item", Field<List<Info_Item.HaveItemInfo>>(popup, "lstHaveItem").FindIndex(i => i.PID == pid))));
 		UI_ExpItemProgressiveUse bar = popup.GetComponentInChildren<UI_ExpItemProgressiveUse>();
 		Boot.Run(300, () => !bar.isPlay);
 	}
 
 	// Job 15: the unit list shows the owned units among all; the knight's info shows level 1, two iron pieces (100 exp
-	// each) fed through its item popup raise it to level 2, its ten summon stones evolve it (the level-up popup shows the
-	// evolution) and its first skill levels up with the last skill point, so the skill tab's buy button shows and buys ten
-	// points with dia; the archer, already at the top exp a level 12 summoner allows, takes no more (the client's toast)
-	// and the game server is not asked.
+	// each) fed through its item popup raise it to level 2, and the archer takes one to the top exp a level 12 summoner
+	// allows and no more (the client's toast, the server not asked); the knight's ten summon stones evolve it (the
+	// level-up popup shows the evolution) and a second evolution, with no stones left, is turned down; its first skill
+	// levels up with the last skill point, another is turned down, and the skill tab's buy button buys ten points with dia.
 	[Fact]
 	public void UnitsListShowInfoAndLevelWithExpItems()
 	{
@@ -83,16 +91,15 @@ public class GrowthJobTests : LobbyTests
 		{
 			EnterLobby(p =>
 			{
-				p.AddItem(IronPiece, 3);
+				p.AddItem(IronPiece, 4);
 				p.SkillPoint = 1;
 				int archer = p.Cards.FindIndex(c => c.iChar_PID == Archer);
 				SCard card = p.Cards[archer];
-				card.iExp = 7799;
+				card.iExp = 7699;
 				p.Cards[archer] = card;
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
-			Button(UI_HomeButton.eHOMEBUTTON.UNIT).OnClick_Home();
-			Boot.Run(5);
+			Play("tap Buttons/Unit");
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.UNIT));
 			UI_Unit_CardList list = Field<UI_Unit_CardList>(panels.Unit, "script_CardList");
 			Assert.Equal(Server().Cards.Count.ToString(), Label(list, "_uiLabelOwnCardCount"));
@@ -100,23 +107,23 @@ public class GrowthJobTests : LobbyTests
 			UI_Unit_CardInfo info = OpenUnit(Knight);
 			UI_Unit_PropertyTab property = info.m_Property;
 			Assert.Equal(Info_String.FormatLevelString(1), Label(property, "Label_Level"));
-			info.OpenItemUsePopup();
+			Play("tap Button_ItemUse");
 			UI_Unit_ItemUse popup = Field<UI_Unit_ItemUse>(info, "_ItemUsePopup");
 			Assert.True(popup.gameObject.activeSelf);
 			FeedItem(popup, IronPiece);
 			FeedItem(popup, IronPiece);
-			popup.SendUseOk();
+			Play("tap Button_UseItems");
 			Reply();
 			Assert.Equal(200, Server().Cards.Single(c => c.iChar_PID == Knight).iExp);
 			Assert.Equal(200, Info_Manager.instance.Card.GetMyCardByPID(Knight).iExp);
 			Assert.Equal(Info_String.FormatLevelString(2), Label(property, "Label_Level"));
-			Assert.Equal(1, Info_Manager.instance.Item.FindHaveItemQty(IronPiece));
-			Assert.Equal(1, Server().ItemQty(IronPiece));
+			Assert.Equal(2, Info_Manager.instance.Item.FindHaveItemQty(IronPiece));
+			Assert.Equal(2, Server().ItemQty(IronPiece));
 
 			// Ten knight stones and 1000 gold evolve it from grade 0 to 1 (after a yes).
 			int gold = Server().Gold;
-			info.m_BasInfo.OnClickCardEvolution(Field<GameObject>(info.m_BasInfo, "gButton_Evolution").GetComponent<UIButton>());
-			Yes();
+			Play("tap Button_Evolution");
+			Play(TapOn(YesButton()));
 			Reply();
 			Assert.Equal(1, Server().Cards.Single(c => c.iChar_PID == Knight).byEvolution);
 			Assert.Equal(1, Info_Manager.instance.Card.GetMyCardByPID(Knight).byEvolution);
@@ -130,27 +137,35 @@ public class GrowthJobTests : LobbyTests
 			Assert.True(levelUp.gameObject.activeInHierarchy);
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.EVOLUTION, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(levelUp, "eNowType"));
 			Assert.True(Field<UI_LevelUp_Evolution_Popup>(levelUp, "_Evolution").gameObject.activeSelf);
+			// The next evolution needs stones the knight no longer has.
+			Play("tap Button_Evolution");
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast84"), Toasts());
+			Assert.Equal(1, Server().Cards.Single(c => c.iChar_PID == Knight).byEvolution);
 
-			// The skill tab (the second): the knight's first skill goes up a level for a skill point and its gold.
-			info.OnClickTabButton(info.transform.Find("TabInfo/TabButton_List/Button_Tab_1").gameObject);
+			// The skill tab (the second): the knight's first skill goes up a level for a skill point and its gold; with no
+			// point left the next is turned down.
+			Play("tap Button_Tab_1");
 			UI_Unit_SkillCard skill = (UI_Unit_SkillCard)Field<UIScrollPanel>(info.m_SkillTab, "_uiSkillList").GetScrollCell(0);
 			Assert.Equal("1", Label(skill, "Label_Level"));
 			int points = Server().SkillPoint;
-			skill.OnClickSkillUp();
+			Play(TapOn(skill.transform.Find("Unlocked/Button_SkillUp").gameObject));
 			Reply();
 			Assert.Equal(2, Server().Cards.Single(c => c.iChar_PID == Knight).list_Skill_Level[0]);
 			Assert.Equal(points - 1, Server().SkillPoint);
 			Assert.Equal(Server().Gold, Info_Manager.instance.User.sUser.Gold);
 			Assert.True(Server().Gold < gold - 1000);
 			Assert.Equal("2", Label(skill, "Label_Level"));
+			Play(TapOn(skill.transform.Find("Unlocked/Button_SkillUp").gameObject));
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast10"), Toasts());
+			Assert.Equal(2, Server().Cards.Single(c => c.iChar_PID == Knight).list_Skill_Level[0]);
 
 			// No points left: the tab's buy button shows; after a yes it buys ten points for the dia the VIP table asks.
 			GameObject buy = Field<GameObject>(info.m_SkillTab, "Button_BuySkillPoint");
 			Assert.True(buy.activeSelf);
 			int dia = Server().Dia;
 			int price = Info_Manager.instance.VIP.GetVIPCost(Info_VIP.EVIP_TYPE.BUY_SKILL_POINT, 0);
-			UICamera.Notify(buy, "OnClick", null);
-			Yes();
+			Play("tap Button_BuySkillPoint");
+			Play(TapOn(YesButton()));
 			Reply();
 			Assert.Equal(10, Server().SkillPoint);
 			Assert.Equal(10, Info_Manager.instance.User.sUser.SkillPoint);
@@ -159,15 +174,20 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal("10", Label(info.m_SkillTab, "Label_SkillPoint"));
 			Assert.False(buy.activeSelf);
 
-			panels.Unit.ESCCloseEvent();
-			Boot.Run(5);
+			// The archer takes one piece to its cap; the next is turned down and only the first is sent.
+			// Back (the level-up popup first, then the unit's info) to the list.
+			for (int i = 0; i < 6 && !panels.Unit.activeCardList; i++)
+			{
+				Play("key back");
+				Boot.Run(10);
+			}
 			info = OpenUnit(Archer);
-			Assert.Equal(Info_String.FormatLevelString(12), Label(info.m_Property, "Label_Level"));
-			info.OpenItemUsePopup();
+			Play("tap Button_Tab_0", "tap Button_ItemUse");
+			FeedItem(popup, IronPiece);
 			FeedItem(popup, IronPiece);
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast25"), Toasts());
-			popup.SendUseOk();
-			Boot.Run(5);
+			Play("tap Button_UseItems");
+			Reply();
 			Assert.Equal(7799, Server().Cards.Single(c => c.iChar_PID == Archer).iExp);
 			Assert.Equal(1, Server().ItemQty(IronPiece));
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
@@ -175,9 +195,9 @@ public class GrowthJobTests : LobbyTests
 	}
 
 	// Job 16: the knight's first enhance takes a sword, a shield, a ring, boots, a crown and a cloak. Its sword slot, tapped,
-	// offers a sword in the bag and equips it, and enhances it with enhance stones; enhancing the unit with the other slots
-	// still empty is turned down by the client; auto-equip puts on the other five and the enhance takes all six; the
-	// archer's amulet slot fuses the amulet from its recipe.
+	// offers a sword in the bag and equips it, and enhances it with enhance stones (not without one picked); enhancing
+	// the unit with the other slots still empty is turned down by the client; auto-equip puts on the other five and the
+	// enhance takes all six; the archer's amulet slot fuses the amulet from its recipe.
 	[Fact]
 	public void EquipmentPutsOnBySlotAndAutoEquip()
 	{
@@ -195,54 +215,53 @@ public class GrowthJobTests : LobbyTests
 				card.byEnhance = 2;
 				p.Cards[archer] = card;
 			});
-			Button(UI_HomeButton.eHOMEBUTTON.UNIT).OnClick_Home();
-			Boot.Run(5);
+			Play("tap Buttons/Unit");
 			UI_Unit_CardInfo info = OpenUnit(Knight);
-			UI_Unit_BaseInfo baseInfo = info.m_BasInfo;
-			List<UI_Unit_BaseInfo_EquipSlot> slots = Field<List<UI_Unit_BaseInfo_EquipSlot>>(Field<UI_Unit_BaseInfo_EquipSlotList>(baseInfo, "_uiEquipSlotList"), "_lstEquipSlot");
+			List<UI_Unit_BaseInfo_EquipSlot> slots = Field<List<UI_Unit_BaseInfo_EquipSlot>>(Field<UI_Unit_BaseInfo_EquipSlotList>(info.m_BasInfo, "_uiEquipSlotList"), "_lstEquipSlot");
 			PlayerMyCharInfo knight = Info_Manager.instance.Card.GetMyCardByPID(Knight);
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE, knight.GetEquipState(0, true));
 
-			slots[0].OnClickEquipSlot();
+			Play(TapOn(slots[0].gameObject));
 			UI_Equip_Popup equip = Field<UI_Equip_Popup>(info, "_equipPopup");
 			Assert.True(equip.gameObject.activeSelf);
 			Assert.Equal("Bronze Sword", Label(equip, "Label_Name"));
-			equip.OnClickItemInfoButton();
+			Play("tap Button_Action");
 			Reply();
 			Assert.Equal(Sword, Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID[0]);
 			Assert.Equal(1, Server().ItemQty(Sword));
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ON, knight.GetEquipState(0, true));
 			Assert.Equal(1, Info_Manager.instance.Item.FindHaveItemQty(Sword));
 
-			// The sword, now on, takes two enhance stones (10 points each) for 100 gold a point, the rate of its rarity.
-			slots[0].OnClickEquipSlot();
-			equip.OnClickItemInfoButton();
+			// The sword, now on, takes two enhance stones (10 points each) for 100 gold a point, the rate of its rarity; with
+			// none picked the enhance is turned down.
+			Play(TapOn(slots[0].gameObject), "tap Button_Action");
 			UI_ItemEnhance_Popup enhance = UI_PopupManager.instance.Popup_ItemEnhance;
 			Assert.True(enhance.gameObject.activeSelf);
+			string enhanceButton = "tap " + enhance.name + "/Button_Enhance";
+			Play(enhanceButton);
+			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg87"), Toasts());
 			int stone = Field<List<Info_Item.HaveItemInfo>>(enhance, "lstMaterialItem").FindIndex(i => i.PID == EnhanceStone);
 			for (int i = 0; i < 2; i++)
 			{
-				Tap(Field<UIScrollPanel>(enhance, "Material_Scroll").GetScrollCell(stone).gameObject);
+				Play(TapOn(Cell(enhance, "Material_Scroll", stone)));
 				Boot.Run(300, () => !enhance.IsMoveBar);
 			}
 			int gold = Server().Gold;
-			enhance.OnClickEnhance();
+			Play(enhanceButton);
 			Reply();
 			Assert.Equal(20, Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_EnhancePoint[0]);
 			Assert.Equal(gold - 2000, Server().Gold);
 			Assert.Equal(gold - 2000, Info_Manager.instance.User.sUser.Gold);
 			Assert.Equal(8, Info_Manager.instance.Item.FindHaveItemQty(EnhanceStone));
 			Assert.Equal(20, knight.GetEnhancePoint(0));
-			enhance.ClosePopup();
+			Play("tap " + enhance.name + "/Button_Close");
 
-			baseInfo.OnClickCardEnhance();
-			Boot.Run(5);
+			Play("tap Base/Button_Enhance");
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast9"), Toasts());
 
-			info.OnClick_AutoEquipPreview();
-			UI_Unit_AutoEquip auto = Field<UI_Unit_AutoEquip>(info, "_AutoEquip");
-			Assert.True(auto.gameObject.activeSelf);
-			auto.OnClick_AutoEquip();
+			Play("tap Base/Button_AutoEquip");
+			Assert.True(Field<UI_Unit_AutoEquip>(info, "_AutoEquip").gameObject.activeSelf);
+			Play("tap Button_AutoEquip_Ok");
 			Reply();
 			Assert.Equal(new[] { Sword, Shield, Ring, Boots, Crown, Cloak }, Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID);
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ON, knight.GetEquipState(5, true));
@@ -250,32 +269,30 @@ public class GrowthJobTests : LobbyTests
 
 			// All six on, the enhance (after a yes) takes them: the slots are empty for the next step's recipe, the
 			// sword's again (one is left in the bag), and the level-up popup shows the enhance.
-			baseInfo.OnClickCardEnhance();
-			Yes();
+			Play("tap Base/Button_Enhance");
+			Play(TapOn(YesButton()));
 			Reply();
 			Assert.Equal(1, Server().Cards.Single(c => c.iChar_PID == Knight).byEnhance);
 			Assert.All(Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID, pid => Assert.Equal(0, pid));
 			Assert.Equal(1, knight.byEnhance);
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE, knight.GetEquipState(0, true));
-			baseInfo.EndEnhanceEffect();
+			info.m_BasInfo.EndEnhanceEffect();
 			Boot.Run(5);
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.ENHANCE, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
 			Assert.True(UI_PopupManager.instance.Popup_LevelUp.gameObject.activeInHierarchy);
 
 			// The archer, enhanced twice, needs a moon amulet in its third slot: the slot offers the fuse, and three iron
 			// pieces and a sword make the amulet for 500 gold.
-			for (int i = 0; i < 3 && !MonoSingleton<PanelManager>.instance.Unit.activeCardList; i++)
+			for (int i = 0; i < 6 && !MonoSingleton<PanelManager>.instance.Unit.activeCardList; i++)
 			{
-				MonoSingleton<PanelManager>.instance.Unit.ESCCloseEvent();
-				Boot.Run(5);
+				Play("key back");
+				Boot.Run(10);
 			}
 			info = OpenUnit(Archer);
 			slots = Field<List<UI_Unit_BaseInfo_EquipSlot>>(Field<UI_Unit_BaseInfo_EquipSlotList>(info.m_BasInfo, "_uiEquipSlotList"), "_lstEquipSlot");
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.FUSE_ENABLE, Info_Manager.instance.Card.GetMyCardByPID(Archer).GetEquipState(2, true));
 			gold = Server().Gold;
-			slots[2].OnClickEquipSlot();
-			equip.OnClickItemInfoButton();
-			Field<UI_Equip_Fuse>(equip, "script_Fuse").OnFuse();
+			Play(TapOn(slots[2].gameObject), "tap Button_Action", "tap Button_Fuse");
 			Reply();
 			Assert.Equal(1, Server().ItemQty(Amulet));
 			Assert.Equal(1, Info_Manager.instance.Item.FindHaveItemQty(Amulet));
@@ -287,12 +304,11 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Presses the yes button of the message box that is up (a toast may be up beside it).
-	static void Yes()
+	// The yes button of the message box that is up (a toast may be up beside it).
+	static GameObject YesButton()
 	{
-		GameObject yes = Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy)
+		return Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy)
 			.Select(b => Field<UIButton>(Field<object>(b, "Button_Yes"), "uiBtn").gameObject).Single(go => go.activeInHierarchy);
-		UICamera.Notify(yes, "OnClick", null);
 	}
 
 	static PlayerSpellInfo MySpell(int pid)
@@ -302,12 +318,10 @@ public class GrowthJobTests : LobbyTests
 		return spell;
 	}
 
-	// Clicks the spell book's card of a spell.
+	// Taps the spell book's card of a spell.
 	static void SelectSpell(UI_SpellBook_List list, int pid)
 	{
-		int index = list.FindSpellIndex(pid);
-		Assert.True(index >= 0, "no card for spell " + pid);
-		UICamera.Notify(Field<UIScrollPanel>(list, "_scrollPanel").GetScrollCell(index).gameObject, "OnClick", null);
+		Play(TapOn(Cell(list, "_scrollPanel", list.FindSpellIndex(pid))));
 	}
 
 	// Job 18: Luna's spell book shows her two spells, Healing Light still sealed off (it needs rank 2); two gold trainings
@@ -325,8 +339,7 @@ public class GrowthJobTests : LobbyTests
 				p.AddItem(ManaStone, 2);
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
-			Button(UI_HomeButton.eHOMEBUTTON.SPELLBOOK).OnClick_Home();
-			Boot.Run(5);
+			Play("tap Buttons/SpellBook");
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.SPELLBOOK));
 			UI_SpellBook_Manager book = panels.SpellBook;
 			UI_SpellBook_Main main = Field<UI_SpellBook_Main>(book, "_uiSpellMain");
@@ -337,28 +350,27 @@ public class GrowthJobTests : LobbyTests
 			Assert.False(seal.gameObject.activeSelf);
 
 			// Training: rank 1 costs 100 gold and takes 100 exp; each training gives 50.
-			main.OnClickSummonerTraining();
+			Play("tap Button_Training");
 			UI_SpellBook_Training training = Field<UI_SpellBook_Training>(book, "_uiSpellTraining");
 			Assert.True(training.gameObject.activeSelf);
 			Assert.Equal("0/99", Label(training, "Label_Exp"));
 			Assert.Equal("100", Label(training, "Label_CostGold"));
-			training.OnClickTrainGold();
+			Play("tap Button_TrainGold");
 			Reply();
 			Assert.Equal("50/99", Label(training, "Label_Exp"));
-			training.OnClickTrainGold();
+			Play("tap Button_TrainGold");
 			Reply();
 			Assert.Equal("0/199", Label(training, "Label_Exp"));
 			Assert.Equal("200", Label(training, "Label_CostGold"));
 			Assert.Equal(100, Server().Cards[0].iSummonTrainExp);
-			book.ESCCloseEvent();
-			Boot.Run(5);
+			Play("tap Button_TrainClose");
 			Assert.False(training.gameObject.activeSelf);
 
 			// Healing Light can be sealed now, for 500 gold.
 			SelectSpell(list, HealingLight);
 			Assert.True(seal.gameObject.activeSelf);
 			Assert.Equal("500", Label(seal, "Label_CostGold"));
-			seal.OnNormalSeal();
+			Play("tap Button_NormalSeal");
 			Reply();
 			Assert.False(seal.gameObject.activeSelf);
 			Assert.Contains(Server().Spells, x => x.iSpell_PID == HealingLight && x.byEvolution == 1);
@@ -369,15 +381,15 @@ public class GrowthJobTests : LobbyTests
 			SelectSpell(list, FireRain);
 			UI_SpellBook_SpellInfo info = Field<UI_SpellBook_SpellInfo>(book, "_uiSpellInfo");
 			Assert.True(info.gameObject.activeSelf);
-			info.OnEvolution();
-			Yes();
+			Play("tap Info/Button_Evolution");
+			Play(TapOn(YesButton()));
 			Reply();
 			Assert.Equal(2, MySpell(FireRain).byEvolution);
 			Assert.Equal(0, Server().ItemQty(SpiritStone));
-			info.OnEnhance();
+			Play("tap Info/Button_Enhance");
 			UI_SpellBook_Enhance enhance = Field<UI_SpellBook_Enhance>(book, "_uiSpellEnhance");
 			Assert.True(enhance.gameObject.activeSelf);
-			enhance.OnGoldEnhance();
+			Play("tap Button_GoldEnhance");
 			Reply();
 			Assert.Equal(1, MySpell(FireRain).byEnhance);
 			Assert.Equal(1, Server().Spells.Single(x => x.iSpell_PID == FireRain).byEnhance);
@@ -386,16 +398,14 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(Server().Gold, Info_Manager.instance.User.sUser.Gold);
 
 			// Enhance 1 to 2 needs three mana stones: the client stops it with a toast.
-			info.OnEnhance();
-			enhance.OnGoldEnhance();
-			Boot.Run(5);
+			Play("tap Info/Button_Enhance", "tap Button_GoldEnhance");
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast55"), Toasts());
 			Assert.Equal(1, Server().Spells.Single(x => x.iSpell_PID == FireRain).byEnhance);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
 
-	// Job 17: the inventory lists the bag and its tabs sort it; selling two gold nuggets pays their price, the hero chest adds its unit and potions,
+	// Job 17: the inventory lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest adds its unit and potions,
 	// its two potions go to the knight and the archer through the potion's unit popup, an evolution stone evolves the
 	// knight, and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
 	[Fact]
@@ -412,8 +422,7 @@ public class GrowthJobTests : LobbyTests
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
 			Info_Item items = Info_Manager.instance.Item;
-			Button(UI_HomeButton.eHOMEBUTTON.INVENTORY).OnClick_Home();
-			Boot.Run(5);
+			Play("tap Buttons/Inventory");
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.INVENTORY));
 			UI_Inventory inventory = panels.Inventory;
 			UI_Inventory_ItemDesc desc = Field<UI_Inventory_ItemDesc>(inventory, "_itemDesc");
@@ -421,32 +430,33 @@ public class GrowthJobTests : LobbyTests
 			Assert.Subset(new HashSet<int>(shown), new HashSet<int> { IronPiece, Sword, GoldNugget, HeroChest });
 
 			// The summon stone tab (the fifth) shows only the knight's stones; the first shows all again.
-			Array tabs = Field<Array>(inventory, "_btnData");
-			inventory.OnClickTab(Field<GameObject>(tabs.GetValue(4), "goButton"));
+			Play("tap Button_SummonStone");
 			Assert.Equal(new[] { KnightStone }, Field<List<Info_Item.HaveItemInfo>>(inventory, "_lstSortedItem").Select(i => i.PID));
-			inventory.OnClickTab(Field<GameObject>(tabs.GetValue(0), "goButton"));
+			Play("tap Button_All");
 			Assert.Equal(shown, Field<List<Info_Item.HaveItemInfo>>(inventory, "_lstSortedItem").Select(i => i.PID));
 
-			// Sell two of the three nuggets (the popup starts at one; plus makes two).
+			// Sell two of the three nuggets (the popup starts at one; minus makes none, which sells nothing, and plus twice
+			// makes two).
 			int gold = Server().Gold;
-			SelectItem(inventory, GoldNugget);
+			Play(TapOn(ItemCell(inventory, GoldNugget)));
 			Assert.Equal("Gold Nugget", Label(desc, "Label_Name"));
-			desc.OnClickSellButton();
+			Play("tap Button_Sell");
 			UI_Inventory_Sell sell = Field<UI_Inventory_Sell>(desc, "_popupItemSell");
 			Assert.True(sell.gameObject.activeSelf);
-			sell.SetSellQty(sell.transform.Find("Button_Plus").gameObject);
-			sell.OnClickSell();
+			Play("tap Button_Minus", "tap Button_SellOk");
+			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
+			Assert.Equal(3, Server().ItemQty(GoldNugget));
+			Play("tap Button_Plus", "tap Button_Plus", "tap Button_SellOk");
 			Reply();
 			Assert.Equal(gold + 2000, Server().Gold);
 			Assert.Equal(gold + 2000, Info_Manager.instance.User.sUser.Gold);
 			Assert.Equal(1, items.FindHaveItemQty(GoldNugget));
-			sell.OnCloseSellPopup();
+			Play("tap Button_SellClose");
 
 			// The hero chest holds a mage and two exp potions.
 			int cards = Info_Manager.instance.Card.CardList.Count;
 			int potions = items.FindHaveItemQty(ExpPotion);
-			SelectItem(inventory, HeroChest);
-			desc.OnClickItemButton();
+			Play(TapOn(ItemCell(inventory, HeroChest)), "tap Button_Use");
 			Reply();
 			Assert.Equal(cards + 1, Info_Manager.instance.Card.CardList.Count);
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.CardList.Count);
@@ -459,13 +469,12 @@ public class GrowthJobTests : LobbyTests
 			// Two potions (100 exp each): one tapped onto the knight's cell, one onto the archer's, sent with Use.
 			int knightExp = Server().Cards.Single(c => c.iChar_PID == Knight).iExp;
 			int archerExp = Server().Cards.Single(c => c.iChar_PID == Archer).iExp;
-			SelectItem(inventory, ExpPotion);
-			desc.OnClickItemButton();
+			Play(TapOn(ItemCell(inventory, ExpPotion)), "tap Button_Use");
 			UI_Inventory_ItemUse potionUse = Field<UI_Inventory_ItemUse>(desc, "_popupPotionUse");
 			List<UI_Inventory_ItemUse.CardInfo> units = Field<List<UI_Inventory_ItemUse.CardInfo>>(potionUse, "_lstCardInfo");
 			foreach (int pid in new[] { Knight, Archer })
-				Tap(Field<UIScrollPanel>(potionUse, "_cardScrollPanel").GetScrollCell(units.FindIndex(u => u.iPID == pid)).gameObject);
-			potionUse.OnButtonUse();
+				Play(TapOn(Cell(potionUse, "_cardScrollPanel", units.FindIndex(u => u.iPID == pid))));
+			Play("tap Button_UseOk");
 			Reply();
 			Assert.Equal(knightExp + 100, Server().Cards.Single(c => c.iChar_PID == Knight).iExp);
 			Assert.Equal(archerExp + 100, Server().Cards.Single(c => c.iChar_PID == Archer).iExp);
@@ -476,13 +485,10 @@ public class GrowthJobTests : LobbyTests
 
 			// An evolution stone lists the grade 0 units; the knight, tapped, evolves to grade 1.
 			int stones = Server().ItemQty(EvolutionStone);
-			SelectItem(inventory, EvolutionStone);
-			desc.OnClickItemButton();
+			Play(TapOn(ItemCell(inventory, EvolutionStone)), "tap Button_Use");
 			UI_Inventory_CharEvolution evolution = Field<UI_Inventory_CharEvolution>(desc, "_popupEvolution");
 			Assert.True(evolution.gameObject.activeSelf);
-			int knightCell = Field<List<PlayerMyCharInfo>>(evolution, "lstUseAbleCard").FindIndex(c => c.iCard_PID == Knight);
-			UICamera.Notify(Field<UIScrollPanel>(evolution, "mScroll_Card").GetScrollCell(knightCell).gameObject, "OnClick", null);
-			evolution.OnClickUse();
+			Play(TapOn(Cell(evolution, "mScroll_Card", Field<List<PlayerMyCharInfo>>(evolution, "lstUseAbleCard").FindIndex(c => c.iCard_PID == Knight))), "tap Evolution/Button_OK");
 			Reply();
 			Assert.Equal(1, Server().Cards.Single(c => c.iChar_PID == Knight).byEvolution);
 			Assert.Equal(1, Info_Manager.instance.Card.GetMyCardByPID(Knight).byEvolution);
@@ -491,12 +497,11 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.EVOLUTION, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
 
 			// Three pieces and the sword make the amulet for 500 gold; one piece is left, too few for another.
-			SelectItem(inventory, IronPiece);
-			desc.OnClickItemButton();
+			Play(TapOn(ItemCell(inventory, IronPiece)), "tap Button_Use");
 			UI_Inventory_PieceFuse fuse = Field<UI_Inventory_PieceFuse>(desc, "_popupPieceFuse");
 			Assert.True(fuse.gameObject.activeSelf);
 			Assert.Equal("4/3", Label(fuse, "Label_Qty"));
-			fuse.OnClickFuse();
+			Play("tap Button_FuseOk");
 			Reply();
 			Assert.Equal(1, items.FindHaveItemQty(Amulet));
 			Assert.Equal(1, items.FindHaveItemQty(IronPiece));
@@ -504,8 +509,7 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(gold + 1500, Server().Gold);
 			Assert.Equal(gold + 1500, Info_Manager.instance.User.sUser.Gold);
 			Assert.Equal("1/3", Label(fuse, "Label_Qty"));
-			fuse.OnClickFuse();
-			Boot.Run(5);
+			Play("tap Button_FuseOk");
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast23"), Toasts());
 			Assert.Equal(1, Server().ItemQty(IronPiece));
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
