@@ -117,22 +117,33 @@ public class ArenaJobTests : LobbyTests
 	[Fact]
 	public void ArenaDefenceDeckIsSavedFromTheArena()
 	{
+		// The host's tap on that object: its name and its place among the shown objects of that name.
+		string TapOn(GameObject go)
+		{
+			int n = 1;
+			while (Program.Find(go.name + "[" + n + "]") != go)
+			{
+				Assert.NotNull(Program.Find(go.name + "[" + n + "]"));
+				n++;
+			}
+			return "tap " + go.name + "[" + n + "]";
+		}
+
 		Servers.Player player = EnterLobby();
-		Button(UI_HomeButton.eHOMEBUTTON.ARENA).OnClick_Home();
+		Play("tap Buttons/Arena");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.ARENA), true);
-		Panels.Arena.OnUnitManage();
-		Boot.Run(5);
+		Play("tap Button_DefenceDeck");
 		UI_DeckSetting deck = Panels.DeckSetting;
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(deck, "m_Button_Start"));
-		deck.OnClearDeckSetting();
+		Play("tap Button_Clear");
 		UI_Setting_Card[] units = deck._CardList.GetComponentsInChildren<UI_Setting_Card>().Where(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null && Field<Info_Deck.CDeckCard>(c, "card")._type == Def.EDECKSLOT_TYPE.CHAR).Take(2).ToArray();
 		Assert.Equal(2, units.Length);
 		foreach (UI_Setting_Card unit in units)
 		{
-			UICamera.Notify(unit.gameObject, "OnClick", null);
+			Play(TapOn(unit.gameObject));
 		}
-		deck.OnClickStart();
+		Play("tap Button_Start");
 		Boot.Run(300, () => !Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING) && Panels.CheckPanelActive(PanelManager.EPANEL.ARENA), true);
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ARENA));

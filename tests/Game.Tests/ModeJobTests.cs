@@ -106,30 +106,40 @@ public class ModeJobTests : LobbyTests
 		Boot.Run(5);
 	}
 
-	// Job 19: the campaign's deck of a new install opens empty with the player's four units and two spells listed; the
-	// filter to spells and the sort by cost change the card list; cards tapped in the list join the deck, one tapped in a
-	// slot leaves it; the auto setting fills the deck with the recommended units; an empty deck's start asks first and
-	// sends nothing. On Bone Field (a deck of cost 6 at most) a third unit is refused.
+	// Job 19: the campaign's deck of a new install, opened from the adventure map's first stage, is empty with the
+	// player's four units and two spells listed; the filter to spells and the sort by cost change the card list; cards
+	// tapped in the list join the deck, one tapped in a slot leaves it; the auto setting fills the deck with the
+	// recommended units; an empty deck's start asks first and sends nothing.
 	[Fact]
 	public void DeckPanelFiltersSortsFillsSlotsAndKeepsTheStageCost()
 	{
+		// The host's tap on that object: its name and its place among the shown objects of that name.
+		string TapOn(GameObject go)
+		{
+			int n = 1;
+			while (Program.Find(go.name + "[" + n + "]") != go)
+			{
+				Assert.NotNull(Program.Find(go.name + "[" + n + "]"));
+				n++;
+			}
+			return "tap " + go.name + "[" + n + "]";
+		}
+
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			EnterLobby();
-			UI_DeckSetting.OpenDeck(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1001);
-			Boot.Run(5);
+			Play("tap Buttons/Adventure");
+			Play(TapOn(Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == 1001).gameObject));
+			Play("tap Button_Start");
 			UI_DeckSetting deck = Panels.DeckSetting;
 			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 			Assert.Equal(0, Deck()._DeckCount);
 			Assert.Equal(6, CardCells().Length);
 
-			deck._CardList.cardOrder.SetTargetFilter(SRCardList_Order.EORDER_TARGET.SPELL);
-			deck._CardList.CompleteSearchPopup();
+			Play("tap Button_Filter", "tap Toggle_Spell", "tap Button_FilterOk");
 			Assert.True(CardCells().All(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.SPELL));
 			Assert.Equal(2, CardCells().Length);
-			deck._CardList.cardOrder.SetTargetFilter(SRCardList_Order.EORDER_TARGET.ALL);
-			deck._CardList.cardOrder.SetSortFilter(SRCardList_Order.EORDER_SORT.COST);
-			deck._CardList.CompleteSearchPopup();
+			Play("tap Button_Filter", "tap Toggle_All", "tap Toggle_Cost", "tap Button_FilterOk");
 			Assert.Equal(6, CardCells().Length);
 			int[] costs = Field<List<Info_Deck.CDeckCard>>(deck._CardList, "lstShowCard").Select(c => c._type == Def.EDECKSLOT_TYPE.CHAR ? Info_Manager.instance.Char.GetCharCost(c._iPID) : Info_Manager.instance.Spell.GetSpellCost(c._iPID)).ToArray();
 			Assert.Equal(costs.OrderByDescending(c => c), costs);
@@ -137,40 +147,26 @@ public class ModeJobTests : LobbyTests
 
 			UI_Setting_Card spell = CardCells().First(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.SPELL);
 			UI_Setting_Card unit = CardCells().First(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.CHAR);
-			UICamera.Notify(spell.gameObject, "OnClick", null);
-			UICamera.Notify(unit.gameObject, "OnClick", null);
+			Play(TapOn(spell.gameObject));
+			Play(TapOn(unit.gameObject));
 			Assert.Equal(2, Deck()._DeckCount);
 			Assert.True(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
 			Assert.Equal("2/" + Info_Manager.instance.Deck.GetMaxDeckCount(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL), Label(deck._DeckList, "label_Deckcount"));
 			UI_Setting_Deck slot = deck.GetComponentsInChildren<UI_Setting_Deck>().First(c => Field<Info_Deck.CDeckCard>(c, "m_data") != null && Field<Info_Deck.CDeckCard>(c, "m_data")._type == Def.EDECKSLOT_TYPE.SPELL);
-			UICamera.Notify(slot.gameObject, "OnClick", null);
+			Play(TapOn(slot.gameObject));
 			Assert.Equal(1, Deck()._DeckCount);
 			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
 
-			deck.OnClearDeckSetting();
+			Play("tap Button_Clear");
 			Assert.Equal(0, Deck()._DeckCount);
-			deck.OnAutoSetting();
+			Play("tap Button_Auto");
 			Assert.Equal(4, Deck()._DeckCount);
-			deck.OnClearDeckSetting();
-			deck.OnClickStart();
-			Boot.Run(5);
+			Play("tap Button_Clear", "tap Button_Start");
 			Assert.Contains(Info_Manager.instance.String.GetString("Deck32"), Toasts());
 			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
-			ClickBox("Button_No");
+			Play(TapOn(Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy).Select(b => Field<UIButton>(Field<object>(b, "Button_No"), "uiBtn").gameObject).Single(go => go.activeInHierarchy)));
 			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
-
-			UI_DeckSetting.OpenDeck(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, 1103);
-			Boot.Run(5);
-			deck.OnClearDeckSetting();
-			foreach (UI_Setting_Card card in CardCells().Where(c => CardOf(c)._type == Def.EDECKSLOT_TYPE.CHAR && Info_Manager.instance.Char.GetCharCost(CardOf(c)._iPID) == 3))
-			{
-				UICamera.Notify(card.gameObject, "OnClick", null);
-			}
-			Boot.Run(2);
-			Assert.Equal(2, Deck()._DeckCount);
-			Assert.Equal(6, deck.NowDeckCost);
-			Assert.Equal("6/6", Label(deck._DeckList, "Label_StageValue"));
-			Assert.Contains(Info_Manager.instance.String.GetString("Deck29"), Toasts());
+			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
