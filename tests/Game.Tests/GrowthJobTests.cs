@@ -324,9 +324,10 @@ public class GrowthJobTests : LobbyTests
 		Play(TapOn(Cell(list, "_scrollPanel", list.FindSpellIndex(pid))));
 	}
 
-	// Job 18: Luna's spell book shows her two spells, Healing Light still sealed off (it needs rank 2); two gold trainings
-	// raise her to rank 2, which lets Healing Light be sealed with gold; Fire Rain evolves with five spirit stones and is
-	// enhanced with two mana stones, and a second enhance, with no mana stones left, is turned down by the client.
+	// Job 18: Luna's spell book shows her two spells, both unsealed: Fire Rain is sealed with gold, Healing Light is still
+	// sealed off (it needs rank 2); two gold trainings raise her to rank 2, which lets Healing Light be sealed with dia (the
+	// premium seal); Fire Rain evolves with five spirit stones and is enhanced with two mana stones, and a second enhance,
+	// with no mana stones left, is turned down by the client.
 	[Fact]
 	public void SpellBookTrainsSealsEvolvesAndEnhances()
 	{
@@ -334,7 +335,7 @@ public class GrowthJobTests : LobbyTests
 		{
 			EnterLobby(p =>
 			{
-				p.Spells.RemoveAll(x => x.iSpell_PID == HealingLight);
+				p.Spells.RemoveAll(x => x.iSpell_PID == HealingLight || x.iSpell_PID == FireRain);
 				p.AddItem(SpiritStone, 5);
 				p.AddItem(ManaStone, 2);
 			});
@@ -346,6 +347,14 @@ public class GrowthJobTests : LobbyTests
 			UI_SpellBook_List list = Field<UI_SpellBook_List>(main, "_spellList");
 			UI_SpellBook_SpellSeal seal = Field<UI_SpellBook_SpellSeal>(book, "_uiSpellSeal");
 			Assert.Equal(new[] { FireRain, HealingLight }, Field<List<Info_Spell.Master_Spell>>(list, "_lstSpellCardRef").Select(x => x.iPID).OrderBy(x => x));
+			SelectSpell(list, FireRain);
+			Assert.True(seal.gameObject.activeSelf);
+			Assert.Equal("500", Label(seal, "Label_CostGold"));
+			Play("tap Button_NormalSeal");
+			Reply();
+			Assert.False(seal.gameObject.activeSelf);
+			Assert.Contains(Server().Spells, x => x.iSpell_PID == FireRain && x.byEvolution == 1);
+			Assert.NotNull(MySpell(FireRain));
 			SelectSpell(list, HealingLight);
 			Assert.False(seal.gameObject.activeSelf);
 
@@ -366,12 +375,14 @@ public class GrowthJobTests : LobbyTests
 			Play("tap Button_TrainClose");
 			Assert.False(training.gameObject.activeSelf);
 
-			// Healing Light can be sealed now, for 500 gold.
+			// Healing Light can be sealed now, for 10 dia.
+			int dia = Server().Dia;
 			SelectSpell(list, HealingLight);
 			Assert.True(seal.gameObject.activeSelf);
-			Assert.Equal("500", Label(seal, "Label_CostGold"));
-			Play("tap Button_NormalSeal");
+			Play("tap Button_PremiumSeal");
 			Reply();
+			Assert.Equal(dia - 10, Server().Dia);
+			Assert.Equal(dia - 10, Info_Manager.instance.User.sUser.Dia);
 			Assert.False(seal.gameObject.activeSelf);
 			Assert.Contains(Server().Spells, x => x.iSpell_PID == HealingLight && x.byEvolution == 1);
 			Assert.NotNull(MySpell(HealingLight));
