@@ -57,8 +57,8 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Puts the listed owned cards (and only them) in the deck; a card the player does not own
-		/// fails the request.
+		/// Puts the listed owned cards (and only them) in the deck; a card or spell the player does not own
+		/// fails the request (spells keep no deck of their own here).
 		/// </summary>
 		private static object DeckSet(Session s, _CommonHeader hd, Req_Deck_Set req)
 		{
@@ -80,7 +80,7 @@ namespace Servers
 				return false;
 			foreach (DeckSlot slot in slots)
 			{
-				if (slot.lUID != 0 && p.FindCard(slot.lUID) < 0)
+				if (slot.lUID != 0 && p.FindCard(slot.lUID) < 0 && !p.Spells.Exists(x => x.lSpell_UID == slot.lUID))
 					return false;
 			}
 			for (int i = 0; i < p.Cards.Count; i++)

@@ -111,8 +111,8 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(1, Info_Manager.instance.VIP.GetVIPUseCount(Info_VIP.EVIP_TYPE.RESET_ARENA_TRY));
 	}
 
-	// Job 19's defence deck: the arena's deck button opens the defence deck (its start labelled as a save); two units
-	// tapped in from the card list and saved send Deck_Set, which keeps them as the game server's defence deck; the reply
+	// Job 19's defence deck: the arena's deck button opens the defence deck (its start labelled as a save); two units and
+	// a spell tapped in from the card list and saved send Deck_Set, which keeps the units as the game server's defence deck; the reply
 	// closes the deck panel back onto the arena and names the deck's summoner as the arena's defence summoner.
 	[Fact]
 	public void ArenaDefenceDeckIsSavedFromTheArena()
@@ -139,9 +139,10 @@ public class ArenaJobTests : LobbyTests
 		Play("tap Button_Clear");
 		UI_Setting_Card[] units = deck._CardList.GetComponentsInChildren<UI_Setting_Card>().Where(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null && Field<Info_Deck.CDeckCard>(c, "card")._type == Def.EDECKSLOT_TYPE.CHAR).Take(2).ToArray();
 		Assert.Equal(2, units.Length);
-		foreach (UI_Setting_Card unit in units)
+		UI_Setting_Card spell = deck._CardList.GetComponentsInChildren<UI_Setting_Card>().First(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null && Field<Info_Deck.CDeckCard>(c, "card")._type == Def.EDECKSLOT_TYPE.SPELL);
+		foreach (UI_Setting_Card card in units.Append(spell))
 		{
-			Play(TapOn(unit.gameObject));
+			Play(TapOn(card.gameObject));
 		}
 		Play("tap Button_Start");
 		Boot.Run(300, () => !Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING) && Panels.CheckPanelActive(PanelManager.EPANEL.ARENA), true);
