@@ -81,7 +81,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	{
 		Boot.Start();
 		// Yes on the new install's prompt to download the new data (the message box's first button).
-		Play("tap uiBtn");
+		Play("tap Button_Yes");
 		Assert.True(Run(1800, () => Object.FindObjectOfType<UI_Server>() != null));
 	}
 
@@ -133,7 +133,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 	public void TablesLoadBeforeTheSignIn()
 	{
 		Boot.Start();
-		Play("tap uiBtn");
+		Play("tap Button_Yes");
 		Assert.True(Run(1200, () => Object.FindObjectOfType<Scene_Login>() != null && Scene_Login.bLogining));
 
 		Assert.Equal(2, Info_Manager.instance.Char.GetSummonerPIDs().Count);

@@ -16,7 +16,7 @@ public class PatchJobTests : LobbyTests
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			Boot.Start();
-			Play("tap uiBtn");
+			Play("tap Button_Yes");
 			Boot.Run(1200, () => Object.FindObjectOfType<Scene_Login>() != null && Scene_Login.bLogining, true);
 
 			Assert.Contains(logs.lines, l => l.StartsWith("[Scene_Login] CheckUpdateSize: ") && l.Contains(" KB"));
