@@ -1,4 +1,6 @@
-// Stand-in for the in-house store billing service (ML.InAppBilling.IABManager): answers unpaid (shop not ready, every purchase refused) unless a test sets TestPaid.
+// Stand-in for the in-house store billing service (ML.InAppBilling.IABManager): the store is ready and knows each product
+// slot the game lists (asks a price of), but answers every purchase unpaid (refused) unless a test sets TestPaid. Each call
+// the game makes is logged in one line with its values.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,7 +9,7 @@ namespace ML.InAppBilling
 {
 	public class IABManager : MonoBehaviour
 	{
-		// Set only by tests: the store is ready and purchases go through.
+		// Set only by tests: purchases go through.
 		public static bool TestPaid;
 
 		// Raised (when TestPaid) with the slot and developer payload of a purchase that went through.
@@ -16,6 +18,9 @@ namespace ML.InAppBilling
 		static IABManager s_Instance;
 
 		public readonly List<int> consumedProductPIDs = new List<int>();
+
+		// The product slots the game has listed (asked a price of).
+		public readonly List<int> knownSlots = new List<int>();
 
 		// The live one, or a new one on its own GameObject.
 		public static IABManager instance
@@ -46,27 +51,32 @@ namespace ML.InAppBilling
 
 		public void Init()
 		{
+			Debug.Log("[IABManager] Init");
 		}
 
 		public bool GetShopReady()
 		{
-			return TestPaid;
+			Debug.Log("[IABManager] GetShopReady -> true");
+			return true;
 		}
 
-		// No store prices here: the caller shows its own text.
+		// The store learns the slot; it has no price of its own, so the caller shows its own text.
 		public string GetPriceInfo(int slotIndex)
 		{
+			if (!knownSlots.Contains(slotIndex))
+			{
+				knownSlots.Add(slotIndex);
+			}
+			Debug.Log("[IABManager] GetPriceInfo slot=" + slotIndex + " -> \"\"");
 			return string.Empty;
 		}
 
 		public void PurchaseProduct(byte slotIndex, string developerPayload)
 		{
-			if (!TestPaid)
-			{
-				Debug.Log("[IABManager] purchase refused: slot " + slotIndex);
-				return;
-			}
-			if (OnPurchased != null)
+			bool known = knownSlots.Contains(slotIndex);
+			Debug.Log("[IABManager] PurchaseProduct slot=" + slotIndex + " payload=" + developerPayload + " -> "
+				+ (!known ? "refused (unknown product)" : TestPaid ? "paid" : "refused (unpaid)"));
+			if (known && TestPaid && OnPurchased != null)
 			{
 				OnPurchased(slotIndex, developerPayload);
 			}
@@ -74,6 +84,7 @@ namespace ML.InAppBilling
 
 		public void ConsumeProductFormPID(int productPID)
 		{
+			Debug.Log("[IABManager] ConsumeProductFormPID pid=" + productPID);
 			consumedProductPIDs.Add(productPID);
 		}
 	}
