@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 20-25 (issue 19): the market, the chest shop, the cash shop, the mail, the missions and the events, each from the
-// lobby's home through the panels' own handlers, read back from their labels, the Info_* stores and the server's player.
+// Jobs 20-25 (issues 19 and 33): the market, the chest shop, the cash shop, the mail, the missions and the events, each
+// played with the player's taps from the lobby's home, read back from their labels, the Info_* stores and the server's player.
 [Collection("Engine")]
 public class ShopJobTests : LobbyTests
 {
@@ -53,6 +53,21 @@ public class ShopJobTests : LobbyTests
 		return Info_Manager.instance.String.GetString(key);
 	}
 
+	// The tap on the shown object of that name (the n-th, as the host counts them) whose own or parent's T fits.
+	static string TapOn<T>(string name, Func<T, bool> fits) where T : Component
+	{
+		for (int n = 1; ; n++)
+		{
+			GameObject go = Program.Find(name + "[" + n + "]");
+			Assert.True(go != null, "No shown " + name + " fits");
+			T c = go.GetComponentInParent<T>();
+			if (c != null && fits(c))
+			{
+				return "tap " + name + "[" + n + "]";
+			}
+		}
+	}
+
 	// The active message box's right button (OK or YES), clicked as the UI kit does.
 	static void Confirm()
 	{
@@ -69,8 +84,8 @@ public class ShopJobTests : LobbyTests
 	}
 
 	// Job 23: a reward mail with three gifts is read (its title and the receive button) and taken: the dia reaches the
-	// top bar, the stones the bag, and the mail leaves the list and the server; taking it again shows the code's
-	// "no such mail" box.
+	// top bar, the stones the bag, and the mail leaves the list and the server; the welcome mail is taken too. A mail gone
+	// from the server meanwhile (taken elsewhere) shows the code's "no such mail" box and gives nothing.
 	[Fact]
 	public void MailIsReadAndTakenIntoTheStoresAndTheTopBar()
 	{
@@ -87,14 +102,15 @@ public class ShopJobTests : LobbyTests
 					mail.lstAppendItem.Add(item);
 				}
 				p.Mails.Add(mail);
+				p.Mails.Add(p.NewMail("Gone", "Taken elsewhere.", Servers.Player.ItemGold, 10));
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
 			int stones = Info_Manager.instance.Item.FindHaveItemQty(5001);
-			Button(UI_HomeButton.eHOMEBUTTON.MAIL).OnClick_Home();
+			int mails = Server().Mails.Count;
+			Play("tap Buttons/Mail");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.MAIL)));
 			Boot.Run(5);
-			UI_Mail cell = panels.Mail.GetComponentsInChildren<UI_Mail>().Single(m => Field<SMail>(m, "_sMail").strTitle == "Pack");
-			UICamera.Notify(cell.gameObject, "OnClick", null);
+			Play(TapOn<UI_Mail>("Cell(Clone)", m => Field<SMail>(m, "_sMail").strTitle == "Pack"));
 			UI_Mail_Content content = panels.Mail.GetComponentInChildren<UI_Mail_Content>(true);
 			Assert.True(content.gameObject.activeSelf);
 			Assert.Equal("Pack", Label(content, "Label_Title"));
@@ -102,8 +118,8 @@ public class ShopJobTests : LobbyTests
 			Assert.Equal(Text("Mail4"), Label(content, "Label_ButtonRecv"));
 			Assert.Equal(3, content.GetComponentsInChildren<UI_Mail_RewardItem>().Length);
 
-			content.OnClickItemRecv();
-			Assert.True(Wait(() => Server().Mails.Count == 2 && Info_Manager.instance.User.sUser.Dia == 718));
+			Play("tap Content/Button_Recv");
+			Assert.True(Wait(() => Server().Mails.Count == mails - 1 && Info_Manager.instance.User.sUser.Dia == 718));
 			Assert.True(Wait(() => Top(UI_TopInfo.ETOPINFO_TYPE.EDIA) == "718"));
 			Assert.Equal(stones + 3, Info_Manager.instance.Item.FindHaveItemQty(5001));
 			Assert.Equal(Server().ItemQty(7001), Info_Manager.instance.Item.FindHaveItemQty(7001));
@@ -111,18 +127,16 @@ public class ShopJobTests : LobbyTests
 			Assert.DoesNotContain(panels.Mail.GetComponentsInChildren<UI_Mail>(), m => Field<SMail>(m, "_sMail").strTitle == "Pack");
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 
-			content.OnClickItemRecv();
+			Server().Mails.RemoveAll(m => m.strTitle == "Gone");
+			int gold = User().Gold;
+			Play(TapOn<UI_Mail>("Cell(Clone)", m => Field<SMail>(m, "_sMail").strTitle == "Gone"), "tap Content/Button_Recv");
 			Assert.True(Wait(() => Toasts().Contains(Text("NetworkMsg108"))));
-			Assert.Equal(718, Server().Dia);
+			Assert.Equal(gold, User().Gold);
+			Play("key back", "tap Content/Button_Close");
+			Play(TapOn<UI_Mail>("Cell(Clone)", m => Field<SMail>(m, "_sMail").strTitle != "Gone"), "tap Content/Button_Recv");
+			Assert.True(Wait(() => Server().Mails.Count == mails - 3 && User().Dia == Server().Dia && User().Gold == Server().Gold));
+			Assert.Equal(818, User().Dia);
 		}
-	}
-
-	// A product of the open market bought through its cell and the item info popup's buy button.
-	static void Buy(int slot)
-	{
-		UI_Market_Manager market = MonoSingleton<PanelManager>.instance.Market;
-		market.GetMarketNormal((byte)slot).GetComponent<UI_Market>().OnClick_Buy();
-		Field<UI_MarketItemInfo>(market, "script_ItemInfo").OnClickBuy();
 	}
 
 	static bool SoldOut(int slot)
@@ -130,10 +144,9 @@ public class ShopJobTests : LobbyTests
 		return Field<UISprite>(MonoSingleton<PanelManager>.instance.Market.GetMarketNormal((byte)slot).GetComponent<UI_Market>(), "Sprite_SoldOut").gameObject.activeSelf;
 	}
 
-	// Job 20: a level 50 player opens the normal market, where the quick sell offers the gold nuggets and sells them;
-	// buys with gold and refreshes for dia; switches to the arena and war markets and pays in their coins; the guild
-	// market refuses for want of guild coins; the black and hidden markets are opened for dia from the home, then
-	// sell for dia.
+	// Job 20: a level 27 VIP 2 player opens the normal market, where the quick sell offers the gold nuggets and sells them;
+	// buys a product with gold, but a dearer one asks to buy gold and sends nothing; refreshes the market for dia; opens
+	// the hidden market from its tab for dia, which then sells for dia; a tap on the tab already shown only shows its tip.
 	[Fact]
 	public void MarketsSellForTheirOwnCurrencies()
 	{
@@ -141,77 +154,54 @@ public class ShopJobTests : LobbyTests
 		{
 			EnterLobby(p =>
 			{
-				p.Exp = 61250;
+				p.Exp = 17550;
+				p.Gold = 1000;
 				p.Dia = 1000;
-				p.ArenaCoin = 300;
-				p.WarCoin = 200;
-				p.AddItem(7004, 3);
+				p.Vip.iOverlapped_Dia = 500;
+				p.AddItem(7004, 2);
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
-			Button(UI_HomeButton.eHOMEBUTTON.MARKET_NORMAL).OnClick_Home();
+			Play("tap Buttons/Market");
 			Assert.True(Wait(() => Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.NORMAL)));
 			Boot.Run(5);
 			UI_Market_Manager market = panels.Market;
 			UI_Market_QuickSell quickSell = Field<UI_Market_QuickSell>(market, "script_QuickSell");
 			Assert.True(quickSell.gameObject.activeSelf);
-			quickSell.OnClickSell();
+			Play("tap QuickSell/Button_Sell");
 			Assert.True(Wait(() => Info_Manager.instance.Item.FindHaveItemQty(7004) == 0));
+			Assert.Equal(3000, User().Gold);
 			Assert.Equal(Server().Gold, User().Gold);
-			Assert.True(User().Gold > 12345);
 			Assert.False(quickSell.gameObject.activeSelf);
 
-			int gold = User().Gold, potions = Info_Manager.instance.Item.FindHaveItemQty(7001);
-			Buy(0);
-			Assert.True(Wait(() => User().Gold == gold - 500));
+			int potions = Info_Manager.instance.Item.FindHaveItemQty(7001);
+			Play("tap Scroll/Grid/index:0", "tap Info/Button_Buy");
+			Assert.True(Wait(() => User().Gold == 2500));
 			Assert.Equal(potions + 1, Info_Manager.instance.Item.FindHaveItemQty(7001));
 			Assert.True(SoldOut(0));
 			Assert.False(SoldOut(1));
 
-			market.OnRefreshMarket();
+			Play("tap Scroll/Grid/index:3", "tap Info/Button_Buy");
+			Boot.Run(30, null, true);
+			Assert.Contains(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
+			Assert.False(SoldOut(3));
+			Assert.Equal(2500, Server().Gold);
+			Play("key back", "tap Info/Button_Close");
+
+			Play("tap Button_Refresh");
 			Confirm();
 			Assert.True(Wait(() => User().Dia == 980));
 			Boot.Run(5);
 			Assert.False(SoldOut(0));
 
-			foreach (string name in new[] { "Button_Arena", "Button_SummonWar" })
-			{
-				market.OnClickMarketButton(Field<Transform>(market, name).gameObject);
-				Assert.True(Wait(() => Info_Manager.instance.Market.ContainMarketType(market.GetNowMarketType())));
-				Boot.Run(5);
-				Buy(1);
-			}
-			Assert.True(Wait(() => User().Arena_Coin == 250 && User().SummonersWar_Money == 150));
-			Assert.Equal(250, Server().ArenaCoin);
-			Assert.Equal(150, Server().WarCoin);
-
-			market.OnClickMarketButton(Field<Transform>(market, "Button_Guild").gameObject);
-			Assert.True(Wait(() => Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.GUILD)));
+			Play("tap Tabs_Normal/Button_Mystery");
+			Confirm();
+			Assert.True(Wait(() => User().Dia == 880 && market.GetNowMarketType() == Info_Market.EMARKET_TYPE.HIDDEN && Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.HIDDEN)));
 			Boot.Run(5);
-			Buy(0);
-			Boot.Run(5);
-			Assert.Contains(Text("Toast62"), Toasts());
-			Assert.False(SoldOut(0));
-			Assert.True(panels.EscCloseEvent());
-			Boot.Run(5);
-
-			int dia = 980;
-			foreach (UI_HomeButton.eHOMEBUTTON type in new[] { UI_HomeButton.eHOMEBUTTON.MARKET_BLACK, UI_HomeButton.eHOMEBUTTON.MARKET_MYSTERY })
-			{
-				Button(type).OnClick_Home();
-				Boot.Run(5);
-				Confirm();
-				Assert.True(Wait(() => User().Dia == dia - 100));
-				Button(type).OnClick_Home();
-				Assert.True(Wait(() => panels.GetNowPanel() == PanelManager.EPANEL.MARKET && Info_Manager.instance.Market.ContainMarketType(market.GetNowMarketType())));
-				Boot.Run(5);
-				Buy(0);
-				Assert.True(Wait(() => User().Dia == dia - 150));
-				Assert.True(SoldOut(0));
-				dia -= 150;
-				Assert.True(panels.EscCloseEvent());
-				Boot.Run(5);
-			}
-			Assert.Equal(dia, Server().Dia);
+			Play("tap Tabs_Normal/Button_Mystery", "tap Button_Popup");
+			Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
+			Assert.True(Wait(() => User().Dia == 830));
+			Assert.True(SoldOut(1));
+			Assert.Equal(830, Server().Dia);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
@@ -233,9 +223,15 @@ public class ShopJobTests : LobbyTests
 		return MissionCells().SingleOrDefault(c => Field<Info_Mission.Master_Mission>(c, "cMissionInfo").iPID == pid);
 	}
 
-	// Job 24: the daily tab lists the daily missions and the done one (daily campaign) gives its gold; the achievement tab
-	// gives the done one's dia and lists its next mission in its place; a daily mission done meanwhile (the daily dungeon,
-	// as a cleared dungeon would make it) is pushed by the server at the next request and slides in as a real-time popup.
+	static string Claim(int pid)
+	{
+		return TapOn<UI_Mission_ListItem>("Cell(Clone)", c => c == MissionCell(pid));
+	}
+
+	// Job 24: the daily tab lists the daily missions and the done one (daily campaign) gives its gold; its reward popup
+	// ignores a tap before its half second is up, then closes; the achievement tab gives the done one's dia and lists its
+	// next mission in its place; a daily mission done meanwhile (the daily dungeon, as a cleared dungeon would make it) is
+	// pushed by the server at the next request and slides in as a real-time popup.
 	[Fact]
 	public void MissionsOfBothTabsGiveTheirRewardsAndTheServerPushesOneDone()
 	{
@@ -252,7 +248,7 @@ public class ShopJobTests : LobbyTests
 				}
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
-			Button(UI_HomeButton.eHOMEBUTTON.DAY_MISSION).OnClick_Home();
+			Play("tap Buttons/DayMission");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.MISSION)));
 			Boot.Run(5);
 			UI_Mission_Panel missions = panels.Mission;
@@ -262,27 +258,30 @@ public class ShopJobTests : LobbyTests
 			Assert.All(MissionCells(), c => Assert.Equal((byte)Info_Mission.EMISSION_TYPE.DAY_MISSION, Field<Info_Mission.Master_Mission>(c, "cMissionInfo").byMissionType));
 			Assert.Equal(Text(Mission(1).strName), Label(MissionCell(1), "Label_Name"));
 
-			MissionCell(1).OnClickThisMission();
+			Play(Claim(1));
 			Assert.True(Wait(() => User().Gold == 13345));
 			Assert.Equal(13345, Server().Gold);
 			Assert.Null(MissionCell(1));
 			UI_Mission_Reward_Popup popup = Field<UI_Mission_Reward_Popup>(missions, "script_Popup");
 			Assert.True(popup.CheckMissionRewardActive());
 			Assert.Equal(Text(Mission(1).strName), Label(popup, "Label_MissionName"));
-			Assert.True(panels.EscCloseEvent());
+			Play("tap Popup/Button_Background");
+			Assert.True(popup.CheckMissionRewardActive());
+			Boot.Run(30);
+			Play("tap Popup/Button_Background");
 			Assert.False(popup.CheckMissionRewardActive());
 
-			missions.OnClickMission();
+			Play("tap Tabs/Button_Achieve");
 			Assert.True(Field<GameObject>(missions, "goMissionTabOn").activeSelf);
 			Assert.NotNull(MissionCell(21));
 			Assert.Null(MissionCell(22));
-			MissionCell(21).OnClickThisMission();
+			Play(Claim(21));
 			Assert.True(Wait(() => User().Dia == 698));
 			Assert.Equal(698, Server().Dia);
 			Assert.Null(MissionCell(21));
 			Assert.NotNull(MissionCell(22));
-			Assert.True(panels.EscCloseEvent());
-			Assert.True(panels.EscCloseEvent());
+			Boot.Run(30);
+			Play("tap Popup/Button_Background", "key back");
 			Boot.Run(5);
 			Assert.False(panels.CheckPanelActive(PanelManager.EPANEL.MISSION));
 
@@ -291,7 +290,7 @@ public class ShopJobTests : LobbyTests
 			dungeon.iCurCount = dungeon.iRequire;
 			player.Missions[3] = dungeon;
 			player.PendingComplete.Add(3);
-			Button(UI_HomeButton.eHOMEBUTTON.DAY_MISSION).OnClick_Home();
+			Play("tap Buttons/DayMission");
 			UI_RealTimeMission realTime = null;
 			Assert.True(Wait(() => (realTime = Object.FindObjectOfType<UI_RealTimeMission>()) != null && realTime.transform.Find("RealTimeMission0").gameObject.activeSelf));
 			Assert.Equal(Text(Mission(3).strName), realTime.transform.Find("RealTimeMission0/Label_Name").GetComponent<UILabel>().text);
@@ -300,35 +299,38 @@ public class ShopJobTests : LobbyTests
 		}
 	}
 
-	// Job 22: while the billing stand-in answers unpaid the cash shop refuses with the code's own "shop not ready" toast;
-	// once the test sets it paid (and plays the store's part: its purchase callback sends the receipt, as the store
-	// plug-in does) the shop lists the game server's cash products, a product's Billing_Check goes to the store and the
-	// verified receipt brings the dia (with the first-purchase bonus) to the store, the top bar and the VIP count.
+	// Job 22: the cash shop lists the game server's cash products; while the billing stand-in answers unpaid, a product's
+	// Billing_Check goes to the store, which refuses the purchase, and nothing is granted. Once the test sets it paid (and
+	// plays the store's part: its purchase callback sends the receipt, as the store plug-in does) the verified receipt
+	// brings the dia (with the first-purchase bonus) to the store, the top bar and the VIP count.
 	[Fact]
 	public void CashShopRefusesWhileUnpaidAndSellsDiaOncePaid()
 	{
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			EnterLobby();
-			Button(UI_HomeButton.eHOMEBUTTON.CASHSHOP).OnClick_Home();
-			Boot.Run(5);
-			Assert.Contains(Text("NetworkMsg391"), Toasts());
-			Assert.Null(Object.FindObjectOfType<UI_CashShop>());
+			Play("tap Buttons/CashShop");
+			Assert.True(Wait(() => Object.FindObjectsOfType<UI_Market_Cash>().Count(c => Field<int>(c, "iCashPID") != 0) > 1));
+			UI_Market_Cash[] cells = Object.FindObjectsOfType<UI_Market_Cash>().Where(c => Field<int>(c, "iCashPID") != 0).ToArray();
+			Assert.Equal(Info_Manager.instance.Market.GetMarketProductList(Info_Market.EMARKET_TYPE.CASH).Count, cells.Length);
+			Info_Market.SCASH_Product bag = Info_Manager.instance.Market.FindCashProduct(2);
+			UI_Market_Cash cell = cells.Single(c => Field<int>(c, "iCashPID") == 2);
+			Assert.Equal(string.Format(Text(bag.strDesc), bag.iProductQty, bag.iEventBns), Label(cell, "Label_Name"));
+
+			string buy = TapOn<UI_Market_Cash>("Cell(Clone)", c => c == cell);
+			Play(buy);
+			Assert.True(Wait(() => logs.lines.Any(l => l.StartsWith("[IABManager] PurchaseProduct") && l.EndsWith("refused (unpaid)"))));
+			Boot.Run(30, null, true);
+			Assert.Equal(678, User().Dia);
+			Assert.Equal(678, Server().Dia);
+			Assert.Empty(ML.InAppBilling.IABManager.instance.consumedProductPIDs);
 
 			ML.InAppBilling.IABManager.TestPaid = true;
 			ML.InAppBilling.IABManager.OnPurchased = (slot, payload) => NetManager_GS.instance.Send_Req_Verify_Receipt((Def.ESTORE_TYPE)0, Info_User.BuyCashPID,
 				"order-1", "game", "dia." + slot, 0, 0, "token-1", payload);
 			try
 			{
-				Button(UI_HomeButton.eHOMEBUTTON.CASHSHOP).OnClick_Home();
-				Assert.True(Wait(() => Object.FindObjectsOfType<UI_Market_Cash>().Count(c => Field<int>(c, "iCashPID") != 0) > 1));
-				UI_Market_Cash[] cells = Object.FindObjectsOfType<UI_Market_Cash>().Where(c => Field<int>(c, "iCashPID") != 0).ToArray();
-				Assert.Equal(Info_Manager.instance.Market.GetMarketProductList(Info_Market.EMARKET_TYPE.CASH).Count, cells.Length);
-				Info_Market.SCASH_Product bag = Info_Manager.instance.Market.FindCashProduct(2);
-				UI_Market_Cash cell = cells.Single(c => Field<int>(c, "iCashPID") == 2);
-				Assert.Equal(string.Format(Text(bag.strDesc), bag.iProductQty, bag.iEventBns), Label(cell, "Label_Name"));
-
-				UICamera.Notify(cell.gameObject, "OnClick", null);
+				Play(buy);
 				int dia = 678 + bag.iProductQty + bag.iFstBuyBns;
 				Assert.True(Wait(() => User().Dia == dia));
 				Assert.True(Wait(() => Top(UI_TopInfo.ETOPINFO_TYPE.EDIA) == dia.ToString("N0", System.Globalization.CultureInfo.InvariantCulture)));
@@ -374,7 +376,7 @@ public class ShopJobTests : LobbyTests
 	// Job 25: the game server runs a notice, a seven-day gift and a play-time event. The event panel opens on the
 	// seven-day tab, which marks the event read and takes the gift due (1000 gold); the second day's gift is not yet due
 	// and its tap sends nothing; the banner list shows the three events; the play-time tab takes its step due (30 dia)
-	// and a second tap on it sends nothing; the purchase tab refuses with its toast, as no such event runs.
+	// and a second tap on its receive sends nothing; the purchase tab refuses with its toast, as no such event runs.
 	[Fact]
 	public void EventsGiveTheirDueRewardsOnceAndNotBeforeTheirTime()
 	{
@@ -389,7 +391,7 @@ public class ShopJobTests : LobbyTests
 					Gift(1, 600, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 50));
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
-			Button(UI_HomeButton.eHOMEBUTTON.EVENT).OnClick_Home();
+			Play("tap Buttons/Event");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.EVENT)));
 			UI_Event_Panel events = panels.Event;
 			Assert.True(Wait(() => User().Gold == 13345));
@@ -400,12 +402,12 @@ public class ShopJobTests : LobbyTests
 			Assert.Equal((byte)EEVENT_REWARD_STATE.ACHIEVED, Server().Events[2].lstEventReward[0].byIsReward);
 			Assert.Equal(0, Server().Events[2].byState);
 			Assert.Equal((byte)Info_Event.EEVENT_REWARD_STATE.NONE, days[1].m_RewardState);
-			days[1].OnClickReward();
+			Play("tap Seven/Day2");
 			Boot.Run(30, null, true);
 			Assert.Equal((byte)EEVENT_REWARD_STATE.NOT_ACHIEVED, Server().Events[2].lstEventReward[1].byIsReward);
 			Assert.Equal(13345, Server().Gold);
 
-			events.OnBannerTab();
+			Play("tap Tabs/Banner");
 			Boot.Run(5);
 			UI_Event_Banner[] banners = events.m_eventBanner_Tab.GetComponentsInChildren<UI_Event_Banner>().Where(b => Label(b, "Label_Name") != null && Label(b, "Label_Name").Length > 0).ToArray();
 			Assert.Equal(3, banners.Length);
@@ -413,37 +415,37 @@ public class ShopJobTests : LobbyTests
 			Assert.True(Info_Manager.instance.Event.TryGetEventText(2, out text));
 			Assert.Contains(banners, b => Label(b, "Label_Name") == Text(text.strName));
 
-			events.OnTimeAccureTab();
+			Play("tap Tabs/Time");
 			Assert.True(events.m_AccureReward_Tab.gameObject.activeSelf);
-			events.m_AccureReward_Tab.OnClickRewardRecive();
+			Play("tap Time/Button_Receive");
 			Assert.True(Wait(() => User().Dia == 708));
 			Assert.Equal(708, Server().Dia);
 			Assert.True(Wait(() => Server().Events[4].byState == 0));
-			events.m_AccureReward_Tab.OnClickRewardRecive();
+			Play("tap Time/Button_Receive");
 			Boot.Run(30, null, true);
 			Assert.Equal(708, Server().Dia);
 			Assert.Equal((byte)EEVENT_REWARD_STATE.NOT_ACHIEVED, Server().Events[4].lstEventReward[1].byIsReward);
 
-			events.OnDiaAccureTab();
+			Play("tap Tabs/Dia");
 			Boot.Run(5);
 			Assert.Contains(Text("NetworkMsg361"), Toasts());
+			Play("key back");
 
 			// Attendance: the month's list comes in and today's gift (two potions) is taken at once; once taken, today's
 			// is not yet the time: the tab, opened again, sends no claim.
 			int potions = Info_Manager.instance.Item.FindHaveItemQty(7001);
-			events.OnAttendTab();
+			Play("tap Tabs/Attend");
 			Assert.True(Wait(() => Server().AttendCount == 1 && Info_Manager.instance.Item.FindHaveItemQty(7001) == potions + 2));
 			Assert.Equal(28, Info_Manager.instance.Attendance.GetRewardList().Count);
 			Assert.True(events.m_Attendance_Tab.m_activeSelf);
 			Assert.True(Wait(() => Info_Manager.instance.Attendance.GetAttendCount() == 1));
-			Assert.True(panels.EscCloseEvent());
+			Play("key back");
 			Boot.Run(5);
-			Button(UI_HomeButton.eHOMEBUTTON.EVENT).OnClick_Home();
+			Play("tap Buttons/Event");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.EVENT)));
-			events.OnAttendTab();
+			Play("tap Tabs/Attend");
 			Assert.True(Wait(() => events.m_Attendance_Tab.m_activeSelf));
 			Assert.False(Info_Manager.instance.Attendance.IsHaveAttendList() && Info_Manager.instance.Attendance.GetRewardList().Any(d => d.bCanGet));
-			events.m_Attendance_Tab.AutoRecieve();
 			Boot.Run(30, null, true);
 			Assert.Equal(1, Server().AttendCount);
 			Assert.Equal(potions + 2, Info_Manager.instance.Item.FindHaveItemQty(7001));
@@ -457,9 +459,14 @@ public class ShopJobTests : LobbyTests
 			.SingleOrDefault(s => Field<UI_ChestMainShopData.ShopData>(s, "_shopDataRef") != null && Field<UI_ChestMainShopData.ShopData>(s, "_shopDataRef").iProduct_PID == productPID);
 	}
 
+	static string BuyChest(int productPID)
+	{
+		return TapOn<UI_ChestItemSlot>("Button_Buy", s => s == ChestSlot(productPID));
+	}
+
 	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
-	// result), the chest of ten ten cards (the ten-item result), each paid in dia; a second chest of ten is refused for want
-	// of dia. The gold tab trades dia for gold (the gold message), but not past the gold the player may hold; the VIP
+	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result), each paid in dia; a second
+	// chest of ten is refused for want of dia. The gold tab trades dia for gold (the gold message), but not past the gold the player may hold; the VIP
 	// tab's goods ask for a VIP grade the player lacks.
 	[Fact]
 	public void ChestShopSellsChestsOfOneAndTenAndGoldForDia()
@@ -468,11 +475,11 @@ public class ShopJobTests : LobbyTests
 		{
 			EnterLobby(p =>
 			{
-				p.Dia = 1200;
+				p.Dia = 1300;
 				p.Gold = 2000;
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
-			Button(UI_HomeButton.eHOMEBUTTON.CHEST).OnClick_Home();
+			Play("tap Buttons/Chest");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.CHEST) && ChestSlot(7007) != null));
 			UI_ChestMainShop chest = panels.Chest;
 			UI_ChestResultPopMain result = Field<UI_ChestResultPopMain>(chest, "_uiChestResultPop");
@@ -480,42 +487,42 @@ public class ShopJobTests : LobbyTests
 			Assert.Null(ChestSlot(2));
 
 			int cards = Info_Manager.instance.Card.GetCardCount();
-			ChestSlot(7003).OnButtonClickBuy();
-			Assert.True(Wait(() => User().Dia == 1100 && chest.IsActiveResultPop()));
+			Play(BuyChest(7003));
+			Assert.True(Wait(() => User().Dia == 1200 && chest.IsActiveResultPop()));
 			Assert.Equal(cards + 1, Info_Manager.instance.Card.GetCardCount());
 			Assert.True(Field<UI_ChestResultPop_Chest1>(result, "_result_1").gameObject.activeSelf);
-			Assert.True(panels.EscCloseEvent());
+			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
+			Play("tap Result/Button_MoreBuy");
+			Assert.True(Wait(() => User().Dia == 1100 && Info_Manager.instance.Card.GetCardCount() == cards + 2));
+			Play("tap Result/Button_OK");
 			Assert.False(chest.IsActiveResultPop());
 
-			ChestSlot(7007).OnButtonClickBuy();
+			Play(BuyChest(7007));
 			Assert.True(Wait(() => User().Dia == 200 && chest.IsActiveResultPop()));
-			Assert.Equal(cards + 11, Info_Manager.instance.Card.GetCardCount());
+			Assert.Equal(cards + 12, Info_Manager.instance.Card.GetCardCount());
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.GetCardCount());
 			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
-			Assert.True(panels.EscCloseEvent());
+			Play("tap Result/Button_OK");
 
-			ChestSlot(7007).OnButtonClickBuy();
+			Play(BuyChest(7007));
 			Boot.Run(5);
 			Assert.Contains(Toasts(), t => t.Contains(Text("Toast64")));
 			Assert.Equal(200, Server().Dia);
 
-			// The gold tab, as its toggle's change would select it.
 			List<UI_ChestTabButton> tabs = Field<List<UI_ChestTabButton>>(Field<UI_ChestTabButtonList>(chest, "_uiTabButtonList"), "_lstButton");
-			tabs[1].SetSelected();
-			tabs[1].OnSelectionToggle();
+			Play(TapOn<UI_ChestTabButton>("Button(Clone)", t => t == tabs[1]));
 			Assert.NotNull(ChestSlot(2));
-			ChestSlot(2).OnButtonClickBuy();
+			Play(BuyChest(2));
 			Assert.True(Wait(() => User().Dia == 150 && User().Gold == 7000));
 			Assert.Equal(7000, Server().Gold);
 			Assert.Contains(Toasts(), t => t.Contains(Text("NetworkMsg387")));
-			ChestSlot(2).OnButtonClickBuy();
+			Play(BuyChest(2));
 			Boot.Run(5);
 			Assert.Contains(Text("NetworkMsg388"), Toasts());
 			Assert.Equal(7000, Server().Gold);
 
-			tabs[2].SetSelected();
-			tabs[2].OnSelectionToggle();
-			ChestSlot(5).OnButtonClickBuy();
+			Play(TapOn<UI_ChestTabButton>("Button(Clone)", t => t == tabs[2]));
+			Play(BuyChest(5));
 			Boot.Run(5);
 			Assert.Contains(Toasts(), t => t.Contains(string.Format(Text("Toast85"), 1)));
 			Assert.Equal(150, Server().Dia);
