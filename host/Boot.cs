@@ -81,7 +81,12 @@ public static class Boot
 			{
 				manager.AddComponent(net);
 			}
-			Spawn(typeof(DialogManager));
+			// A talk of the guides is tapped on to go on: each dialog's click calls DialogManager.OnClickDialog.
+			Component dialogs = Spawn(typeof(DialogManager));
+			foreach (string dialog in new[] { "default_Dialog", "bubble_Dialog", "explain_Dialog" })
+			{
+				dialogs.transform.Find(dialog).GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour)dialogs, "OnClickDialog"));
+			}
 			new GameObject("Scene_Start").AddComponent<Scene_Start>();
 			return;
 		}
@@ -91,9 +96,9 @@ public static class Boot
 		}
 		if (scene.name == "EffectEdit")
 		{
-			// The effect editor's scene: the object its inspector looks for, then the manager that sets the battle's
-			// managers up from Awake.
-			GameObject edit = new GameObject("EffectEdit");
+			// The effect editor's scene: the object its inspector looks for (with the effect children its data asks
+			// for), then the manager that sets the battle's managers up from Awake.
+			GameObject edit = Engine.NewPlaceholder("EffectEdit");
 			edit.AddComponent<SkillTable_Data>();
 			edit.AddComponent<SkillTableInspectorProcess>();
 			new GameObject("EffectEditManager").AddComponent<EffectEditManager>();
