@@ -57,7 +57,7 @@ public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 		setup?.Invoke(player);
 		Boot.Start();
 		// A new install: Yes (the message box's first button) on the prompt to download the new data.
-		Play("tap uiBtn");
+		Play("tap Button_Yes");
 		Boot.Run(1800, () => Object.FindObjectOfType<UI_Server>() != null, true);
 		UI_Server server = Object.FindObjectOfType<UI_Server>();
 		server.OpenServerSelectPanel();
