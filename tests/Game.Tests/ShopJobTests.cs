@@ -386,7 +386,10 @@ public class ShopJobTests : LobbyTests
 			{
 				AddEvent(p, 1, EEVENT_TYPE.NOTICE);
 				AddEvent(p, 2, EEVENT_TYPE.SEVENDAY_ATTENDANCE, Gift(0, 1, EEVENT_REWARD_STATE.WAIT_TO_RECEIVE, Servers.Player.ItemGold, 1000),
-					Gift(1, 2, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10, Servers.Player.ItemGold, 500, 7001, 1, 7002, 1, 5001, 5));
+					Gift(1, 2, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10), Gift(2, 3, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10),
+					Gift(3, 4, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10), Gift(4, 5, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10),
+					Gift(5, 6, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10),
+					Gift(6, 7, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10, Servers.Player.ItemGold, 500, 7001, 1, 7002, 1, 5001, 5));
 				AddEvent(p, 4, EEVENT_TYPE.SUM_CONNECT_TIME, Gift(0, 10, EEVENT_REWARD_STATE.WAIT_TO_RECEIVE, Servers.Player.ItemDia, 30),
 					Gift(1, 600, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 50));
 			});
