@@ -38,31 +38,40 @@ public class ModeJobTests : LobbyTests
 		return Field<Info_Deck.CDeckCard>(cell, "card");
 	}
 
-	// A stage button of the adventure map, clicked as the engine would.
-	static void ClickStage(int stagePID)
+	// The name the player's tap gives a shown object by: its name, with [n] where others of that name are shown before it.
+	static string TapName(GameObject go)
 	{
-		UI_StageObject stage = Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == stagePID);
-		UICamera.Notify(stage.gameObject, "OnClick", null);
-		Boot.Run(5);
+		for (int n = 1; Program.Find(go.name + "[" + n + "]") != null; n++)
+		{
+			if (Program.Find(go.name + "[" + n + "]") == go)
+			{
+				return go.name + "[" + n + "]";
+			}
+		}
+		throw new InvalidOperationException(go.name + " is not shown");
 	}
 
-	// The deck panel's start button: the start request goes out and its reply takes the game through the loading scene
-	// into the battle.
+	// A stage button of the adventure map, tapped (the chapters' stage buttons share their names).
+	static void TapStage(int stagePID)
+	{
+		Play("tap " + TapName(Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == stagePID).gameObject));
+	}
+
+	// The deck panel's auto and start buttons: the start request goes out and its reply takes the game through the
+	// loading scene into the battle.
 	static void StartBattle()
 	{
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
-		Panels.DeckSetting.OnAutoSetting();
-		Panels.DeckSetting.OnClickStart();
+		Play("tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
 		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 		Assert.Equal("SR_Game", Boot.Loaded.LastOrDefault());
 	}
 
-	// A button (Button_OK, Button_Yes, Button_No) of the message box shown, clicked.
+	// A button (Button_OK, Button_Yes, Button_No) of the message box shown, tapped.
 	static void ClickBox(string button)
 	{
 		UIButton uiBtn = Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy).Select(b => Field<UIButton>(Field<object>(b, button), "uiBtn")).Single(b => b.gameObject.activeSelf);
-		UICamera.Notify(uiBtn.gameObject, "OnClick", null);
-		Boot.Run(5);
+		Play("tap " + TapName(uiBtn.gameObject));
 	}
 
 	// Cards strong enough (evolution 5, card exp) for the summoner to stand through a survival stage.
@@ -97,9 +106,7 @@ public class ModeJobTests : LobbyTests
 		Assert.True(stage.bBattleWin);
 		Boot.Run(300, () => Object.FindObjectOfType<Panel_DefaultResult_Win>() != null, true);
 		atWin?.Invoke(Object.FindObjectOfType<Panel_DefaultResult_Win>());
-		GameObject ok = Object.FindObjectOfType<Panel_DefaultResult>().transform.Find(button).gameObject;
-		Assert.True(ok.activeSelf);
-		UICamera.Notify(ok, "OnClick", null);
+		Play("tap Panel_DefaultResult(Clone)/" + button);
 		Assert.Equal(toLobby, Info_Manager.instance.Map.GetInGameToLobbyType());
 		Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
@@ -189,17 +196,15 @@ public class ModeJobTests : LobbyTests
 			p.Stamina = 10;
 			Strengthen(p);
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
-		Boot.Run(5);
+		Play("tap Buttons/Adventure");
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
 		Assert.Equal(4, Object.FindObjectsOfType<UI_StageObject>().Count(s => s.GetStagePID() > 0));
 
-		ClickStage(1002);
+		TapStage(1002);
 		UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
 		Assert.True(info.gameObject.activeSelf);
 		Assert.Equal("6", Label(info, "Label_Stamina"));
-		info.OnStartGame();
-		Boot.Run(5);
+		Play("tap UIStageInfo_Popup/Button_Start");
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		StartBattle();
 		Assert.Equal(4, player.Stamina);
@@ -215,11 +220,10 @@ public class ModeJobTests : LobbyTests
 		Assert.Equal(player.Stages[1002].byStar_Count, Field<GameObject[]>(icon, "ClearLevelStars").Count(g => g.activeSelf));
 
 		// The next stage opens now, but 4 stamina is short of its 6: its start offers to buy stamina.
-		ClickStage(1003);
+		TapStage(1003);
 		info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
 		Assert.True(info.gameObject.activeSelf);
-		info.OnStartGame();
-		Boot.Run(5);
+		Play("tap UIStageInfo_Popup/Button_Start");
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast58+\n+Toast40"), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 	}
@@ -242,14 +246,13 @@ public class ModeJobTests : LobbyTests
 				p.Vip.byVIP_Grade = 1;
 				p.Vip.iOverlapped_Dia = 100;
 			});
-			Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
-			Boot.Run(5);
-			ClickStage(1001);
+			Play("tap Buttons/Adventure");
+			TapStage(1001);
 			UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
 			UI_StageInfoClearTicket tickets = Field<UI_StageInfoClearTicket>(info, "_clearTicket");
 			Assert.Equal("12/10", Label(tickets, "Label_TicketCount"));
 			int gold = player.Gold;
-			tickets.OnClickClearTicket10();
+			Play("tap ClearTicket/Button_Sweep10");
 			Boot.Run(300, () => MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.gameObject.activeSelf, true);
 			Assert.Equal(2, player.ClearTicket);
 			Assert.Equal(0, player.Stamina);
@@ -257,12 +260,10 @@ public class ModeJobTests : LobbyTests
 			Assert.Equal(2, Info_Manager.instance.User.sClearTicket.m_iClearTicket);
 			Assert.Equal(10, MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.GetComponentsInChildren<UI_ClearTicket>().Length);
 			Assert.Equal("2/10", Label(tickets, "Label_TicketCount"));
-			MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.OnButtonClickClose();
-			info.ClosePopup();
+			Play("tap UIClearTicketPopup/Button_Close", "tap UIStageInfo_Popup/Button_Close");
 
-			ClickStage(1002);
-			tickets.OnClickClearTicket();
-			Boot.Run(5);
+			TapStage(1002);
+			Play("tap ClearTicket/Button_Sweep1");
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast86"), Toasts());
 			Assert.Equal(2, player.ClearTicket);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
@@ -281,7 +282,7 @@ public class ModeJobTests : LobbyTests
 			p.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1] = 1;
 			Strengthen(p);
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.DAILY_DUNGEON).OnClick_Home();
+		Play("tap Buttons/Daily");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON), true);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
 		Info_Map map = Info_Manager.instance.Map;
@@ -289,35 +290,29 @@ public class ModeJobTests : LobbyTests
 		Assert.Equal(5, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.HERO_TEST1));
 
 		UI_DungeonLevel levels = Panels.DailyDungeon.GetDungeonScript();
-		Panels.DailyDungeon.OnClickDungeonButton(Panels.DailyDungeon.transform.Find("Dungeon_Button/Dungeon0").gameObject);
+		Play("tap Dungeon_Button/Dungeon0");
 		Assert.True(levels.IsActive());
 		Assert.Equal("1", levels.transform.Find("Label_RemainEnter").GetComponent<UILabel>().text);
-		levels.OnClickLevelButton(levels.transform.Find("Level/Level1").gameObject);
-		Boot.Run(5);
+		Play("tap Level/Level1");
 		UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
 		Assert.True(info.gameObject.activeSelf);
-		info.OnStartGame();
-		Boot.Run(5);
+		Play("tap UIStageInfo_Popup/Button_Start");
 		StartBattle();
 		WinSurvival("Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
 		Assert.Equal(0, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
 		Assert.Equal(2, player.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1]);
 
-		Panels.DailyDungeon.OnClickDungeonButton(Panels.DailyDungeon.transform.Find("Dungeon_Button/Dungeon0").gameObject);
-		levels.OnClickLevelButton(levels.transform.Find("Level/Level1").gameObject);
-		Boot.Run(5);
+		Play("tap Dungeon_Button/Dungeon0", "tap Level/Level1");
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast26"), Toasts());
 		Assert.False(info.gameObject.activeSelf);
 
 		// The day's reset on the game server gives the entries back; the daily dungeons opened again show them.
 		Servers.GameServer.DailyReset();
 		Boot.Run(30, null, true);
-		Panels.EscCloseEvent();
-		Panels.EscCloseEvent();
-		Boot.Run(5);
+		Play("tap DailyDungeon/Button_Cose", "tap DailyDungeon/Button_Cose");
 		Assert.Equal(PanelManager.EPANEL.HOME, Panels.GetNowPanel());
-		Button(UI_HomeButton.eHOMEBUTTON.DAILY_DUNGEON).OnClick_Home();
+		Play("tap Buttons/Daily");
 		Boot.Run(300, () => map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1) == 2, true);
 		Assert.Equal(2, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
@@ -334,15 +329,13 @@ public class ModeJobTests : LobbyTests
 			p.Exp = 22000;
 			Strengthen(p);
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.TESTTOWER).OnClick_Home();
-		Boot.Run(5);
+		Play("tap Buttons/TestTower");
 		UI_TestTower_Manager tower = Panels.TestTower;
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.TESTTOWER));
 		Assert.Equal("1F", Label(tower, "Label_Floor"));
 		Assert.Equal("(1/1)", Label(tower, "Label_Count"));
 
-		tower.OnGameStart();
-		Boot.Run(5);
+		Play("tap TestTower/Button_Start");
 		StartBattle();
 		WinSurvival("Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
 		tower = Panels.TestTower;
@@ -350,14 +343,12 @@ public class ModeJobTests : LobbyTests
 		Assert.Equal(1, player.TestTower1Clear);
 		Assert.Equal("2F", Label(tower, "Label_Floor"));
 		Assert.Equal("(0/1)", Label(tower, "Label_Count"));
-		tower.OnGameStart();
-		Boot.Run(5);
+		Play("tap TestTower/Button_Start");
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast26"), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 
 		int dia = player.Dia;
-		tower.ResetTower();
-		Boot.Run(5);
+		Play("tap ResetInfo/Button_Reset");
 		ClickBox("Button_Yes");
 		Boot.Run(300, () => Label(tower, "Label_Floor") == "1F", true);
 		Assert.Equal("1F", Label(tower, "Label_Floor"));
@@ -378,34 +369,27 @@ public class ModeJobTests : LobbyTests
 			p.ClearStage = 1002;
 			p.HeroStages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 0 };
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
-		Boot.Run(5);
-		Panels.Adventure.OnClickModeHeroic();
-		Boot.Run(5);
-		ClickStage(1001);
+		Play("tap Buttons/Adventure", "tap Stage_Info/Button_Hero");
+		TapStage(1001);
 		UI_StageInfoPopup info = MonoSingleton<UI_PopupManager>.instance.Popup_StageInfo;
 		Assert.Equal("0", Label(info, "Label_JoinLimit"));
 		int dia = player.Dia;
-		info.OnIsBuyRecharge();
-		Boot.Run(5);
+		Play("tap UIStageInfo_Popup/Button_ReCharge");
 		ClickBox("Button_Yes");
 		Boot.Run(300, () => Label(info, "Label_JoinLimit") == "3", true);
 		Assert.Equal("3", Label(info, "Label_JoinLimit"));
 		Assert.Equal(3, player.HeroStages[1001].byClear_Count);
 		Assert.True(player.Dia < dia);
-		info.ClosePopup();
+		Play("tap UIStageInfo_Popup/Button_Close");
 
-		ClickStage(1002);
+		TapStage(1002);
 		Assert.True(info.gameObject.activeSelf);
 		Assert.Equal("3", Label(info, "Label_JoinLimit"));
-		info.OnStartGame();
-		Boot.Run(5);
+		Play("tap UIStageInfo_Popup/Button_Start");
 		StartBattle();
 		Assert.Equal(50 - 12, player.Stamina);
 		Assert.Equal(Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC, Info_Manager.instance.Map.GetLastGameMode());
-		Boot.Run(300, () => MonoSingleton<StageManager>.instance.playingTime >= 1);
-		Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickPause();
-		Object.FindObjectOfType<Panel_Pause>().OnClickToMapSelect();
+		Play("wait 1", "tap Button_Pause", "tap Button_GiveUpToMap");
 		Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
 		Boot.Run(5);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ADVENTURE_ENTER));
@@ -430,18 +414,17 @@ public class ModeJobTests : LobbyTests
 				p.ClearStage = 1004;
 			});
 			Assert.Equal(4, player.Missions[201].iCurCount);
-			Button(UI_HomeButton.eHOMEBUTTON.ADVENTURE_ENTER).OnClick_Home();
-			Boot.Run(5);
+			Play("tap Buttons/Adventure");
 			UI_Adventure_Manager map = Panels.Adventure;
 			UI_ChapterReward reward = Field<UI_ChapterReward>(map, "mChapterReward");
 			Assert.Equal("0/12", Label(reward, "Label_Value"));
-			map.OnClickMoveLeft();
-			Boot.Run(5);
+			Assert.Null(Program.Find("Button_TakeReward"));
+			Play("tap Stage_Info/Button_Left");
 			Assert.Equal("12/12", Label(reward, "Label_Value"));
 			Assert.True(Field<GameObject>(reward, "gGetAble").activeSelf);
 
 			int dia = player.Dia;
-			Field<ItemBox>(reward, "itemBox").OnClickToOpen();
+			Play("tap Button_TakeReward");
 			Boot.Run(300, () => map.ChapterRewardPopup.gameObject.activeSelf, true);
 			Assert.True(map.ChapterRewardPopup.gameObject.activeSelf);
 			Assert.Equal(dia + 30, player.Dia);
