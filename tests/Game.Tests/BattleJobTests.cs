@@ -7,10 +7,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 30 and 39: a campaign stage entered from its Game_Start reply, played on the frame loop, ended by the stage's rules,
-// its result answered as the game server would, and left for the lobby.
+// Jobs 30 and 39: a campaign stage entered from the lobby by the player's taps (or, where that path would only repeat,
+// from its Game_Start reply), played on the frame loop by taps on its cards and its system menu, ended by the stage's
+// rules, its result answered as the game server would, and left for the lobby.
 [Collection("Engine")]
-public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
+public class BattleJobTests : LobbyTests
 {
 	// Start to the login scene (its own flow held still: the login path is another job), the tables loaded as the login
 	// scene loads them, the cards the login chain brings, then the stage the deck panel picks and the Game_Start reply.
@@ -124,10 +125,24 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
-	// The result panel's Home button, clicked.
+	// The result panel's Home button, tapped.
 	static void ClickHome()
 	{
-		UICamera.Notify(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult>().transform.Find("Home").gameObject, "OnClick", null);
+		Play("tap Panel_DefaultResult(Clone)/Home");
+	}
+
+	// A shown object tapped by the player, by its name (with [n] where others of that name are shown before it).
+	static void Tap(GameObject go)
+	{
+		for (int n = 1; Program.Find(go.name + "[" + n + "]") != null; n++)
+		{
+			if (Program.Find(go.name + "[" + n + "]") == go)
+			{
+				Play("tap " + go.name + "[" + n + "]");
+				return;
+			}
+		}
+		Assert.Fail(go.name + " is not shown");
 	}
 
 	// Stage 1001 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the
@@ -202,13 +217,13 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			Char summoner = chars.Get_Summoner_Char();
 			UI_InGameUI_Card knight = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == 1001);
 			Assert.True(summoner.Get_SummonCost() < 3);
-			UICamera.Notify(knight.gameObject, "OnClick", null);
+			Tap(knight.gameObject);
 			Boot.Run(30);
 			Assert.Equal(1, chars.Get_LivePlayerCount());
 
 			Boot.Run(600, () => summoner.Get_SummonCost() >= 3);
 			int cost = summoner.Get_SummonCost();
-			UICamera.Notify(knight.gameObject, "OnClick", null);
+			Tap(knight.gameObject);
 			Boot.Run(60);
 			Assert.Equal(2, chars.Get_LivePlayerCount());
 			Assert.Equal(cost - 3, summoner.Get_SummonCost());
@@ -220,16 +235,32 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 		}
 	}
 
-	// Stage 1001 played again with a grown deck: the knight and the archer are summoned from the card list as the mana
-	// comes in, auto skills are turned on, every unit walks, attacks and uses its skills on the frame loop (the battle
-	// sprites' clips and their hit events), the blows take HP through UtilStatus until the three monsters have fallen, and
-	// the win goes home.
+	// Stage 1001 played again with a grown deck, from the lobby by taps: the adventure map, the stage, its start, the deck's
+	// auto and start. The knight and the archer are summoned from the card list as the mana comes in, auto skills are
+	// turned on, every unit walks, attacks and uses its skills on the frame loop (the battle sprites' clips and their hit
+	// events), the blows take HP through UtilStatus until the three monsters have fallen, the game server records the
+	// win, and the win panel's Home goes back to the lobby.
 	[Fact]
 	public void BattleWonByWipingTheEnemyWithSummonedUnits()
 	{
 		try
 		{
-			EnterCampaignStage(1001, 5, 4500, true);
+			Servers.Player player = EnterLobby(p =>
+			{
+				p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
+				p.ClearStage = 1001;
+				for (int i = 0; i < p.Cards.Count; i++)
+				{
+					SCard card = p.Cards[i];
+					card.byEvolution = 5;
+					card.iExp = 4500;
+					p.Cards[i] = card;
+				}
+			});
+			Play("tap Buttons/Adventure", "tap Stage1", "tap UIStageInfo_Popup/Button_Start", "tap DeckSetting/Button_Auto");
+			UnityEngine.Random.seed = 7;
+			Play("tap DeckSetting/Button_Start");
+			Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
@@ -240,11 +271,11 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			{
 				Boot.Run(600, () => summoner.Get_SummonCost() >= 3 && summoner.Summoner_IsEnableSummon() && !MonoSingleton<SkillManager>.instance.bBtnSkill);
 				UI_InGameUI_Card card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == pid);
-				UICamera.Notify(card.gameObject, "OnClick", null);
+				Tap(card.gameObject);
 				Boot.Run(300, () => chars.listLivePlayer.Any(c => c.Info.PID == pid));
 			}
 			Assert.Equal(new[] { 1, 1001, 1002 }, chars.listLivePlayer.Select(c => c.Info.PID).OrderBy(p => p));
-			UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickAutoSkill();
+			Play("tap Button_Auto");
 			Assert.True(Info_Game.AutoMode);
 			Boot.Run(3000, () =>
 			{
@@ -257,7 +288,12 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			Assert.All(hp.Keys, m => Assert.True(m.GetHP() <= 0));
 			Assert.Equal(0, chars.Get_LiveMonsterCount());
 			Assert.True(chars.Get_LivePlayerCount() >= 2);
-			AnswerSuccessAndGoHome(1001);
+			UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
+			Boot.Run(600, () => UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Win>() != null, true);
+			Assert.Equal(2, player.Stages[1001].byClear_Count);
+			ClickHome();
+			Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
+			Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 		}
 		finally
 		{
@@ -272,10 +308,7 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 		try
 		{
 			EnterCampaignStage(1001);
-			UI_InGameUI_SysMenu menu = UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>();
-			menu.OnClickPlayFast();
-			menu.OnClickAutoSkill();
-			Boot.Run(2);
+			Play("tap Button_Fast", "tap Button_Auto");
 			Assert.False(Info_Game.AutoMode);
 			Assert.Contains(UnityEngine.Object.FindObjectsOfType<UI_MsgBox>().SelectMany(b => b.GetComponentsInChildren<UILabel>(true)), l => l.text == MonoSingleton<Info_Manager>.instance.String.GetString("Toast91"));
 		}
@@ -285,7 +318,8 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 		}
 	}
 
-	// The pause button stops the battle clock; giving up from the pause panel sends the give-up and goes home at once.
+	// The pause button stops the battle clock while the player waits; the continue button lets it run on; giving up from
+	// the pause panel sends the give-up and goes home at once.
 	[Fact]
 	public void GiveUpFromThePauseMenuGoesHome()
 	{
@@ -294,15 +328,16 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			EnterCampaignStage(1001);
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			Boot.Run(300, () => stage.playingTime >= 2);
-			UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickPause();
-			Panel_Pause pause = UnityEngine.Object.FindObjectOfType<Panel_Pause>();
-			Assert.NotNull(pause);
+			Play("tap Button_Pause");
+			Assert.True(UnityEngine.Object.FindObjectOfType<Panel_Pause>().isPaused);
 			int played = stage.playingTime;
-			Boot.Run(90);
+			Play("wait 3");
 			Assert.InRange(played, 2, 3);
 			Assert.Equal(played, stage.playingTime);
+			Play("tap Button_Continue", "wait 2");
+			Assert.True(stage.playingTime > played);
 
-			pause.OnClickToTown();
+			Play("tap Button_Pause", "tap Button_GiveUp");
 			Assert.True(Singleton<NetManager_GS>.instance.isPacketSend);
 			Boot.Run(300, () => Boot.Loaded.Last() == "SR_Lobby");
 			Assert.Equal("SR_Lobby", Boot.Loaded.Last());
@@ -328,14 +363,14 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			UI_InGameUI_SpellCard card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single();
 			Assert.Equal(301, card._mySpellCard.iSpellPID);
 			Assert.True(summoner.Get_SummonCost() < 4);
-			UICamera.Notify(card.gameObject, "OnClick", null);
+			Tap(card.gameObject);
 			Boot.Run(2);
 			Assert.True(card.gameObject.activeSelf);
 
 			Boot.Run(900, () => summoner.Get_SummonCost() >= 4 && summoner.Summoner_IsEnableSummon());
 			int cost = summoner.Get_SummonCost();
 			Dictionary<Char, int> hp = chars.listLiveMonster.ToDictionary(m => m, m => m.GetHP());
-			UICamera.Notify(card.gameObject, "OnClick", null);
+			Tap(card.gameObject);
 			Assert.False(card.gameObject.activeSelf);
 			Assert.Equal(cost - 4, summoner.Get_SummonCost());
 			Boot.Run(300, () => hp.Keys.All(m => m.GetHP() < hp[m]));
@@ -360,16 +395,16 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Boot.Run(600, () => summoner.Get_SummonCost() >= 3 && summoner.Summoner_IsEnableSummon());
 			UI_InGameUI_Card card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == 1001);
-			UICamera.Notify(card.gameObject, "OnClick", null);
+			Tap(card.gameObject);
 			Boot.Run(300, () => chars.listLivePlayer.Any(c => c.Info.PID == 1001));
 			Char knight = chars.listLivePlayer.Single(c => c.Info.PID == 1001);
 			UI_InGameUI_CardSkill skill = card.GetComponent<UI_InGameUI_CardSkill>();
-			UICamera.Notify(card.gameObject, "OnClick", null);
+			Tap(card.gameObject);
 			Assert.False(skill.IsUsingSkillState());
 
 			Boot.Run(1200, () => skill.IsAbleUseSkillState());
 			Assert.True(skill.IsAbleUseSkillState());
-			UICamera.Notify(card.gameObject, "OnClick", null);
+			Tap(card.gameObject);
 			Assert.True(skill.IsUsingSkillState());
 			Assert.False(skill.IsAbleUseSkillState());
 			Boot.Run(60, () => knight.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
@@ -399,7 +434,7 @@ public class BattleJobTests : EngineTests, IClassFixture<ServersFixture>
 			EnterCampaignStage(1001, 5, 4500, true);
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			int normal = FramesForSeconds(stage, 7);
-			UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickPlayFast();
+			Play("tap Button_Fast");
 			Assert.Equal(1.4f, Time.timeScale, 3);
 			int fast = FramesForSeconds(stage, 7);
 			Assert.InRange(normal, 209, 212);
