@@ -343,17 +343,27 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Explore.GetComponentsInChildren<UI_Explore_Excavation_Slot>().First(x => x.transform.parent.name == "Pos0");
 	}
 
-	// Job 38: the explore button asks for level 35, which the level table (up to 30) gives no one: it only says so, and
-	// the panel is opened by the button's own call. The dig site's empty first slot opens the explore popup, where gold
-	// and an hour are picked; the deck it opens sends its units with Explore_Farm_Start and the dig site shows them; once
-	// the hour is over (the server's clock moved on) the reopened site's slot is clicked and Explore_Farm_Reward brings
-	// the gold.
+	// Job 38: the explore button asks for level 35, which the level table (up to 30) gives no one: its tap only says so,
+	// and the panel is opened by the button's own call. The dig site button and its empty first slot open the explore
+	// popup, where gold and an hour are tapped; the deck it opens sends its units with Explore_Farm_Start and the dig site
+	// shows them; once the hour is over (the server's clock moved on) the reopened site's slot is tapped and
+	// Explore_Farm_Reward brings the gold.
 	[Fact]
 	public void ExploreDispatchDigsAndIsCollected()
 	{
 		Servers.Player player = EnterLobby();
-		Button(UI_HomeButton.eHOMEBUTTON.EXPLORE).OnClick_Home();
-		Boot.Run(5);
+		// The first slot, tapped by its name ([n] where other slots of that name are shown before it).
+		Action tapSlot0 = () =>
+		{
+			GameObject slot = Slot0().gameObject;
+			int n = 1;
+			while (Program.Find(slot.name + "[" + n + "]") != slot)
+			{
+				n++;
+			}
+			Play("tap " + slot.name + "[" + n + "]");
+		};
+		Play("tap Buttons/Explore");
 		Assert.Contains(string.Format(Info_Manager.instance.String.GetString("Popup45"), 35), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.EXPLORE));
 
@@ -363,18 +373,15 @@ public class ArenaJobTests : LobbyTests
 		Info_Explore explore = Info_Manager.instance.Explore;
 		Assert.Equal(0, explore.GetNowDiscoverCount());
 
-		Panels.Explore.script_Main.OnClickDiscover();
-		Boot.Run(5);
-		UICamera.Notify(Slot0().gameObject, "OnClick", null);
+		Play("tap Explore_Main/Button_Discover");
+		tapSlot0();
 		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
-		Panels.Explore.script_Popup.OnClickSelectTypeTab0();
-		Panels.Explore.script_Popup.OnClickSelectTimeTab0();
-		Boot.Run(5);
+		Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour");
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
-		Panels.DeckSetting.OnAutoSetting();
+		Play("tap DeckSetting/Button_Auto");
 		List<DeckSlot> sent = Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck").GetPacketData();
-		Panels.DeckSetting.OnClickStart();
+		Play("tap DeckSetting/Button_Start");
 		Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
 		Assert.True(explore.ContainDiscoverInfo(0));
 		Assert.True(sent.Count > 1);
@@ -385,9 +392,7 @@ public class ArenaJobTests : LobbyTests
 		int gold = player.Gold;
 		Panels.OpenPanel(PanelManager.EPANEL.EXPLORE);
 		Boot.Run(300, () => !Singleton<NetManager_GS>.instance.isPacketSend, true);
-		Panels.Explore.script_Main.OnClickDiscover();
-		Boot.Run(5);
-		UICamera.Notify(Slot0().gameObject, "OnClick", null);
+		tapSlot0();
 		Boot.Run(300, () => explore.GetNowDiscoverCount() == 0, true);
 		Assert.Equal(gold + 500, player.Gold);
 		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
