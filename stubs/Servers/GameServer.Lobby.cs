@@ -80,7 +80,7 @@ namespace Servers
 				return false;
 			foreach (DeckSlot slot in slots)
 			{
-				if (slot.lUID != 0 && p.FindCard(slot.lUID) < 0)
+				if (slot.lUID != 0 && (slot.byDeckSlotType == (byte)Def.EDECKSLOT_TYPE.SPELL ? !p.Spells.Exists(sp => sp.lSpell_UID == slot.lUID) : p.FindCard(slot.lUID) < 0))
 					return false;
 			}
 			for (int i = 0; i < p.Cards.Count; i++)

@@ -17,7 +17,7 @@ public class BattleJobTests : LobbyTests
 	// scene loads them, the cards the login chain brings, then the stage the deck panel picks and the Game_Start reply.
 	// A stronger deck (evolution, card exp) and a stage the player has cleared before (as the login chain's Stage reply
 	// brings it) are given where a test asks for them.
-	static void EnterCampaignStage(int stagePID, byte evolution = 0, int exp = 0, bool cleared = false, bool spell = false)
+	static void EnterCampaignStage(int stagePID, byte evolution = 0, int exp = 0, bool cleared = false)
 	{
 		UnityEngine.Engine.Reset();
 		GameManager.CREATECOUNT = 0;
@@ -44,8 +44,6 @@ public class BattleJobTests : LobbyTests
 			cards.CardList.Add(new SCard { lCard_UID = 10 + pid, iChar_PID = pid, byCharType = (byte)(pid == 1 ? 1 : 0), byEvolution = evolution, iExp = exp, list_Artifact_PID = new List<int>(), list_Artifact_EnhancePoint = new List<int>(), list_Skill_Level = new List<byte> { 1, 1, 1, 1, 1, 1 } });
 		}
 		im.Recv_Rpy_Card_List(cards);
-		// The spell book's Fire Rain (spell 301), as the login chain's Spell_List brings it, for a deck that holds it.
-		im.Recv_Rpy_Spell_List(new Rpy_Spell_List { byRet = 1, lstSpell = new List<SSpell> { new SSpell { lSpell_UID = SpellUID, iSpell_PID = 301 } } });
 		const Info_Map.EGAME_MODE_TYPE mode = Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL;
 		if (cleared)
 		{
@@ -59,10 +57,6 @@ public class BattleJobTests : LobbyTests
 
 		Rpy_Game_Start start = new Rpy_Game_Start { byRet = 1, byGame_Mode = (byte)mode, iStage_PID = stagePID, byDeckType = im.Deck.GetNowDeckType(), iStamina = 44 };
 		start.lstDeckSlot = cards.CardList.Select(c => new DeckSlot(c.lCard_UID, (byte)Def.EDECKSLOT_TYPE.CARD)).ToList();
-		if (spell)
-		{
-			start.lstDeckSlot.Add(new DeckSlot(SpellUID, (byte)Def.EDECKSLOT_TYPE.SPELL));
-		}
 		// The stage's drops: two iron pieces, which the win panel lists.
 		start.listDrop_Item = new List<SDrop_Item> { new SDrop_Item { iStep_PID = 1, listReward_Item = new List<SReward_Item> { new SReward_Item { iItem_PID = IronPiece, iItem_Qty = 2 } } } };
 		start.CardList_Soldier = new List<SCard>();
@@ -73,7 +67,6 @@ public class BattleJobTests : LobbyTests
 		Boot.Run(300, () => MonoSingleton<StageManager>.instance.bBattle);
 	}
 
-	const long SpellUID = 501;
 	const int IronPiece = 6201;
 
 	static void HoldLogin(Scene scene, LoadSceneMode mode)
@@ -349,15 +342,33 @@ public class BattleJobTests : LobbyTests
 		}
 	}
 
-	// Fire Rain in the deck shows as a spell card in the battle's card list: a tap before the summoner has its cost is
-	// refused, a tap once the mana has come in casts it (its cost taken, the card gone) and its blast takes HP from every
-	// monster standing, even one far out of the summoner's reach.
+	// Fire Rain tapped into the deck (with the knight, the deck cleared first) goes with Game_Start into the battle and
+	// shows as a spell card in its card list: a tap before the summoner has its cost is refused, a tap once the mana has
+	// come in casts it (its cost taken, the card gone) and its blast takes HP from every monster standing, even one far out
+	// of the summoner's reach.
 	[Fact]
 	public void SpellCardTapCastsFireRainOnTheMonsters()
 	{
 		try
 		{
-			EnterCampaignStage(1001, 5, 4500, false, true);
+			EnterLobby(p =>
+			{
+				for (int i = 0; i < p.Cards.Count; i++)
+				{
+					SCard grown = p.Cards[i];
+					grown.byEvolution = 5;
+					grown.iExp = 4500;
+					p.Cards[i] = grown;
+				}
+			});
+			Play("tap Buttons/Adventure", "tap Stage1", "tap UIStageInfo_Popup/Button_Start", "tap DeckSetting/Button_Clear");
+			System.Reflection.FieldInfo cellCard = typeof(UI_Setting_Card).GetField("card", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			UI_Setting_Card[] cells = MonoSingleton<PanelManager>.instance.DeckSetting._CardList.GetComponentsInChildren<UI_Setting_Card>().Where(c => c.gameObject.activeInHierarchy && cellCard.GetValue(c) != null).ToArray();
+			Tap(cells.Single(c => ((Info_Deck.CDeckCard)cellCard.GetValue(c))._iPID == 1001 && ((Info_Deck.CDeckCard)cellCard.GetValue(c))._type == Def.EDECKSLOT_TYPE.CHAR).gameObject);
+			Tap(cells.Single(c => ((Info_Deck.CDeckCard)cellCard.GetValue(c))._iPID == 301 && ((Info_Deck.CDeckCard)cellCard.GetValue(c))._type == Def.EDECKSLOT_TYPE.SPELL).gameObject);
+			Play("tap DeckSetting/Button_Start");
+			Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
+			Assert.Equal("SR_Game", Boot.Loaded.LastOrDefault());
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
 			UI_InGameUI_SpellCard card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single();
