@@ -7,8 +7,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // Jobs 19 (issue 18) and 30-33 (issue 21): the deck panel, and the campaign, sweep, daily dungeon and test tower modes
-// from the lobby through UI_DeckSetting.OpenDeck, OnClickStart, the start request, the loading scene and the battle, and
-// back to the lobby through ResultManager.
+// from the lobby by the player's taps: the home's buttons, the modes' panels and popups, the deck panel's auto and start,
+// the start request, the loading scene and the battle, and back to the lobby by the result panel's buttons.
 [Collection("Engine")]
 public class ModeJobTests : LobbyTests
 {
@@ -398,8 +398,9 @@ public class ModeJobTests : LobbyTests
 	}
 
 	// Job 30: the chapter reward. With every stage of the first chapter cleared with three stars the game server's chapter
-	// mission is done; the map (on the second chapter, where the next stage is) moves back to the first, whose reward box
-	// shows 12 of 12 stars; the box opened sends MissionComplete, the diamonds come and the reward popup shows them.
+	// mission is done; the map (on the second chapter, where the next stage is, with no reward to take) moves back to the
+	// first, whose reward box shows 12 of 12 stars; its take button sends MissionComplete, the diamonds come and the reward
+	// popup shows them.
 	[Fact]
 	public void ChapterRewardIsTakenOnceEveryStageHasThreeStars()
 	{
