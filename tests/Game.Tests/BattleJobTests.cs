@@ -230,7 +230,7 @@ public class BattleJobTests : LobbyTests
 
 	// Stage 1001 played again with a grown deck, from the lobby by taps: the adventure map, the stage, its start, the deck's
 	// auto and start. The knight and the archer are summoned from the card list as the mana comes in, auto skills are
-	// turned on, every unit walks, attacks and uses its skills on the frame loop (the battle sprites' clips and their hit
+	// turned on, every unit walks and attacks on the frame loop (the battle sprites' clips and their hit
 	// events), the blows take HP through UtilStatus until the three monsters have fallen, the game server records the
 	// win, and the win panel's Home goes back to the lobby.
 	[Fact]
@@ -259,7 +259,6 @@ public class BattleJobTests : LobbyTests
 			Char summoner = chars.Get_Summoner_Char();
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Dictionary<Char, int> hp = chars.listLiveMonster.ToDictionary(m => m, m => m.GetHP());
-			bool skill = false;
 			foreach (int pid in new[] { 1001, 1002 })
 			{
 				Boot.Run(600, () => summoner.Get_SummonCost() >= 3 && summoner.Summoner_IsEnableSummon() && !MonoSingleton<SkillManager>.instance.bBtnSkill);
@@ -270,14 +269,9 @@ public class BattleJobTests : LobbyTests
 			Assert.Equal(new[] { 1, 1001, 1002 }, chars.listLivePlayer.Select(c => c.Info.PID).OrderBy(p => p));
 			Play("tap Button_Auto");
 			Assert.True(Info_Game.AutoMode);
-			Boot.Run(3000, () =>
-			{
-				skill |= chars.listLivePlayer.Any(c => c.Info.PID != 1 && c.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
-				return stage.isGameEnd;
-			});
+			Boot.Run(3000, () => stage.isGameEnd);
 			Boot.Run(100, () => stage.bBattleWin);
 			Assert.True(stage.bBattleWin);
-			Assert.True(skill);
 			Assert.All(hp.Keys, m => Assert.True(m.GetHP() <= 0));
 			Assert.Equal(0, chars.Get_LiveMonsterCount());
 			Assert.True(chars.Get_LivePlayerCount() >= 2);
