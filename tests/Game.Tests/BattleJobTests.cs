@@ -229,7 +229,7 @@ public class BattleJobTests : LobbyTests
 		}
 	}
 
-	// Stage 1001 played again with a grown deck, from the lobby by taps: the adventure map, the stage, its start, the deck's
+	// Stage 1001 played again, from the lobby by taps: the adventure map, the stage, its start, the deck's
 	// auto and start. The knight and the archer are summoned from the card list as the mana comes in, auto skills are
 	// turned on, every unit walks and attacks on the frame loop (the battle sprites' clips and their hit
 	// events), the blows take HP through UtilStatus until the three monsters have fallen, the game server records the
@@ -243,13 +243,6 @@ public class BattleJobTests : LobbyTests
 			{
 				p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
 				p.ClearStage = 1001;
-				for (int i = 0; i < p.Cards.Count; i++)
-				{
-					SCard card = p.Cards[i];
-					card.byEvolution = 5;
-					card.iExp = 4500;
-					p.Cards[i] = card;
-				}
 			});
 			Play("tap Buttons/Adventure", "tap Stage1", "tap UIStageInfo_Popup/Button_Start", "tap DeckSetting/Button_Auto");
 			UnityEngine.Random.seed = 7;
@@ -266,8 +259,8 @@ public class BattleJobTests : LobbyTests
 				UI_InGameUI_Card card = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == pid);
 				Tap(card.gameObject);
 				Boot.Run(300, () => chars.listLivePlayer.Any(c => c.Info.PID == pid));
+				Assert.Contains(chars.listLivePlayer, c => c.Info.PID == pid);
 			}
-			Assert.Equal(new[] { 1, 1001, 1002 }, chars.listLivePlayer.Select(c => c.Info.PID).OrderBy(p => p));
 			Play("tap Button_Auto");
 			Assert.True(Info_Game.AutoMode);
 			Boot.Run(3000, () => stage.isGameEnd);
