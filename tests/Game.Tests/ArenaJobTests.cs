@@ -29,21 +29,10 @@ public class ArenaJobTests : LobbyTests
 	{
 		Boot.Run(5);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
-		Panels.DeckSetting.OnAutoSetting();
-		Panels.DeckSetting.OnClickStart();
+		Play("tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
 		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 		Assert.True(MonoSingleton<StageManager>.instance.bBattle);
 		Assert.Equal("SR_Game", Boot.Loaded.LastOrDefault());
-	}
-
-	// A battle given up from the pause panel (its finish request sent), back in the lobby.
-	static void GiveUp()
-	{
-		Boot.Run(300, () => MonoSingleton<StageManager>.instance.playingTime >= 1);
-		Object.FindObjectOfType<UI_InGameUI_SysMenu>().OnClickPause();
-		Object.FindObjectOfType<Panel_Pause>().OnClickToTown();
-		Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
-		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
 	static UI_ArenaUser[] ArenaUsers()
@@ -51,18 +40,19 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Arena.GetComponentsInChildren<UI_ArenaUser>().Where(u => u.gameObject.activeSelf).ToArray();
 	}
 
-	// Job 34: the arena shows the player's points and the opponents the game server matched; the first one's fight button
-	// opens the attack deck, whose start sends Arena_Start (its deck played by the stage); the battle is given up, which
-	// Arena_Finish records as a loss: ten points fewer, a try used, the record in the battle record. That was the last
-	// try: the next fight is refused with a toast, and the arena's recharge (confirmed in its box, VIP RESET_ARENA_TRY)
-	// buys the tries back for diamonds.
+	// Job 34: the arena (the home's arena button) shows the player's points and the opponents the game server matched; the
+	// first one's fight button opens the attack deck, whose auto and start send Arena_Start (its deck played by the stage);
+	// both summoners summon by themselves and the battle is fought to its end, with no exception on the way; Arena_Finish
+	// records it (ten points won or lost, a try used, the record in the battle record), the arena result panel's Home goes
+	// back to the arena. That was the last try: the next fight is refused with a toast, and the arena's recharge
+	// (confirmed in its box, VIP RESET_ARENA_TRY) buys the tries back for diamonds.
 	[Fact]
 	public void ArenaMatchIsFoughtAndRecorded()
 	{
 		Servers.GameServer.AddPlayer("arena_foe_" + Guid.NewGuid().ToString("N"), "Foe A");
 		Servers.GameServer.AddPlayer("arena_foe_" + Guid.NewGuid().ToString("N"), "Foe B");
 		Servers.Player player = EnterLobby(p => p.ArenaTry = 1);
-		Button(UI_HomeButton.eHOMEBUTTON.ARENA).OnClick_Home();
+		Play("tap Buttons/Arena");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.ARENA) && ArenaUsers().Length > 0, true);
 		UI_ArenaManager arena = Panels.Arena;
 		Assert.Equal("1000", Label(arena, "_uiUserRankInfo", "Label_Point"));
@@ -72,37 +62,42 @@ public class ArenaJobTests : LobbyTests
 		UI_ArenaUser user = ArenaUsers()[0];
 		SArenaMatchUser foe = Field<Info_Arena.SMatch>(user, "SmatchInfo").sMatchUser;
 		Assert.Equal(foe.strName, Label(user, "Label_UserName"));
-		user.OnFight();
-		Boot.Run(5);
+		Play(TapOn(user.transform.Find("Button_Fight").gameObject));
 		Assert.Equal(Info_Manager.instance.String.GetString("Deck7"), Label(Panels.DeckSetting, "m_Button_Start"));
-		StartBattle();
+		Play("tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
+		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 		Assert.Equal(0, player.ArenaTry);
 		Assert.Equal(foe.lstMatchChar.Count, Info_Manager.instance.Card.lst_MatchDeckSlot.Count);
-		Assert.True(MonoSingleton<CharManager>.instance.listLiveMonster.Count > 0);
-		GiveUp();
-		Assert.Equal(990, player.ArenaScore);
+		CharManager chars = MonoSingleton<CharManager>.instance;
+		Char mine = chars.Get_Summoner_Char(), theirs = chars.Get_Monster_Summoner_Char();
+		int myHP = mine.GetHP(), foeHP = theirs.GetHP();
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			PlayToResult<Panel_ArenaResult>(panel => Assert.True(mine.GetHP() < myHP || theirs.GetHP() < foeHP));
+			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
+		}
+		Assert.NotEqual(1000, player.ArenaScore);
+		Assert.Equal(10, Math.Abs(player.ArenaScore - 1000));
 		Assert.Equal(foe.strName, player.ArenaRecords[0].szEnemyName);
 
 		// The lobby comes back on the arena, with the points and tries of the finish.
-		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.ARENA) && Label(Panels.Arena, "_uiUserRankInfo", "Label_Point") == "990", true);
+		string points = player.ArenaScore.ToString();
+		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.ARENA) && Label(Panels.Arena, "_uiUserRankInfo", "Label_Point") == points, true);
 		arena = Panels.Arena;
-		Assert.Equal("990", Label(arena, "_uiUserRankInfo", "Label_Point"));
+		Assert.Equal(points, Label(arena, "_uiUserRankInfo", "Label_Point"));
 		Assert.Equal(0, Info_Manager.instance.Arena.ArenaCount);
-		arena.OnClickBattleRecord();
+		Play("tap Button_Record");
 		Func<UI_Arena_BattleRecordItem> record = () => arena.script_BattleRecord.GetComponentsInChildren<UI_Arena_BattleRecordItem>().FirstOrDefault(r => Label(r, "Label_ID") != "");
 		Boot.Run(300, () => record() != null, true);
 		Assert.Equal(foe.strName, Label(record(), "Label_ID"));
-		Assert.Equal("-10", Label(record(), "Label_DeltaRank"));
+		Play("tap Record/Button_Close");
 
-		ArenaUsers()[0].OnFight();
-		Boot.Run(5);
+		Play(TapOn(ArenaUsers()[0].transform.Find("Button_Fight").gameObject));
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast74"), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 
 		int dia = player.Dia;
-		arena.OnMatchRecharge();
-		Boot.Run(5);
-		ClickYes();
+		Play("tap Button_BuyTries", "tap Button_Yes");
 		Boot.Run(300, () => Info_Manager.instance.Arena.ArenaCount == 5, true);
 		Assert.Equal(5, Info_Manager.instance.Arena.ArenaCount);
 		Assert.Equal(5, player.ArenaTry);
@@ -117,18 +112,6 @@ public class ArenaJobTests : LobbyTests
 	[Fact]
 	public void ArenaDefenceDeckIsSavedFromTheArena()
 	{
-		// The host's tap on that object: its name and its place among the shown objects of that name.
-		string TapOn(GameObject go)
-		{
-			int n = 1;
-			while (Program.Find(go.name + "[" + n + "]") != go)
-			{
-				Assert.NotNull(Program.Find(go.name + "[" + n + "]"));
-				n++;
-			}
-			return "tap " + go.name + "[" + n + "]";
-		}
-
 		Servers.Player player = EnterLobby();
 		Play("tap Buttons/Arena");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.ARENA), true);
@@ -197,7 +180,7 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("1", Label(raid, "Label_TryAmount"));
 		Assert.Equal(Info_Manager.instance.String.GetString(Info_Manager.instance.Map.GetStageInfo(Info_Map.EGAME_MODE_TYPE.RAID, 1).StageNameKey), Label(raid, "Label_BossName"));
 
-		raid.OnClickDeck();
+		Play("tap Raid/Button_Deck");
 		StartBattle();
 		Assert.Equal(0, player.RaidTry);
 		Assert.Contains(MonoSingleton<CharManager>.instance.listLiveMonster, c => c.Info.PID == 2005);
@@ -230,28 +213,17 @@ public class ArenaJobTests : LobbyTests
 		raid = Panels.Raid;
 		Assert.Equal("0", Label(raid, "Label_TryAmount"));
 		Assert.Equal(player.RaidBestDamage.ToString(), Label(raid, "Label_Damage"));
-		raid.OnClickDeck();
-		Boot.Run(5);
+		Play("tap Raid/Button_Deck");
 		Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg39"), Toasts());
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 
 		int dia = player.Dia;
-		raid.OnClickBuyResetCount();
-		ClickYes();
+		Play("tap Raid/Button_BuyTries", "tap Button_Yes");
 		Boot.Run(300, () => Label(raid, "Label_TryAmount") == "3", true);
 		Assert.Equal("3", Label(raid, "Label_TryAmount"));
 		Assert.Equal(3, player.RaidTry);
 		Assert.Equal(dia - 50, player.Dia);
 		Assert.Equal(player.Dia, Info_Manager.instance.User.sUser.Dia);
-	}
-
-	// The yes button of the message box on top, clicked.
-	static void ClickYes()
-	{
-		Boot.Run(5);
-		UI_MsgBox box = Object.FindObjectsOfType<UI_MsgBox>().Last(b => b.gameObject.activeInHierarchy);
-		UIButton ok = Field<UIButton>(Field<object>(box, "Button_Yes"), "uiBtn");
-		UICamera.Notify(ok.gameObject, "OnClick", null);
 	}
 
 	static void ClickTile(int step)
@@ -304,8 +276,7 @@ public class ArenaJobTests : LobbyTests
 			Assert.True(match.gameObject.activeSelf);
 			Assert.Equal(foe.strName, Label(match, "Label_Name"));
 			Assert.True(Field<UIButton>(match, "Button_Start").gameObject.activeSelf);
-			match.OnGameStart();
-			Boot.Run(5);
+			Play("tap UIMatchUserInfo/Button_Start");
 			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 			Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
 			StartBattle();
@@ -337,28 +308,25 @@ public class ArenaJobTests : LobbyTests
 
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE), true);
 		UI_SummonersBattle war = Panels.SummonersBattle;
-		war.OnReset();
-		ClickYes();
+		Play("tap SummonersBattle/Button_Reset", "tap Button_Yes");
 		Boot.Run(300, () => Info_SummonersWar.byMyWarMatch_Step == 0, true);
 		Assert.Equal(0, player.WarStep);
 		Assert.Empty(player.WarStates);
 		Assert.Equal(0, Info_SummonersWar.byWarResetCnt);
-		war.OnReset();
-		Boot.Run(5);
+		Play("tap SummonersBattle/Button_Reset");
 		Assert.Contains(Info_Manager.instance.String.GetString("Toast76"), Toasts());
 	}
 
-	// The info popup of a friend's row on the friends panel.
-	static UI_Friend_InfoPopup FriendInfo(string name)
+	// The friend's row on the friends panel: its icon tapped opens the friend's info popup, whose fight opens the deck.
+	static void FightFriend(string name)
 	{
-		Enumerable.Range(0, 3).Select(i => Panels.Friend.transform.Find("Friend_Tab/List/UIFriend_" + i).GetComponent<UI_Friend>()).Single(r => r.gameObject.activeSelf && Label(r, "Label_ID") == name).OpenFriendInfo();
-		Assert.True(Panels.Friend.script_FriendInfoPopup.gameObject.activeSelf);
-		return Panels.Friend.script_FriendInfoPopup;
+		int row = Enumerable.Range(0, 3).Single(i => Panels.Friend.transform.Find("Friend_Tab/List/UIFriend_" + i).gameObject.activeSelf && Label(Panels.Friend.transform.Find("Friend_Tab/List/UIFriend_" + i).GetComponent<UI_Friend>(), "Label_ID") == name);
+		Play("tap Friend_Tab/List/UIFriend_" + row + "/CharIcon", "tap FriendInfo_Popup/Button_Fight");
 	}
 
 	// Job 35: a friend match from the fight button of a friend's info popup, through the deck (the arena defence deck),
-	// started with Friend_Arena_Start, played against the friend's cards and given up; no finish request goes out and the
-	// lobby comes back on the friends. A friend who has since left the player's friends is refused by the game server
+	// started with Friend_Arena_Start, fought against the friend's cards to its result, with no exception on the way; no
+	// finish request goes out and the lobby comes back on the friends. A friend who has since left the player's friends is refused by the game server
 	// and the lobby stays.
 	[Fact]
 	public void FriendMatchIsFoughtAgainstTheFriendsDeck()
@@ -374,24 +342,28 @@ public class ArenaJobTests : LobbyTests
 				f.Friends.Add(p.UserID);
 			}
 		});
-		Button(UI_HomeButton.eHOMEBUTTON.FRIEND).OnClick_Home();
-		Boot.Run(5);
+		Play("tap Buttons/Friend");
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.FRIEND));
 
-		FriendInfo(friend.NickName).OnFight();
+		FightFriend(friend.NickName);
 		StartBattle();
 		Assert.Equal(friend.Cards.Count(c => c.IsInDeck(friend.DeckNo)), Info_Manager.instance.Card.lst_MatchDeckSlot.Count);
-		Assert.True(MonoSingleton<CharManager>.instance.listLiveMonster.Count > 0);
-		GiveUp();
+		CharManager chars = MonoSingleton<CharManager>.instance;
+		Char mine = chars.Get_Summoner_Char(), theirs = chars.Get_Monster_Summoner_Char();
+		int myHP = mine.GetHP(), foeHP = theirs.GetHP();
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			PlayToResult<Panel_Result>(panel => Assert.True(mine.GetHP() < myHP || theirs.GetHP() < foeHP));
+			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
+		}
 		Assert.False(player.InGame);
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.FRIEND), true);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.FRIEND));
 
 		player.Friends.Remove(gone.UserID);
 		gone.Friends.Remove(player.UserID);
-		FriendInfo(gone.NickName).OnFight();
-		Boot.Run(5);
-		Panels.DeckSetting.OnClickStart();
+		FightFriend(gone.NickName);
+		Play("tap DeckSetting/Button_Start");
 		Boot.Run(300, () => Object.FindObjectsOfType<UI_MsgBox>().Any(b => b.gameObject.activeInHierarchy), true);
 		Assert.Contains(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
 		Boot.Run(30);
@@ -404,31 +376,16 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Explore.GetComponentsInChildren<UI_Explore_Excavation_Slot>().First(x => x.transform.parent.name == "Pos0");
 	}
 
-	// Job 38: the explore button asks for level 35, which the level table (up to 30) gives no one: its tap only says so,
-	// and the panel is opened by the button's own call. The dig site button and its empty first slot open the explore
+	// Job 38: the explore button (level 35) opens the dig site, whose button and empty first slot open the explore
 	// popup, where gold and an hour are tapped; the deck it opens sends its units with Explore_Farm_Start and the dig site
 	// shows them; once the hour is over (the server's clock moved on) the reopened site's slot is tapped and
 	// Explore_Farm_Reward brings the gold.
 	[Fact]
 	public void ExploreDispatchDigsAndIsCollected()
 	{
-		Servers.Player player = EnterLobby();
-		// The first slot, tapped by its name ([n] where other slots of that name are shown before it).
-		Action tapSlot0 = () =>
-		{
-			GameObject slot = Slot0().gameObject;
-			int n = 1;
-			while (Program.Find(slot.name + "[" + n + "]") != slot)
-			{
-				n++;
-			}
-			Play("tap " + slot.name + "[" + n + "]");
-		};
+		Servers.Player player = EnterLobby(p => p.Exp = Servers.GameServer.Table<Dictionary<int, UserLevelData>>("Exp_User_Table")[35].StartExp);
+		Action tapSlot0 = () => Play(TapOn(Slot0().gameObject));
 		Play("tap Buttons/Explore");
-		Assert.Contains(string.Format(Info_Manager.instance.String.GetString("Popup45"), 35), Toasts());
-		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.EXPLORE));
-
-		Panels.OpenPanel(PanelManager.EPANEL.EXPLORE);
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.EXPLORE), true);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.EXPLORE));
 		Info_Explore explore = Info_Manager.instance.Explore;

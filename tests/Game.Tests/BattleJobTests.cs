@@ -128,15 +128,7 @@ public class BattleJobTests : LobbyTests
 	// A shown object tapped by the player, by its name (with [n] where others of that name are shown before it).
 	static void Tap(GameObject go)
 	{
-		for (int n = 1; Program.Find(go.name + "[" + n + "]") != null; n++)
-		{
-			if (Program.Find(go.name + "[" + n + "]") == go)
-			{
-				Play("tap " + go.name + "[" + n + "]");
-				return;
-			}
-		}
-		Assert.Fail(go.name + " is not shown");
+		Play(TapOn(go));
 	}
 
 	// Stage 1001 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the

@@ -28,6 +28,21 @@ public abstract class EngineTests : IDisposable
 		}
 	}
 
+	// The player's tap on a shown object, as the host is told it: its name, with the [n] of its place among the shown
+	// objects of that name.
+	protected static string TapOn(GameObject go)
+	{
+		for (int n = 1; ; n++)
+		{
+			GameObject found = Program.Find(go.name + "[" + n + "]");
+			Assert.True(found != null, go.name + " is not shown");
+			if (found == go)
+			{
+				return "tap " + go.name + "[" + n + "]";
+			}
+		}
+	}
+
 	// The player's actions, each a line of the host's input (tap, type, submit, key, wait, background: host/Program.cs),
 	// done as the host does them, one after another, each within 600 frames and followed by a frame.
 	protected static void Play(params string[] actions)

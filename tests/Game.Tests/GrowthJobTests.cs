@@ -34,20 +34,6 @@ public class GrowthJobTests : LobbyTests
 		Boot.Run(5);
 	}
 
-	// The host's tap on that object: its name and its place among the shown objects of that name.
-	static string TapOn(GameObject go)
-	{
-		for (int n = 1; ; n++)
-		{
-			GameObject found = Program.Find(go.name + "[" + n + "]");
-			Assert.NotNull(found);
-			if (found == go)
-			{
-				return "tap " + go.name + "[" + n + "]";
-			}
-		}
-	}
-
 	// The cell of a scroll panel that shows the index-th entry of its list.
 	static GameObject Cell(object script, string panel, int index)
 	{

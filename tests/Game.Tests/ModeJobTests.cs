@@ -38,23 +38,10 @@ public class ModeJobTests : LobbyTests
 		return Field<Info_Deck.CDeckCard>(cell, "card");
 	}
 
-	// The name the player's tap gives a shown object by: its name, with [n] where others of that name are shown before it.
-	static string TapName(GameObject go)
-	{
-		for (int n = 1; Program.Find(go.name + "[" + n + "]") != null; n++)
-		{
-			if (Program.Find(go.name + "[" + n + "]") == go)
-			{
-				return go.name + "[" + n + "]";
-			}
-		}
-		throw new InvalidOperationException(go.name + " is not shown");
-	}
-
 	// A stage button of the adventure map, tapped (the chapters' stage buttons share their names).
 	static void TapStage(int stagePID)
 	{
-		Play("tap " + TapName(Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == stagePID).gameObject));
+		Play(TapOn(Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == stagePID).gameObject));
 	}
 
 	// The deck panel's auto and start buttons: the start request goes out and its reply takes the game through the
@@ -71,7 +58,7 @@ public class ModeJobTests : LobbyTests
 	static void ClickBox(string button)
 	{
 		UIButton uiBtn = Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy).Select(b => Field<UIButton>(Field<object>(b, button), "uiBtn")).Single(b => b.gameObject.activeSelf);
-		Play("tap " + TapName(uiBtn.gameObject));
+		Play(TapOn(uiBtn.gameObject));
 	}
 
 	// Cards strong enough (evolution 5, card exp) for the summoner to stand through a survival stage.
@@ -120,18 +107,6 @@ public class ModeJobTests : LobbyTests
 	[Fact]
 	public void DeckPanelFiltersSortsFillsSlotsAndKeepsTheStageCost()
 	{
-		// The host's tap on that object: its name and its place among the shown objects of that name.
-		string TapOn(GameObject go)
-		{
-			int n = 1;
-			while (Program.Find(go.name + "[" + n + "]") != go)
-			{
-				Assert.NotNull(Program.Find(go.name + "[" + n + "]"));
-				n++;
-			}
-			return "tap " + go.name + "[" + n + "]";
-		}
-
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			EnterLobby();
