@@ -297,7 +297,7 @@ namespace Servers
 		/// <summary>
 		/// The events of Event_Table, running for EVENT_DAYS from the player's creation. Its PIDs are the event kinds
 		/// (tools/TableMaker ShopRows; BrivaFen.EEVENT_TYPE): 1 a notice, 2 seven days of gifts (day n: n x 1000 gold,
-		/// the seventh 100 dia), 3 diamonds bought (100 and 500: never reached while the store is unpaid), 4 play time
+		/// the seventh 100 dia, 5,000 gold, two items and five summon stones), 3 diamonds bought (100 and 500: never reached while the store is unpaid), 4 play time
 		/// (10, 30 and 60 minutes: 10, 20 and 50 dia).
 		/// </summary>
 		private static void AddTableEvents(Player p)
@@ -319,8 +319,10 @@ namespace Servers
 				switch ((EEVENT_TYPE)pid)
 				{
 					case EEVENT_TYPE.SEVENDAY_ATTENDANCE:
-						for (int day = 1; day <= 7; day++)
-							ev.lstEventReward.Add(EventGift(day - 1, day, day < 7 ? Player.ItemGold : Player.ItemDia, day < 7 ? 1000 * day : 100));
+						for (int day = 1; day < 7; day++)
+							ev.lstEventReward.Add(EventGift(day - 1, day, Player.ItemGold, 1000 * day));
+						// The last day's card is its fifth gift (UI_7Day_Reward): here a unit's summon stones.
+						ev.lstEventReward.Add(EventGift(6, 7, Player.ItemDia, 100, Player.ItemGold, 5000, 7001, 1, 7002, 1, 5001, 5));
 						break;
 					case EEVENT_TYPE.SUM_CHARGE:
 						ev.lstEventReward.Add(EventGift(0, 100, Player.ItemGold, 10000));
@@ -335,13 +337,15 @@ namespace Servers
 			}
 		}
 
-		private static SEvent_Reward EventGift(int index, int subType, int pid, int qty)
+		private static SEvent_Reward EventGift(int index, int subType, params int[] pidQty)
 		{
 			SEvent_Reward gift = new SEvent_Reward();
 			gift.bySubType_Index = (byte)index;
 			gift.iSubType = subType;
 			gift.byIsReward = (byte)EEVENT_REWARD_STATE.NOT_ACHIEVED;
-			gift.lstReward_Value = new List<SEvent_Reward_Value> { new SEvent_Reward_Value { byObj_Type = (byte)Def.EOBJECT_TYPE.ITEM, iPID = pid, iQty = qty } };
+			gift.lstReward_Value = new List<SEvent_Reward_Value>();
+			for (int i = 0; i + 1 < pidQty.Length; i += 2)
+				gift.lstReward_Value.Add(new SEvent_Reward_Value { byObj_Type = (byte)Def.EOBJECT_TYPE.ITEM, iPID = pidQty[i], iQty = pidQty[i + 1] });
 			return gift;
 		}
 
