@@ -137,14 +137,22 @@ public class ArenaJobTests : LobbyTests
 		Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
 	}
 
-	// Plays the battle on at a quarter second a frame to its end, waits for the result panel of the finish reply, then takes
-	// its home button back to the lobby.
-	static void PlayToResult<T>(Action<T> check) where T : Panel_Result
+	// Plays the battle on at a quarter second a frame to its end (with tapCards, each unit card not on the field tapped in
+	// as the mana comes), waits for the result panel of the finish reply, then takes its home button back to the lobby.
+	static void PlayToResult<T>(Action<T> check, bool tapCards = false) where T : Panel_Result
 	{
+		CharManager chars = MonoSingleton<CharManager>.instance;
 		UnityEngine.Engine.defaultDeltaTime = 0.25f;
 		try
 		{
-			Boot.Run(1500, () => MonoSingleton<StageManager>.instance.isGameEnd);
+			Boot.Run(1500, () =>
+			{
+				foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => tapCards && !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
+				{
+					UICamera.Notify(card.gameObject, "OnClick", null);
+				}
+				return MonoSingleton<StageManager>.instance.isGameEnd;
+			});
 		}
 		finally
 		{
@@ -184,26 +192,9 @@ public class ArenaJobTests : LobbyTests
 		StartBattle();
 		Assert.Equal(0, player.RaidTry);
 		Assert.Contains(MonoSingleton<CharManager>.instance.listLiveMonster, c => c.Info.PID == 2005);
-		CharManager chars = MonoSingleton<CharManager>.instance;
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			UnityEngine.Engine.defaultDeltaTime = 0.25f;
-			try
-			{
-				Boot.Run(1500, () =>
-				{
-					foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
-					{
-						UICamera.Notify(card.gameObject, "OnClick", null);
-					}
-					return MonoSingleton<StageManager>.instance.isGameEnd;
-				});
-			}
-			finally
-			{
-				UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
-			}
-			PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")));
+			PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")), true);
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception") || e.Contains("Index Error"));
 		}
 		Assert.True(player.RaidBestDamage > 0);
@@ -280,27 +271,9 @@ public class ArenaJobTests : LobbyTests
 			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 			Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
 			StartBattle();
-			CharManager chars = MonoSingleton<CharManager>.instance;
-			Char summoner = chars.Get_Summoner_Char();
+			Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 			Assert.Equal(123, summoner.GetHP());
-			UnityEngine.Engine.defaultDeltaTime = 0.25f;
-			try
-			{
-				Boot.Run(1500, () =>
-				{
-					foreach (UI_InGameUI_Card card in Object.FindObjectsOfType<UI_InGameUI_Card>().Where(c => !chars.listLivePlayer.Any(u => u.Info.PID == c.Get_CardPID())))
-					{
-						UICamera.Notify(card.gameObject, "OnClick", null);
-					}
-					return MonoSingleton<StageManager>.instance.isGameEnd;
-				});
-			}
-			finally
-			{
-				UnityEngine.Engine.defaultDeltaTime = 1f / 30f;
-			}
-			Assert.True(MonoSingleton<StageManager>.instance.isGameEnd);
-			PlayToResult<Panel_DefaultResult>(panel => Assert.Equal(Math.Max(0, summoner.GetHP()), player.WarStates[summonerUID].iHP));
+			PlayToResult<Panel_DefaultResult>(panel => Assert.Equal(Math.Max(0, summoner.GetHP()), player.WarStates[summonerUID].iHP), true);
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
 		}
 		Assert.False(player.InGame);
