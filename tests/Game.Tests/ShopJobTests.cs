@@ -469,7 +469,7 @@ public class ShopJobTests : LobbyTests
 
 	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
 	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result), each paid in dia; a second
-	// chest of ten is refused for want of dia. The gold tab trades dia for gold (the gold message), but not past the gold the player may hold; the VIP
+	// chest of ten is refused for want of dia. The gold tab trades dia for gold twice (the gold message) for a player with a ready player's gold; the VIP
 	// tab's goods ask for a VIP grade the player lacks.
 	[Fact]
 	public void ChestShopSellsChestsOfOneAndTenAndGoldForDia()
@@ -479,7 +479,7 @@ public class ShopJobTests : LobbyTests
 			EnterLobby(p =>
 			{
 				p.Dia = 1300;
-				p.Gold = 2000;
+				p.Gold = 500000;
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
 			Play("tap Buttons/Chest");
@@ -516,19 +516,18 @@ public class ShopJobTests : LobbyTests
 			Play(TapOn<UI_ChestTabButton>("Button(Clone)", t => t == tabs[1]));
 			Assert.NotNull(ChestSlot(2));
 			Play(BuyChest(2));
-			Assert.True(Wait(() => User().Dia == 150 && User().Gold == 7000));
-			Assert.Equal(7000, Server().Gold);
+			Assert.True(Wait(() => User().Dia == 150 && User().Gold == 505000));
+			Assert.Equal(505000, Server().Gold);
 			Assert.Contains(Toasts(), t => t.Contains(Text("NetworkMsg387")));
 			Play(BuyChest(2));
-			Boot.Run(5);
-			Assert.Contains(Text("NetworkMsg388"), Toasts());
-			Assert.Equal(7000, Server().Gold);
+			Assert.True(Wait(() => User().Dia == 100 && User().Gold == 510000));
+			Assert.Equal(510000, Server().Gold);
 
 			Play(TapOn<UI_ChestTabButton>("Button(Clone)", t => t == tabs[2]));
 			Play(BuyChest(5));
 			Boot.Run(5);
 			Assert.Contains(Toasts(), t => t.Contains(string.Format(Text("Toast85"), 1)));
-			Assert.Equal(150, Server().Dia);
+			Assert.Equal(100, Server().Dia);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}

@@ -10,7 +10,7 @@ namespace TableMaker
 	public static class ItemRows
 	{
 		static Info_Item.Master_Item Item(int pid, string words, EITEM type, int sub, ERARITY rarity, string desc,
-			int value1 = 0, int value2 = 0, int enhancePoint = 0, int sell = 10, int recipe = 0, int[] stats = null)
+			int value1 = 0, int value2 = 0, int enhancePoint = 0, int sell = 10, int recipe = 0, int[] stats = null, int limit = 9999)
 		{
 			Info_Stat.ItemStat_Values values = new Info_Stat.ItemStat_Values();
 			for (int i = 0; stats != null && i < stats.Length; i++)
@@ -26,7 +26,7 @@ namespace TableMaker
 				ItemSubType = (sbyte)sub,
 				Value1 = value1,
 				Value2 = value2,
-				Retention_limit = 9999,
+				Retention_limit = limit,
 				ItemRarityType = rarity,
 				EnhancePoint = enhancePoint,
 				Require_Level = 1,
@@ -41,13 +41,15 @@ namespace TableMaker
 		public static List<Info_Item.Master_Item> Items()
 		{
 			const int Coin = (int)EITEM.COIN;
+			// The currencies' holding limits: gold takes the gold shop's 5,000 on top of hundreds of thousands (the chest
+			// shop's check adds them as ints), the dia the VIP table's 15,000, and the coins pass the 99,999 the market shows.
 			List<Info_Item.Master_Item> list = new List<Info_Item.Master_Item>
 			{
-				Item(Ids.Dia, "Diamond", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.DIA, ERARITY.UNIQUE, "Buys rare things.", sell: 0),
-				Item(Ids.Gold, "Gold", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.GOLD, ERARITY.NORMAL, "Buys common things.", sell: 0),
-				Item(Ids.ArenaCoin, "Arena Coin", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.ARENA, ERARITY.MAGIC, "Won in the arena.", sell: 0),
-				Item(Ids.WarCoin, "War Coin", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.SUMMONERS_WAR, ERARITY.MAGIC, "Won in the war ladder.", sell: 0),
-				Item(Ids.GuildCoin, "Guild Coin", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.GUILD, ERARITY.MAGIC, "Earned with the guild.", sell: 0),
+				Item(Ids.Dia, "Diamond", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.DIA, ERARITY.UNIQUE, "Buys rare things.", sell: 0, limit: 999999),
+				Item(Ids.Gold, "Gold", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.GOLD, ERARITY.NORMAL, "Buys common things.", sell: 0, limit: 999999999),
+				Item(Ids.ArenaCoin, "Arena Coin", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.ARENA, ERARITY.MAGIC, "Won in the arena.", sell: 0, limit: 999999),
+				Item(Ids.WarCoin, "War Coin", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.SUMMONERS_WAR, ERARITY.MAGIC, "Won in the war ladder.", sell: 0, limit: 999999),
+				Item(Ids.GuildCoin, "Guild Coin", EITEM.COIN, (int)Info_Item.EITEMSUB_COIN_TYPE.GUILD, ERARITY.MAGIC, "Earned with the guild.", sell: 0, limit: 999999),
 				Item(Ids.UserExp, "Experience", EITEM.USER_EXP, 0, ERARITY.NORMAL, "Raises your level.", sell: 0),
 				Item(Ids.Stamina, "Stamina", EITEM.STAMINA, (int)Info_Item.EITEMSUB_STAMINA_TYPE.USER_STAMINA, ERARITY.NORMAL, "Lets you play stages.", sell: 0),
 				Item(Ids.ClearTicket, "Sweep Ticket", EITEM.COIN, 0, ERARITY.NORMAL, "Clears a stage at once.", sell: 0),

@@ -15,12 +15,12 @@ namespace TableMaker
 			"Cash25", "Artifact enhance with diamonds", "Cash26", " sweeps", "Cash27", "Tower tries: {0} a day",
 			"Cash29", "Cave entries: {0} a day", "Cash30", "Sweeps without tickets",
 			"Guild51", " points", "Info6", " growth", "Info9", " up", "Info24", " rate",
-			"Mission1", "Daily", "Stat26", "Skill", "Stat45", "Mana",
+			"Mission1", "Achievement", "Stat26", "Skill", "Stat45", "Mana",
 			"Item_Name7", "Stamina", "Item_Name8", "Sweep Tickets", "Item_Name190", "Explore Stamina", "Item_Name284", "Sweep Ticket",
 			"TestTower1", "Test Tower", "TestTower6", " tries", "TestTower10", " reset",
 
 			// Pop-ups and toasts of the lobby.
-			"Popup46", "Evolve this spell?", "Popup49", "The deck's power is too low.", "Popup58", "Refresh the market?",
+			"Popup46", "Evolve it? It costs:", "Popup49", "The deck's power is too low.", "Popup58", "Refresh the market?",
 			"Popup59", "Refresh the market with diamonds?", "Popup60", "Chat", "Popup61", "joined.",
 			"Popup92", "You hold the most coins you can.", "Popup98", "You are sending messages too fast.",
 			"Toast42", "Buy gold?", "Toast60", "Not enough gold. ",
@@ -76,7 +76,7 @@ namespace TableMaker
 			"NetworkMsg177", "You cannot buy stamina again today.", "NetworkMsg178", "You cannot buy more of it.", "NetworkMsg181", "You cannot buy raid tries again today.",
 			"NetworkMsg347", "This purchase was given already.", "NetworkMsg348", "has been given.", "NetworkMsg349", "This purchase is not allowed.",
 			"NetworkMsg350", "The price is too high.", "NetworkMsg365", "The purchase could not be checked.", "NetworkMsg385", "The pass's rewards cannot be taken.",
-			"NetworkMsg386", "Bought!", "NetworkMsg388", " cannot go any higher.", "NetworkMsg391", "The shop is not ready. Please try again later.",
+			"NetworkMsg386", "Bought!", "NetworkMsg388", "Holding limit reached.", "NetworkMsg391", "The shop is not ready. Please try again later.",
 			"NetworkMsg393", "You cannot buy this package.",
 
 			// Battles, decks, modes.

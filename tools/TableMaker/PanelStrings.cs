@@ -13,7 +13,7 @@ namespace TableMaker
 			"Stat27", "Miss", "Stat47", "Immune", "Stat48", "Damage", "Stat49", "Heal", "Stat50", "Lasts", "Stat51", "Cooldown",
 			"Stat63", "Shield", "Stat64", "Strength", "Stat65", "Duration", "Stat66", "Chance",
 			"Info3", "Battle Power", "Info4", "Tribe", "Info5", "Class", "Info7", "Up", "Info8", "Down",
-			"Info13", "Not enough items.", "Info14", "Owned", "Info15", "sec", "Info16", "m", "Info25", "times", "Info26", "Owned", "Info29", "Month",
+			"Info13", "Not enough items.", "Info14", "d", "Info15", "h", "Info16", "m", "Info25", "times", "Info26", "Owned", "Info29", "/",
 			"Info32", "Saved.",
 
 			// Units, deck and inventory.
@@ -23,22 +23,24 @@ namespace TableMaker
 			"Deck27", "Put units in your deck.", "Deck28", "Put spells in your deck.", "Deck29", "The deck is full.", "Deck32", "Some slots are empty. Start anyway?",
 			"Inventory9", "Use", "Inventory10", "Artifacts", "Inventory11", "Materials", "Inventory12", "Items", "Inventory13", "Sell", "Inventory15", "Combine",
 			"Item_Name1", "Diamonds", "Item_Name2", "Gold", "Item_Name3", "Arena Coins", "Item_Name4", "War Coins", "Item_Name5", "Guild Coins",
-			"Spell14", "Engrave", "Spell23", "Open", "Spell24", "Hidden", "Spell25", "Open chance", "Spell26", "Hide chance",
+			"Spell14", "Equip", "Spell23", "Open", "Spell24", "Hidden", "Spell25", "Open chance", "Spell26", "Hide chance",
 			"Spell27", "Enhance the spell with mana stones.", "Spell28", "Spell", "Spell29", "Success chance", "Spell30", "Not enough mana stones.",
 
 			// Adventure and battle.
 			"Adventure8", "Start", "Adventure11", "Battles", "Adventure13", "Retry costs {0} diamonds. ({1}/{2} left)",
 			"Stage1", "Stage", "Stage2", "Chapter 1", "Stage3", "Chapter 2", "Result4", "Next",
-			"Result18", "Not enough", "Raid_Aka1", "Dragon Lair", "DailyDungeon1", "Daily Dungeon", "SummonersWar1", "War Ladder",
+			"Result18", "Not enough", "Raid_Aka1", "Dragon Lair", "Raid_Aka_Result1", "Your first raid record!", "Raid_Aka_Result2", "Your rank fell. Try again!",
+			"Raid_Aka_Result3", "You kept or raised your rank!", "DailyDungeon1", "Daily Dungeon", "SummonersWar1", "War Ladder",
 			"InGame2", "Not enough mana.", "InGame3", "Not enough cost.", "InGame5", "Tap to summon.", "InGame6", "Tap to use.",
 			"InGame19", "Not ready yet.", "InGame20", "Not enough mana.", "InGame21", "Not enough cost.",
 			"Explore5", "Exploring", "Explore10", "Explore", "Explore18", "Time left", "Explore25", "Explore", "Explore26", "Dispatch", "Explore27", "Rewards",
 			"Explore28", "Go", "Explore29", "Choose units first.", "Explore33", "The dispatch is done.", "Explore37", "Far Lands",
-			"Arena1", "Arena", "Arena7", "Battle", "Arena10", "Defense", "Arena24", "Wins", "Arena25", "Losses", "Arena34", "Daily reward in {0}",
+			"Arena1", "Arena", "Arena7", "Battle", "Arena10", "Score", "Arena24", "Wins", "Arena25", "Losses", "Arena34", "Daily reward in {0}",
 			"Arena39", "Tier down.", "Arena42", "Tier up!",
 
 			// Shops, missions, events, mail.
 			"Cash9", "Left", "Cash11", "Diamond Shop", "Cash13", "Buy stamina up to {0} times a day", "Cash31", "Bonus", "Cash32", "First buy bonus",
+			"Chest10", "Chests", "Chest11", "Gold", "Chest12", "VIP",
 			"Market8", "Refresh in", "Market14", "Shop", "Market16", "Sold out", "Shop19", "SALE",
 			"Mission2", "Missions", "Mission4", "Done", "Mission5", "Claim", "Mission7", "In progress", "Mission8", "Claimed", "Mission10", "New",
 			"Mission11", "Reward", "Mission_Desc14", "Log in each day.",
@@ -47,19 +49,19 @@ namespace TableMaker
 			"Mail4", "Take", "Mail5", "OK",
 
 			// Friends and guild.
-			"Friend3", "Friends", "Friend4", "Requests", "Friend6", "Sent", "Friend8", "Accept", "Friend9", "Refuse", "Friend12", "Search by name",
-			"Friend14", "Remove", "Friend16", "Friends", "Friend19", "Send", "Friend20", "Cancel", "Friend21", "Add",
+			"Friend3", "Friends", "Friend4", "Requests", "Friend6", "Sent", "Friend8", "Take", "Friend9", "Send", "Friend12", "Search by name",
+			"Friend14", "Add", "Friend16", "Friends", "Friend19", "Accept", "Friend20", "Refuse", "Friend21", "Cancel",
 			"Guild5", "Officer", "Guild8", "Enter a guild name.", "Guild10", "Guild name", "Guild12", "Enter a guild name.", "Guild14", "That name is taken.",
-			"Guild15", "You left the guild.", "Guild16", "days ago", "Guild17", "hours ago", "Guild19", "Members", "Guild23", "Guild", "Guild24", "Guild Shop",
-			"Guild39", "Not enough gold.", "Guild45", "Requests", "Guild50", "Level", "Guild54", "Open", "Guild55", "Member", "Guild56", "Master", "Guild57", "Member",
+			"Guild15", "No guild was found.", "Guild16", "days ago", "Guild17", "hours ago", "Guild18", "Guild level", "Guild19", "Members", "Guild23", "Guild", "Guild24", "Guild Shop",
+			"Guild34", "My donations today", "Guild35", "My donations", "Guild39", "Not enough gold.", "Guild45", "Requests", "Guild50", "Level", "Guild54", "Open", "Guild55", "Member", "Guild56", "Master", "Guild57", "Member",
 			"Guild59", "The guild is full.", "Guild86", "Donated.", "Guild87", "Points", "Guild88", "Buy this buff?", "Guild90", "Raise this buff?",
 			"Guild91", "Bought.", "Guild93", "No more buffs can be bought.", "Guild94", "Guild",
 
 			// Pop-ups.
 			"Popup7", "Retry", "Popup8", "Quit", "Popup11", "That is not allowed.", "Popup12", "Cannot reach the network. Please try again.",
-			"Popup15", "Owned", "Popup16", "Not enough", "Popup17", "Buy", "Popup18", "Close", "Popup19", "Level Up!", "Popup20", "Enhanced!",
+			"Popup15", "", "Popup16", "Not enough", "Popup17", "Combine", "Popup18", "Where to find", "Popup19", "Level Up!", "Popup20", "Enhanced!",
 			"Popup21", "Evolved!", "Popup23", "VIP Up!", "Popup24", "Allow", "Popup43", "Stamina buys", "Popup44", "Refresh", "Popup45", "Opens at level {0}.",
-			"Popup50", "Log out?", "Popup54", "Front", "Popup55", "Center", "Popup56", "Rear", "Popup57", "Go", "Popup67", "Tier Up!",
+			"Popup50", "Log out?", "Popup54", "Front", "Popup55", "Center", "Popup56", "Rear", "Popup57", "Buy", "Popup67", "Tier Up!",
 			"Popup70", "This code was already used.", "Popup71", "Use this coupon?", "Popup73", "needed", "Popup81", "This sign-in has another save. Switch to it?",
 			"Popup84", "Fully enhanced.", "Popup87", "This coupon was already used.", "Popup88", "This coupon code is not valid.", "Popup89", "Enter a coupon code.",
 			"Popup90", "This coupon is not valid now.", "Popup91", "Coupon used: the reward is in your mailbox.", "Popup93", "Account linked.",
@@ -72,7 +74,7 @@ namespace TableMaker
 			"Toast18", "Request already sent.", "Toast19", "Request sent.", "Toast20", "Friend removed.", "Toast21", "Enter a name.",
 			"Toast22", "Enter a channel from {0} to {1}.", "Toast23", "Not enough pieces.", "Toast24", "You have no more of these.", "Toast25", "This unit cannot take more exp.",
 			"Toast26", "No tower tries left today.", "Toast29", "Open the hidden shop?", "Toast30", "Open the black market?", "Toast32", "Enhance this unit with its six artifacts?",
-			"Toast37", "Reconnecting.", "Toast40", "Buy gold with diamonds?", "Toast43", "Reset the war ladder?", "Toast44", "Reset the tower and start again?",
+			"Toast37", "Reconnecting.", "Toast40", "Buy more?", "Toast43", "Reset the war ladder?", "Toast44", "Reset the tower and start again?",
 			"Toast45", "Not enough diamonds to refresh.", "Toast46", "Your level is too low for this guild.", "Toast48", "This artifact is at its top level.",
 			"Toast50", "This spell cannot evolve further.", "Toast51", "Not enough spirit stones.", "Toast52", "No empty slot.", "Toast53", "Not enough to engrave.",
 			"Toast55", "Not enough materials.", "Toast56", "You cannot enter the black market.", "Toast57", "Not enough gold.", "Toast58", "Not enough diamonds.",

@@ -92,7 +92,7 @@ namespace TableMaker
 			{
 				enhance.Add((byte)i, Row.Make<Info_Spell.Master_SpellEnhance>(new
 				{
-					byEnhance = (byte)i, fOpenProb = 50f, fHideProb = 10f,
+					byEnhance = (byte)i, fOpenProb = 0.5f, fHideProb = 0.1f,	// rates 0..1: the enhance shows fOpenProb * 100 as a percent
 					lstNeedItem = new List<Info_Spell.SpellEnhanceNeedItem> { Row.Make<Info_Spell.SpellEnhanceNeedItem>(new { itemPID = Ids.ManaStone, itemValue = 1 + i }) },
 					iGoldCost = 1000 * (i + 1), iDiaCost = 5 * (i + 1),
 				}));
