@@ -365,7 +365,8 @@ namespace Servers
 		private const int EVOLUTION_STONE = 7006;
 
 		/// <summary>
-		/// A chest's box (Reward_Box_Table) gives every entry: a unit's PID (not an item of Item_Table) is a new card, any
+		/// A chest's box (Reward_Box_Table) gives every entry: a unit's PID (not an item of Item_Table) is a new card, or for
+		/// a unit the player owns its summon stones marked as a card got (SItem.byGetCard, shown by UI_GetCard_Popup), any
 		/// other PID that many items.
 		/// </summary>
 		private static void OpenBox(Player p, Rpy_Item_Use rpy, int boxPID)
@@ -383,6 +384,13 @@ namespace Servers
 				}
 				for (int i = 0; i < entry.iCount; i++)
 				{
+					if (p.Cards.Exists(c => c.iChar_PID == entry.iPID))
+					{
+						SItem stones = p.AddItem(5000 + entry.iPID % 1000, STONES_PER_EVOLUTION);
+						stones.byGetCard = 1;
+						rpy.lst_RewardItem.Add(stones);
+						continue;
+					}
 					SCard card = p.NewCard(entry.iPID, 0);
 					p.Cards.Add(card);
 					rpy.lst_RewardCard.Add(card);
@@ -434,7 +442,7 @@ namespace Servers
 
 		/// <summary>
 		/// Sweeps a stage cleared before with clear tickets: each ticket costs the stage's stamina
-		/// and gives its user exp and 100 gold.
+		/// and gives its user exp and 100 gold, one drop entry a battle and the summary entry last.
 		/// </summary>
 		private static object ClearTicketSweep(Session s, _CommonHeader hd, Req_ClearTicket req)
 		{
@@ -480,6 +488,11 @@ namespace Servers
 				drop.listReward_Item.Add(gold);
 				rpy.listDrop_Item.Add(drop);
 			}
+			// The client reads the last entry as the summary row (UI_ClearTicketList): no bonus here.
+			SReward_ClearTicket summary = new SReward_ClearTicket();
+			summary.iCount = count + 1;
+			summary.listReward_Item = new List<SItem>();
+			rpy.listDrop_Item.Add(summary);
 			// The entries left as the client keeps them: a heroic stage's tries, a daily dungeon's entries.
 			rpy.byRemain_ClearCnt = 255;
 			if (req.byGameMode == (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_HEROIC)

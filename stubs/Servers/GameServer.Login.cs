@@ -60,6 +60,7 @@ namespace Servers
 				player = AddPlayer(userID, "P" + (userID.GetHashCode() & 0xFFFFFF).ToString("X6"));
 				player.MakeReady();
 				AddTableEvents(player);
+				Launcher.Log("game: ready player " + userID + " is " + player.NickName);
 			}
 			if (player == null)
 			{

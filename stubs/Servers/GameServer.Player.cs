@@ -166,7 +166,7 @@ namespace Servers
 
 		/// <summary>
 		/// Makes this player the --ready-players account: past the tutorial and the guides, at the top level of
-		/// Exp_User_Table (so every lobby gate is open), with the markets open, both summoners, every unit grown, every spell, a few of
+		/// Exp_User_Table (so every lobby gate is open), with the markets open, both summoners, every unit grown, the spells of rank 1, a few of
 		/// each item of Item_Table (not the user values or frames), and gold, dia and coins to spend.
 		/// </summary>
 		public void MakeReady()
@@ -205,9 +205,10 @@ namespace Servers
 			Dictionary<int, Info_Spell.Master_Spell> spells = GameServer.Table<Dictionary<int, Info_Spell.Master_Spell>>("Spell_Table");
 			if (spells != null)
 			{
+				// Only the spells an untrained summoner (rank 1) may seal: the others are left to seal after training.
 				foreach (int pid in spells.Keys)
 				{
-					if (!Spells.Exists(x => x.iSpell_PID == pid))
+					if (!Spells.Exists(x => x.iSpell_PID == pid) && spells[pid].iNeedLevel <= 1)
 					{
 						SSpell spell = new SSpell();
 						spell.lSpell_UID = NextUID();

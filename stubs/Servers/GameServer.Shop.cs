@@ -111,7 +111,7 @@ namespace Servers
 					SCard card = p.NewCard(pid, 0);
 					p.Cards.Add(card);
 					rpy.lstCard.Add(card);
-					ChatServer.PlayerGet(p.NickName, 1, pid);
+					ChatServer.PlayerGet(p.NickName, (byte)ENoticeType.eNoticeType_Card_Chest, pid);
 				}
 			}
 			else

@@ -129,7 +129,8 @@ namespace Servers
 		#endregion
 
 		/// <summary>
-		/// The ranking of the tab asked: guilds by lobby level then donations, players by raid damage or
+		/// The ranking of the tab asked: guilds by lobby level then donations, or by their members' raid damage;
+		/// players by raid damage, by their best unit's evolution (its stars, the unit as the row's portrait) or by
 		/// arena points (then user exp).
 		/// </summary>
 		private static object RankList(Session s, _CommonHeader hd, Req_Rank_List req)
@@ -137,37 +138,78 @@ namespace Servers
 			Rpy_Rank_List rpy = Blank<Rpy_Rank_List>();
 			rpy.byRet = RET_OK;
 			rpy.byRankType = req.byRankType;
-			if (req.byRankType == (byte)ERANK_TYPE.GUILD)
+			if (req.byRankType == (byte)ERANK_TYPE.GUILD || req.byRankType == (byte)ERANK_TYPE.RAID_GUILD_DAMAGE)
 			{
+				bool damage = req.byRankType == (byte)ERANK_TYPE.RAID_GUILD_DAMAGE;
 				List<Guild> guilds;
 				lock (s_guilds)
 					guilds = new List<Guild>(s_guilds);
-				guilds.Sort((a, b) => a.Levels[0] != b.Levels[0] ? b.Levels[0].CompareTo(a.Levels[0]) : b.Donate.CompareTo(a.Donate));
+				Func<Guild, long> value = g => damage ? GuildRaidDamage(g) : g.Donate;
+				guilds.Sort((a, b) => !damage && a.Levels[0] != b.Levels[0] ? b.Levels[0].CompareTo(a.Levels[0]) : value(b).CompareTo(value(a)));
 				for (int i = 0; i < guilds.Count && i < 100; i++)
 				{
 					SRank rank = new SRank();
 					rank.iRank = i + 1;
-					rank.iCommonValue = (int)guilds[i].Donate;
+					rank.iCommonValue = (int)value(guilds[i]);
 					rank.strName = guilds[i].Name;
 					rank.iLevel = guilds[i].Levels[0];
+					Player master = FindPlayer(guilds[i].Master);
+					if (damage && master != null)
+					{
+						rank.iCharIcon_PID = master.CharIcon;
+						rank.iFrameIcon_PID = master.FrameIcon;
+					}
 					rpy.RankList.Add(rank);
 				}
 				return rpy;
 			}
 			bool raid = req.byRankType == (byte)ERANK_TYPE.RAID;
+			bool evolution = req.byRankType == (byte)ERANK_TYPE.CARD_EVOLUTION;
+			Func<Player, int> score = o => raid ? o.RaidBestDamage : evolution ? BestUnit(o).byEvolution : o.ArenaScore;
 			List<Player> players = AllPlayers();
-			players.Sort((a, b) => raid ? b.RaidBestDamage.CompareTo(a.RaidBestDamage) : a.ArenaScore != b.ArenaScore ? b.ArenaScore.CompareTo(a.ArenaScore) : b.Exp.CompareTo(a.Exp));
+			players.Sort((a, b) => score(a) != score(b) ? score(b).CompareTo(score(a)) : raid ? 0 : b.Exp.CompareTo(a.Exp));
 			for (int i = 0; i < players.Count && i < 100; i++)
 			{
 				SRank rank = new SRank();
 				rank.iRank = i + 1;
-				rank.iCommonValue = raid ? players[i].RaidBestDamage : players[i].ArenaScore;
+				rank.iCommonValue = score(players[i]);
 				rank.strName = players[i].NickName;
 				rank.iLevel = players[i].Level;
-				rank.iCharIcon_PID = players[i].CharIcon;
+				rank.iCharIcon_PID = evolution ? BestUnit(players[i]).iChar_PID : players[i].CharIcon;
+				rank.iFrameIcon_PID = players[i].FrameIcon;
+				rank.nUID = evolution ? BestUnit(players[i]).lCard_UID : 0;
 				rpy.RankList.Add(rank);
 			}
 			return rpy;
+		}
+
+		/// <summary>
+		/// A player's unit (not a summoner) of the highest evolution, the first of them in the card list.
+		/// </summary>
+		private static SCard BestUnit(Player p)
+		{
+			SCard best = new SCard();
+			foreach (SCard c in p.Cards)
+			{
+				if (c.byCharType == 0 && (best.iChar_PID == 0 || c.byEvolution > best.byEvolution))
+					best = c;
+			}
+			return best;
+		}
+
+		/// <summary>
+		/// The sum of the guild's members' best raid damage.
+		/// </summary>
+		private static long GuildRaidDamage(Guild g)
+		{
+			long sum = 0;
+			foreach (string member in g.Members.ToArray())
+			{
+				Player m = FindPlayer(member);
+				if (m != null)
+					sum += m.RaidBestDamage;
+			}
+			return sum;
 		}
 
 		private static object GuildList(Session s, _CommonHeader hd, Req_Guild_List req)

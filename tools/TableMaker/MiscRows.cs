@@ -102,7 +102,7 @@ namespace TableMaker
 				{ 3, new Info_LoadingText.SLoadingText { iPID = 3, iCharImagePID = Ids.Priest, iBackgroundImage_PID = 2, byGameMode_1 = 11, byGameMode_2 = 14, byGameMode_3 = 15, strDesID = S("LoadingTip_3", "A healer keeps the team standing."), strCharName = "CharName_1004" } },
 			};
 
-			// The first-play tutorial: one in-game guide on the tutorial stage.
+			// The first-play tutorial (one in-game guide on the tutorial stage) and the lobby guide after it.
 			t["Navigation_Master_Table"] = new Dictionary<int, Info_NavigationData.NavigationMasterData>
 			{
 				{
@@ -115,8 +115,8 @@ namespace TableMaker
 				{
 					LobbyGuide, Row.Make<Info_NavigationData.NavigationMasterData>(new
 					{
-						iPID = LobbyGuide, iCondition_Value = 10, EndTiming = Info_NavigationData.ENAVIGATION_END_TIMING.LAST_NAVI,
-						condition_Type = Info_NavigationData.ENAVIGATION_CONDITION.MORE_LEVEL, NaviType = Info_NavigationData.ENAVIGATION_TYPE.LOBBY_NAVI,
+						iPID = LobbyGuide, iCondition_Value = Info_NavigationData.TUTORIAL_NAVI_PID, EndTiming = Info_NavigationData.ENAVIGATION_END_TIMING.LAST_NAVI,
+						condition_Type = Info_NavigationData.ENAVIGATION_CONDITION.PRECEDE_NAVI, NaviType = Info_NavigationData.ENAVIGATION_TYPE.LOBBY_NAVI,
 					})
 				},
 			};
@@ -129,7 +129,7 @@ namespace TableMaker
 					}
 				},
 			};
-			// A lobby guide from level 10: two talks on the home.
+			// A lobby guide after the tutorial's: two talks on the home.
 			t["Navigation_Lobby_Table"] = new Dictionary<int, List<Info_NavigationData.LobbyNaviData>>
 			{
 				{ LobbyGuide, new List<Info_NavigationData.LobbyNaviData> { LobbyStep(0, 3), LobbyStep(1, 4) } },
