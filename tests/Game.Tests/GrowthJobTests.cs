@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 [Collection("Engine")]
 public class GrowthJobTests : LobbyTests
 {
-	const int Knight = 1001, Archer = 1002, Mage = 1003, KnightStone = 5001, FireRain = 301, HealingLight = 302;
+	const int Knight = 1001, Archer = 1002, Mage = 1003, KnightStone = 5001, MageStone = 5003, FireRain = 301, HealingLight = 302;
 	const int Sword = 6001, Shield = 6002, Amulet = 6003, IronPiece = 6201, ExpPotion = 7001, GoldNugget = 7004;
 	const int EnhanceStone = 7005, EvolutionStone = 7006, HeroChest = 7008, SpiritStone = 8002, ManaStone = 8003;
 	const int Crown = 6004, Ring = 6005, Boots = 6006, Cloak = 6007;
@@ -402,7 +402,7 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Job 17: the inventory lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest adds its unit and potions,
+	// Job 17: the inventory lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest gives its owned unit as summon stones and its potions,
 	// its two potions go to the knight and the archer through the potion's unit popup, an evolution stone evolves the
 	// knight, and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
 	[Fact]
@@ -450,15 +450,16 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(1, items.FindHaveItemQty(GoldNugget));
 			Play("tap Button_SellClose");
 
-			// The hero chest holds a mage and two exp potions.
+			// The hero chest holds a mage and two exp potions; the player owns the mage, so it comes as ten of its summon stones.
 			int cards = Info_Manager.instance.Card.CardList.Count;
 			int potions = items.FindHaveItemQty(ExpPotion);
+			int mageStones = items.FindHaveItemQty(MageStone);
 			Play(TapOn(ItemCell(inventory, HeroChest)), "tap Button_Use");
 			Reply();
-			Assert.Equal(cards + 1, Info_Manager.instance.Card.CardList.Count);
+			Assert.Equal(cards, Info_Manager.instance.Card.CardList.Count);
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.CardList.Count);
-			Assert.Equal(Mage, Info_Manager.instance.Card.GetMyCard(Server().Cards.Last().lCard_UID, true).iCard_PID);
-			Assert.Equal(Mage, Server().Cards.Last().iChar_PID);
+			Assert.Equal(mageStones + 10, items.FindHaveItemQty(MageStone));
+			Assert.Equal(mageStones + 10, Server().ItemQty(MageStone));
 			Assert.Equal(0, items.FindHaveItemQty(HeroChest));
 			Assert.Equal(potions + 2, items.FindHaveItemQty(ExpPotion));
 			Assert.Equal(potions + 2, Server().ItemQty(ExpPotion));

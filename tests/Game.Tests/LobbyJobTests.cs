@@ -274,14 +274,14 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 14 (guides): a level 12 player not yet past the lobby guide gets it on the home, its two talks one after the
-	// other as the player taps on them; done, the guide is marked done and the game server is told.
+	// Job 14 (guides): a level 1 player past the tutorial, not yet past the lobby guide, gets it on the home, its two talks
+	// one after the other as the player taps on them; done, the guide is marked done and the game server is told.
 	[Fact]
 	public void LobbyGuideTalksOnTheHomeAndTellsTheServerItIsDone()
 	{
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			Servers.Player player = EnterLobby(p => p.NavigationDone = false);
+			Servers.Player player = EnterLobby(p => { p.NavigationDone = false; p.Exp = 0; });
 			const int guide = 2;
 			Assert.True(DialogManager.instance.ActiveState());
 			Assert.Contains(Shown(), t => t == Info_Manager.instance.String.GetDialogString(103));

@@ -229,7 +229,10 @@ public class ModeJobTests : LobbyTests
 			Assert.Equal(0, player.Stamina);
 			Assert.Equal(gold + 1000, player.Gold);
 			Assert.Equal(2, Info_Manager.instance.User.sClearTicket.m_iClearTicket);
-			Assert.Equal(10, MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.GetComponentsInChildren<UI_ClearTicket>().Length);
+			// A row a sweep with its gold and exp (stage 1001: 10 exp), then the summary row.
+			UI_ClearTicket[] rows = MonoSingleton<UI_PopupManager>.instance.Popup_ClearTicketResult.GetComponentsInChildren<UI_ClearTicket>();
+			Assert.Equal(11, rows.Length);
+			Assert.Equal(new[] { "100", "10" }, new[] { Label(rows[9], "Label_Gold"), Label(rows[9], "Label_Exp") });
 			Assert.Equal("2/10", Label(tickets, "Label_TicketCount"));
 			Play("tap UIClearTicketPopup/Button_Close", "tap UIStageInfo_Popup/Button_Close");
 

@@ -55,6 +55,9 @@ public class SocialJobTests : LobbyTests
 		{
 			p.ArenaScore = 800000;
 			p.RaidBestDamage = 7000000;
+			SCard unit = p.Cards[1];
+			unit.byEvolution = 6;
+			p.Cards[1] = unit;
 			rival = Other("Rival");
 			rival.ArenaScore = 900000;
 			rival.RaidBestDamage = 6000000;
@@ -83,6 +86,16 @@ public class SocialJobTests : LobbyTests
 			Await(() => ranks.IsContainedData(ERANK_TYPE.GUILD));
 			Boot.Run(2);
 			Assert.Equal("Top" + rival.NickName.Substring(5), Label(Panels.Rank.transform.Find("Scroll").GetComponentInChildren<UI_Rank>(), "Label_largeName"));
+
+			// The evolution tab lists players by their best unit's stars, the raid guild tab guilds by their members' damage.
+			Play("tap Tabs/Button_Evolution");
+			Await(() => ranks.IsContainedData(ERANK_TYPE.CARD_EVOLUTION));
+			cells = Panels.Rank.transform.Find("Scroll").GetComponentsInChildren<UI_Rank>();
+			Assert.Equal(new[] { me.NickName, "6" }, new[] { Label(cells[0], "Label_Name"), Label(cells[0], "Label_Value") });
+			Play("tap Tabs/Button_RaidGuild");
+			Await(() => ranks.IsContainedData(ERANK_TYPE.RAID_GUILD_DAMAGE));
+			cells = Panels.Rank.transform.Find("Scroll").GetComponentsInChildren<UI_Rank>();
+			Assert.Equal(new[] { "Top" + rival.NickName.Substring(5), "6000000" }, new[] { Label(cells[0], "Label_Name"), Label(cells[0], "Label_Value") });
 
 			// The arena's list is kept: tapped again, its tab shows it without asking.
 			Play("tap Tabs/Button_Arena");

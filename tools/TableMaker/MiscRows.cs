@@ -158,7 +158,7 @@ namespace TableMaker
 			{
 				{ 1, Template(1, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(101, "Summon your units and win the fight!")) },
 				{ 2, Template(2, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.RIGHT, 2, D(102, "We will be back...")) },
-				{ 3, Template(3, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(103, "Welcome back! New places open as you level up.")) },
+				{ 3, Template(3, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(103, "Welcome to the lobby! New places open as you level up.")) },
 				{ 4, Template(4, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(104, "Your quest shows what to do next.")) },
 			};
 
