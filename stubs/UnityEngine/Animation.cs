@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): legacy Animation plays the clips its asset lists on the frame loop (time,
-// speed, wrap, the clips' events); Animator and its controllers keep what is set on them and animate nothing.
+// speed, wrap, the clips' events), its default clip when it is enabled; an Animator plays the state its code names, the
+// clip of that name of its controller, with the clip's events.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,17 +40,26 @@ namespace UnityEngine
 	// clips[0].length=1 clips[0].wrapMode=Loop"). Play starts a clip's state; the frame loop (between Update and
 	// LateUpdate) moves the playing state's time by deltaTime * speed and sends the clip's events to the object as their
 	// times pass. At its length a looping clip wraps, any other clip stops and rewinds.
-	// Blank assets hold no clips, so Play reports false as the engine does for an unknown clip.
+	// Blank assets hold no clips, so Play reports false as the engine does for an unknown clip. The default clip (a view's
+	// "m_Clip.name=open m_Clip.length=1 m_Clip.m_Events[0].time=1 m_Clip.m_Events[0].functionName=End") plays from its start
+	// each time the component is enabled (its object shown), if playAutomatically.
 	public class Animation : Behaviour, IEnumerable
 	{
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		public AnimationCullingType cullingType;
 		public AnimationClip[] clips = new AnimationClip[0];
+		AnimationClip m_Clip;
 
 		List<AnimationState> m_States;
 
-		static readonly List<Animation> s_Playing = new List<Animation>();
+		static readonly List<Behaviour> s_Playing = new List<Behaviour>();
+
+		public AnimationClip clip
+		{
+			get { return m_Clip; }
+			set { m_Clip = value; }
+		}
 
 		List<AnimationState> States
 		{
@@ -61,6 +71,10 @@ namespace UnityEngine
 					foreach (AnimationClip c in clips)
 					{
 						m_States.Add(new AnimationState { clip = c });
+					}
+					if (m_Clip != null && Array.IndexOf(clips, m_Clip) < 0)
+					{
+						m_States.Add(new AnimationState { clip = m_Clip });
 					}
 				}
 				return m_States;
@@ -105,11 +119,26 @@ namespace UnityEngine
 				}
 			}
 			state.enabled = true;
-			if (!s_Playing.Contains(this))
-			{
-				s_Playing.Add(this);
-			}
+			Playing(this);
 			return true;
+		}
+
+		static void Playing(Behaviour b)
+		{
+			if (!s_Playing.Contains(b))
+			{
+				s_Playing.Add(b);
+			}
+		}
+
+		// The engine's enabling of the component.
+		internal void Enabled()
+		{
+			if (playAutomatically && m_Clip != null)
+			{
+				Stop();
+				Play(m_Clip.name);
+			}
 		}
 
 		// No blending here: the clip is played at once.
@@ -140,15 +169,16 @@ namespace UnityEngine
 		// The engine's animation pass of a frame.
 		internal static void AdvanceAll(float deltaTime)
 		{
-			foreach (Animation anim in s_Playing.ToArray())
+			foreach (Behaviour b in s_Playing.ToArray())
 			{
-				if (!anim || !anim.isPlaying)
+				AnimationState state = !b ? null : b is Animation anim ? (anim.isPlaying ? anim.m_States.Find(s => s.enabled) : null) : ((Animator)b).m_State;
+				if (state == null || !state.enabled)
 				{
-					s_Playing.Remove(anim);
+					s_Playing.Remove(b);
 				}
-				else if (anim.isActiveAndEnabled)
+				else if (b.isActiveAndEnabled)
 				{
-					anim.Advance(deltaTime);
+					Advance(b, state, b is Animation a ? a.wrapMode : WrapMode.Default, deltaTime * (b is Animator animator ? animator.speed : 1f));
 				}
 			}
 		}
@@ -158,13 +188,12 @@ namespace UnityEngine
 			s_Playing.Clear();
 		}
 
-		void Advance(float deltaTime)
+		static void Advance(Behaviour owner, AnimationState state, WrapMode wrapMode, float deltaTime)
 		{
-			AnimationState state = m_States.Find(s => s.enabled);
 			AnimationClip clip = state.clip;
 			float from = state.time;
 			float to = from + deltaTime * state.speed;
-			SendEvents(clip, from > 0f ? from : -1f, Math.Min(to, clip.length));
+			SendEvents(owner, clip, from > 0f ? from : -1f, Math.Min(to, clip.length));
 			if (to < clip.length)
 			{
 				state.time = to;
@@ -172,7 +201,7 @@ namespace UnityEngine
 			else if ((clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode) == WrapMode.Loop)
 			{
 				state.time = clip.length > 0f ? to % clip.length : 0f;
-				SendEvents(clip, -1f, state.time);
+				SendEvents(owner, clip, -1f, state.time);
 			}
 			else
 			{
@@ -181,20 +210,29 @@ namespace UnityEngine
 		}
 
 		// The events whose time is in (from, to].
-		void SendEvents(AnimationClip clip, float from, float to)
+		static void SendEvents(Behaviour owner, AnimationClip clip, float from, float to)
 		{
 			foreach (AnimationEvent e in clip.m_Events.ToArray())
 			{
-				if (e.time > from && e.time <= to && gameObject.activeInHierarchy)
+				if (e.time > from && e.time <= to && owner.gameObject.activeInHierarchy)
 				{
-					gameObject.SendMessage(e.functionName, null, e.messageOptions);
+					owner.gameObject.SendMessage(e.functionName, null, e.messageOptions);
 				}
 			}
 		}
+
+		internal static void PlayState(Animator animator, AnimationClip clip)
+		{
+			animator.m_State = new AnimationState { clip = clip, enabled = true };
+			Playing(animator);
+		}
 	}
 
+	// A controller's states are its clips, each state named as its clip (a view's
+	// "runtimeAnimatorController.animationClips[0].name=open ...").
 	public class RuntimeAnimatorController : Object
 	{
+		public AnimationClip[] animationClips = new AnimationClip[0];
 	}
 
 	public class AnimationClipPair
@@ -224,6 +262,8 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 
+		internal AnimationState m_State;
+
 		// Blank controllers hold no layers and no parameters.
 		public int layerCount
 		{
@@ -240,8 +280,14 @@ namespace UnityEngine
 			return 0;
 		}
 
+		// A state its controller lacks is not played (the engine logs that it could not be found).
 		public void Play(string stateName)
 		{
+			AnimationClip clip = runtimeAnimatorController == null ? null : Array.Find(runtimeAnimatorController.animationClips, c => c != null && c.name == stateName);
+			if (clip != null)
+			{
+				Animation.PlayState(this, clip);
+			}
 		}
 
 		public void Update(float deltaTime)

@@ -261,6 +261,10 @@ namespace UnityEngine
 			{
 				Call(b, should ? "OnEnable" : "OnDisable");
 			}
+			else if (should && b is Animation anim)
+			{
+				anim.Enabled();
+			}
 		}
 
 		// The active state in the hierarchy of go changed: wake, enable or disable what is under it.

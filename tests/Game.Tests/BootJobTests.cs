@@ -278,7 +278,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 
 	// Job 8: a guest links Google from the account button: the account server links it (1) and, the box confirmed, the
 	// saved sign-in becomes Google; a Google account that already has a game of its own is refused (12) and the player is
-	// asked what to do.
+	// asked what to do: Yes restarts the game into that account's lobby.
 	[Fact]
 	public void GuestLinksGoogleAndAGoogleAccountInUseIsAsked()
 	{
@@ -294,10 +294,21 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 
 		// Another Google account on the device, one that has a game of its own.
 		PlayerPrefs.SetString("ML.Auth.google.MemberID", "google_" + Guid.NewGuid().ToString("N"));
-		Servers.AccountServer.UserID((byte)Def.DEF_USER_TYPE.GOOGLE, PlayerPrefs.GetString("ML.Auth.google.MemberID"));
+		string googleUser = Servers.AccountServer.UserID((byte)Def.DEF_USER_TYPE.GOOGLE, PlayerPrefs.GetString("ML.Auth.google.MemberID"));
+		Servers.Player google = Servers.GameServer.AddPlayer(googleUser, "Googler");
+		google.TutorialDone = true;
+		google.NavigationDone = true;
 		button.OnButtonClickGoogle();
 		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.NETWORK)));
 		Assert.Equal(PlayerPrefs.GetString("ML.Auth.google.MemberID"), Info_Manager.instance.User._ChangeAuthInfo._AuthInfo.MemberID);
+
+		// Yes takes that account: the game restarts to its login, whose Game Start goes into the Google account's lobby.
+		int scenes = Boot.Loaded.Count;
+		Play("tap Button_Yes");
+		Assert.True(Run(1800, () => Boot.Loaded.Count > scenes + 1 && InScene("SR_Login")));
+		Play("tap Button_GameStart");
+		Assert.True(Run(1800, () => InScene("SR_Lobby")));
+		Assert.Equal(googleUser, Info_Manager.instance.User.sUser.strUserID);
 	}
 
 	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client's own

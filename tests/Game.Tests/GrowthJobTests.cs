@@ -117,8 +117,7 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(gold - 1000, Info_Manager.instance.User.sUser.Gold);
 			Assert.Equal(0, Info_Manager.instance.Item.FindHaveItemQty(KnightStone));
 			// The evolution effect's end (an event of its animation) opens the level-up popup on the evolution page.
-			info.m_BasInfo.EndEnhanceEffect();
-			Boot.Run(5);
+			Play("wait 2");
 			UI_LevelUp_Popup levelUp = UI_PopupManager.instance.Popup_LevelUp;
 			Assert.True(levelUp.gameObject.activeInHierarchy);
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.EVOLUTION, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(levelUp, "eNowType"));
@@ -262,8 +261,7 @@ public class GrowthJobTests : LobbyTests
 			Assert.All(Server().Cards.Single(c => c.iChar_PID == Knight).list_Artifact_PID, pid => Assert.Equal(0, pid));
 			Assert.Equal(1, knight.byEnhance);
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE, knight.GetEquipState(0, true));
-			info.m_BasInfo.EndEnhanceEffect();
-			Boot.Run(5);
+			Play("wait 2");
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.ENHANCE, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
 			Assert.True(UI_PopupManager.instance.Popup_LevelUp.gameObject.activeInHierarchy);
 

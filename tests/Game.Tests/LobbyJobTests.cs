@@ -82,6 +82,19 @@ public class LobbyJobTests : LobbyTests
 			Play("tap Market/Button_Back");
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
+
+			// The top bar's quick list opens and shuts on its button (each clip's end gives the touch back); from it the unit
+			// list opens, and its back returns home.
+			GameObject quickList = panels.Top.transform.Find("HomeInfo/NoBuildList").gameObject;
+			Play("tap HomeInfo/QuickButton", "wait 1");
+			Assert.True(quickList.activeSelf);
+			Play("tap HomeInfo/QuickButton", "wait 1");
+			Assert.False(quickList.activeSelf);
+			Play("tap HomeInfo/QuickButton", "wait 1", "tap HomeInfo/NoBuildList/Unit");
+			Assert.Equal(PanelManager.EPANEL.UNIT, panels.GetNowPanel());
+			Play("tap Unit/Button_Back");
+			Boot.Run(5);
+			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}

@@ -442,6 +442,10 @@ public class ShopJobTests : LobbyTests
 			Assert.Equal(28, Info_Manager.instance.Attendance.GetRewardList().Count);
 			Assert.True(events.m_Attendance_Tab.m_activeSelf);
 			Assert.True(Wait(() => Info_Manager.instance.Attendance.GetAttendCount() == 1));
+			// The check effect's end shows the gift's popup; its OK closes it.
+			Assert.True(Wait(() => events.m_Attendance_Tab.m_RewardPopup.m_activeSelf));
+			Play("tap Attend/Reward/Button_OK");
+			Assert.False(events.m_Attendance_Tab.m_RewardPopup.m_activeSelf);
 			Play("key back");
 			Boot.Run(5);
 			Play("tap Buttons/Event");
@@ -505,6 +509,11 @@ public class ShopJobTests : LobbyTests
 			Assert.Equal(cards + 12, Info_Manager.instance.Card.GetCardCount());
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.GetCardCount());
 			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
+			// Once the ten are shown (the end of their clip), buy-again asks for ten more, refused for want of dia.
+			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
+			Play("tap Result/Button_MoreBuy");
+			Boot.Run(5);
+			Assert.Contains(Toasts(), t => t.Contains(Text("Toast64")));
 			Play("tap Result/Button_OK");
 
 			Play(BuyChest(7007));
