@@ -25,6 +25,7 @@ namespace TableMaker
 			"Item_Name1", "Diamonds", "Item_Name2", "Gold", "Item_Name3", "Arena Coins", "Item_Name4", "War Coins", "Item_Name5", "Guild Coins",
 			"Spell14", "Equip", "Spell23", "Open", "Spell24", "Hidden", "Spell25", "Open chance", "Spell26", "Hide chance",
 			"Spell27", "Enhance the spell with mana stones.", "Spell28", "Spell", "Spell29", "Success chance", "Spell30", "Not enough mana stones.",
+			"SpellInprintDesc1", "Sealed by {2} at {0}, level {1}.",
 
 			// Adventure and battle.
 			"Adventure8", "Start", "Adventure11", "Battles", "Adventure13", "Retry costs {0} diamonds. ({1}/{2} left)",
@@ -59,7 +60,7 @@ namespace TableMaker
 
 			// Pop-ups.
 			"Popup7", "Retry", "Popup8", "Quit", "Popup11", "That is not allowed.", "Popup12", "Cannot reach the network. Please try again.",
-			"Popup15", "", "Popup16", "Not enough", "Popup17", "Combine", "Popup18", "Where to find", "Popup19", "Level Up!", "Popup20", "Enhanced!",
+			"Popup15", "", "Popup16", "Summon stones", "Popup17", "Combine", "Popup18", "Where to find", "Popup19", "Level Up!", "Popup20", "Enhanced!",
 			"Popup21", "Evolved!", "Popup23", "VIP Up!", "Popup24", "Allow", "Popup43", "Stamina buys", "Popup44", "Refresh", "Popup45", "Opens at level {0}.",
 			"Popup50", "Log out?", "Popup54", "Front", "Popup55", "Center", "Popup56", "Rear", "Popup57", "Buy", "Popup67", "Tier Up!",
 			"Popup70", "This code was already used.", "Popup71", "Use this coupon?", "Popup73", "needed", "Popup81", "This sign-in has another save. Switch to it?",
