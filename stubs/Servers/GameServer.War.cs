@@ -450,6 +450,7 @@ namespace Servers
 				return rpy;
 			}
 			rpy.sMyGuild = MyGuild(p, g);
+			rpy.lMyDonate = p.GuildCoin;
 			lock (s_guilds)
 			{
 				foreach (string id in g.Members)
