@@ -58,6 +58,7 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("1000", Label(arena, "_uiUserRankInfo", "Label_Point"));
 		Assert.Equal(1, Info_Manager.instance.Arena.ArenaCount);
 		Assert.InRange(ArenaUsers().Length, 2, 3);
+		Assert.False(arena.script_BattleRecord.gameObject.activeSelf);
 
 		UI_ArenaUser user = ArenaUsers()[0];
 		SArenaMatchUser foe = Field<Info_Arena.SMatch>(user, "SmatchInfo").sMatchUser;
@@ -223,7 +224,7 @@ public class ArenaJobTests : LobbyTests
 	}
 
 	// Job 36: the war ladder (the home's war button) stands on the tile of a battle won before, its summoner hurt there;
-	// the tile's click takes the reward with War_Reward, moves on to the reward tile (its reward popup closed) and has the
+	// the tile's click takes the reward with War_Reward, moves on to the reward tile (its reward popup closed by its OK) and has the
 	// next opponent matched with War_MatchUser; that tile's click moves on to the battle tile, whose match popup shows the
 	// opponent's deck and its start opens the war deck (the summoner's HP shown). Its start sends War_Start (the summoner
 	// at the HP it kept); the battle is fought to its end, War_Finish keeps the summoner's HP for the ladder and the result
@@ -253,7 +254,8 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(2, Info_SummonersWar.byMyWarMatch_Step);
 		Assert.Equal(2, player.WarStep);
 		Assert.Equal(gold + 1000, Info_Manager.instance.User.sUser.Gold);
-		reward.ClosePopup();
+		Play(TapOn(reward.transform.Find("Button_Ok").gameObject));
+		Assert.False(reward.gameObject.activeSelf);
 		Boot.Run(300, () => Info_Manager.instance.SummonersWar.GetMatchUserUID() > 0, true);
 		SWarMatchUser foe = Info_Manager.instance.SummonersWar.GetMatchUserData();
 		Assert.Equal(player.WarOpponent, foe.lUser_UID);

@@ -402,7 +402,7 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Job 17: the inventory lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest adds its unit and potions,
+	// Job 17: the inventory opens with no popup over it, lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest adds its unit and potions,
 	// its two potions go to the knight and the archer through the potion's unit popup, an evolution stone evolves the
 	// knight, and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
 	[Fact]
@@ -423,6 +423,7 @@ public class GrowthJobTests : LobbyTests
 			Assert.True(panels.CheckPanelActive(PanelManager.EPANEL.INVENTORY));
 			UI_Inventory inventory = panels.Inventory;
 			UI_Inventory_ItemDesc desc = Field<UI_Inventory_ItemDesc>(inventory, "_itemDesc");
+			Assert.False(Field<UI_Inventory_CharEvolution>(desc, "_popupEvolution").gameObject.activeSelf);
 			List<int> shown = Field<List<Info_Item.HaveItemInfo>>(inventory, "_lstSortedItem").Select(i => i.PID).ToList();
 			Assert.Subset(new HashSet<int>(shown), new HashSet<int> { IronPiece, Sword, GoldNugget, HeroChest });
 

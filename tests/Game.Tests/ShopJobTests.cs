@@ -147,6 +147,7 @@ public class ShopJobTests : LobbyTests
 	// Job 20: a level 27 VIP 2 player opens the normal market, where the quick sell offers the gold nuggets and sells them;
 	// buys a product with gold, but a dearer one asks to buy gold and sends nothing; refreshes the market for dia; opens
 	// the hidden market from its tab for dia, which then sells for dia; a tap on the tab already shown only shows its tip.
+	// The arena's and the war ladder's market buttons open their markets, each selling for its own coins.
 	[Fact]
 	public void MarketsSellForTheirOwnCurrencies()
 	{
@@ -159,6 +160,7 @@ public class ShopJobTests : LobbyTests
 				p.Dia = 1000;
 				p.Vip.iOverlapped_Dia = 500;
 				p.AddItem(7004, 2);
+				p.ArenaCoin = p.WarCoin = 1000;
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
 			Play("tap Buttons/Market");
@@ -202,6 +204,28 @@ public class ShopJobTests : LobbyTests
 			Assert.True(Wait(() => User().Dia == 830));
 			Assert.True(SoldOut(1));
 			Assert.Equal(830, Server().Dia);
+
+			// The arena's and the war ladder's market buttons open their markets, which sell for their own coins.
+			Play("key back", "key back");
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.HOME)));
+			Play("tap Buttons/Arena");
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.ARENA)));
+			Play("tap Arena/Button_Market");
+			Assert.True(Wait(() => market.GetNowMarketType() == Info_Market.EMARKET_TYPE.ARENA && Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.ARENA)));
+			Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
+			Assert.True(Wait(() => User().Arena_Coin == 950));
+			Assert.Equal(950, Server().ArenaCoin);
+			Play("key back");
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.ARENA) && !GameManager.instance.GetIndicatorState()));
+			Play("key back");
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.HOME)));
+			Play("tap Buttons/War");
+			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE)));
+			Play("tap SummonersBattle/Button_Market");
+			Assert.True(Wait(() => market.GetNowMarketType() == Info_Market.EMARKET_TYPE.SUMMONERS_WAR && Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.SUMMONERS_WAR)));
+			Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
+			Assert.True(Wait(() => User().SummonersWar_Money == 950));
+			Assert.Equal(950, Server().WarCoin);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
@@ -228,7 +252,7 @@ public class ShopJobTests : LobbyTests
 		return TapOn<UI_Mission_ListItem>("Cell(Clone)", c => c == MissionCell(pid));
 	}
 
-	// Job 24: the daily tab lists the daily missions and the done one (daily campaign) gives its gold; its reward popup
+	// Job 24: the missions open with no reward popup over them; the daily tab lists the daily missions and the done one (daily campaign) gives its gold; its reward popup
 	// ignores a tap before its half second is up, then closes; the achievement tab gives the done one's dia and lists its
 	// next mission in its place; a daily mission done meanwhile (the daily dungeon, as a cleared dungeon would make it) is
 	// pushed by the server at the next request and slides in as a real-time popup.
@@ -252,6 +276,7 @@ public class ShopJobTests : LobbyTests
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.MISSION)));
 			Boot.Run(5);
 			UI_Mission_Panel missions = panels.Mission;
+			Assert.False(Field<UI_Mission_Reward_Popup>(missions, "script_Popup").CheckMissionRewardActive());
 			Assert.True(Field<GameObject>(missions, "goDailyTabOn").activeSelf);
 			Assert.False(Field<GameObject>(missions, "goMissionTabOn").activeSelf);
 			Assert.True(MissionCells().Length > 1);
@@ -392,6 +417,13 @@ public class ShopJobTests : LobbyTests
 					Gift(6, 7, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 10, Servers.Player.ItemGold, 500, 7001, 1, 7002, 1, 5001, 5));
 				AddEvent(p, 4, EEVENT_TYPE.SUM_CONNECT_TIME, Gift(0, 10, EEVENT_REWARD_STATE.WAIT_TO_RECEIVE, Servers.Player.ItemDia, 30),
 					Gift(1, 600, EEVENT_REWARD_STATE.NOT_ACHIEVED, Servers.Player.ItemDia, 50));
+				// The units evolved, as a ready player's are: the banner's card shows its stars.
+				for (int i = 0; i < p.Cards.Count; i++)
+				{
+					SCard card = p.Cards[i];
+					card.byEvolution = 3;
+					p.Cards[i] = card;
+				}
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
 			Play("tap Buttons/Event");
@@ -468,7 +500,7 @@ public class ShopJobTests : LobbyTests
 	}
 
 	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
-	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result), each paid in dia; a second
+	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result shows them), each paid in dia; a second
 	// chest of ten is refused for want of dia. The gold tab trades dia for gold (the gold message), but not past the gold the player may hold; the VIP
 	// tab's goods ask for a VIP grade the player lacks.
 	[Fact]
@@ -505,6 +537,8 @@ public class ShopJobTests : LobbyTests
 			Assert.Equal(cards + 12, Info_Manager.instance.Card.GetCardCount());
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.GetCardCount());
 			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
+			string[] shown = result.GetComponentsInChildren<UI_ChestResult_RewardSlot>().Where(s => s.gameObject.activeInHierarchy).Select(s => Label(s, "Label_Name")).ToArray();
+			Assert.Equal(Server().Cards.Skip(Server().Cards.Count - 10).Select(c => Info_Manager.instance.Char.GetCharName(c.iChar_PID)).OrderBy(n => n), shown.OrderBy(n => n));
 			Play("tap Result/Button_OK");
 
 			Play(BuyChest(7007));

@@ -414,7 +414,8 @@ public class SocialJobTests : LobbyTests
 
 	// Job 28, the master of a guild: its members, the settings (a notice with a forbidden word refused, then notice, join
 	// type and level saved), the join requests (one accepted, one refused), a member kicked, a donation, the guild's level
-	// up, a buff point bought, a buff raised and reset, the log, the activity list, and the guild handed to a member.
+	// up, a buff point bought, a buff raised and reset, the log, the activity list (each closed by its button), and the
+	// guild handed to a member. The guild market opens from the main tab's button: a buy, then one refused for want of coins.
 	[Fact]
 	public void GuildMasterManagesDonatesLevelsUpAndSetsBuffs()
 	{
@@ -437,6 +438,7 @@ public class SocialJobTests : LobbyTests
 			mine.Waiting.Add(a.UserID);
 			mine.Waiting.Add(b.UserID);
 			mine.Donate = 1000;
+			p.GuildCoin = 120;
 		});
 		Info_Guild guild = Info_Manager.instance.Guild;
 		Func<string, string[]> names = scroll => Cells<MonoBehaviour>(scroll).Where(c => c is UI_Guild_Main_Slot_Member || c is UI_Guild_MemberInfo).Select(c => Label(c, "Label_Name")).ToArray();
@@ -450,6 +452,19 @@ public class SocialJobTests : LobbyTests
 			Assert.True(guild.IsGuildMaster());
 			Assert.Equal(mine.Name, Label(joined.m_Main, "Label_GuildName"));
 			Assert.Equal(new[] { me.NickName, m1.NickName, m2.NickName }, names("Joined/Main/Members/Scroll").Take(3));
+
+			// The guild market's button: a product bought with the player's guild coins, the next refused for want of them.
+			Play("tap Joined/Main/Button_Market");
+			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.MARKET) && Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.GUILD));
+			Play("tap Scroll/Grid/index:0", "tap Info/Button_Buy");
+			Await(() => guild.GetMyGuildCoin() == 20);
+			Assert.Equal(20, me.GuildCoin);
+			Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast62"), Toasts());
+			Confirm();
+			Assert.Equal(20, me.GuildCoin);
+			Back(2);
+			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.GUILD) && joined.m_Main.activeSelf);
 
 			// Settings: a notice with a forbidden word is refused; then the notice, the join type and the level are saved.
 			Play("tap Joined/Main/Button_Setting");
@@ -520,19 +535,22 @@ public class SocialJobTests : LobbyTests
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 0);
 			Assert.Equal(1, guild.GetMyGuildInfo().iBuffSkillPoint);
 
-			// The log tells of Ann's joining and Milo's leaving; the activity lists the members.
+			// The log tells of Ann's joining and Milo's leaving; the activity lists the members; each closes back to the settings.
 			Play("tap Joined/Main/Button_Setting", "tap Joined/Setting/Button_Log");
 			Await(() => joined.m_LogInfo.activeSelf);
 			string log = string.Join("\n", Cells<UI_Guild_Log>("Joined/LogInfo/Scroll").Select(l => Label(l, "Label_Log")));
 			Assert.Contains(a.NickName, log);
 			Assert.Contains(m2.NickName, log);
-			Back(1);
+			Play("tap Joined/LogInfo/Button_Close");
+			Assert.True(joined.m_Setting.activeSelf && !joined.m_LogInfo.activeSelf);
 			Play("tap Joined/Setting/Button_Activity");
 			Await(() => joined.m_Activity.activeSelf);
 			Assert.Equal(new[] { me.NickName, m1.NickName, a.NickName }.OrderBy(n => n), names("Joined/Activity/Scroll").OrderBy(n => n));
+			Play("tap Joined/Activity/Button_Close");
+			Assert.True(joined.m_Setting.activeSelf && !joined.m_Activity.activeSelf);
 
 			// The guild is handed to Mona: the player is a member now.
-			Back(2);
+			Back(1);
 			Play("tap Joined/Main/Contents/Tab_Members");
 			TapIn(member(m1.NickName));
 			TapIn(member(m1.NickName), "Menu/Button_Entrust");
