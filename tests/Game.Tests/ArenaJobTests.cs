@@ -349,10 +349,11 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Explore.GetComponentsInChildren<UI_Explore_Excavation_Slot>().First(x => x.transform.parent.name == "Pos0");
 	}
 
-	// Job 38: the explore button (level 35) opens the dig site, whose button and empty first slot open the explore
-	// popup, where gold and an hour are tapped; the deck it opens sends its units with Explore_Farm_Start and the dig site
-	// shows them; once the hour is over (the server's clock moved on) the reopened site's slot is tapped and
-	// Explore_Farm_Reward brings the gold.
+	// Job 38: the explore button (level 35) opens the explore panel with no popup over it; the dig site's button and empty
+	// first slot open the explore popup, where gold and an hour are tapped; the deck it opens sends its units with
+	// Explore_Farm_Start and the dig site shows them; once the hour is over (the server's and the client's clocks moved on)
+	// the slot's reward box is tapped, Explore_Farm_Reward brings the gold, the box opens and shows the reward's item with
+	// no error, and the same slot starts a second dispatch.
 	[Fact]
 	public void ExploreDispatchDigsAndIsCollected()
 	{
@@ -363,30 +364,47 @@ public class ArenaJobTests : LobbyTests
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.EXPLORE));
 		Info_Explore explore = Info_Manager.instance.Explore;
 		Assert.Equal(0, explore.GetNowDiscoverCount());
+		Assert.False(Panels.Explore.script_Popup.gameObject.activeSelf);
 
 		Play("tap Explore_Main/Button_Discover");
-		tapSlot0();
-		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
-		Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour");
-		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
-		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
-		Play("tap DeckSetting/Button_Auto");
-		List<DeckSlot> sent = Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck").GetPacketData();
-		Play("tap DeckSetting/Button_Start");
-		Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
-		Assert.True(explore.ContainDiscoverInfo(0));
+		List<DeckSlot> sent = null;
+		Action dispatch = () =>
+		{
+			tapSlot0();
+			Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
+			Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour");
+			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+			Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
+			Play("tap DeckSetting/Button_Auto");
+			sent = Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck").GetPacketData();
+			Play("tap DeckSetting/Button_Start");
+			Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
+			Assert.True(explore.ContainDiscoverInfo(0));
+			Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EGOLD, player.Explores[0][4]);
+		};
+		dispatch();
 		Assert.True(sent.Count > 1);
 		Assert.Equal(sent.Count, explore.GetDiscoverInfo(0)[0].lstFarmMatchChar.Count);
-		Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EGOLD, player.Explores[0][4]);
 
 		player.Explores[0][1] = Servers.GameServer.Now - 1;
+		TimeManager.instance.dtServerTime = TimeManager.instance.dtServerTime.AddSeconds(3601);
+		GameObject box = Field<UI_Explore_RewardBox>(Slot0(), "RewardBox").gameObject;
+		Boot.Run(300, () => box.activeInHierarchy, true);
 		int gold = player.Gold;
-		Panels.OpenPanel(PanelManager.EPANEL.EXPLORE);
-		Boot.Run(300, () => !Singleton<NetManager_GS>.instance.isPacketSend, true);
-		tapSlot0();
-		Boot.Run(300, () => explore.GetNowDiscoverCount() == 0, true);
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			tapSlot0();
+			Boot.Run(300, () => box.GetComponentsInChildren<UI_RewardItem_HUD>().Length > 0, true);
+			Assert.Equal(0, explore.GetNowDiscoverCount());
+			Assert.Single(box.GetComponentsInChildren<UI_RewardItem_HUD>());
+			Boot.Run(600, () => !box.activeSelf, true);
+			Assert.Empty(logs.errors);
+		}
 		Assert.Equal(gold + 500, player.Gold);
 		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
 		Assert.Empty(player.Explores);
+
+		dispatch();
+		Assert.Single(player.Explores);
 	}
 }
