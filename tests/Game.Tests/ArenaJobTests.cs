@@ -367,24 +367,19 @@ public class ArenaJobTests : LobbyTests
 		Assert.False(Panels.Explore.script_Popup.gameObject.activeSelf);
 
 		Play("tap Explore_Main/Button_Discover");
-		List<DeckSlot> sent = null;
-		Action dispatch = () =>
-		{
-			tapSlot0();
-			Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
-			Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour");
-			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
-			Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
-			Play("tap DeckSetting/Button_Auto");
-			sent = Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck").GetPacketData();
-			Play("tap DeckSetting/Button_Start");
-			Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
-			Assert.True(explore.ContainDiscoverInfo(0));
-			Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EGOLD, player.Explores[0][4]);
-		};
-		dispatch();
+		tapSlot0();
+		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
+		Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour");
+		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
+		Play("tap DeckSetting/Button_Auto");
+		List<DeckSlot> sent = Field<Info_Deck.CDeck>(Panels.DeckSetting, "curDeck").GetPacketData();
+		Play("tap DeckSetting/Button_Start");
+		Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
+		Assert.True(explore.ContainDiscoverInfo(0));
 		Assert.True(sent.Count > 1);
 		Assert.Equal(sent.Count, explore.GetDiscoverInfo(0)[0].lstFarmMatchChar.Count);
+		Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EGOLD, player.Explores[0][4]);
 
 		player.Explores[0][1] = Servers.GameServer.Now - 1;
 		TimeManager.instance.dtServerTime = TimeManager.instance.dtServerTime.AddSeconds(3601);
@@ -404,7 +399,10 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
 		Assert.Empty(player.Explores);
 
-		dispatch();
+		tapSlot0();
+		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
+		Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour", "tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
+		Boot.Run(300, () => explore.GetNowDiscoverCount() == 1, true);
 		Assert.Single(player.Explores);
 	}
 }
