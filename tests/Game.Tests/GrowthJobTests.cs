@@ -400,11 +400,7 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-<<<<<<< HEAD
-	// Job 17: the inventory lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest gives its owned unit as summon stones and its potions,
-=======
-	// Job 17: the inventory opens with no popup over it, lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest adds its unit and potions,
->>>>>>> h-40
+	// Job 17: the inventory opens with no popup over it, lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest gives its owned unit as summon stones and its potions,
 	// its two potions go to the knight and the archer through the potion's unit popup, an evolution stone evolves the
 	// knight, and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
 	[Fact]
