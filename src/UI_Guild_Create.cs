@@ -41,9 +41,9 @@ public class UI_Guild_Create : CachingMonoBehaviour
 
 	public void OnChange()
 	{
-		// strResult follows the input label; the forbidden-word check and the request read
-		// Label_GuildName instead.
-		strResult = Input_GuildName.label.text;
+		// strResult follows what was typed (the label shows the placeholder when it is empty); the
+		// forbidden-word check reads Label_GuildName, which shows the same text once a name is typed.
+		strResult = Input_GuildName.value;
 	}
 
 	public void	OnCreate()
@@ -72,7 +72,7 @@ public class UI_Guild_Create : CachingMonoBehaviour
 		}
 		else
 		{	// 길드 생성 요청!!
-			Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Guild_Create(Label_GuildName.text);
+			Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Guild_Create(strResult);
 		}
 	}
 }

@@ -45,9 +45,9 @@ public class UI_Guild_Search : CachingMonoBehaviour
     public void OnSearch()
     {
         // An empty name sends no search request.
-        if (Label_GuildName.text.Length != 0)
+        if (Input_GuildName.value.Length != 0)
         {
-            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Guild_Search(Label_GuildName.text);
+            Singleton<BrivaFen.NetManager_GS>.instance.Send_Req_Guild_Search(Input_GuildName.value);
         }
     }
 
