@@ -364,6 +364,10 @@ public class SocialJobTests : LobbyTests
 			Await(() => Toasts().Contains(Info_Manager.instance.String.GetString("Guild8")));
 			Assert.Contains(me.UserID, strict.Waiting);
 			Assert.Equal(0, guild.GetGuildNo());
+			// A search with the field emptied sends nothing: the results stay.
+			Play("type Joinable/Search/Input ", "tap Joinable/Search/Button_Search");
+			Boot.Run(30);
+			Assert.Equal(new[] { strict.Name }, GuildItems("Joinable/Search/Scroll"));
 
 			// The open guild (searched with Enter) takes the player at once; the main tab shows it; quitting goes back to
 			// the list.
@@ -381,8 +385,9 @@ public class SocialJobTests : LobbyTests
 			Assert.DoesNotContain(me.UserID, open.Members);
 			Assert.Equal(0, me.GuildNo);
 
-			// No name, then a name of 15 letters, are refused by the create tab; a good one makes the player its master.
-			Play("tap Joinable/Tabs/Tab_1", "tap Joinable/Create/Button_Create");
+			// A name typed and cleared again, then a name of 15 letters, are refused by the create tab; a good one makes the
+			// player its master.
+			Play("tap Joinable/Tabs/Tab_1", "type Joinable/Create/Input Mine" + tag, "type Joinable/Create/Input ", "tap Joinable/Create/Button_Create");
 			Boot.Run(2);
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast61"), Toasts());
 			Play("type Joinable/Create/Input FifteenLetters!", "tap Joinable/Create/Button_Create");
