@@ -23,13 +23,19 @@ public class ArenaJobTests : LobbyTests
 		return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
 	}
 
-	// The deck panel a mode's button opened: the recommended cards put in by its auto button, then its start button; the
-	// start request's reply takes the game through the loading scene into the battle.
-	static void StartBattle()
+	// The deck panel a mode's button opened: the recommended cards put in by its auto button (and the spell asked for, from
+	// the card list), then its start button; the start request's reply takes the game through the loading scene into the
+	// battle.
+	static void StartBattle(int spellPID = 0)
 	{
 		Boot.Run(5);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
-		Play("tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
+		Play("tap DeckSetting/Button_Auto");
+		if (spellPID > 0)
+		{
+			Play(TapOn(Panels.DeckSetting._CardList.GetComponentsInChildren<UI_Setting_Card>().First(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null && Field<Info_Deck.CDeckCard>(c, "card")._type == Def.EDECKSLOT_TYPE.SPELL && Field<Info_Deck.CDeckCard>(c, "card")._iPID == spellPID).gameObject));
+		}
+		Play("tap DeckSetting/Button_Start");
 		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 		Assert.True(MonoSingleton<StageManager>.instance.bBattle);
 		Assert.Equal("SR_Game", Boot.Loaded.LastOrDefault());
@@ -168,8 +174,9 @@ public class ArenaJobTests : LobbyTests
 	}
 
 	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
-	// button opens the raid's deck, whose start sends Raid_Start with the last try; the boss summons its minions and casts
-	// its spell, the player's units are tapped in as the mana comes in and fight until the battle is over, Raid_Finish
+	// button opens the raid's deck (with the fire rain), whose start sends Raid_Start with the last try; the boss summons its
+	// minions and casts its spell, the fire rain tapped once its mana is in takes HP off the boss, the player's units are
+	// tapped in as the mana comes in and fight until the battle is over, Raid_Finish
 	// records the damage dealt, the result panel shows it, with no exception on the way, and the lobby comes back on the
 	// raid, where the deck is refused for want of tries; the tries are bought back with diamonds (confirmed in its box,
 	// VIP RESET_RAID_TRY).
@@ -189,9 +196,16 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(Info_Manager.instance.String.GetString(Info_Manager.instance.Map.GetStageInfo(Info_Map.EGAME_MODE_TYPE.RAID, 1).StageNameKey), Label(raid, "Label_BossName"));
 
 		Play("tap Raid/Button_Deck");
-		StartBattle();
+		StartBattle(301);
 		Assert.Equal(0, player.RaidTry);
-		Assert.Contains(MonoSingleton<CharManager>.instance.listLiveMonster, c => c.Info.PID == 2005);
+		Char boss = MonoSingleton<CharManager>.instance.listLiveMonster.First(c => c.Info.PID == 2005);
+		int bossHP = boss.GetHP();
+		// The fire rain, cast once the mana is in, burns the boss too.
+		Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
+		Boot.Run(900, () => summoner.Get_SummonCost() >= 4 && summoner.Summoner_IsEnableSummon());
+		Play(TapOn(Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single(c => c._mySpellCard.iSpellPID == 301).gameObject));
+		Boot.Run(300, () => boss.GetHP() < bossHP);
+		Assert.True(boss.GetHP() < bossHP);
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")), true);
