@@ -47,14 +47,16 @@ public class ArenaJobTests : LobbyTests
 	}
 
 	// Job 34: the arena (the home's arena button) shows the player's points and the opponents the game server matched; the
-	// first one's fight button opens the attack deck, whose auto and start send Arena_Start (its deck played by the stage);
-	// both summoners summon by themselves and the battle is fought to its end, with no exception on the way; Arena_Finish
-	// records it (ten points won or lost, a try used, the record in the battle record), the arena result panel's Home goes
-	// back to the arena. That was the last try: the next fight is refused with a toast, and the arena's recharge
+	// first one's fight button opens the attack deck, whose four units tapped in and start send Arena_Start (its deck played
+	// by the stage); both summoners summon by themselves and the battle is won (the foe's summoner falls), with no exception
+	// on the way; Arena_Finish records the win (twenty points, a try used, the record in the battle record), the arena
+	// result panel's Home goes back to the arena. That was the last try: the next fight is refused with a toast, and the arena's recharge
 	// (confirmed in its box, VIP RESET_ARENA_TRY) buys the tries back for diamonds.
 	[Fact]
 	public void ArenaMatchIsFoughtAndRecorded()
 	{
+		// The opponents are the two other players on the game server (players of the starting state).
+		Servers.GameServer.ResetPlayers();
 		Servers.GameServer.AddPlayer("arena_foe_" + Guid.NewGuid().ToString("N"), "Foe A");
 		Servers.GameServer.AddPlayer("arena_foe_" + Guid.NewGuid().ToString("N"), "Foe B");
 		Servers.Player player = EnterLobby(p => p.ArenaTry = 1);
@@ -70,20 +72,27 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(foe.strName, Label(user, "Label_UserName"));
 		Play(TapOn(user.transform.Find("Button_Fight").gameObject));
 		Assert.Equal(Info_Manager.instance.String.GetString("Deck7"), Label(Panels.DeckSetting, "m_Button_Start"));
-		Play("tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
+		// The attack deck: the four units, the archer and the mage first, tapped in from the card list.
+		Play("tap DeckSetting/Button_Clear");
+		foreach (int pid in new[] { 1002, 1003, 1004, 1001 })
+		{
+			Play(TapOn(Panels.DeckSetting._CardList.GetComponentsInChildren<UI_Setting_Card>().First(c => c.gameObject.activeInHierarchy && Field<Info_Deck.CDeckCard>(c, "card") != null && Field<Info_Deck.CDeckCard>(c, "card")._type == Def.EDECKSLOT_TYPE.CHAR && Field<Info_Deck.CDeckCard>(c, "card")._iPID == pid).gameObject));
+		}
+		Play("tap DeckSetting/Button_Start");
 		Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 		Assert.Equal(0, player.ArenaTry);
 		Assert.Equal(foe.lstMatchChar.Count, Info_Manager.instance.Card.lst_MatchDeckSlot.Count);
 		CharManager chars = MonoSingleton<CharManager>.instance;
 		Char mine = chars.Get_Summoner_Char(), theirs = chars.Get_Monster_Summoner_Char();
-		int myHP = mine.GetHP(), foeHP = theirs.GetHP();
+		// The battle's rolls (targets, hits) from a fixed seed, so that each run plays the same battle.
+		UnityEngine.Random.seed = 7;
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			PlayToResult<Panel_ArenaResult>(panel => Assert.True(mine.GetHP() < myHP || theirs.GetHP() < foeHP));
+			PlayToResult<Panel_ArenaResult>(panel => Assert.True(theirs.GetHP() <= 0 && mine.GetHP() > 0));
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
 		}
-		Assert.NotEqual(1000, player.ArenaScore);
-		Assert.Equal(10, Math.Abs(player.ArenaScore - 1000));
+		Assert.Equal(1020, player.ArenaScore);
+		Assert.Equal(1, player.ArenaRecords[0].byWin);
 		Assert.Equal(foe.strName, player.ArenaRecords[0].szEnemyName);
 
 		// The lobby comes back on the arena, with the points and tries of the finish.
@@ -240,20 +249,31 @@ public class ArenaJobTests : LobbyTests
 	// the tile's click takes the reward with War_Reward, moves on to the reward tile (its reward popup closed) and has the
 	// next opponent matched with War_MatchUser; that tile's click moves on to the battle tile, whose match popup shows the
 	// opponent's deck and its start opens the war deck (the summoner's HP shown). Its start sends War_Start (the summoner
-	// at the HP it kept); the battle is fought to its end, War_Finish keeps the summoner's HP for the ladder and the result
-	// panel goes back to the lobby, with no exception on the way. The day's reset takes the ladder back to its start; a
-	// second reset is refused.
+	// at the HP it kept); the battle is won, War_Finish keeps the summoner's HP for the ladder and the result panel goes
+	// back to the lobby, with no exception on the way; the won battle's tile takes its reward with War_Reward. The day's
+	// reset takes the ladder back to its start; a second reset is refused.
 	[Fact]
 	public void WarLadderRewardsMatchesFightsAndResets()
 	{
 		long summonerUID = 0;
+		// The ladder's opponent is the one other player on the game server (a player of the starting state).
+		Servers.GameServer.ResetPlayers();
+		Servers.GameServer.AddPlayer("war_foe_" + Guid.NewGuid().ToString("N"), "Foe W");
 		Servers.Player player = EnterLobby(p =>
 		{
 			p.Exp = 9600;
 			p.WarStep = 1;
 			p.WarCleared = true;
+			// Grown cards, so that the ladder's battle is won.
+			for (int i = 0; i < p.Cards.Count; i++)
+			{
+				SCard grown = p.Cards[i];
+				grown.byEvolution = 5;
+				grown.iExp = 4500;
+				p.Cards[i] = grown;
+			}
 			summonerUID = p.Cards.First(c => c.iChar_PID == p.SummonerPID).lCard_UID;
-			p.WarStates[summonerUID] = new SChar_State { lCard_UID = summonerUID, iHP = 123, iEnergy = 0 };
+			p.WarStates[summonerUID] = new SChar_State { lCard_UID = summonerUID, iHP = 1234, iEnergy = 0 };
 		});
 		Play("tap Buttons/War");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE), true);
@@ -285,15 +305,33 @@ public class ArenaJobTests : LobbyTests
 			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 			Assert.True(Field<GameObject>(Panels.DeckSetting, "summonerState").activeSelf);
 			StartBattle();
-			Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
-			Assert.Equal(123, summoner.GetHP());
-			PlayToResult<Panel_DefaultResult>(panel => Assert.Equal(Math.Max(0, summoner.GetHP()), player.WarStates[summonerUID].iHP), true);
+			CharManager chars = MonoSingleton<CharManager>.instance;
+			Char summoner = chars.Get_Summoner_Char(), theirs = chars.Get_Monster_Summoner_Char();
+			Assert.Equal(1234, summoner.GetHP());
+			// The battle's rolls (targets, hits) from a fixed seed, so that each run plays the same battle.
+			UnityEngine.Random.seed = 7;
+			PlayToResult<Panel_DefaultResult>(panel =>
+			{
+				Assert.True(theirs.GetHP() <= 0 && summoner.GetHP() > 0);
+				Assert.Equal(summoner.GetHP(), player.WarStates[summonerUID].iHP);
+			}, true);
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception"));
 		}
 		Assert.False(player.InGame);
-		Assert.Equal(2, player.WarStep);
+		Assert.Equal(3, player.WarStep);
+		Assert.True(player.WarCleared);
 
-		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE), true);
+		// The won battle's tile takes its reward with War_Reward and moves on.
+		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE) && Info_SummonersWar.byMyWarMatch_Step == 3, true);
+		gold = player.Gold;
+		ClickTile(3);
+		reward = null;
+		Boot.Run(300, () => (reward = Object.FindObjectOfType<UI_RewardInfo_Popup>()) != null && reward.gameObject.activeSelf, true);
+		Assert.Equal(4, Info_SummonersWar.byMyWarMatch_Step);
+		Assert.Equal(4, player.WarStep);
+		Assert.Equal(gold + 3000, player.Gold);
+		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
+		reward.ClosePopup();
 		UI_SummonersBattle war = Panels.SummonersBattle;
 		Play("tap SummonersBattle/Button_Reset", "tap Button_Yes");
 		Boot.Run(300, () => Info_SummonersWar.byMyWarMatch_Step == 0, true);
