@@ -184,18 +184,19 @@ public class ArenaJobTests : LobbyTests
 	}
 
 	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
-	// button opens the raid's deck (with the fire rain), whose start sends Raid_Start with the last try; the boss summons its
-	// minions and casts its spell, the fire rain tapped once its mana is in takes HP off the boss, the player's units are
-	// tapped in as the mana comes in and fight until the battle is over, Raid_Finish
+	// button opens the raid's deck (with the frost bolt), whose start sends Raid_Start with the last try; the boss summons its
+	// minions and casts its spell, the frost bolt tapped once its mana is in takes HP off the boss, the player's units are
+	// tapped in as the mana comes in and fight until the raid's time runs out (the boss holds its lair), Raid_Finish
 	// records the damage dealt, the result panel shows it, with no exception on the way, and the lobby comes back on the
 	// raid, where the deck is refused for want of tries; the tries are bought back with diamonds (confirmed in its box,
 	// VIP RESET_RAID_TRY).
 	[Fact]
 	public void RaidIsFoughtToItsTimeAndItsDamageRecorded()
 	{
+		// A ready player (--ready-players): its grown units hold out against the boss's minions.
 		Servers.Player player = EnterLobby(p =>
 		{
-			p.Exp = 9600;
+			p.MakeReady();
 			p.RaidTry = 1;
 		});
 		Play("tap Buttons/Raid");
@@ -206,19 +207,25 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(Info_Manager.instance.String.GetString(Info_Manager.instance.Map.GetStageInfo(Info_Map.EGAME_MODE_TYPE.RAID, 1).StageNameKey), Label(raid, "Label_BossName"));
 
 		Play("tap Raid/Button_Deck");
-		StartBattle(301);
+		StartBattle(303);
 		Assert.Equal(0, player.RaidTry);
 		Char boss = MonoSingleton<CharManager>.instance.listLiveMonster.First(c => c.Info.PID == 2005);
 		int bossHP = boss.GetHP();
-		// The fire rain, cast once the mana is in, burns the boss too.
+		// The frost bolt, cast once the mana is in, hurts the boss too.
 		Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 		Boot.Run(900, () => summoner.Get_SummonCost() >= 4 && summoner.Summoner_IsEnableSummon());
-		Play(TapOn(Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single(c => c._mySpellCard.iSpellPID == 301).gameObject));
+		Play(TapOn(Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single(c => c._mySpellCard.iSpellPID == 303).gameObject));
 		Boot.Run(300, () => boss.GetHP() < bossHP);
 		Assert.True(boss.GetHP() < bossHP);
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			PlayToResult<Panel_RaidResult>(panel => Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore")), true);
+			PlayToResult<Panel_RaidResult>(panel =>
+			{
+				// Fought to its time, the summoner standing.
+				Assert.True(MonoSingleton<StageManager>.instance.isTimeOver);
+				Assert.True(summoner.GetHP() > 0);
+				Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore"));
+			}, true);
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception") || e.Contains("Index Error"));
 		}
 		Assert.True(player.RaidBestDamage > 0);

@@ -131,14 +131,14 @@ public class BattleJobTests : LobbyTests
 		Play(TapOn(go));
 	}
 
-	// Stage 1001 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the
+	// Stage 1003 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the
 	// stage is lost, the Game_Failure reply shows the lose panel, and Home goes back to the lobby.
 	[Fact]
 	public void StageLostWhenTheSummonerFallsGoesBackToTheLobby()
 	{
 		try
 		{
-			EnterCampaignStage(1001);
+			EnterCampaignStage(1003);
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 			Assert.Equal(3, MonoSingleton<CharManager>.instance.Get_LiveMonsterCount());
@@ -152,7 +152,7 @@ public class BattleJobTests : LobbyTests
 			Assert.True(summoner.GetHP() <= 0);
 			Assert.True(Singleton<NetManager_GS>.instance.isPacketSend);
 
-			Rpy_Game_Failure rpy = new Rpy_Game_Failure { byRet = (byte)Def.EGAME_MODE_RESULT.FAILURE, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = 1001, iStamina = 44 };
+			Rpy_Game_Failure rpy = new Rpy_Game_Failure { byRet = (byte)Def.EGAME_MODE_RESULT.FAILURE, byGameMode = (byte)Info_Map.EGAME_MODE_TYPE.CAMPAIGN_NORMAL, iStage_PID = 1003, iStamina = 44 };
 			Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Failure(rpy, new _CommonHeader(), 0);
 			Boot.Run(60);
 			Assert.True(UnityEngine.Object.FindObjectOfType<Panel_DefaultResult_Lose>() != null);
@@ -373,14 +373,15 @@ public class BattleJobTests : LobbyTests
 		}
 	}
 
-	// The knight summoned, a tap on its card before its skill is ready uses nothing (the not-enough-mana tip); once it is
-	// ready the card glows, and a tap plays its Power Strike (the skill's clip) and puts the glow out.
+	// The knight summoned (on stage 1003, whose foes last while its plain attacks fill the skill's gauge), a tap on its card
+	// before its skill is ready uses nothing (the not-enough-mana tip); once it is ready the card glows, and a tap plays its
+	// Power Strike (the skill's clip) and puts the glow out.
 	[Fact]
 	public void SkillButtonTapPlaysTheUnitsSkill()
 	{
 		try
 		{
-			EnterCampaignStage(1001, 5, 4500, true);
+			EnterCampaignStage(1003, 5, 4500, true);
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;

@@ -8,7 +8,7 @@ namespace TableMaker
 	public static class CharRows
 	{
 		static Info_Char.Master_Char Char(int pid, string name, string words, Info_Char.E_TRIBE tribe, Info_Char.E_JOB_CLASS job, Def.E_ATTRIBUTE attr,
-			Info_Char.E_MAIN_STAT main, Info_Char.E_ATTACK_TYPE atk, int position, int cost, float hp, float attack, int attackRange, bool user, string desc)
+			Info_Char.E_MAIN_STAT main, Info_Char.E_ATTACK_TYPE atk, int position, int cost, float hp, float attack, int attackRange, bool user, string desc, float speed = 60)
 		{
 			bool summoner = pid < 100;
 			return Row.Make<Info_Char.Master_Char>(new
@@ -30,7 +30,7 @@ namespace TableMaker
 				Weight = 1f,
 				Energy_Conversion = cost,
 				// STR AGI INT HP ATK MAGIC_ATK DEF MAGIC_DEF ... MP ATK_SPEED ATK_DELAY MOV_SPEED (points a second, Char.GetMoveSpeed)
-				nStatus = Row.Values<Info_Stat.CharStat_Values, float>(10, 10, 10, hp, attack, attack, 10, 10, 5, 0, 5, 0, 0, 90, 1, 1, 5, 0, 0, 0, 100, 1, 1, 60),
+				nStatus = Row.Values<Info_Stat.CharStat_Values, float>(10, 10, 10, hp, attack, attack, 10, 10, 5, 0, 5, 0, 0, 90, 1, 1, 5, 0, 0, 0, 100, 1, 1, speed),
 				// Units see across the middle of the field: an arena's two sides are summoned about 750 apart.
 				DetectRange = 800,
 				AttackRange = attackRange,
@@ -83,7 +83,9 @@ namespace TableMaker
 				Char(Ids.Orc, "Orc", "Orc", Info_Char.E_TRIBE.ORGE, Info_Char.E_JOB_CLASS.BERSERK, Def.E_ATTRIBUTE.FIRE, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 3, 350, 25, 100, false, "Big and angry."),
 				Char(Ids.Skeleton, "Skeleton", "Skeleton", Info_Char.E_TRIBE.UNDEAD, Info_Char.E_JOB_CLASS.ARCHER, Def.E_ATTRIBUTE.DARK, Info_Char.E_MAIN_STAT.AGI, Info_Char.E_ATTACK_TYPE.ATTACK, 30000, 2, 180, 20, 400, false, "Old bones with a bow."),
 				Char(Ids.Golem, "Golem", "Stone Golem", Info_Char.E_TRIBE.GIANT, Info_Char.E_JOB_CLASS.WARRIOR, Def.E_ATTRIBUTE.WATER, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 5, 1500, 40, 120, false, "Guards the pass."),
-				Char(Ids.RaidDragon, "RaidDragon", "Elder Dragon", Info_Char.E_TRIBE.DRAGON, Info_Char.E_JOB_CLASS.LORD, Def.E_ATTRIBUTE.FIRE, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 8, 20000, 80, 200, false, "The raid boss."),
+				// The raid boss does not fall (no death reaction, Char.9.cs) and holds its lair (no walking): a raid is fought to its time,
+				// the units going to it, its minions and spells coming at the summoner.
+				Char(Ids.RaidDragon, "RaidDragon", "Elder Dragon", Info_Char.E_TRIBE.DRAGON, Info_Char.E_JOB_CLASS.LORD, Def.E_ATTRIBUTE.FIRE, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 8, 20000, 80, 200, false, "The raid boss.", speed: 0),
 			};
 		}
 

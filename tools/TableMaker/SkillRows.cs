@@ -25,7 +25,7 @@ namespace TableMaker
 
 		static Info_Skill.Master_Skill Skill(int pid, string words, string desc, Info_Skill.eSKILL_USE_TYPE use, Info_Skill.eSKILL_BASE_TYPE type,
 			Info_Skill.eSKILL_RANGE_TYPE range, Info_Skill.eTARGET_TYPE target, SpriteAniName.E_TYPE motion, float cool, float damage, int rangeMax,
-			int heal = 0, int buff = 0, int area = 0, int skillEfx = 0)
+			int heal = 0, int buff = 0, int area = 0, int skillEfx = 0, int needGauge = 0, int addGauge = 0)
 		{
 			return Row.Make<Info_Skill.Master_Skill>(new
 			{
@@ -39,6 +39,8 @@ namespace TableMaker
 				eRangeType = range,
 				eTagetType = target,
 				fCoolTime = cool,
+				iSkillNeedUseGauge = needGauge,
+				iSkillAddGauge = addGauge,
 				eUseType = use,
 				TargetCharType = new Info_Char.CharCardType(),
 				CostOptionBenefitCardType = new Info_Char.CharCardType(),
@@ -81,7 +83,9 @@ namespace TableMaker
 				Info_Skill.eSKILL_RANGE_TYPE range = far ? Info_Skill.eSKILL_RANGE_TYPE.RANGE : Info_Skill.eSKILL_RANGE_TYPE.NONE;
 				// A close blow hits what stands in its area (Weapon_Area).
 				int area = far ? 0 : BlowAreaRow;
-				list.Add(Skill(c.BaseSkillPID, "Attack", "A plain attack.", None, Damage, range, Enemy, SpriteAniName.E_TYPE.Attack, 1f, 1f, c.AttackRange, area: area));
+				// A unit's first skill is its gauge skill (Char.Init_Use_Skill_List; no cooldown): it takes a full gauge (MaxMP
+				// 1000), a quarter of which each plain attack gives (and damage taken, Char.AddSkillUseNeedGauge_Damage).
+				list.Add(Skill(c.BaseSkillPID, "Attack", "A plain attack.", None, Damage, range, Enemy, SpriteAniName.E_TYPE.Attack, 1f, 1f, c.AttackRange, area: area, addGauge: 250));
 				if (c.BattleCrySkillPID > 0)
 				{
 					list.Add(Skill(c.BattleCrySkillPID, "Battle Cry", "Shouts and hits the nearest foe.", Info_Skill.eSKILL_USE_TYPE.BATTLE_CRY, Damage, range, Enemy, SpriteAniName.E_TYPE.BattleCry, 0f, 1.5f, c.AttackRange, area: area));
@@ -91,7 +95,7 @@ namespace TableMaker
 					int pid = c.UnitSkillPIDs[i];
 					if (c.PID == Ids.Priest && i == 0)
 					{
-						list.Add(Skill(pid, "Mend", "Heals a friend.", Active, Info_Skill.eSKILL_BASE_TYPE.SKILL_LIFEHEAL, Info_Skill.eSKILL_RANGE_TYPE.RANGE, Info_Skill.eTARGET_TYPE.MY_TEAM_LOWER_HP, SpriteAniName.E_TYPE.Skill1, 8f, 0f, 400, heal: HealRow));
+						list.Add(Skill(pid, "Mend", "Heals a friend.", Active, Info_Skill.eSKILL_BASE_TYPE.SKILL_LIFEHEAL, Info_Skill.eSKILL_RANGE_TYPE.RANGE, Info_Skill.eTARGET_TYPE.MY_TEAM_LOWER_HP, SpriteAniName.E_TYPE.Skill1, 8f, 0f, 400, heal: HealRow, needGauge: 1000));
 					}
 					else if (c.PID == Ids.Priest)
 					{
@@ -102,7 +106,7 @@ namespace TableMaker
 						string[] names = { "Power Strike", "Whirl", "Rally", "Finisher" };
 						string[] descs = { "A strong blow.", "Hits all foes around.", "A blow that lifts the team.", "A last great blow." };
 						SpriteAniName.E_TYPE[] motions = { SpriteAniName.E_TYPE.Skill1, SpriteAniName.E_TYPE.Skill2, SpriteAniName.E_TYPE.Skill3, SpriteAniName.E_TYPE.Skill4 };
-						list.Add(Skill(pid, names[i], descs[i], Active, Damage, range, Enemy, motions[i], 6f + 4f * i, 2f + i, c.AttackRange, area: area));
+						list.Add(Skill(pid, names[i], descs[i], Active, Damage, range, Enemy, motions[i], 6f + 4f * i, 2f + i, c.AttackRange, area: area, needGauge: i == 0 ? 1000 : 0));
 					}
 				}
 			}
