@@ -208,24 +208,23 @@ public class ShopJobTests : LobbyTests
 			// The arena's and the war ladder's market buttons open their markets, which sell for their own coins.
 			Play("key back", "key back");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.HOME)));
-			Play("tap Buttons/Arena");
-			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.ARENA)));
-			Play("tap Arena/Button_Market");
-			Assert.True(Wait(() => market.GetNowMarketType() == Info_Market.EMARKET_TYPE.ARENA && Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.ARENA)));
-			Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
-			Assert.True(Wait(() => User().Arena_Coin == 950));
-			Assert.Equal(950, Server().ArenaCoin);
+			// The mode's panel from the home, its market button, and the first goods bought for its coins.
+			Action<string, PanelManager.EPANEL, string, Info_Market.EMARKET_TYPE, Func<int>, Func<int>> buyWithCoins = (mode, panel, button, type, mine, theirs) =>
+			{
+				Play("tap " + mode);
+				Assert.True(Wait(() => panels.CheckPanelActive(panel)));
+				Play("tap " + button);
+				Assert.True(Wait(() => market.GetNowMarketType() == type && Info_Manager.instance.Market.ContainMarketType(type)));
+				Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
+				Assert.True(Wait(() => mine() == 950));
+				Assert.Equal(950, theirs());
+			};
+			buyWithCoins("Buttons/Arena", PanelManager.EPANEL.ARENA, "Arena/Button_Market", Info_Market.EMARKET_TYPE.ARENA, () => User().Arena_Coin, () => Server().ArenaCoin);
 			Play("key back");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.ARENA) && !GameManager.instance.GetIndicatorState()));
 			Play("key back");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.HOME)));
-			Play("tap Buttons/War");
-			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE)));
-			Play("tap SummonersBattle/Button_Market");
-			Assert.True(Wait(() => market.GetNowMarketType() == Info_Market.EMARKET_TYPE.SUMMONERS_WAR && Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.SUMMONERS_WAR)));
-			Play("tap Scroll/Grid/index:1", "tap Info/Button_Buy");
-			Assert.True(Wait(() => User().SummonersWar_Money == 950));
-			Assert.Equal(950, Server().WarCoin);
+			buyWithCoins("Buttons/War", PanelManager.EPANEL.SUMMONBATTLE, "SummonersBattle/Button_Market", Info_Market.EMARKET_TYPE.SUMMONERS_WAR, () => User().SummonersWar_Money, () => Server().WarCoin);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
