@@ -67,7 +67,8 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			return;
 		}
 		int iStatus_HP = 3;
-		// A raid boss's HP goes down too (its death reaction is skipped in SetDamage).
+		// Raid boss HP is never changed here. Only the HUD and events are updated.
+		if (!this.isRaidBoss)
 		{
 			// iHP is expected to be negative. For any non-positive amount this is true whenever HP
 			// is above zero, so the else branch applies only when HP is already at or below the

@@ -185,11 +185,11 @@ public class ArenaJobTests : LobbyTests
 
 	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
 	// button opens the raid's deck (with the frost bolt), whose start sends Raid_Start with the last try; the boss summons its
-	// minions and casts its spell, the frost bolt tapped once its mana is in takes HP off the boss, the player's units are
-	// tapped in as the mana comes in and fight until the raid's time runs out (the boss holds its lair), Raid_Finish
-	// records the damage dealt, the result panel shows it, with no exception on the way, and the lobby comes back on the
-	// raid, where the deck is refused for want of tries; the tries are bought back with diamonds (confirmed in its box,
-	// VIP RESET_RAID_TRY).
+	// minions and casts its spell, the frost bolt tapped once its mana is in is counted on the raid's damage counter (the
+	// boss's HP is never changed), the player's units are tapped in as the mana comes in and fight until the raid's time runs
+	// out (the boss holds its lair), Raid_Finish records the damage dealt, the result panel shows it, with no exception on the
+	// way, and the lobby comes back on the raid, where the deck is refused for want of tries; the tries are bought back with
+	// diamonds (confirmed in its box, VIP RESET_RAID_TRY).
 	[Fact]
 	public void RaidIsFoughtToItsTimeAndItsDamageRecorded()
 	{
@@ -211,19 +211,22 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(0, player.RaidTry);
 		Char boss = MonoSingleton<CharManager>.instance.listLiveMonster.First(c => c.Info.PID == 2005);
 		int bossHP = boss.GetHP();
-		// The frost bolt, cast once the mana is in, hurts the boss too.
+		// The frost bolt, cast once the mana is in, hits the boss: the raid's counter shows the damage, the boss's HP stays.
 		Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 		Boot.Run(900, () => summoner.Get_SummonCost() >= 4 && summoner.Summoner_IsEnableSummon());
 		Play(TapOn(Object.FindObjectsOfType<UI_InGameUI_SpellCard>().Single(c => c._mySpellCard.iSpellPID == 303).gameObject));
-		Boot.Run(300, () => boss.GetHP() < bossHP);
-		Assert.True(boss.GetHP() < bossHP);
+		TweenCount counted = Field<TweenCount>(Object.FindObjectOfType<UI_InGameUI_Raid_Boss_Damage>(), "Label_Damage");
+		Boot.Run(300, () => counted.score > 0);
+		Assert.True(counted.score > 0);
+		Assert.Equal(bossHP, boss.GetHP());
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			PlayToResult<Panel_RaidResult>(panel =>
 			{
-				// Fought to its time, the summoner standing.
+				// Fought to its time, the summoner standing, the boss's HP as it was.
 				Assert.True(MonoSingleton<StageManager>.instance.isTimeOver);
 				Assert.True(summoner.GetHP() > 0);
+				Assert.Equal(bossHP, boss.GetHP());
 				Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore"));
 			}, true);
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception") || e.Contains("Index Error"));
