@@ -125,9 +125,9 @@ public static class Boot
 		}
 		if (scene.name == "SR_Game")
 		{
-			// The battle scene's game camera, and the battle-cry zone effects (a radius mark, one aiming and one done
-			// effect per buff type).
-			GameObject game = new GameObject("Main Camera", typeof(Camera));
+			// The battle scene's game camera (a tk2d camera, which CameraEffector works through), and the battle-cry zone
+			// effects (a radius mark, one aiming and one done effect per buff type).
+			GameObject game = new GameObject("Main Camera", typeof(Camera), typeof(tk2dCamera));
 			game.tag = "MainCamera";
 			game.AddComponent<CameraEffector>();
 			GameObject cry = new GameObject("BattleCry_Effect");

@@ -64,8 +64,14 @@ public class BattleJobTests : LobbyTests
 		start.lst_MyGuildBattleBuff = new List<SGuild_Buff>();
 		// The battle's rolls (targets, clips, hits) from a fixed seed, so that each run plays the same battle.
 		UnityEngine.Random.seed = 7;
-		Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Start(start, new _CommonHeader(), 0);
-		Boot.Run(300, () => MonoSingleton<StageManager>.instance.bBattle);
+		using (CaughtLogs logs = new CaughtLogs())
+		{
+			Singleton<NetManager_GS>.instance.Recv_Rpy_Game_Start(start, new _CommonHeader(), 0);
+			Boot.Run(300, () => MonoSingleton<StageManager>.instance.bBattle);
+			// The battle's camera effects keep their game camera, a tk2d camera.
+			Assert.DoesNotContain(logs.errors, e => e.Contains("tk2dCamera"));
+			Assert.NotNull(CameraEffector.This);
+		}
 	}
 
 	const int IronPiece = 6201;
