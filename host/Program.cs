@@ -67,6 +67,8 @@ public static class Program
 	//   background <seconds>         the app goes to the background for that long and comes back
 	// <object> is a name or a path from a root, with [n] after it for the n-th such shown object (1 = the first) in
 	// hierarchy order. An object is acted on once it has been active (shown) for a frame; until then the action waits.
+	// A tap also waits while the UI camera's touch is off (Util.SetCameraTouch), and touches nothing on an object whose
+	// collider is off, as the camera's touch reaches only colliders that are on.
 	public static bool Act(string line)
 	{
 		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -109,9 +111,19 @@ public static class Program
 			seen = go;
 			return false;
 		}
+		UICamera camera = UICamera.eventHandler;
+		if (words[0] == "tap" && camera != null && !camera.useTouch)
+		{
+			return false;
+		}
 		UnityEngine.Debug.Log("[Host] " + line);
 		UIInput field = go.GetComponent<UIInput>();
-		if (words[0] == "tap")
+		Collider collider = go.GetComponent<Collider>();
+		if (words[0] == "tap" && collider != null && !collider.enabled)
+		{
+			UnityEngine.Debug.Log("[Host] nothing is touched: " + words[1] + "'s collider is off");
+		}
+		else if (words[0] == "tap")
 		{
 			// As the UI kit's camera sends a touch: press, release, then click.
 			UICamera.Notify(go, "OnPress", true);

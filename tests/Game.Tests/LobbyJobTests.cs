@@ -84,13 +84,14 @@ public class LobbyJobTests : LobbyTests
 			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
 
 			// The top bar's quick list opens and shuts on its button (each clip's end gives the touch back); from it the unit
-			// list opens, and its back returns home.
+			// list opens, and its back returns home, also when tapped at once (a tap waits for the list's clip to give
+			// the touch back).
 			GameObject quickList = panels.Top.transform.Find("HomeInfo/NoBuildList").gameObject;
 			Play("tap HomeInfo/QuickButton", "wait 1");
 			Assert.True(quickList.activeSelf);
 			Play("tap HomeInfo/QuickButton", "wait 1");
 			Assert.False(quickList.activeSelf);
-			Play("tap HomeInfo/QuickButton", "wait 1", "tap HomeInfo/NoBuildList/Unit");
+			Play("tap HomeInfo/QuickButton", "tap HomeInfo/NoBuildList/Unit");
 			Assert.Equal(PanelManager.EPANEL.UNIT, panels.GetNowPanel());
 			Play("tap Unit/Button_Back");
 			Boot.Run(5);
