@@ -17,7 +17,7 @@ namespace TableMaker
 			stage.iChapterIndex = chapter;
 			stage.iStageIndex = index;
 			stage.StageNameKey = S("StageName_" + (int)mode + "_" + pid, words);
-			stage.StageDescKey = S("StageDesc_" + (int)mode + "_" + pid, "Beat every foe to win.");
+			stage.StageDescKey = S("StageDesc_" + (int)mode + "_" + pid, mode == EMODE.RAID ? "Deal all the damage you can before time runs out." : "Beat every foe to win.");
 			stage.StagePrefabName = "Stage_Field";
 			stage.byRequire_Level = (byte)level;
 			stage.iUse_Stemina = stamina;

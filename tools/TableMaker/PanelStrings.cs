@@ -19,13 +19,13 @@ namespace TableMaker
 			// Units, deck and inventory.
 			"Unit13", "Ready", "Unit14", "Can evolve", "Unit15", "Not enough", "Unit16", "Level", "Unit17", "Enhance", "Unit20", "Chapter",
 			"Unit27", "Opens at +{0}",
-			"Deck7", "Deck", "Deck8", "Empty", "Deck13", "Set", "Deck14", "Enough", "Deck15", "In use", "Deck16", "Free",
+			"Deck7", "Deck", "Deck8", "Empty", "Deck13", "Set", "Deck14", "Complete", "Deck15", "In use", "Deck16", "Free",
 			"Deck27", "Put units in your deck.", "Deck28", "Put spells in your deck.", "Deck29", "The deck is full.", "Deck32", "Some slots are empty. Start anyway?",
 			"Inventory9", "Use", "Inventory10", "Artifacts", "Inventory11", "Materials", "Inventory12", "Items", "Inventory13", "Sell", "Inventory15", "Combine",
 			"Item_Name1", "Diamonds", "Item_Name2", "Gold", "Item_Name3", "Arena Coins", "Item_Name4", "War Coins", "Item_Name5", "Guild Coins",
 			"Spell14", "Equip", "Spell23", "Open", "Spell24", "Hidden", "Spell25", "Open chance", "Spell26", "Hide chance",
-			"Spell27", "Enhance the spell with mana stones.", "Spell28", "Spell", "Spell29", "Success chance", "Spell30", "Not enough mana stones.",
-			"SpellInprintDesc1", "Sealed by {2} at {0}, level {1}.",
+			"Spell27", "Tap to seal this spell.", "Spell28", "-star", "Spell29", "Success chance", "Spell30", "Not enough mana stones.",
+			"SpellInprintDesc1", "Sealed by {2} as a {1}-star {0}.",
 
 			// Adventure and battle.
 			"Adventure8", "Start", "Adventure11", "Battles", "Adventure13", "Retry costs {0} diamonds. ({1}/{2} left)",
@@ -44,18 +44,18 @@ namespace TableMaker
 			"Cash9", "Left", "Cash11", "Diamond Shop", "Cash13", "Buy stamina up to {0} times a day", "Cash31", "Bonus", "Cash32", "First buy bonus",
 			"Chest10", "Chests", "Chest11", "Gold", "Chest12", "VIP",
 			"Market8", "Refresh in", "Market14", "Shop", "Market16", "Sold out", "Shop19", "SALE",
-			"Mission2", "Missions", "Mission4", "Done", "Mission5", "Claim", "Mission7", "In progress", "Mission8", "Claimed", "Mission10", "New",
+			"Mission2", "Missions", "Mission4", "Done", "Mission5", "Go", "Mission7", "In progress", "Mission8", "Claimed", "Mission10", "New",
 			"Mission11", "Reward", "Mission_Desc14", "Log in each day.",
 			"Event13", "Step {0}", "Event25", "Left", "Event26", "Play time", "Event27", "Level", "Event28", "{0}",
 			"Attenance3", "reward", "Attenance9", "Day {0}",
 			"Mail4", "Take", "Mail5", "OK",
 
 			// Friends and guild.
-			"Friend3", "Friends", "Friend4", "Requests", "Friend6", "Sent", "Friend8", "Take", "Friend9", "Send", "Friend12", "Search by name",
+			"Friend3", "Requests", "Friend4", "Sent", "Friend6", "Friends", "Friend8", "Take", "Friend9", "Send", "Friend12", "Search by name",
 			"Friend14", "Add", "Friend16", "Friends", "Friend19", "Accept", "Friend20", "Refuse", "Friend21", "Cancel",
 			"Guild5", "Officer", "Guild8", "Enter a guild name.", "Guild10", "Guild name", "Guild12", "Enter a guild name.", "Guild14", "That name is taken.",
 			"Guild15", "No guild was found.", "Guild16", "days ago", "Guild17", "hours ago", "Guild18", "Guild level", "Guild19", "Members", "Guild23", "Guild", "Guild24", "Guild Shop",
-			"Guild34", "My donations today", "Guild35", "My donations", "Guild39", "Not enough gold.", "Guild45", "Requests", "Guild50", "Level", "Guild54", "Open", "Guild55", "Member", "Guild56", "Master", "Guild57", "Member",
+			"Guild34", "Guild points today", "Guild35", "Guild points", "Guild39", "Not enough gold.", "Guild45", "Requests", "Guild50", "Level", "Guild54", "Open", "Guild55", "Member", "Guild56", "Master", "Guild57", "Member",
 			"Guild59", "The guild is full.", "Guild86", "Donated.", "Guild87", "Points", "Guild88", "Buy this buff?", "Guild90", "Raise this buff?",
 			"Guild91", "Bought.", "Guild93", "No more buffs can be bought.", "Guild94", "Guild",
 
