@@ -65,11 +65,12 @@ public class GrowthJobTests : LobbyTests
 		Boot.Run(300, () => !bar.isPlay);
 	}
 
-	// Job 15: the unit list shows the owned units among all; the knight's info shows level 1, two iron pieces (100 exp
-	// each) fed through its item popup raise it to level 2, and the archer takes one to the top exp a level 12 summoner
-	// allows and no more (the client's toast, the server not asked); the knight's ten summon stones evolve it (the
-	// level-up popup shows the evolution) and a second evolution, with no stones left, is turned down; its first skill
-	// levels up with the last skill point, another is turned down, and the skill tab's buy button buys ten points with dia.
+	// Job 15: the unit list shows the owned units among all; the knight's info shows level 1, its item popup closes on a
+	// tap of its background, two iron pieces (100 exp each) fed through it raise it to level 2, and the archer takes one
+	// to the top exp a level 12 summoner allows and no more (the client's toast, the server not asked); the knight's ten
+	// summon stones evolve it (the level-up popup shows the evolution) and a second evolution, with no stones left, is
+	// turned down; its first skill levels up with the last skill point, another is turned down, and the skill tab's buy
+	// button buys ten points with dia.
 	[Fact]
 	public void UnitsListShowInfoAndLevelWithExpItems()
 	{
@@ -96,6 +97,11 @@ public class GrowthJobTests : LobbyTests
 			Play("tap Button_ItemUse");
 			UI_Unit_ItemUse popup = Field<UI_Unit_ItemUse>(info, "_ItemUsePopup");
 			Assert.True(popup.gameObject.activeSelf);
+			// A tap on the popups' background closes the top one.
+			Play("tap PopupBG");
+			Assert.False(popup.gameObject.activeSelf);
+			Assert.False(Field<GameObject>(info, "_gPopupRoot").activeSelf);
+			Play("tap Button_ItemUse");
 			FeedItem(popup, IronPiece);
 			FeedItem(popup, IronPiece);
 			Play("tap Button_UseItems");

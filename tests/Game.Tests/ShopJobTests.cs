@@ -502,8 +502,29 @@ public class ShopJobTests : LobbyTests
 		return TapOn<UI_ChestItemSlot>("Button_Buy", s => s == ChestSlot(productPID));
 	}
 
+	// The get-card popup's next card, once its clip is over: the title, the card (the unit's name, or its summon stones)
+	// and the close button come up; the close is tapped. Gives back the text the card showed.
+	static string CloseCard()
+	{
+		UI_GetCard_Popup popup = MonoSingleton<UI_PopupManager>.instance.Popup_GetCard;
+		Assert.True(Wait(() => Field<GameObject>(popup, "Button_EventClose").activeInHierarchy));
+		object card = Field<object>(popup, "_card");
+		Assert.True(Field<GameObject>(popup, "_rootTitle").activeSelf && Field<GameObject>(card, "root").activeSelf);
+		UILabel name = Field<UILabel>(card, "Label_Name");
+		string shown = name.gameObject.activeSelf ? name.text : Field<UILabel>(card, "Label_Text").text;
+		Play("tap Button_EventClose");
+		return shown;
+	}
+
+	// What the get-card popup shows first of a reward: the unit's name, or the summon stones' text.
+	static string CardOf(RewardItemData data)
+	{
+		return data.bGetCardFromItem ? Text("Popup16") : Info_Manager.instance.Char.GetCharName(data.iPID);
+	}
+
 	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
-	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result shows them), each paid in dia; a second
+	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result shows them), each paid in dia,
+	// each card shown in turn by the get-card popup and closed by its button; a second
 	// chest of ten is refused for want of dia. The gold tab trades dia for gold twice (the gold message) for a player with a ready player's gold; the VIP
 	// tab's goods ask for a VIP grade the player lacks.
 	[Fact]
@@ -529,9 +550,13 @@ public class ShopJobTests : LobbyTests
 			Assert.True(Wait(() => User().Dia == 1200 && chest.IsActiveResultPop()));
 			Assert.Equal(cards + 1, Info_Manager.instance.Card.GetCardCount());
 			Assert.True(Field<UI_ChestResultPop_Chest1>(result, "_result_1").gameObject.activeSelf);
+			Assert.StartsWith(CardOf(Field<RewardItemDataPack>(result, "_rewardDataPack")[0]), CloseCard());
+			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
 			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
 			Play("tap Result/Button_MoreBuy");
 			Assert.True(Wait(() => User().Dia == 1100 && Info_Manager.instance.Card.GetCardCount() == cards + 2));
+			Assert.StartsWith(CardOf(Field<RewardItemDataPack>(result, "_rewardDataPack")[0]), CloseCard());
+			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
 			Play("tap Result/Button_OK");
 			Assert.False(chest.IsActiveResultPop());
 
@@ -542,6 +567,12 @@ public class ShopJobTests : LobbyTests
 			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
 			string[] shown = result.GetComponentsInChildren<UI_ChestResult_RewardSlot>().Where(s => s.gameObject.activeInHierarchy).Select(s => Label(s, "Label_Name")).ToArray();
 			Assert.Equal(Server().Cards.Skip(Server().Cards.Count - 10).Select(c => Info_Manager.instance.Char.GetCharName(c.iChar_PID)).OrderBy(n => n), shown.OrderBy(n => n));
+			RewardItemDataPack ten = Field<RewardItemDataPack>(result, "_rewardDataPack");
+			for (int i = 0; i < 10; i++)
+			{
+				Assert.StartsWith(CardOf(ten[i]), CloseCard());
+			}
+			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
 			// Once the ten are shown (the end of their clip), buy-again asks for ten more, refused for want of dia.
 			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
 			Play("tap Result/Button_MoreBuy");
