@@ -414,7 +414,7 @@ public class ArenaJobTests : LobbyTests
 	// first slot open the explore popup, where gold and an hour are tapped; the deck it opens sends its units with
 	// Explore_Farm_Start and the dig site shows them; once the hour is over (the server's and the client's clocks moved on)
 	// the slot's reward box is tapped, Explore_Farm_Reward brings the gold, the box opens and shows the reward's item with
-	// no error, and the same slot starts a second dispatch.
+	// no error, the dig's info gives way to the empty slot's, and the same slot starts a second dispatch.
 	[Fact]
 	public void ExploreDispatchDigsAndIsCollected()
 	{
@@ -459,6 +459,10 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(gold + 500, player.Gold);
 		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
 		Assert.Empty(player.Explores);
+		// The dig's info (its time left among it) is hidden, the empty slot's panel shown.
+		UI_Explore_Excavation_Select_Info info = Panels.Explore.GetComponentInChildren<UI_Explore_Excavation_Select_Info>();
+		Assert.False(Field<UILabel>(Field<object>(info, "Excavation_On"), "Label_NeedTime").gameObject.activeInHierarchy);
+		Assert.True(Field<GameObject>(info, "Excavation_Off").activeInHierarchy);
 
 		tapSlot0();
 		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
