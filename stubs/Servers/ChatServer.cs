@@ -192,16 +192,16 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Tells every chat player that a player got something notable (a card or item PID).
+		/// Tells every chat player that a player got something notable (a card or item PID, with its stars or level).
 		/// </summary>
-		public static void PlayerGet(string nickName, byte noticeType, int pid)
+		public static void PlayerGet(string nickName, byte noticeType, int pid, byte value)
 		{
 			HostID[] to;
 			lock (s_sessions)
 				to = new List<HostID>(s_sessions.Keys).ToArray();
 			Ntf_CS_PlayerGet ntf = new Ntf_CS_PlayerGet();
 			ntf.byNoticeType = noticeType;
-			ntf.byValue = 0;
+			ntf.byValue = value;
 			ntf.iPID = pid;
 			ntf.strName = nickName ?? string.Empty;
 			if (to.Length > 0 && s_proxy != null)

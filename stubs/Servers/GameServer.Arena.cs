@@ -256,7 +256,7 @@ namespace Servers
 			}
 			p.InGame = false;
 			rpy.iBefore_BestDamage = p.RaidBestDamage;
-			rpy.lBefore_Rank = RaidRank(p);
+			rpy.lBefore_Rank = p.RaidBestDamage > 0 ? RaidRank(p) : 0;	// 0: no earlier record (Panel_RaidResult)
 			p.RaidBestDamage = Math.Max(p.RaidBestDamage, req.iDamage);
 			p.RaidCoin += req.iDamage / 100;
 			rpy.iCur_Damage = req.iDamage;

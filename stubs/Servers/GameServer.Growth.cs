@@ -365,9 +365,8 @@ namespace Servers
 		private const int EVOLUTION_STONE = 7006;
 
 		/// <summary>
-		/// A chest's box (Reward_Box_Table) gives every entry: a unit's PID (not an item of Item_Table) is a new card, or for
-		/// a unit the player owns its summon stones marked as a card got (SItem.byGetCard, shown by UI_GetCard_Popup), any
-		/// other PID that many items.
+		/// A chest's box (Reward_Box_Table) gives every entry: a unit's PID (not an item of Item_Table) is a unit (GiveUnit),
+		/// any other PID that many items.
 		/// </summary>
 		private static void OpenBox(Player p, Rpy_Item_Use rpy, int boxPID)
 		{
@@ -383,19 +382,26 @@ namespace Servers
 					continue;
 				}
 				for (int i = 0; i < entry.iCount; i++)
-				{
-					if (p.Cards.Exists(c => c.iChar_PID == entry.iPID))
-					{
-						SItem stones = p.AddItem(5000 + entry.iPID % 1000, STONES_PER_EVOLUTION);
-						stones.byGetCard = 1;
-						rpy.lst_RewardItem.Add(stones);
-						continue;
-					}
-					SCard card = p.NewCard(entry.iPID, 0);
-					p.Cards.Add(card);
-					rpy.lst_RewardCard.Add(card);
-				}
+					GiveUnit(p, entry.iPID, rpy.lst_RewardItem, rpy.lst_RewardCard);
 			}
+		}
+
+		/// <summary>
+		/// A unit a chest gives: a new card, or for a unit the player owns its summon stones marked as a card got
+		/// (SItem.byGetCard, shown by UI_GetCard_Popup and the chest result).
+		/// </summary>
+		private static void GiveUnit(Player p, int pid, List<SItem> items, List<SCard> cards)
+		{
+			if (p.Cards.Exists(c => c.iChar_PID == pid))
+			{
+				SItem stones = p.AddItem(5000 + pid % 1000, STONES_PER_EVOLUTION);
+				stones.byGetCard = 1;
+				items.Add(stones);
+				return;
+			}
+			SCard card = p.NewCard(pid, 0);
+			p.Cards.Add(card);
+			cards.Add(card);
 		}
 
 		/// <summary>

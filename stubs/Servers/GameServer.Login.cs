@@ -269,12 +269,7 @@ namespace Servers
 				Player f = FindPlayer(id);
 				if (f == null)
 					continue;
-				SMyFriend my = new SMyFriend();
-				my.sFriend = f.AsFriend();
-				// Non-zero: stamina may be sent to the friend today / the friend's gift waits (UI_Friend.SetButton).
-				my.byLastSendTime = (byte)(s.Player.StaminaSent.Contains(f.UserNo) ? 0 : 1);
-				my.byLastRecvTime = (byte)(s.Player.StaminaGifts.Contains(f.UserNo) ? 1 : 0);
-				rpy.lstMyFriend.Add(my);
+				rpy.lstMyFriend.Add(MyFriend(s.Player, f));
 			}
 			return rpy;
 		}

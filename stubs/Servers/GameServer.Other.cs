@@ -251,8 +251,8 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Resets every player's daily counters and daily missions, and tells the players online
-		/// (Rpy_ResetEvent, on which the client asks for its stages again).
+		/// Resets every player's daily counters and daily missions and the guilds' donations of the day, and tells the
+		/// players online (Rpy_ResetEvent, on which the client asks for its stages again).
 		/// </summary>
 		public static void DailyReset()
 		{
@@ -291,6 +291,11 @@ namespace Servers
 							AddMission(p, row);
 					}
 				}
+			}
+			lock (s_guilds)
+			{
+				foreach (Guild g in s_guilds)
+					g.DonateToday = 0;
 			}
 			foreach (Session s in online)
 			{

@@ -8,6 +8,7 @@ namespace Servers
 	public static partial class GameServer
 	{
 		private const int FRIEND_STAMINA = 5;
+		private const byte FRIEND_NO_STAMINA = 12;	// "no stamina to take" (NetManager_GS.ErrorMessage_Friend)
 		private const int GUILD_DONATE_TRIES = 3;
 		private const int EXP_PER_POTION = 100;
 
@@ -74,7 +75,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Buys a chest-shop product: a card chest gives a random unit card, the others items.
+		/// Buys a chest-shop product: a card chest gives random units (GiveUnit), the others items.
 		/// </summary>
 		private static object MainShopBuy(Session s, _CommonHeader hd, Req_MainShop_Buy req)
 		{
@@ -108,10 +109,9 @@ namespace Servers
 					int pid;
 					lock (s_random)
 						pid = s_chestCards[s_random.Next(s_chestCards.Length)];
-					SCard card = p.NewCard(pid, 0);
-					p.Cards.Add(card);
-					rpy.lstCard.Add(card);
-					ChatServer.PlayerGet(p.NickName, (byte)ENoticeType.eNoticeType_Card_Chest, pid);
+					GiveUnit(p, pid, rpy.lstItem, rpy.lstCard);
+					// The notice's stars (Info_Chat.PushMessagePlayerGetNotice) are the evolution of the player's card of that unit.
+					ChatServer.PlayerGet(p.NickName, (byte)ENoticeType.eNoticeType_Card_Chest, pid, p.Cards.Find(c => c.iChar_PID == pid).byEvolution);
 				}
 			}
 			else
@@ -166,7 +166,7 @@ namespace Servers
 				rpy.lstFriendStamina.Add(got);
 			}
 			rpy.iStamina = p.Stamina;
-			rpy.byRet = rpy.lstFriendStamina.Count > 0 ? RET_OK : RET_FAIL;
+			rpy.byRet = rpy.lstFriendStamina.Count > 0 ? RET_OK : FRIEND_NO_STAMINA;
 			return rpy;
 		}
 
@@ -248,9 +248,10 @@ namespace Servers
 			p.GuildDonate += grade.iGivePoint;
 			p.GuildCoin += grade.iGivePoint;
 			g.Donate += grade.iGivePoint;
+			g.DonateToday += grade.iGivePoint;
 			AddGuildLog(g, p, DEFGuildManageType.DONATE);
 			rpy.lGuildDonate = g.Donate;
-			rpy.lGuildTodayDonate = g.Donate;
+			rpy.lGuildTodayDonate = g.DonateToday;
 			rpy.lMemberSumDonate = p.GuildDonate;
 			rpy.lMyDonate = p.GuildCoin;
 			rpy.iGold = p.Gold;

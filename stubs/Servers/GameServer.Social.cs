@@ -122,9 +122,22 @@ namespace Servers
 				default:
 					return rpy;
 			}
-			rpy.sMyFriend.sFriend = other.AsFriend();
+			rpy.sMyFriend = MyFriend(p, other);
 			rpy.byRet = RET_OK;
 			return rpy;
+		}
+
+		/// <summary>
+		/// A friend's row: non-zero times say that stamina may be sent to the friend today / the friend's gift waits
+		/// (UI_Friend.SetButton).
+		/// </summary>
+		private static SMyFriend MyFriend(Player p, Player f)
+		{
+			SMyFriend my = new SMyFriend();
+			my.sFriend = f.AsFriend();
+			my.byLastSendTime = (byte)(p.StaminaSent.Contains(f.UserNo) ? 0 : 1);
+			my.byLastRecvTime = (byte)(p.StaminaGifts.Contains(f.UserNo) ? 1 : 0);
+			return my;
 		}
 		#endregion
 

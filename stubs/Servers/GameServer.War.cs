@@ -13,6 +13,7 @@ namespace Servers
 		public readonly List<string> Members = new List<string>();
 		public string Notice = string.Empty;
 		public long Donate;
+		public long DonateToday;	// the members' donations since the daily reset
 		public readonly byte[] Levels = { 1, 1, 1 };	// lobby, shop, buff room
 		public readonly Dictionary<int, int> Settings = new Dictionary<int, int>();
 		public readonly List<string> Waiting = new List<string>();	// asked to join (join type 1, by permission)
@@ -31,7 +32,8 @@ namespace Servers
 		private const int PRICE_GUILD_GOLD = 100000;
 		private const int GUILD_MAX_MEMBERS = 30;
 		private const int EXPLORE_SLOTS = 3;
-		private const int EXPLORE_GOLD_PER_HOUR = 500;
+		// What a dig of each kind (byExplore_FarmType, EFARM_TYPE: gold, exp, stamina) pays: the user value and its amount an hour.
+		private static readonly int[,] EXPLORE_YIELDS = { { Player.ItemGold, 500 }, { Player.ItemUserExp, 100 }, { Player.ItemStamina, 10 } };
 
 		private static readonly List<Guild> s_guilds = new List<Guild>();
 		private static long s_nextGuildNo = 1;
@@ -319,6 +321,7 @@ namespace Servers
 			my.bySkillRoom_Level = g.Levels[2];
 			my.byShop_Level = g.Levels[1];
 			my.lGuildDonate = g.Donate;
+			my.lGuildDonate_Today = g.DonateToday;
 			my.lSum_MyDonate = p.GuildDonate;
 			my.byDonate_TryCnt = (byte)p.GuildDonateTries;
 			my.iBuffSkillPoint = g.BuffPoints;
@@ -485,7 +488,7 @@ namespace Servers
 			rpy.byDeckType = req.byDeckType;
 			rpy.lstDeckSlot = req.lstDeckSlot ?? new List<DeckSlot>();
 			int slot = req.byDeckType - (int)Info_Card.EDECK_TYPE.EXPLORE_FARM_1;
-			if (slot < 0 || slot >= EXPLORE_SLOTS || p.Explores.Exists(e => e[3] == slot) || req.byExplore_FarmTime == 0
+			if (slot < 0 || slot >= EXPLORE_SLOTS || p.Explores.Exists(e => e[3] == slot) || req.byExplore_FarmTime == 0 || req.byExplore_FarmType >= EXPLORE_YIELDS.GetLength(0)
 				|| (req.lstDeckSlot != null && req.lstDeckSlot.Count > 0 && !SetDeck(p, req.byDeckType, req.lstDeckSlot)))
 			{
 				rpy.byRet = RET_FAIL;
@@ -500,7 +503,7 @@ namespace Servers
 
 		/// <summary>
 		/// The player's expeditions as Info_Explore.SetDiscoverList reads them: one farm user (the
-		/// player) per expedition, with its slot, end time (UNIX seconds) and cards.
+		/// player) per expedition, with its slot, end time (UNIX seconds), yield (an hour and in all) and cards.
 		/// </summary>
 		private static List<SFarmUser> FarmUsers(Player p)
 		{
@@ -518,7 +521,8 @@ namespace Servers
 				user.iCharIconPID = p.CharIcon;
 				user.iFrameIconPID = p.FrameIcon;
 				user.iFarmEndTime = (int)explore[1];
-				user.iValuePerHour = EXPLORE_GOLD_PER_HOUR;
+				user.iValuePerHour = EXPLORE_YIELDS[explore[4], 1];
+				user.iValue = (int)(EXPLORE_YIELDS[explore[4], 1] * explore[2]);
 				user.lstFarmMatchChar = new List<SFarmChar>();
 				foreach (SCard card in p.Cards)
 				{
@@ -537,8 +541,8 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Collects the finished expedition of a slot: gold by its hours (a user value, so the item
-		/// carries the gain, as Info_Explore.Recv_Rpy_Explore_Farm_Reward adds it).
+		/// Collects the finished expedition of a slot: its kind's user value by its hours (the item carries the gain, as
+		/// Info_Explore.Recv_Rpy_Explore_Farm_Reward adds it).
 		/// </summary>
 		private static object ExploreFarmReward(Session s, _CommonHeader hd, Req_Explore_Farm_Reward req)
 		{
@@ -552,9 +556,9 @@ namespace Servers
 				return rpy;
 			}
 			p.Explores.Remove(explore);
-			SItem gold = p.AddItem(Player.ItemGold, (int)(EXPLORE_GOLD_PER_HOUR * explore[2]));
-			gold.iQty = gold.iDeltaQty;
-			rpy.lstReward_Item.Add(gold);
+			SItem value = p.AddItem(EXPLORE_YIELDS[explore[4], 0], (int)(EXPLORE_YIELDS[explore[4], 1] * explore[2]));
+			value.iQty = value.iDeltaQty;
+			rpy.lstReward_Item.Add(value);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
