@@ -411,10 +411,10 @@ public class ArenaJobTests : LobbyTests
 	}
 
 	// Job 38: the explore button (level 35) opens the explore panel with no popup over it; the dig site's button and empty
-	// first slot open the explore popup, where gold and an hour are tapped; the deck it opens sends its units with
-	// Explore_Farm_Start and the dig site shows them; once the hour is over (the server's and the client's clocks moved on)
-	// the slot's reward box is tapped, Explore_Farm_Reward brings the gold, the box opens and shows the reward's item with
-	// no error, and the same slot starts a second dispatch.
+	// first slot open the explore popup, where exp and an hour are tapped; the deck it opens sends its units with
+	// Explore_Farm_Start and the dig site shows them and the dig's total; once the hour is over (the server's and the
+	// client's clocks moved on) the slot's reward box is tapped, Explore_Farm_Reward brings the exp, the box opens and shows
+	// the reward's item with no error, and the same slot starts a second dispatch, of gold.
 	[Fact]
 	public void ExploreDispatchDigsAndIsCollected()
 	{
@@ -430,7 +430,7 @@ public class ArenaJobTests : LobbyTests
 		Play("tap Explore_Main/Button_Discover");
 		tapSlot0();
 		Assert.True(Panels.Explore.script_Popup.gameObject.activeSelf);
-		Play("tap Explore_Popup/Type/Button_Gold", "tap Explore_Popup/Time/Button_1Hour");
+		Play("tap Explore_Popup/Type/Button_Exp", "tap Explore_Popup/Time/Button_1Hour");
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 		Assert.Equal(Info_Manager.instance.String.GetString("Deck13"), Label(Panels.DeckSetting, "m_Button_Start"));
 		Play("tap DeckSetting/Button_Auto");
@@ -440,13 +440,14 @@ public class ArenaJobTests : LobbyTests
 		Assert.True(explore.ContainDiscoverInfo(0));
 		Assert.True(sent.Count > 1);
 		Assert.Equal(sent.Count, explore.GetDiscoverInfo(0)[0].lstFarmMatchChar.Count);
-		Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EGOLD, player.Explores[0][4]);
+		Assert.Equal((long)Info_Explore.EDISCOVER_TYPE.EEXP, player.Explores[0][4]);
+		Assert.Equal("100", Label(Object.FindObjectOfType<UI_Explore_Excavation_Select_Info>(), "Excavation_On", "Label_TotalValue"));
 
 		player.Explores[0][1] = Servers.GameServer.Now - 1;
 		TimeManager.instance.dtServerTime = TimeManager.instance.dtServerTime.AddSeconds(3601);
 		GameObject box = Field<UI_Explore_RewardBox>(Slot0(), "RewardBox").gameObject;
 		Boot.Run(300, () => box.activeInHierarchy, true);
-		int gold = player.Gold;
+		int exp = player.Exp;
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			tapSlot0();
@@ -456,8 +457,8 @@ public class ArenaJobTests : LobbyTests
 			Boot.Run(600, () => !box.activeSelf, true);
 			Assert.Empty(logs.errors);
 		}
-		Assert.Equal(gold + 500, player.Gold);
-		Assert.Equal(player.Gold, Info_Manager.instance.User.sUser.Gold);
+		Assert.Equal(exp + 100, player.Exp);
+		Assert.Equal(player.Exp, Info_Manager.instance.User.sUser.Exp);
 		Assert.Empty(player.Explores);
 
 		tapSlot0();

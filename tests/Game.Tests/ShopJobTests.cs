@@ -524,24 +524,35 @@ public class ShopJobTests : LobbyTests
 			Assert.NotNull(ChestSlot(7003));
 			Assert.Null(ChestSlot(2));
 
-			int cards = Info_Manager.instance.Card.GetCardCount();
+			// A unit the player owns comes as its ten summon stones (PID 5000 + the unit's), a new one as a card.
+			Func<SItem, bool> stone = i => i.iPID / 1000 == 5;
+			Func<int> stones = () => Server().Items.Where(stone).Sum(i => i.iQty);
+			int cards = Info_Manager.instance.Card.GetCardCount(), stones0 = stones();
+			Func<int> drawn = () => Info_Manager.instance.Card.GetCardCount() - cards + (stones() - stones0) / 10;
 			Play(BuyChest(7003));
 			Assert.True(Wait(() => User().Dia == 1200 && chest.IsActiveResultPop()));
-			Assert.Equal(cards + 1, Info_Manager.instance.Card.GetCardCount());
+			Assert.Equal(1, drawn());
 			Assert.True(Field<UI_ChestResultPop_Chest1>(result, "_result_1").gameObject.activeSelf);
 			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
 			Play("tap Result/Button_MoreBuy");
-			Assert.True(Wait(() => User().Dia == 1100 && Info_Manager.instance.Card.GetCardCount() == cards + 2));
+			Assert.True(Wait(() => User().Dia == 1100 && drawn() == 2));
 			Play("tap Result/Button_OK");
 			Assert.False(chest.IsActiveResultPop());
 
+			int had = Server().Cards.Count;
+			Dictionary<int, int> before = Server().Items.Where(stone).ToDictionary(i => i.iPID, i => i.iQty);
 			Play(BuyChest(7007));
 			Assert.True(Wait(() => User().Dia == 200 && chest.IsActiveResultPop()));
-			Assert.Equal(cards + 12, Info_Manager.instance.Card.GetCardCount());
+			Assert.Equal(12, drawn());
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.GetCardCount());
+			Assert.Equal(Server().Cards.Count, Server().Cards.Select(c => c.iChar_PID).Distinct().Count());
+			Assert.All(Server().Items.Where(stone), i => Assert.Equal(i.iQty, Info_Manager.instance.Item.FindHaveItem(i.iPID).Qty));
 			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
 			string[] shown = result.GetComponentsInChildren<UI_ChestResult_RewardSlot>().Where(s => s.gameObject.activeInHierarchy).Select(s => Label(s, "Label_Name")).ToArray();
-			Assert.Equal(Server().Cards.Skip(Server().Cards.Count - 10).Select(c => Info_Manager.instance.Char.GetCharName(c.iChar_PID)).OrderBy(n => n), shown.OrderBy(n => n));
+			Info_Item.Master_Item row;
+			IEnumerable<string> got = Server().Cards.Skip(had).Select(c => Info_Manager.instance.Char.GetCharName(c.iChar_PID)).Concat(Server().Items.Where(stone)
+				.SelectMany(i => Enumerable.Repeat(Info_Manager.instance.Item.TryGetItem(i.iPID, out row) ? Text(row.Name) : "", (i.iQty - before.GetValueOrDefault(i.iPID)) / 10)));
+			Assert.Equal(got.OrderBy(n => n), shown.OrderBy(n => n));
 			// Once the ten are shown (the end of their clip), buy-again asks for ten more, refused for want of dia.
 			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
 			Play("tap Result/Button_MoreBuy");

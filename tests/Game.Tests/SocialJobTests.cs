@@ -173,6 +173,10 @@ public class SocialJobTests : LobbyTests
 			Await(() => Info_Manager.instance.User.sUser.Stamina == 60);
 			Assert.Equal(60, me.Stamina);
 			Assert.Equal(0, friends.GetMyFriend(b.UserNo).byLastRecvTime);
+			// Nothing left to take: the game server's answer is the box's "no stamina to take".
+			Play("tap Button_List/Button_AllReceive");
+			Await(() => Toasts().Contains(Info_Manager.instance.String.GetString("NetworkMsg197")));
+			Play("tap Button_OK");
 			Play("tap Button_List/Button_AllSend");
 			Await(() => friends.GetMyFriend(b.UserNo).byLastSendTime == 0);
 			Assert.Equal(0, friends.GetMyFriend(a.UserNo).byLastSendTime);
@@ -186,6 +190,7 @@ public class SocialJobTests : LobbyTests
 			Assert.Equal(new[] { c.NickName, d.NickName }, Names("Friend_Tab/List"));
 			Play("tap " + Row("Friend_Tab/List", c.NickName) + "/Button_Slot_1");
 			Await(() => friends.ContainMyFriend(c.UserNo));
+			Assert.NotEqual(0, friends.GetMyFriend(c.UserNo).byLastSendTime);	// the new friend's row can send at once
 			Play("tap " + Row("Friend_Tab/List", d.NickName) + "/Button_Slot_2");
 			Await(() => friends.GetAcceptListCount() == 0);
 			Assert.Contains(c.UserID, me.Friends);
@@ -575,6 +580,12 @@ public class SocialJobTests : LobbyTests
 			Confirm();
 			Await(() => !guild.IsGuildMaster() && guild.GetGuildNo() == mine.GuildNo);
 			Assert.Equal(m1.UserID, mine.Master);
+
+			// Another member's donation meanwhile: the guild opened again shows the day's donations, the player's and hers.
+			mine.DonateToday += 10;
+			Back(1);
+			Play("tap Buttons/Guild");
+			Await(() => Label(joined.m_Main, "Label_TodayContribution").EndsWith(" 130"));
 			Assert.Empty(logs.errors);
 		}
 	}
