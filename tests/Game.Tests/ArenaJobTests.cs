@@ -228,6 +228,8 @@ public class ArenaJobTests : LobbyTests
 				Assert.True(summoner.GetHP() > 0);
 				Assert.Equal(bossHP, boss.GetHP());
 				Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore"));
+				// The player's first raid: no earlier rank.
+				Assert.Equal(Info_Manager.instance.String.GetString("Raid_Aka_Result1"), Label(panel, "Label_Dialog"));
 			}, true);
 			Assert.DoesNotContain(logs.errors, e => e.Contains("Exception") || e.Contains("Index Error"));
 		}
