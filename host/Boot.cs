@@ -172,6 +172,15 @@ public static class Boot
 			go.transform.Find(string.Format("Summoner_List/Summoner_{0}/Evolution/Evolution{1}", i / 5, i % 5 + 1)).gameObject.AddComponent<UISprite>();
 		}
 		Component script = go.AddComponent(type);
+		if (script is Scene_Login)
+		{
+			// The terms popup (a first start in Korean) is an object of the scene, from its view; its login is the script.
+			FieldInfo term = type.GetField("_termPopup", BindingFlags.Instance | BindingFlags.NonPublic);
+			UnityEngine.Object.DestroyImmediate(((Component)term.GetValue(script)).gameObject);
+			GameObject popup = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/UI/Login/Popup/UI_Term_Popup"), go.transform);
+			popup.name = "UI_Term_Popup";
+			term.SetValue(script, popup.GetComponent<UI_Term_Popup>());
+		}
 		if (script is UI_SummonerSelect)
 		{
 			// The nickname input shows its text on its label, and its OK button makes the summoner.

@@ -1,5 +1,6 @@
-// The start: runs the game from its first scene. Usage: Host [--frames N | --seconds S] [--scene NAME]; without a bound it
-// runs until Application.Quit. The player's input comes from standard input, one action a line (see Act).
+// The start: runs the game from its first scene. Usage: Host [--frames N | --seconds S] [--scene NAME] [--language NAME];
+// without a bound it runs until Application.Quit; --language sets the device's language (e.g. Korean). The player's
+// input comes from standard input, one action a line (see Act).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -31,6 +32,10 @@ public static class Program
 			else if (args[i] == "--scene")
 			{
 				scene = args[i + 1];
+			}
+			else if (args[i] == "--language")
+			{
+				Application.systemLanguage = Enum.Parse<SystemLanguage>(args[i + 1], true);
 			}
 		}
 		Thread reader = new Thread(() =>

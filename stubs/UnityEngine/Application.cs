@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 
-		// 10 is the engine's value for English, the language the game falls back to.
+		// The device's language (the host's --language); English, the language the game falls back to, unless set.
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public static string version { get; set; } = "1.0";
 
-		// The last URL passed to OpenURL (nothing is opened).
+		// The last URL passed to OpenURL (nothing is opened; the log names it).
 		public static string lastOpenedURL { get; private set; }
 
 		public static string dataPath
@@ -77,6 +77,7 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			lastOpenedURL = url;
+			Debug.Log("[Application] OpenURL " + url);
 		}
 
 		public static void RegisterLogCallback(LogCallback handler)
@@ -101,6 +102,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			isQuitting = false;
+			systemLanguage = SystemLanguage.English;
 		}
 	}
 

@@ -128,17 +128,25 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		}
 	}
 
-	// Job 3: the patch done, GameManager.DataSetting loads every table and sets the managers up before the sign-in.
+	// Job 3: the patch done, GameManager.DataSetting loads every table and sets the managers up before the sign-in. On a
+	// Korean device the first start asks first for the terms (OK is off until both are on), and the tables are Korean.
 	[Fact]
 	public void TablesLoadBeforeTheSignIn()
 	{
+		Application.systemLanguage = SystemLanguage.Korean;
 		Boot.Start();
-		Play("tap Button_Yes");
+		Play("tap UI_Term_Popup/Toggle_Left", "tap UI_Term_Popup/Button_OK");
+		GameObject terms = Program.Find("UI_Term_Popup");
+		Assert.False(terms.transform.Find("Button_OK").GetComponent<UIButton>().isEnabled);
+		Play("tap UI_Term_Popup/Toggle_Right", "tap UI_Term_Popup/Button_OK", "tap Button_Yes");
+		Assert.False(terms.activeSelf);
+		Assert.True(UI_Term_Popup.IsTermOk());
 		Assert.True(Run(1200, () => Object.FindObjectOfType<Scene_Login>() != null && Scene_Login.bLogining));
 
 		Assert.Equal(2, Info_Manager.instance.Char.GetSummonerPIDs().Count);
 		Assert.True(Info_Manager.instance.String.IsContainedForbiddenWord_Char("admin"));
 		Assert.NotEqual("Patch2", Info_Manager.instance.String.GetString("Patch2"));
+		Assert.Equal("확인", Info_Manager.instance.String.GetString("Popup3"));
 	}
 
 	// Job 4: on a new device the player cancels the Google sign-in (the sign-in's setting GAME_SIGNIN_CANCEL=1), so the

@@ -190,10 +190,10 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 13: the settings popup opens on its options tab; the sleep mode set there is kept in the player's prefs when
-	// the popup closes; the language tab lists the languages and Korean reloads the string table; the account tab offers
-	// a guest the Google link; the game info tab's coupon input refuses a short code, takes the stand-in's coupon (its
-	// reward mailed) and refuses it the second time; the guest then links Google.
+	// Job 13: the settings popup opens on its options tab; the sleep mode, the push alarm and the music's volume set there
+	// are kept in the player's prefs when the popup closes; the language tab lists the languages and Korean reloads the
+	// string table; the account tab offers a guest the Google link; the game info tab's coupon input refuses a short code,
+	// takes the stand-in's coupon (its reward mailed) and refuses it the second time; the guest then links Google.
 	[Fact]
 	public void SettingsKeepOptionsSwitchLanguageAndTakeACouponOnce()
 	{
@@ -209,6 +209,12 @@ public class LobbyJobTests : LobbyTests
 			Assert.False(Info_Manager.instance.Option.isSleepMode);
 			Play("tap Option/Sleep");
 			Assert.True(Info_Manager.instance.Option.isSleepMode);
+			// The push toggle tells the push service; the music's + raises its volume (0.4 at the first login) and slider.
+			Play("tap Option/Push/Toggle", "tap Option/SoundBGM/Button_Inc");
+			Assert.False(Info_Manager.instance.Option.UI_enablePush);
+			Assert.Contains("[IGAW] PushOnOff False", logs.lines);
+			Assert.Equal(0.5, Info_Manager.instance.Option.UI_volumeBGM, 3);
+			Assert.Equal(0.5, settings.transform.Find("Option/SoundBGM/Slider").GetComponent<UISlider>().value, 3);
 
 			Play("tap Tab_Language");
 			Assert.False(settings.transform.Find("Option").gameObject.activeSelf);
@@ -243,6 +249,8 @@ public class LobbyJobTests : LobbyTests
 			Play("tap UI_Option_Popup/Button_Close");
 			Assert.False(settings.gameObject.activeSelf);
 			Assert.Equal(-2, Info_User.PlayerPrefs_GetInt("SleepMode", 0));
+			Assert.Equal(0, Info_User.PlayerPrefs_GetInt("PushEnable", 1));
+			Assert.Equal(0.5, Info_User.PlayerPrefs_GetFloat("SoundBGMVolume", 0f), 3);
 			Assert.Equal((int)Info_String.LANGUAGE.KOREAN, Info_User.PlayerPrefs_GetInt("LocalLang", -1));
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
