@@ -17,6 +17,8 @@ namespace Servers
 		private const byte FRIEND_LIST_RECEIVED = 0;
 		private const byte FRIEND_LIST_SENT = 1;
 		public const int FriendMax = 30;
+		// Guilds on a page of the guild list (Guild_List).
+		public const int GuildsPerPage = 10;
 
 		private static void RegisterSocial()
 		{
@@ -232,8 +234,9 @@ namespace Servers
 			rpy.iPage = req.iPage;
 			lock (s_guilds)
 			{
-				foreach (Guild g in s_guilds)
-					rpy.lstGuild.Add(GuildInfo(g));
+				// The page's guilds, GuildsPerPage a page; a page past the last is empty.
+				for (int i = Math.Max(0, req.iPage) * GuildsPerPage; i < s_guilds.Count && rpy.lstGuild.Count < GuildsPerPage; i++)
+					rpy.lstGuild.Add(GuildInfo(s_guilds[i]));
 			}
 			return rpy;
 		}
