@@ -347,8 +347,8 @@ public class SocialJobTests : LobbyTests
 		Tap(button == null ? item.gameObject : item.transform.Find(button).gameObject);
 	}
 
-	// Job 28, without a guild: the guild list, a search, a request to a guild that takes members by permission, a free join
-	// and quitting it, a guild of one's own (a name left empty and one too long refused), disbanded.
+	// Job 28, without a guild: the guild list and its pages, a search, a request to a guild that takes members by
+	// permission, a free join and quitting it, a guild of one's own (a name left empty and one too long refused), disbanded.
 	[Fact]
 	public void GuildListSearchJoinQuitCreateAndDisband()
 	{
@@ -362,6 +362,8 @@ public class SocialJobTests : LobbyTests
 			open = Servers.GameServer.AddGuild(Other("Olaf"), "Open" + tag);
 			strict = Servers.GameServer.AddGuild(Other("Stan"), "Strict" + tag);
 			strict.Settings[4] = 1;
+			for (int i = 0; i < Servers.GameServer.GuildsPerPage; i++)
+				Servers.GameServer.AddGuild(Other("Paul"), "Pg" + tag + i);
 		});
 		Info_Guild guild = Info_Manager.instance.Guild;
 
@@ -374,6 +376,17 @@ public class SocialJobTests : LobbyTests
 			Assert.Equal(guild.GetGuildList(0).Select(g => g.strGuildName), GuildItems("Joinable/List/Scroll"));
 			Assert.Contains(open.Name, GuildItems("Joinable/List/Scroll"));
 			Assert.Contains(strict.Name, GuildItems("Joinable/List/Scroll"));
+			// The list's next page is asked of the game server (a page of its own guilds); the previous is the kept first.
+			Assert.Equal(Servers.GameServer.GuildsPerPage, GuildItems("Joinable/List/Scroll").Length);
+			Play("tap Joinable/List/Button_Next");
+			Await(() => guild.GetGuildList(1) != null);
+			Assert.Equal(guild.GetGuildList(1).Select(g => g.strGuildName), GuildItems("Joinable/List/Scroll"));
+			Assert.Contains("Pg" + tag + (Servers.GameServer.GuildsPerPage - 1), GuildItems("Joinable/List/Scroll"));
+			Assert.Empty(GuildItems("Joinable/List/Scroll").Intersect(guild.GetGuildList(0).Select(g => g.strGuildName)));
+			Assert.Equal("2", Label(joinable.mGuildList, "Label_Page"));
+			Play("tap Joinable/List/Button_Prev");
+			Assert.Contains(open.Name, GuildItems("Joinable/List/Scroll"));
+			Assert.Equal("1", Label(joinable.mGuildList, "Label_Page"));
 
 			// The search finds the guild that asks the master; the request waits for the answer.
 			Play("tap Joinable/Tabs/Tab_2", "type Joinable/Search/Input " + strict.Name, "tap Joinable/Search/Button_Search");
