@@ -524,9 +524,9 @@ public class ShopJobTests : LobbyTests
 
 	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
 	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result shows them), each paid in dia,
-	// each card shown in turn by the get-card popup and closed by its button; a second
-	// chest of ten is refused for want of dia. The gold tab trades dia for gold twice (the gold message) for a player with a ready player's gold; the VIP
-	// tab's goods ask for a VIP grade the player lacks.
+	// each card shown in turn by the get-card popup and closed by its button; the ten bought again from its result shows
+	// its ten cards the same way, and a third is refused for want of dia. The gold tab trades dia for gold twice (the
+	// gold message) for a player with a ready player's gold; the VIP tab's goods ask for a VIP grade the player lacks.
 	[Fact]
 	public void ChestShopSellsChestsOfOneAndTenAndGoldForDia()
 	{
@@ -534,7 +534,7 @@ public class ShopJobTests : LobbyTests
 		{
 			EnterLobby(p =>
 			{
-				p.Dia = 1300;
+				p.Dia = 2200;
 				p.Gold = 500000;
 			});
 			PanelManager panels = MonoSingleton<PanelManager>.instance;
@@ -551,14 +551,14 @@ public class ShopJobTests : LobbyTests
 			int cards = Info_Manager.instance.Card.GetCardCount(), stones0 = stones();
 			Func<int> drawn = () => Info_Manager.instance.Card.GetCardCount() - cards + (stones() - stones0) / 10;
 			Play(BuyChest(7003));
-			Assert.True(Wait(() => User().Dia == 1200 && chest.IsActiveResultPop()));
+			Assert.True(Wait(() => User().Dia == 2100 && chest.IsActiveResultPop()));
 			Assert.Equal(1, drawn());
 			Assert.True(Field<UI_ChestResultPop_Chest1>(result, "_result_1").gameObject.activeSelf);
 			Assert.StartsWith(CardOf(Field<RewardItemDataPack>(result, "_rewardDataPack")[0]), CloseCard());
 			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
 			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
 			Play("tap Result/Button_MoreBuy");
-			Assert.True(Wait(() => User().Dia == 1100 && drawn() == 2));
+			Assert.True(Wait(() => User().Dia == 2000 && drawn() == 2));
 			Assert.StartsWith(CardOf(Field<RewardItemDataPack>(result, "_rewardDataPack")[0]), CloseCard());
 			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
 			Play("tap Result/Button_OK");
@@ -567,12 +567,14 @@ public class ShopJobTests : LobbyTests
 			int had = Server().Cards.Count;
 			Dictionary<int, int> before = Server().Items.Where(stone).ToDictionary(i => i.iPID, i => i.iQty);
 			Play(BuyChest(7007));
-			Assert.True(Wait(() => User().Dia == 200 && chest.IsActiveResultPop()));
+			Assert.True(Wait(() => User().Dia == 1100 && chest.IsActiveResultPop()));
 			Assert.Equal(12, drawn());
 			Assert.Equal(Server().Cards.Count, Info_Manager.instance.Card.GetCardCount());
 			Assert.Equal(Server().Cards.Count, Server().Cards.Select(c => c.iChar_PID).Distinct().Count());
 			Assert.All(Server().Items.Where(stone), i => Assert.Equal(i.iQty, Info_Manager.instance.Item.FindHaveItem(i.iPID).Qty));
 			Assert.True(Field<UI_ChestResultPop_Chest10>(result, "_result_10").gameObject.activeSelf);
+			// The slots come on as the ten's clip shows their effect parents.
+			Assert.True(Wait(() => result.GetComponentsInChildren<UI_ChestResult_RewardSlot>().Count(s => s.gameObject.activeInHierarchy) == 10));
 			string[] shown = result.GetComponentsInChildren<UI_ChestResult_RewardSlot>().Where(s => s.gameObject.activeInHierarchy).Select(s => Label(s, "Label_Name")).ToArray();
 			Info_Item.Master_Item row;
 			IEnumerable<string> got = Server().Cards.Skip(had).Select(c => Info_Manager.instance.Char.GetCharName(c.iChar_PID)).Concat(Server().Items.Where(stone)
@@ -584,7 +586,17 @@ public class ShopJobTests : LobbyTests
 				Assert.StartsWith(CardOf(ten[i]), CloseCard());
 			}
 			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
-			// Once the ten are shown (the end of their clip), buy-again asks for ten more, refused for want of dia.
+			// Once the ten are shown (the end of their clip), buy-again buys ten more, each card shown again; a third is
+			// refused for want of dia.
+			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
+			Play("tap Result/Button_MoreBuy");
+			Assert.True(Wait(() => User().Dia == 200 && drawn() == 22));
+			ten = Field<RewardItemDataPack>(result, "_rewardDataPack");
+			for (int i = 0; i < 10; i++)
+			{
+				Assert.StartsWith(CardOf(ten[i]), CloseCard());
+			}
+			Assert.False(UI_PopupManager.instance.Popup_GetCard.gameObject.activeSelf);
 			Assert.True(Wait(() => Field<UIButton>(result, "Button_MoreBuy").isEnabled));
 			Play("tap Result/Button_MoreBuy");
 			Boot.Run(5);
