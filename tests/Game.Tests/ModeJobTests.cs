@@ -102,14 +102,22 @@ public class ModeJobTests : LobbyTests
 
 	// Job 19: the campaign's deck of a new install, opened from the adventure map's first stage, is empty with the
 	// player's four units and two spells listed; the filter to spells and the sort by cost change the card list; cards
-	// tapped in the list join the deck, one tapped in a slot leaves it; the auto setting fills the deck with the
-	// recommended units; an empty deck's start asks first and sends nothing.
+	// tapped in the list join the deck, one tapped in a slot leaves it; the summoner's change to the second summoner
+	// takes the first's spell out of the deck; the auto setting fills the deck with the recommended units; an empty
+	// deck's start asks first and sends nothing; one Back closes the deck.
 	[Fact]
 	public void DeckPanelFiltersSortsFillsSlotsAndKeepsTheStageCost()
 	{
 		using (CaughtLogs logs = new CaughtLogs())
 		{
-			EnterLobby();
+			// The second summoner (Diana), below the first (Luna, grown) in the deck's summoner order.
+			EnterLobby(p =>
+			{
+				SCard luna = p.Cards[0];
+				luna.iExp = 1000;
+				p.Cards[0] = luna;
+				p.Cards.Add(p.NewCard(2, 1));
+			});
 			Play("tap Buttons/Adventure");
 			Play(TapOn(Object.FindObjectsOfType<UI_StageObject>().First(s => s.GetStagePID() == 1001).gameObject));
 			Play("tap Button_Start");
@@ -138,6 +146,14 @@ public class ModeJobTests : LobbyTests
 			Play(TapOn(slot.gameObject));
 			Assert.Equal(1, Deck()._DeckCount);
 			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
+			// The summoner's change: the second summoner (Diana) takes the first's place, and the first's spell leaves the deck.
+			long spellUID = CardOf(spell)._lUID;
+			Play(TapOn(spell.gameObject));
+			Assert.Equal(2, Deck()._DeckCount);
+			Play("tap Contents/Summoner/Button_Change");
+			Assert.Equal(2, deck._Summoner.iSummonerPID);
+			Assert.Equal(1, Deck()._DeckCount);
+			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, spellUID));
 
 			Play("tap Button_Clear");
 			Assert.Equal(0, Deck()._DeckCount);
@@ -149,6 +165,8 @@ public class ModeJobTests : LobbyTests
 			Play(TapOn(Object.FindObjectsOfType<UI_MsgBox>().Where(b => b.gameObject.activeInHierarchy).Select(b => Field<UIButton>(Field<object>(b, "Button_No"), "uiBtn").gameObject).Single(go => go.activeInHierarchy)));
 			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
 			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
+			Play("tap DeckSetting/Button_Back");
+			Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
@@ -200,8 +218,8 @@ public class ModeJobTests : LobbyTests
 	}
 
 	// Job 31: a stage cleared with three stars is swept ten times with clear tickets (a VIP 1 player): the tickets and the
-	// stamina go, the result popup lists the ten sweeps and the game server adds their gold. A stage cleared with fewer
-	// stars is refused.
+	// stamina go, the result popup lists the ten sweeps and the game server adds their gold; a ticket buy asks for its dia
+	// and adds the tickets. A stage cleared with fewer stars is refused.
 	[Fact]
 	public void ClearTicketsSweepAThreeStarStageTenTimes()
 	{
@@ -234,12 +252,24 @@ public class ModeJobTests : LobbyTests
 			Assert.Equal(11, rows.Length);
 			Assert.Equal(new[] { "100", "10" }, new[] { Label(rows[9], "Label_Gold"), Label(rows[9], "Label_Exp") });
 			Assert.Equal("2/10", Label(tickets, "Label_TicketCount"));
-			Play("tap UIClearTicketPopup/Button_Close", "tap UIStageInfo_Popup/Button_Close");
+			Play("tap UIClearTicketPopup/Button_Close");
+			// The ticket buy asks for its dia (the day's first: 10), and the game server adds five tickets.
+			int dia = player.Dia;
+			Play("tap ClearTicket/Button_BuyTicket");
+			Assert.Contains(string.Format(Info_Manager.instance.String.GetString("Toast88"), 10), Toasts());
+			ClickBox("Button_Yes");
+			Boot.Run(300, () => Info_Manager.instance.User.sClearTicket.m_iClearTicket == 7, true);
+			Assert.Equal(7, player.ClearTicket);
+			Assert.Equal(dia - 10, player.Dia);
+			Assert.Equal(dia - 10, Info_Manager.instance.User.sUser.Dia);
+			Boot.Run(40);
+			Assert.Equal("7/10", Label(tickets, "Label_TicketCount"));
+			Play("tap UIStageInfo_Popup/Button_Close");
 
 			TapStage(1002);
 			Play("tap ClearTicket/Button_Sweep1");
 			Assert.Contains(Info_Manager.instance.String.GetString("Toast86"), Toasts());
-			Assert.Equal(2, player.ClearTicket);
+			Assert.Equal(7, player.ClearTicket);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}

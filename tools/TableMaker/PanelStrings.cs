@@ -24,8 +24,8 @@ namespace TableMaker
 			"Inventory9", "Use", "Inventory10", "Artifacts", "Inventory11", "Materials", "Inventory12", "Items", "Inventory13", "Sell", "Inventory15", "Combine",
 			"Item_Name1", "Diamonds", "Item_Name2", "Gold", "Item_Name3", "Arena Coins", "Item_Name4", "War Coins", "Item_Name5", "Guild Coins",
 			"Spell14", "Equip", "Spell23", "Open", "Spell24", "Hidden", "Spell25", "Open chance", "Spell26", "Hide chance",
-			"Spell27", "Tap to seal this spell.", "Spell28", "-star", "Spell29", "Success chance", "Spell30", "Not enough mana stones.",
-			"SpellInprintDesc1", "Sealed by {2} as a {1}-star {0}.",
+			"Spell27", "Tap to seal this spell.", "Spell28", "-circle", "Spell29", "Success chance", "Spell30", "Not enough mana stones.",
+			"SpellInprintDesc1", "Sealed by {2} as a {1}-circle {0}.",
 
 			// Adventure and battle.
 			"Adventure8", "Start", "Adventure11", "Battles", "Adventure13", "Retry costs {0} diamonds. ({1}/{2} left)",
@@ -85,7 +85,7 @@ namespace TableMaker
 			"Toast70", "Reset", "Toast71", "Buy", "Toast72", "Buy more arena tries?", "Toast73", "No one to fight.", "Toast74", "No arena tries left.",
 			"Toast76", "No resets left.", "Toast77", "Leave the guild?", "Toast78", "Make this member the master?", "Toast79", "Remove this member?",
 			"Toast80", "Your VIP level is too low.", "Toast83", "Could not load the game data.", "Toast84", "Not enough summon stones.", "Toast85", "Needs VIP {0}.",
-			"Toast86", "Clear it with three stars first.", "Toast87", "No quest now.", "Toast89", "No sweep tickets.", "Toast90", "Not open yet.", "Toast91", "Not allowed here.",
+			"Toast86", "Clear it with three stars first.", "Toast87", "No quest now.", "Toast88", "Buy sweep tickets for {0} dia?", "Toast89", "No sweep tickets.", "Toast90", "Not open yet.", "Toast91", "Not allowed here.",
 
 			// Network and notices.
 			"NetworkMsg6", "The connection to the server was lost.", "NetworkMsg7", "Try again?", "NetworkMsg387", "Gold was added.",
