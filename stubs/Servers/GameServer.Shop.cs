@@ -9,6 +9,7 @@ namespace Servers
 	{
 		private const int FRIEND_STAMINA = 5;
 		private const byte FRIEND_NO_STAMINA = 12;	// "no stamina to take" (NetManager_GS.ErrorMessage_Friend)
+		private const byte FRIEND_STAMINA_SENT = 11;	// "stamina was sent already today"
 		private const int GUILD_DONATE_TRIES = 3;
 		private const int EXP_PER_POTION = 100;
 
@@ -135,10 +136,16 @@ namespace Servers
 		{
 			Player p = s.Player;
 			Rpy_Friend_Stamina_Send rpy = Blank<Rpy_Friend_Stamina_Send>();
+			bool sentAlready = false;
 			foreach (Player f in AllPlayers())
 			{
-				if ((req.lUserNo != -1 && f.UserNo != req.lUserNo) || !p.Friends.Contains(f.UserID) || p.StaminaSent.Contains(f.UserNo))
+				if ((req.lUserNo != -1 && f.UserNo != req.lUserNo) || !p.Friends.Contains(f.UserID))
 					continue;
+				if (p.StaminaSent.Contains(f.UserNo))
+				{
+					sentAlready = true;
+					continue;
+				}
 				p.StaminaSent.Add(f.UserNo);
 				f.StaminaGifts.Add(p.UserNo);
 				SFriendStamina sent = new SFriendStamina();
@@ -146,7 +153,7 @@ namespace Servers
 				sent.lLastTime = Now;
 				rpy.lstFriendStamina.Add(sent);
 			}
-			rpy.byRet = rpy.lstFriendStamina.Count > 0 ? RET_OK : RET_FAIL;
+			rpy.byRet = rpy.lstFriendStamina.Count > 0 ? RET_OK : sentAlready ? FRIEND_STAMINA_SENT : RET_FAIL;
 			return rpy;
 		}
 

@@ -128,9 +128,9 @@ public class SocialJobTests : LobbyTests
 	}
 
 	// Job 27: a level 26 player opens the friends: two friends with stamina gifts to collect, A's from A's row and the
-	// rest by receive all, then a gift to each by send all; the requests tab accepts one and refuses the other; the
-	// search tab shows recommendations, an empty search is refused, a player is found by name and asked; an unknown name
-	// gets the game server's refusal; a friend is removed from their info popup.
+	// rest by receive all, then a gift to each by send all (a second says sent already); the requests tab accepts one and
+	// refuses the other; the search tab shows recommendations, an empty search is refused, a player is found by name and
+	// asked; an unknown name gets the game server's refusal; a friend is removed from their info popup.
 	[Fact]
 	public void FriendsListRequestsSearchAndStamina()
 	{
@@ -183,6 +183,10 @@ public class SocialJobTests : LobbyTests
 			Assert.Contains(me.UserNo, a.StaminaGifts);
 			Assert.Contains(me.UserNo, b.StaminaGifts);
 			Assert.False(Rows("Friend_Tab/List")[0].transform.Find("Button_Slot_2").gameObject.activeSelf);
+			// A second send all: the game server's answer is the box's "sent already today".
+			Play("tap Button_List/Button_AllSend");
+			Await(() => Toasts().Contains(Info_Manager.instance.String.GetString("NetworkMsg196")));
+			Play("tap Button_OK");
 
 			// The requests to me: C accepted, D refused.
 			Play("tap Button_TabList/Button_Accept");
