@@ -180,9 +180,9 @@ namespace TableMaker
 
 			t["ArenaReward_Table"] = new List<Info_Reward.SArenaReward>
 			{
-				new Info_Reward.SArenaReward { TearNumber = 1, TearName = S("ArenaTier_1", "Bronze"), TearLevel = 1, FirstReward = ArenaItems(10, 10), DailyReward = ArenaItems(5, 5), WinReward = ArenaItems(0, 2), GradeMin = 0, GradeMax = 999, HideCount = 0 },
-				new Info_Reward.SArenaReward { TearNumber = 2, TearName = S("ArenaTier_2", "Silver"), TearLevel = 2, FirstReward = ArenaItems(20, 20), DailyReward = ArenaItems(10, 10), WinReward = ArenaItems(0, 4), GradeMin = 1000, GradeMax = 1999, HideCount = 1 },
-				new Info_Reward.SArenaReward { TearNumber = 3, TearName = S("ArenaTier_3", "Gold"), TearLevel = 3, FirstReward = ArenaItems(50, 50), DailyReward = ArenaItems(20, 20), WinReward = ArenaItems(0, 6), GradeMin = 2000, GradeMax = 99999, HideCount = 2 },
+				new Info_Reward.SArenaReward { TearNumber = 1, TearName = "Bronze", TearLevel = 1, FirstReward = ArenaItems(10, 10), DailyReward = ArenaItems(5, 5), WinReward = ArenaItems(0, 2), GradeMin = 0, GradeMax = 999, HideCount = 0 },
+				new Info_Reward.SArenaReward { TearNumber = 2, TearName = "Silver", TearLevel = 2, FirstReward = ArenaItems(20, 20), DailyReward = ArenaItems(10, 10), WinReward = ArenaItems(0, 4), GradeMin = 1000, GradeMax = 1999, HideCount = 1 },
+				new Info_Reward.SArenaReward { TearNumber = 3, TearName = "Gold", TearLevel = 3, FirstReward = ArenaItems(50, 50), DailyReward = ArenaItems(20, 20), WinReward = ArenaItems(0, 6), GradeMin = 2000, GradeMax = 99999, HideCount = 2 },
 			};
 		}
 	}
