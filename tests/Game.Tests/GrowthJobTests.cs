@@ -315,8 +315,8 @@ public class GrowthJobTests : LobbyTests
 	}
 
 	// Job 18: Luna's spell book shows her two spells, both unsealed: Fire Rain is sealed with gold, Healing Light is still
-	// sealed off (it needs rank 2); two gold trainings raise her to rank 2, which lets Healing Light be sealed with dia (the
-	// premium seal); Fire Rain evolves with five spirit stones and is enhanced with two mana stones, and a second enhance,
+	// sealed off (it needs rank 2); two gold trainings raise her to rank 2 (ten more to rank 4, whose class name is the
+	// next grade's), which lets Healing Light be sealed with dia (the premium seal); Fire Rain evolves with five spirit stones and is enhanced with two mana stones, and a second enhance,
 	// with no mana stones left, is turned down by the client.
 	[Fact]
 	public void SpellBookTrainsSealsEvolvesAndEnhances()
@@ -362,6 +362,15 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal("0/199", Label(training, "Label_Exp"));
 			Assert.Equal("200", Label(training, "Label_CostGold"));
 			Assert.Equal(100, Server().Cards[0].iSummonTrainExp);
+			Assert.Equal("2-circle Apprentice", Label(training, "Label_ClassName"));
+			// Ten more (rank 2 at 200 gold, rank 3 at 300) reach rank 4, the first of the next grade.
+			for (int i = 0; i < 10; i++)
+			{
+				Play("tap Button_TrainGold");
+				Reply();
+			}
+			Assert.Equal(600, Server().Cards[0].iSummonTrainExp);
+			Assert.Equal("4-circle Adept", Label(training, "Label_ClassName"));
 			Play("tap Button_TrainClose");
 			Assert.False(training.gameObject.activeSelf);
 
@@ -395,7 +404,7 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(1, MySpell(FireRain).byEnhance);
 			Assert.Equal(1, Server().Spells.Single(x => x.iSpell_PID == FireRain).byEnhance);
 			Assert.Equal(0, Info_Manager.instance.Item.FindHaveItemQty(ManaStone));
-			Assert.Equal(12345 - 200 - 500 - 1000 - 2000, Server().Gold);
+			Assert.Equal(12345 - 200 - 2600 - 500 - 1000 - 2000, Server().Gold);
 			Assert.Equal(Server().Gold, Info_Manager.instance.User.sUser.Gold);
 
 			// Enhance 1 to 2 needs three mana stones: the client stops it with a toast.

@@ -60,7 +60,7 @@ namespace TableMaker
 				Spell(Ids.FireRain, Def.E_ATTRIBUTE.FIRE, Ids.Luna, Info_Spell.ESUMMON_GRADE.LIGHT, 4, 1, "Ember"),
 				Spell(Ids.HealingLight, Def.E_ATTRIBUTE.LIGHT, Ids.Luna, Info_Spell.ESUMMON_GRADE.LIGHT, 3, 2, "Glow"),
 				Spell(Ids.FrostBolt, Def.E_ATTRIBUTE.WATER, Ids.Diana, Info_Spell.ESUMMON_GRADE.LIGHT, 3, 1, "Rime"),
-				Spell(Ids.ThornWall, Def.E_ATTRIBUTE.TREE, Ids.Diana, Info_Spell.ESUMMON_GRADE.SAINT, 5, 2, "Bramble"),
+				Spell(Ids.ThornWall, Def.E_ATTRIBUTE.TREE, Ids.Diana, Info_Spell.ESUMMON_GRADE.SAINT, 5, 5, "Bramble"),
 			};
 		}
 
@@ -68,7 +68,8 @@ namespace TableMaker
 		{
 			t["Spell_Table"] = Row.Dic(Spells(), s => s.iPID);
 
-			// Training ranks in rising exp order (the game keeps the last row whose start it has passed).
+			// Training ranks in rising exp order (the game keeps the last row whose start it has passed); the summoner's
+			// level climbs through the grades (three a grade), as the spells' opening levels count it.
 			Dictionary<int, Info_Spell.Master_SummonExp> ranks = new Dictionary<int, Info_Spell.Master_SummonExp>();
 			int exp = 0, num = 1;
 			for (int grade = 0; grade < (int)Info_Spell.ESUMMON_GRADE.END; grade++)
@@ -78,7 +79,7 @@ namespace TableMaker
 					int need = 100 * num;
 					ranks.Add(num, Row.Make<Info_Spell.Master_SummonExp>(new
 					{
-						iNum = num, eSummonGrade = (Info_Spell.ESUMMON_GRADE)grade, iSumLevel = level, iSummonExp = need,
+						iNum = num, eSummonGrade = (Info_Spell.ESUMMON_GRADE)grade, iSumLevel = num, iSummonExp = need,
 						iStartExp = exp, iEndExp = exp + need - 1, iCom_StartExp = exp, iCom_EndExp = exp + need - 1,
 						iGoldCost = 100 * num, iCrystalCost = num,
 					}));
