@@ -316,8 +316,9 @@ public class GrowthJobTests : LobbyTests
 
 	// Job 18: Luna's spell book shows her two spells, both unsealed: Fire Rain is sealed with gold, Healing Light is still
 	// sealed off (it needs rank 2); two gold trainings raise her to rank 2 (ten more to rank 4, whose class name is the
-	// next grade's), which lets Healing Light be sealed with dia (the premium seal); Fire Rain evolves with five spirit stones and is enhanced with two mana stones, and a second enhance,
-	// with no mana stones left, is turned down by the client.
+	// next grade's), which lets Healing Light be sealed with dia (the premium seal); Fire Rain evolves with five spirit
+	// stones and is enhanced with two mana stones, and a second enhance, with no mana stones left, is turned down by the
+	// client.
 	[Fact]
 	public void SpellBookTrainsSealsEvolvesAndEnhances()
 	{
