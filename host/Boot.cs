@@ -15,12 +15,12 @@ public static class Boot
 	// The names of the scenes loaded so far, in order.
 	public static readonly List<string> Loaded = new List<string>();
 
-	// The script at the root of each scene (SR_Game has none: GameManager.OnLevelWasLoaded sets the battle up).
+	// The script at the root of each scene (SR_Game has none: GameManager.OnLevelWasLoaded sets the battle up; the prologue's
+	// comes with its view).
 	static readonly Dictionary<string, Type> RootScripts = new Dictionary<string, Type>
 	{
 		{ "SR_Title", typeof(Scene_Title) },
 		{ "SR_Login", typeof(Scene_Login) },
-		{ "SR_Prologue", typeof(Scene_Prologue) },
 		{ "SR_SummonerSelect", typeof(UI_SummonerSelect) },
 		{ "SR_Loading", typeof(Scene_Loading) },
 		{ "SR_Lobby", typeof(Scene_Lobby) }
@@ -119,6 +119,11 @@ public static class Boot
 				script.transform.Find("Panel_Intro").gameObject.AddComponent<Animation>();
 			}
 		}
+		if (scene.name == "SR_Prologue")
+		{
+			// The prologue's objects are a view: its clip on the root, which Scene_Prologue watches from Awake, and its skip.
+			UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scenes/SR_Prologue"));
+		}
 		if (scene.name == "SR_Lobby")
 		{
 			FillPanelList();
@@ -161,11 +166,6 @@ public static class Boot
 	{
 		GameObject go = Engine.NewPlaceholder(type.Name);
 		go.SetActive(false);
-		if (type == typeof(Scene_Prologue))
-		{
-			// The prologue plays its animation on the scene's root, which Scene_Prologue watches from Awake.
-			go.AddComponent<Animation>();
-		}
 		for (int i = 0; type == typeof(UI_SummonerSelect) && i < 10; i++)
 		{
 			// The two summoner cards each show up to five evolution stars, which IconUtil.SetEvolution finds by name.

@@ -220,14 +220,15 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Empty(NetGS.instance.m_NetMsgList);
 	}
 
-	// Job 7: a new player: the member check answers new (22), so the prologue, then the summoner select, where a nickname
-	// makes the user; the tutorial battle won with the player's unit cards, its result button, then the login chain to the
-	// lobby.
+	// Job 7: a new player: the member check answers new (22), so the prologue, skipped by its button, then the summoner
+	// select, where a nickname makes the user; the tutorial battle won with the player's unit cards, its result button,
+	// then the login chain to the lobby.
 	[Fact]
 	public void NewPlayerIsMadeAndReachesTheLobby()
 	{
 		PickFirstServer();
-		Assert.True(Run(1800, () => InScene("SR_SummonerSelect")));
+		Play("tap Button_Skip");
+		Assert.True(Run(30, () => InScene("SR_SummonerSelect")));
 		UI_SummonerSelect select = Object.FindObjectOfType<UI_SummonerSelect>();
 		// The player picks the second of the two summoners offered.
 		select.OnClickSummonerCard(select.transform.Find("Summoner_List/Summoner_1").gameObject);
