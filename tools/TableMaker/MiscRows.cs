@@ -162,11 +162,12 @@ namespace TableMaker
 				{ 4, Template(4, Info_Dialog.EDIALOG_TYPE.NORMAL, Info_Dialog.EDIALOG_DIRECTION.LEFT, 1, D(104, "Your quest shows what to do next.")) },
 			};
 
+			// Each help row under its panel's number, which the help popup looks it up by (Info_Help.TryGetHelpData).
 			t["Advice_table"] = new Dictionary<int, Info_Help.Help_MasterData>
 			{
-				{ 1, Help(1, PanelManager.EPANEL.UNIT, Ids.Knight, "Units", "Enhance units with artifacts.", "Evolve them with summon stones.") },
-				{ 2, Help(2, PanelManager.EPANEL.SPELLBOOK, Ids.Mage, "Spells", "Spells are cast by your summoner in battle.") },
-				{ 3, Help(3, PanelManager.EPANEL.ARENA, Ids.Rogue, "Arena", "Beat other players to climb the tiers.") },
+				{ 4, Help(4, PanelManager.EPANEL.UNIT, Ids.Knight, "Units", "Enhance units with artifacts.", "Evolve them with summon stones.") },
+				{ 26, Help(26, PanelManager.EPANEL.SPELLBOOK, Ids.Mage, "Spells", "Spells are cast by your summoner in battle.") },
+				{ 11, Help(11, PanelManager.EPANEL.ARENA, Ids.Rogue, "Arena", "Beat other players to climb the tiers.") },
 			};
 		}
 
