@@ -41,7 +41,7 @@ public class IntegrationJobTests : EngineTests
 	}
 
 	// Signed in to Google Play, a level reached unlocks each level achievement at or below it, once; a new arena best goes
-	// to the leaderboard after Arena_Finish.
+	// to the leaderboard after Arena_Finish; the home's Play Games menu shows the achievements and the leaderboards.
 	[Fact]
 	public void GooglePlayGetsLevelAchievementsOnceAndTheArenaBest()
 	{
@@ -64,6 +64,13 @@ public class IntegrationJobTests : EngineTests
 				Assert.Equal(3, logs.lines.FindAll(l => l.StartsWith("AchievementUpdate ID : ")).Count);
 				Assert.Contains("AchievementUpdate ID : CgkIkbXV3LsbEAIQBA  progress : 100", logs.lines);
 				Assert.Single(logs.lines, l => l.StartsWith("[GPG] ReportScore 1200 "));
+
+				// The Play Games side menu of the lobby's home (its top view): its button opens it, its buttons show Play
+				// Games' achievements and leaderboards.
+				Object.Instantiate(Resources.Load<GameObject>("00_Resource_GameData/Prefab/UI/Lobby/Panel/TopInfo").transform.Find("HomeInfo/GPGInfo").gameObject);
+				Play("tap Button_OpenClose", "tap Button_Achievement", "tap Button_LeaderBoard");
+				Assert.Contains("[GPG] ShowAchievementsUI", logs.lines);
+				Assert.Contains("[GPG] ShowLeaderboardUI", logs.lines);
 			}
 		}
 		finally
