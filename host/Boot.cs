@@ -15,8 +15,8 @@ public static class Boot
 	// The names of the scenes loaded so far, in order.
 	public static readonly List<string> Loaded = new List<string>();
 
-	// The script at the root of each scene (SR_Game has none: GameManager.OnLevelWasLoaded sets the battle up; the prologue's
-	// comes with its view).
+	// The script at the root of each scene (SR_Game has none: GameManager.OnLevelWasLoaded sets the battle up; the
+	// prologue's comes with its view, Resources/Scenes/SR_Prologue).
 	static readonly Dictionary<string, Type> RootScripts = new Dictionary<string, Type>
 	{
 		{ "SR_Title", typeof(Scene_Title) },
