@@ -142,7 +142,7 @@ public class UI_InGameUI_CardSkill : CachingMonoBehaviour {
         // 차지 상태 스킬은 체크에서 에너지 차감을 안하므로
         if (SR_SceneManager.IsLevelEquals(GameManager.eScene_Type.GAME) && skillChargeState == eSkillChargeState.NONE)
         {
-            TargetChar.Energy_Decrease(-iNeedGauge);
+            TargetChar.Energy_Decrease(iNeedGauge);
         }
 
         // A false result means this press ended a charge, so nothing more is done.

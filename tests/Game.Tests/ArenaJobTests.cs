@@ -185,7 +185,7 @@ public class ArenaJobTests : LobbyTests
 
 	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
 	// button opens the raid's deck (with the frost bolt), whose start sends Raid_Start with the last try; the boss summons its
-	// minions and casts its spell, the frost bolt tapped once its mana is in is counted on the raid's damage counter (the
+	// minions and casts its spell, the frost bolt tapped once its mana is in is counted up on the raid's damage counter shown (the
 	// boss's HP is never changed), the player's units are tapped in as the mana comes in and fight until the raid's time runs
 	// out (the boss holds its lair), Raid_Finish records the damage dealt, the result panel shows it, with no exception on the
 	// way, and the lobby comes back on the raid, where the deck is refused for want of tries; the tries are bought back with
@@ -219,6 +219,12 @@ public class ArenaJobTests : LobbyTests
 		Boot.Run(300, () => counted.score > 0);
 		Assert.True(counted.score > 0);
 		Assert.Equal(bossHP, boss.GetHP());
+		// The counter shown counts up to the damage.
+		UILabel shown = counted.uiText;
+		Assert.True(shown.gameObject.activeInHierarchy);
+		Boot.Run(300, () => shown.text == counted.score.ToString());
+		int first = int.Parse(shown.text);
+		Assert.True(first > 0);
 		using (CaughtLogs logs = new CaughtLogs())
 		{
 			PlayToResult<Panel_RaidResult>(panel =>
@@ -227,6 +233,7 @@ public class ArenaJobTests : LobbyTests
 				Assert.True(MonoSingleton<StageManager>.instance.isTimeOver);
 				Assert.True(summoner.GetHP() > 0);
 				Assert.Equal(bossHP, boss.GetHP());
+				Assert.True(int.Parse(shown.text) > first);
 				Assert.Equal(Util.ConvNumberToStringWithComma(player.RaidBestDamage), Label(panel, "Label_CurrScore"));
 				// The player's first raid: no earlier rank.
 				Assert.Equal(Info_Manager.instance.String.GetString("Raid_Aka_Result1"), Label(panel, "Label_Dialog"));

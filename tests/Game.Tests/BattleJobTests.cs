@@ -198,7 +198,7 @@ public class BattleJobTests : LobbyTests
 	}
 
 	// A unit card tapped before the summoner has its cost is refused; once the mana has come in (a grown summoner holds out
-	// meanwhile), the tap sends the card to the field, takes its cost and a second unit of the player's side stands.
+	// meanwhile), the card glows and the tap sends the card to the field, takes its cost and a second unit of the player's side stands.
 	[Fact]
 	public void CardTapNeedsManaThenSummonsASecondUnit()
 	{
@@ -208,12 +208,18 @@ public class BattleJobTests : LobbyTests
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
 			UI_InGameUI_Card knight = UnityEngine.Object.FindObjectsOfType<UI_InGameUI_Card>().Single(c => c.Get_CardPID() == 1001);
+			// The card's summon glow (not its drag glow) shows once the mana is in.
+			GameObject glow = knight.transform.Find("Data/UICardObject_Small/Efx/efx_ui_sum_on").gameObject;
+			Assert.False(knight.transform.Find("Data/UICardObject_Small/Efx/efx_ui_sum_on_active").gameObject.activeSelf);
 			Assert.True(summoner.Get_SummonCost() < 3);
+			Assert.False(glow.activeSelf);
 			Tap(knight.gameObject);
 			Boot.Run(30);
 			Assert.Equal(1, chars.Get_LivePlayerCount());
 
 			Boot.Run(600, () => summoner.Get_SummonCost() >= 3);
+			Boot.Run(30, () => glow.activeSelf);
+			Assert.True(glow.activeSelf);
 			int cost = summoner.Get_SummonCost();
 			Tap(knight.gameObject);
 			Boot.Run(60);
@@ -381,7 +387,7 @@ public class BattleJobTests : LobbyTests
 
 	// The knight summoned (on stage 1003, whose foes last while its plain attacks fill the skill's gauge), a tap on its card
 	// before its skill is ready uses nothing (the not-enough-mana tip); once it is ready the card glows, and a tap plays its
-	// Power Strike (the skill's clip) and puts the glow out.
+	// Power Strike (the skill's clip), spends the gauge and puts the glow out until the knight's attacks fill it again.
 	[Fact]
 	public void SkillButtonTapPlaysTheUnitsSkill()
 	{
@@ -402,11 +408,20 @@ public class BattleJobTests : LobbyTests
 
 			Boot.Run(1200, () => skill.IsAbleUseSkillState());
 			Assert.True(skill.IsAbleUseSkillState());
+			int need = MonoSingleton<Info_Manager>.instance.Skill.GetSkill_NeedUseGauge(skill.Get_SkillIndex());
 			Tap(card.gameObject);
 			Assert.True(skill.IsUsingSkillState());
 			Assert.False(skill.IsAbleUseSkillState());
+			int spent = knight.GetSkillUseNeedGauge();
+			Assert.True(spent < need);
 			Boot.Run(60, () => knight.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
 			Assert.True(knight.Ani_IsPlaying(SpriteAniName.E_TYPE.Skill1));
+			// The gauge was spent: the knight's attacks fill it again, and the card glows only once it is full (or not
+			// before the stage is won).
+			int gauge = 0;
+			Boot.Run(1200, () => { gauge = knight.GetSkillUseNeedGauge(); return skill.IsAbleUseSkillState() || !MonoSingleton<StageManager>.instance.bBattle; });
+			Assert.True(gauge > spent);
+			Assert.Equal(gauge >= need, skill.IsAbleUseSkillState());
 		}
 		finally
 		{
