@@ -185,11 +185,11 @@ public class ArenaJobTests : LobbyTests
 
 	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
 	// button opens the raid's deck (with the frost bolt), whose start sends Raid_Start with the last try; the boss summons its
-	// minions and casts its spell, the frost bolt tapped once its mana is in is counted up on the raid's damage counter shown (the
-	// boss's HP is never changed), the player's units are tapped in as the mana comes in and fight until the raid's time runs
-	// out (the boss holds its lair), Raid_Finish records the damage dealt, the result panel shows it, with no exception on the
-	// way, and the lobby comes back on the raid, where the deck is refused for want of tries; the tries are bought back with
-	// diamonds (confirmed in its box, VIP RESET_RAID_TRY).
+	// minions and casts its spell, the frost bolt tapped once its mana is in is counted up on the raid's damage counter, shown
+	// (the boss's HP is never changed), the player's units are tapped in as the mana comes in and fight until the raid's time
+	// runs out (the boss holds its lair; the counter has grown), Raid_Finish records the damage dealt, the result panel shows
+	// it, with no exception on the way, and the lobby comes back on the raid, where the deck is refused for want of tries;
+	// the tries are bought back with diamonds (confirmed in its box, VIP RESET_RAID_TRY).
 	[Fact]
 	public void RaidIsFoughtToItsTimeAndItsDamageRecorded()
 	{

@@ -198,7 +198,8 @@ public class BattleJobTests : LobbyTests
 	}
 
 	// A unit card tapped before the summoner has its cost is refused; once the mana has come in (a grown summoner holds out
-	// meanwhile), the card glows and the tap sends the card to the field, takes its cost and a second unit of the player's side stands.
+	// meanwhile), the card glows and the tap sends the card to the field, takes its cost and a second unit of the player's
+	// side stands.
 	[Fact]
 	public void CardTapNeedsManaThenSummonsASecondUnit()
 	{
