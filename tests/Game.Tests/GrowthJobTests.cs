@@ -94,6 +94,26 @@ public class GrowthJobTests : LobbyTests
 			UI_Unit_CardInfo info = OpenUnit(Knight);
 			UI_Unit_PropertyTab property = info.m_Property;
 			Assert.Equal(Info_String.FormatLevelString(1), Label(property, "Label_Level"));
+			// The right arrow shows the next unit of the list, the left one the knight again.
+			List<int> order = Field<System.Collections.IList>(list, "lstShowCard").Cast<UI_Unit_CardList.SCard_Info>().Select(c => c.iPID).ToList();
+			int next = order[(order.IndexOf(Knight) + 1) % order.Count];
+			Play("tap Button_Right");
+			Assert.Equal(next, info.iCardPID);
+			Assert.Contains(Info_Manager.instance.Char.GetCharName(next), Label(info.m_BasInfo, "Label_Name"));
+			Play("tap Button_Left");
+			Assert.Equal(Knight, info.iCardPID);
+			Assert.Contains(Info_Manager.instance.Char.GetCharName(Knight), Label(info.m_BasInfo, "Label_Name"));
+			// A skill icon, held, shows its skill's tooltip, and its release closes it.
+			UI_Unit_SkillTooltip tooltip = Field<UI_Unit_SkillTooltip>(property, "_uiSkillTooltip");
+			Play(TapOn(Field<List<UI_Unit_SkillIcon>>(property, "lstSkillIcon")[0].gameObject));
+			Assert.Equal(Field<UI_Unit_CardInfoData>(property, "_cardDataRef")[0].strSkillName, Label(tooltip, "Label_Name"));
+			Assert.False(tooltip.gameObject.activeSelf);
+			// The stone tab lists the heroic stages that drop the knight's stones; one not cleared yet is not gone to.
+			Play("tap Button_Tab_2");
+			Play(TapOn(Cell(Field<UI_Unit_StoneTab>(info, "script_StoneTab"), "_uiAppearList", 0)));
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast14"), Toasts());
+			Assert.Equal(PanelManager.EPANEL.UNIT, panels.GetNowPanel());
+			Play("tap Button_Tab_0");
 			Play("tap Button_ItemUse");
 			UI_Unit_ItemUse popup = Field<UI_Unit_ItemUse>(info, "_ItemUsePopup");
 			Assert.True(popup.gameObject.activeSelf);
@@ -138,6 +158,11 @@ public class GrowthJobTests : LobbyTests
 			Play("tap Button_Tab_1");
 			UI_Unit_SkillCard skill = (UI_Unit_SkillCard)Field<UIScrollPanel>(info.m_SkillTab, "_uiSkillList").GetScrollCell(0);
 			Assert.Equal("1", Label(skill, "Label_Level"));
+			// Its icon, pressed, shows the skill's tooltip.
+			Play(TapOn(skill.transform.Find("Icon").gameObject));
+			UI_Unit_SkillTooltipSimple skillTooltip = Field<UI_Unit_SkillTooltipSimple>(info.m_SkillTab, "_uiSkillTooltip");
+			Assert.True(skillTooltip.gameObject.activeSelf);
+			Assert.StartsWith(Field<UI_Unit_CardInfoData>(property, "_cardDataRef")[0].GetSkillDesc(), ((UILabel)typeof(UI_Unit_SkillTooltipBase).GetField("Label_Description", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(skillTooltip)).text);
 			int points = Server().SkillPoint;
 			Play(TapOn(skill.transform.Find("Unlocked/Button_SkillUp").gameObject));
 			Reply();

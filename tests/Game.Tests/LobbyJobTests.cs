@@ -96,6 +96,34 @@ public class LobbyJobTests : LobbyTests
 			Play("tap Unit/Button_Back");
 			Boot.Run(5);
 			Assert.Equal(PanelManager.EPANEL.HOME, panels.GetNowPanel());
+
+			// Held, the stamina's value shows its refill times with the dia buys left today, and its release hides them;
+			// the reset time, held, lists what the daily reset renews.
+			UI_TopIconBase stamina = top.GetTopScript(UI_TopInfo.ETOPINFO_TYPE.ESTAMINA);
+			Info_VIP vip = Info_Manager.instance.VIP;
+			long buys = vip.GetVIPCostMaxCount(Info_VIP.EVIP_TYPE.BUY_STAMINA);
+			Play("tap Top/Stamina/Label_Value");
+			Assert.Equal(string.Format("{0} : {1}/{2}", Info_Manager.instance.String.GetString("Popup43"), buys - vip.GetVIPUseCount(Info_VIP.EVIP_TYPE.BUY_STAMINA), buys),
+				stamina.transform.Find("Time_PopInfo/Label_BuyStaminacount").GetComponent<UILabel>().text);
+			Assert.False(stamina.transform.Find("Time_PopInfo").gameObject.activeSelf);
+			Play("tap InitTime");
+			Assert.Contains(Info_Manager.instance.String.GetString("Mission2"), Label(panels.Top, "Label_InitTimeInfo"));
+			Assert.False(panels.Top.transform.Find("InitTime/Info").gameObject.activeSelf);
+
+			// The summoner's VIP opens the cash shop on its VIP benefits; an empty content slot says it comes later, and the
+			// raid's banner opens the raid.
+			Play("tap Button_VIP");
+			UI_CashShop shop = UI_PopupManager.instance.Popup_CashShop;
+			Assert.True(shop.gameObject.activeSelf);
+			Assert.True(shop.transform.Find("Button_ToShop").gameObject.activeSelf);
+			Assert.False(shop.transform.Find("Button_ToVipBenefit").gameObject.activeSelf);
+			Play("tap Button_CloseShop");
+			Assert.False(shop.gameObject.activeSelf);
+			Play("tap Banner_Empty");
+			Assert.Contains(Info_Manager.instance.String.GetString("Info13"), Toasts());
+			Play("tap Banner_Raid");
+			Boot.Run(5);
+			Assert.Equal(PanelManager.EPANEL.RAID, panels.GetNowPanel());
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
