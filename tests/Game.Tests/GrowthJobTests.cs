@@ -250,18 +250,30 @@ public class GrowthJobTests : LobbyTests
 
 			// The sword, now on, takes two enhance stones (10 points each) for 100 gold a point, the rate of its rarity; with
 			// none picked the enhance is turned down.
-			Play(TapOn(slots[0].gameObject), "tap Button_Action");
+			// Its popup's recipe button shows the sword's fuse view beside its info.
+			Play(TapOn(slots[0].gameObject), "tap Button_Recipe");
+			Assert.True(Field<UI_Equip_Fuse>(equip, "script_Fuse").gameObject.activeSelf);
+			Play("tap Button_Action");
 			UI_ItemEnhance_Popup enhance = UI_PopupManager.instance.Popup_ItemEnhance;
 			Assert.True(enhance.gameObject.activeSelf);
 			string enhanceButton = "tap " + enhance.name + "/Button_Enhance";
 			Play(enhanceButton);
 			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg87"), Toasts());
+			// The dia enhance needs a VIP grade the player lacks: the box says which, and nothing is sent.
+			Play("tap Button_VIPEnhance");
+			Assert.Contains(Toasts(), t => t.StartsWith(string.Format(Info_Manager.instance.String.GetString("Toast85"), Info_Manager.instance.VIP.GetNextVIPGrade(Info_VIP.EVIP_TYPE.USE_ARTIFACT_ENHANCE))));
+			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
+			Play("tap Button_No");
+			// Three stones picked, the cancel takes one back.
 			int stone = Field<List<Info_Item.HaveItemInfo>>(enhance, "lstMaterialItem").FindIndex(i => i.PID == EnhanceStone);
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < 3; i++)
 			{
 				Play(TapOn(Cell(enhance, "Material_Scroll", stone)));
 				Boot.Run(300, () => !enhance.IsMoveBar);
 			}
+			Play(TapOn(Cell(enhance, "Material_Scroll", stone).transform.Find("Button_Cancel").gameObject));
+			Boot.Run(300, () => !enhance.IsMoveBar);
+			Assert.Equal("2/10", Field<UILabel>(Cell(enhance, "Material_Scroll", stone).GetComponent<UI_ItemEnhance_Material>(), "Label_Qty").text);
 			int gold = Server().Gold;
 			Play(enhanceButton);
 			Reply();
@@ -285,6 +297,8 @@ public class GrowthJobTests : LobbyTests
 
 			// All six on, the enhance (after a yes) takes them: the slots are empty for the next step's recipe, the
 			// sword's again (one is left in the bag), and the level-up popup shows the enhance.
+			HUDText hud = Field<HUDText>(info.m_BasInfo, "_hudText");
+			int hudLines = hud.lines.Count;
 			Play("tap Base/Button_Enhance");
 			Play(TapOn(YesButton()));
 			Reply();
@@ -294,6 +308,10 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE, knight.GetEquipState(0, true));
 			Play("wait 2");
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.ENHANCE, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
+			// Each artifact flew into the unit, which showed the stats it took (the sword's among them).
+			List<string> swordStats = new List<string>();
+			Info_Manager.instance.Item.FillItemStatStrings(Sword, ref swordStats);
+			Assert.Contains(swordStats[0], hud.lines.Skip(hudLines).Select(l => l.text));
 			Assert.True(UI_PopupManager.instance.Popup_LevelUp.gameObject.activeInHierarchy);
 
 			// The archer, enhanced twice, needs a moon amulet in its third slot: the slot offers the fuse, and three iron
@@ -373,8 +391,8 @@ public class GrowthJobTests : LobbyTests
 			SelectSpell(list, HealingLight);
 			Assert.False(seal.gameObject.activeSelf);
 
-			// Training: rank 1 costs 100 gold and takes 100 exp; each training gives 50.
-			Play("tap Button_Training");
+			// Training (from the summoners' upgrade button): rank 1 costs 100 gold and takes 100 exp; each training gives 50.
+			Play("tap Button_SpellUpgrade");
 			UI_SpellBook_Training training = Field<UI_SpellBook_Training>(book, "_uiSpellTraining");
 			Assert.True(training.gameObject.activeSelf);
 			Assert.Equal("0/99", Label(training, "Label_Exp"));
@@ -502,6 +520,12 @@ public class GrowthJobTests : LobbyTests
 			List<UI_Inventory_ItemUse.CardInfo> units = Field<List<UI_Inventory_ItemUse.CardInfo>>(potionUse, "_lstCardInfo");
 			foreach (int pid in new[] { Knight, Archer })
 				Play(TapOn(Cell(potionUse, "_cardScrollPanel", units.FindIndex(u => u.iPID == pid))));
+			// The archer's unuse takes its potion back (and hides); tapped again, it takes it.
+			GameObject archerCell = Cell(potionUse, "_cardScrollPanel", units.FindIndex(u => u.iPID == Archer));
+			Play(TapOn(archerCell.transform.Find("Button_Unuse").gameObject));
+			Assert.Equal(0, units.Single(u => u.iPID == Archer).iUsedQty);
+			Assert.False(archerCell.transform.Find("Button_Unuse").gameObject.activeSelf);
+			Play(TapOn(archerCell));
 			Play("tap Button_UseOk");
 			Reply();
 			Assert.Equal(knightExp + 100, Server().Cards.Single(c => c.iChar_PID == Knight).iExp);
