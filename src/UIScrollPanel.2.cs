@@ -958,7 +958,8 @@ public class UIScrollPanel : UIPanel
 		int idxAbsLineNow = Mathf.Clamp(_idxAbsLineStart, 0, _idxAbsLineStartOfLastPage);
 		if(idxAbsLineNow != idxAbsLineTarget)
 		{
-			float distWithMoveDir	= (idxAbsLineTarget - idxAbsLineNow) * getCellNextStride();
+			// A later line lies the way a negative delta scrolls (as calcMoveToNextDelta takes it), in either direction.
+			float distWithMoveDir	= (idxAbsLineTarget - idxAbsLineNow) * -Mathf.Abs(getCellNextStride());
 			doAutoScroll(distWithMoveDir);
 		}
 	}
