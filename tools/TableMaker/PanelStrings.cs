@@ -13,7 +13,7 @@ namespace TableMaker
 			"Stat27", "Miss", "Stat47", "Immune", "Stat48", "Damage", "Stat49", "Heal", "Stat50", "Lasts", "Stat51", "Cooldown",
 			"Stat63", "Shield", "Stat64", "Strength", "Stat65", "Duration", "Stat66", "Chance",
 			"Info3", "Battle Power", "Info4", "Tribe", "Info5", "Class", "Info7", "Up", "Info8", "Down",
-			"Info13", "Not enough items.", "Info14", "d", "Info15", "h", "Info16", "m", "Info25", "times", "Info26", "Owned", "Info29", "/",
+			"Info13", "Coming in a later update.", "Info14", "d", "Info15", "h", "Info16", "m", "Info25", "times", "Info26", "Owned", "Info29", "/",
 			"Info32", "Saved.",
 
 			// Units, deck and inventory.
