@@ -70,7 +70,8 @@ public class GrowthJobTests : LobbyTests
 	// to the top exp a level 12 summoner allows and no more (the client's toast, the server not asked); the knight's ten
 	// summon stones evolve it (the level-up popup shows the evolution) and a second evolution, with no stones left, is
 	// turned down; its first skill levels up with the last skill point, another is turned down, and the skill tab's buy
-	// button buys ten points with dia.
+	// button buys ten points with dia. The info's arrows show the next unit and back, a skill icon shows its tooltip, and
+	// the stone tab's stages go to the adventure only once cleared.
 	[Fact]
 	public void UnitsListShowInfoAndLevelWithExpItems()
 	{
@@ -80,6 +81,7 @@ public class GrowthJobTests : LobbyTests
 			{
 				p.AddItem(IronPiece, 4);
 				p.SkillPoint = 1;
+				p.HeroStages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 3 };
 				int archer = p.Cards.FindIndex(c => c.iChar_PID == Archer);
 				SCard card = p.Cards[archer];
 				card.iExp = 7699;
@@ -108,12 +110,6 @@ public class GrowthJobTests : LobbyTests
 			Play(TapOn(Field<List<UI_Unit_SkillIcon>>(property, "lstSkillIcon")[0].gameObject));
 			Assert.Equal(Field<UI_Unit_CardInfoData>(property, "_cardDataRef")[0].strSkillName, Label(tooltip, "Label_Name"));
 			Assert.False(tooltip.gameObject.activeSelf);
-			// The stone tab lists the heroic stages that drop the knight's stones; one not cleared yet is not gone to.
-			Play("tap Button_Tab_2");
-			Play(TapOn(Cell(Field<UI_Unit_StoneTab>(info, "script_StoneTab"), "_uiAppearList", 0)));
-			Assert.Contains(Info_Manager.instance.String.GetString("Toast14"), Toasts());
-			Assert.Equal(PanelManager.EPANEL.UNIT, panels.GetNowPanel());
-			Play("tap Button_Tab_0");
 			Play("tap Button_ItemUse");
 			UI_Unit_ItemUse popup = Field<UI_Unit_ItemUse>(info, "_ItemUsePopup");
 			Assert.True(popup.gameObject.activeSelf);
@@ -206,6 +202,18 @@ public class GrowthJobTests : LobbyTests
 			Reply();
 			Assert.Equal(7799, Server().Cards.Single(c => c.iChar_PID == Archer).iExp);
 			Assert.Equal(1, Server().ItemQty(IronPiece));
+
+			// The stone tab lists the heroic stages that drop the archer's stones: one not cleared yet is not gone to, the
+			// cleared first one opens the adventure there.
+			Play("tap Button_Tab_2");
+			UI_Unit_StoneTab stones = Field<UI_Unit_StoneTab>(info, "script_StoneTab");
+			Play(TapOn(Cell(stones, "_uiAppearList", 1)));
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast14"), Toasts());
+			Assert.Equal(PanelManager.EPANEL.UNIT, panels.GetNowPanel());
+			Play(TapOn(Cell(stones, "_uiAppearList", 0)));
+			Boot.Run(5);
+			Assert.Equal(PanelManager.EPANEL.ADVENTURE_ENTER, panels.GetNowPanel());
+			Assert.Equal(Field<List<int>>(stones, "_lstAppearStagePIDRef")[0], Info_Manager.instance.Map.sAppearPlaceInfo.GetStagePID());
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
