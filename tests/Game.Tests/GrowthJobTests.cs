@@ -221,7 +221,9 @@ public class GrowthJobTests : LobbyTests
 	// Job 16: the knight's first enhance takes a sword, a shield, a ring, boots, a crown and a cloak. Its sword slot, tapped,
 	// offers a sword in the bag and equips it, and enhances it with enhance stones (not without one picked); enhancing
 	// the unit with the other slots still empty is turned down by the client; auto-equip puts on the other five and the
-	// enhance takes all six; the archer's amulet slot fuses the amulet from its recipe.
+	// enhance takes all six (each flying into the unit, which shows its stats); the archer's amulet slot fuses the amulet
+	// from its recipe. The sword's recipe button shows its fuse view, the dia enhance is refused below its VIP grade, and a
+	// picked material's cancel takes one back.
 	[Fact]
 	public void EquipmentPutsOnBySlotAndAutoEquip()
 	{

@@ -16,7 +16,8 @@ public class LobbyJobTests : LobbyTests
 	// A level 12 player: the lobby opens on the home with the top bar showing what the game server sent; the friend list
 	// (level 15) shows its toast and stays shut; the chat opens over the home and its back button returns; the profile
 	// shows the player; the mailbox and the normal market (level 5) show what the game server lists, and their back
-	// buttons return home.
+	// buttons return home. The top bar's stamina and reset time, held, fill their info, the summoner's VIP opens the VIP
+	// benefits, and the home's empty slot and raid banner answer.
 	[Fact]
 	public void HomeOpensPanelsBehindTheirLevelGatesAndTheTopBarShowsTheUser()
 	{
