@@ -70,7 +70,8 @@ public class GrowthJobTests : LobbyTests
 	// to the top exp a level 12 summoner allows and no more (the client's toast, the server not asked); the knight's ten
 	// summon stones evolve it (the level-up popup shows the evolution) and a second evolution, with no stones left, is
 	// turned down; its first skill levels up with the last skill point, another is turned down, and the skill tab's buy
-	// button buys ten points with dia.
+	// button buys ten points with dia. The info's arrows show the next unit and back, a skill icon shows its tooltip, and
+	// the stone tab's stages go to the adventure only once cleared.
 	[Fact]
 	public void UnitsListShowInfoAndLevelWithExpItems()
 	{
@@ -80,6 +81,7 @@ public class GrowthJobTests : LobbyTests
 			{
 				p.AddItem(IronPiece, 4);
 				p.SkillPoint = 1;
+				p.HeroStages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 3 };
 				int archer = p.Cards.FindIndex(c => c.iChar_PID == Archer);
 				SCard card = p.Cards[archer];
 				card.iExp = 7699;
@@ -94,6 +96,20 @@ public class GrowthJobTests : LobbyTests
 			UI_Unit_CardInfo info = OpenUnit(Knight);
 			UI_Unit_PropertyTab property = info.m_Property;
 			Assert.Equal(Info_String.FormatLevelString(1), Label(property, "Label_Level"));
+			// The right arrow shows the next unit of the list, the left one the knight again.
+			List<int> order = Field<System.Collections.IList>(list, "lstShowCard").Cast<UI_Unit_CardList.SCard_Info>().Select(c => c.iPID).ToList();
+			int next = order[(order.IndexOf(Knight) + 1) % order.Count];
+			Play("tap Button_Right");
+			Assert.Equal(next, info.iCardPID);
+			Assert.Contains(Info_Manager.instance.Char.GetCharName(next), Label(info.m_BasInfo, "Label_Name"));
+			Play("tap Button_Left");
+			Assert.Equal(Knight, info.iCardPID);
+			Assert.Contains(Info_Manager.instance.Char.GetCharName(Knight), Label(info.m_BasInfo, "Label_Name"));
+			// A skill icon, held, shows its skill's tooltip, and its release closes it.
+			UI_Unit_SkillTooltip tooltip = Field<UI_Unit_SkillTooltip>(property, "_uiSkillTooltip");
+			Play(TapOn(Field<List<UI_Unit_SkillIcon>>(property, "lstSkillIcon")[0].gameObject));
+			Assert.Equal(Field<UI_Unit_CardInfoData>(property, "_cardDataRef")[0].strSkillName, Label(tooltip, "Label_Name"));
+			Assert.False(tooltip.gameObject.activeSelf);
 			Play("tap Button_ItemUse");
 			UI_Unit_ItemUse popup = Field<UI_Unit_ItemUse>(info, "_ItemUsePopup");
 			Assert.True(popup.gameObject.activeSelf);
@@ -138,6 +154,11 @@ public class GrowthJobTests : LobbyTests
 			Play("tap Button_Tab_1");
 			UI_Unit_SkillCard skill = (UI_Unit_SkillCard)Field<UIScrollPanel>(info.m_SkillTab, "_uiSkillList").GetScrollCell(0);
 			Assert.Equal("1", Label(skill, "Label_Level"));
+			// Its icon, pressed, shows the skill's tooltip.
+			Play(TapOn(skill.transform.Find("Icon").gameObject));
+			UI_Unit_SkillTooltipSimple skillTooltip = Field<UI_Unit_SkillTooltipSimple>(info.m_SkillTab, "_uiSkillTooltip");
+			Assert.True(skillTooltip.gameObject.activeSelf);
+			Assert.StartsWith(Field<UI_Unit_CardInfoData>(property, "_cardDataRef")[0].GetSkillDesc(), ((UILabel)typeof(UI_Unit_SkillTooltipBase).GetField("Label_Description", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(skillTooltip)).text);
 			int points = Server().SkillPoint;
 			Play(TapOn(skill.transform.Find("Unlocked/Button_SkillUp").gameObject));
 			Reply();
@@ -181,6 +202,18 @@ public class GrowthJobTests : LobbyTests
 			Reply();
 			Assert.Equal(7799, Server().Cards.Single(c => c.iChar_PID == Archer).iExp);
 			Assert.Equal(1, Server().ItemQty(IronPiece));
+
+			// The stone tab lists the heroic stages that drop the archer's stones: one not cleared yet is not gone to, the
+			// cleared first one opens the adventure there.
+			Play("tap Button_Tab_2");
+			UI_Unit_StoneTab stones = Field<UI_Unit_StoneTab>(info, "script_StoneTab");
+			Play(TapOn(Cell(stones, "_uiAppearList", 1)));
+			Assert.Contains(Info_Manager.instance.String.GetString("Toast14"), Toasts());
+			Assert.Equal(PanelManager.EPANEL.UNIT, panels.GetNowPanel());
+			Play(TapOn(Cell(stones, "_uiAppearList", 0)));
+			Boot.Run(5);
+			Assert.Equal(PanelManager.EPANEL.ADVENTURE_ENTER, panels.GetNowPanel());
+			Assert.Equal(Field<List<int>>(stones, "_lstAppearStagePIDRef")[0], Info_Manager.instance.Map.sAppearPlaceInfo.GetStagePID());
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
@@ -188,7 +221,9 @@ public class GrowthJobTests : LobbyTests
 	// Job 16: the knight's first enhance takes a sword, a shield, a ring, boots, a crown and a cloak. Its sword slot, tapped,
 	// offers a sword in the bag and equips it, and enhances it with enhance stones (not without one picked); enhancing
 	// the unit with the other slots still empty is turned down by the client; auto-equip puts on the other five and the
-	// enhance takes all six; the archer's amulet slot fuses the amulet from its recipe.
+	// enhance takes all six (each flying into the unit, which shows its stats); the archer's amulet slot fuses the amulet
+	// from its recipe. The sword's recipe button shows its fuse view, the dia enhance is refused below its VIP grade, and a
+	// picked material's cancel takes one back.
 	[Fact]
 	public void EquipmentPutsOnBySlotAndAutoEquip()
 	{
@@ -225,18 +260,30 @@ public class GrowthJobTests : LobbyTests
 
 			// The sword, now on, takes two enhance stones (10 points each) for 100 gold a point, the rate of its rarity; with
 			// none picked the enhance is turned down.
-			Play(TapOn(slots[0].gameObject), "tap Button_Action");
+			// Its popup's recipe button shows the sword's fuse view beside its info.
+			Play(TapOn(slots[0].gameObject), "tap Button_Recipe");
+			Assert.True(Field<UI_Equip_Fuse>(equip, "script_Fuse").gameObject.activeSelf);
+			Play("tap Button_Action");
 			UI_ItemEnhance_Popup enhance = UI_PopupManager.instance.Popup_ItemEnhance;
 			Assert.True(enhance.gameObject.activeSelf);
 			string enhanceButton = "tap " + enhance.name + "/Button_Enhance";
 			Play(enhanceButton);
 			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg87"), Toasts());
+			// The dia enhance needs a VIP grade the player lacks: the box says which, and nothing is sent.
+			Play("tap Button_VIPEnhance");
+			Assert.Contains(Toasts(), t => t.StartsWith(string.Format(Info_Manager.instance.String.GetString("Toast85"), Info_Manager.instance.VIP.GetNextVIPGrade(Info_VIP.EVIP_TYPE.USE_ARTIFACT_ENHANCE))));
+			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
+			Play("tap Button_No");
+			// Three stones picked, the cancel takes one back.
 			int stone = Field<List<Info_Item.HaveItemInfo>>(enhance, "lstMaterialItem").FindIndex(i => i.PID == EnhanceStone);
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < 3; i++)
 			{
 				Play(TapOn(Cell(enhance, "Material_Scroll", stone)));
 				Boot.Run(300, () => !enhance.IsMoveBar);
 			}
+			Play(TapOn(Cell(enhance, "Material_Scroll", stone).transform.Find("Button_Cancel").gameObject));
+			Boot.Run(300, () => !enhance.IsMoveBar);
+			Assert.Equal("2/10", Field<UILabel>(Cell(enhance, "Material_Scroll", stone).GetComponent<UI_ItemEnhance_Material>(), "Label_Qty").text);
 			int gold = Server().Gold;
 			Play(enhanceButton);
 			Reply();
@@ -260,6 +307,8 @@ public class GrowthJobTests : LobbyTests
 
 			// All six on, the enhance (after a yes) takes them: the slots are empty for the next step's recipe, the
 			// sword's again (one is left in the bag), and the level-up popup shows the enhance.
+			HUDText hud = Field<HUDText>(info.m_BasInfo, "_hudText");
+			int hudLines = hud.lines.Count;
 			Play("tap Base/Button_Enhance");
 			Play(TapOn(YesButton()));
 			Reply();
@@ -269,6 +318,10 @@ public class GrowthJobTests : LobbyTests
 			Assert.Equal(PlayerSlotArtifactInfo.EEQUIP_STATE.EQUIP_ENABLE, knight.GetEquipState(0, true));
 			Play("wait 2");
 			Assert.Equal(UI_LevelUp_Popup.ELEVELUP_TYPE.ENHANCE, Field<UI_LevelUp_Popup.ELEVELUP_TYPE>(UI_PopupManager.instance.Popup_LevelUp, "eNowType"));
+			// Each artifact flew into the unit, which showed the stats it took (the sword's among them).
+			List<string> swordStats = new List<string>();
+			Info_Manager.instance.Item.FillItemStatStrings(Sword, ref swordStats);
+			Assert.Contains(swordStats[0], hud.lines.Skip(hudLines).Select(l => l.text));
 			Assert.True(UI_PopupManager.instance.Popup_LevelUp.gameObject.activeInHierarchy);
 
 			// The archer, enhanced twice, needs a moon amulet in its third slot: the slot offers the fuse, and three iron
@@ -349,8 +402,8 @@ public class GrowthJobTests : LobbyTests
 			SelectSpell(list, HealingLight);
 			Assert.False(seal.gameObject.activeSelf);
 
-			// Training: rank 1 costs 100 gold and takes 100 exp; each training gives 50.
-			Play("tap Button_Training");
+			// Training (from the summoners' upgrade button): rank 1 costs 100 gold and takes 100 exp; each training gives 50.
+			Play("tap Button_SpellUpgrade");
 			UI_SpellBook_Training training = Field<UI_SpellBook_Training>(book, "_uiSpellTraining");
 			Assert.True(training.gameObject.activeSelf);
 			Assert.Equal("0/99", Label(training, "Label_Exp"));
@@ -487,6 +540,12 @@ public class GrowthJobTests : LobbyTests
 			List<UI_Inventory_ItemUse.CardInfo> units = Field<List<UI_Inventory_ItemUse.CardInfo>>(potionUse, "_lstCardInfo");
 			foreach (int pid in new[] { Knight, Archer })
 				Play(TapOn(Cell(potionUse, "_cardScrollPanel", units.FindIndex(u => u.iPID == pid))));
+			// The archer's unuse takes its potion back (and hides); tapped again, it takes it.
+			GameObject archerCell = Cell(potionUse, "_cardScrollPanel", units.FindIndex(u => u.iPID == Archer));
+			Play(TapOn(archerCell.transform.Find("Button_Unuse").gameObject));
+			Assert.Equal(0, units.Single(u => u.iPID == Archer).iUsedQty);
+			Assert.False(archerCell.transform.Find("Button_Unuse").gameObject.activeSelf);
+			Play(TapOn(archerCell));
 			Play("tap Button_UseOk");
 			Reply();
 			Assert.Equal(knightExp + 100, Server().Cards.Single(c => c.iChar_PID == Knight).iExp);
