@@ -303,6 +303,8 @@ public class ModeJobTests : LobbyTests
 		Play("tap UIStageInfo_Popup/Button_Start");
 		StartBattle();
 		WinSurvival("Home", Info_Map.EINGAME_TO_LOBBY_TYPE.HOME);
+		// The panel shows once the game server's dungeon info comes back.
+		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON), true);
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
 		Assert.Equal(0, map.GetStageWeekdayClearCount(Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1));
 		Assert.Equal(2, player.DailyClears[(int)Info_Map.EGAME_MODE_TYPE.DIMENSIONAL_RIFT1]);
