@@ -103,8 +103,8 @@ public class ModeJobTests : LobbyTests
 	// Job 19: the campaign's deck of a new install, opened from the adventure map's first stage, is empty with the
 	// player's four units and two spells listed; the filter to spells and the sort by cost change the card list; cards
 	// tapped in the list join the deck, one tapped in a slot leaves it; the summoner's change to the second summoner
-	// takes the first's spell out of the deck; the auto setting fills the deck with the recommended units; an empty
-	// deck's start asks first and sends nothing; one Back closes the deck.
+	// takes the first's spell out of the deck, and its slot shows no name or cost; the auto setting fills the deck with
+	// the recommended units; an empty deck's start asks first and sends nothing; one Back closes the deck.
 	[Fact]
 	public void DeckPanelFiltersSortsFillsSlotsAndKeepsTheStageCost()
 	{
@@ -146,14 +146,19 @@ public class ModeJobTests : LobbyTests
 			Play(TapOn(slot.gameObject));
 			Assert.Equal(1, Deck()._DeckCount);
 			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
-			// The summoner's change: the second summoner (Diana) takes the first's place, and the first's spell leaves the deck.
+			// The summoner's change: the second summoner (Diana) takes the first's place, and the first's spell leaves the deck;
+			// the slot it empties shows no name or cost.
 			long spellUID = CardOf(spell)._lUID;
 			Play(TapOn(spell.gameObject));
 			Assert.Equal(2, Deck()._DeckCount);
+			UI_Setting_Deck[] filled = deck.GetComponentsInChildren<UI_Setting_Deck>().Where(c => Field<Info_Deck.CDeckCard>(c, "m_data") != null).ToArray();
 			Play("tap Contents/Summoner/Button_Change");
 			Assert.Equal(2, deck._Summoner.iSummonerPID);
 			Assert.Equal(1, Deck()._DeckCount);
 			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, spellUID));
+			UI_Card emptied = filled.Single(c => Field<Info_Deck.CDeckCard>(c, "m_data") == null).GetComponentInChildren<UI_Card>(true);
+			Assert.False(Field<UILabel>(emptied, "Label_Name").gameObject.activeInHierarchy);
+			Assert.False(Field<UILabel>(emptied, "Label_Cost").gameObject.activeInHierarchy);
 
 			Play("tap Button_Clear");
 			Assert.Equal(0, Deck()._DeckCount);
