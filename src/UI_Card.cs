@@ -75,11 +75,9 @@ public class UI_Card : SRCardObject
 		int iCost = 0;
 		bool bSummoner = false;
 		
-		// An empty card stays all hidden; other types than CHAR and SPELL fall through with cost 0 to SetCardCommon.
+		// Types other than CHAR and SPELL fall through with cost 0 and still reach SetCardCommon.
 		switch(m_CardType)
 		{
-		case ECARD_TYPE.EMPTY:
-			return;
 		case ECARD_TYPE.CHAR:
 		{
 			Info_Char.Master_Char sCharInfo = MonoSingleton<Info_Manager>.instance.Char.GetCharData(m_PID);

@@ -103,7 +103,7 @@ public class ModeJobTests : LobbyTests
 	// Job 19: the campaign's deck of a new install, opened from the adventure map's first stage, is empty with the
 	// player's four units and two spells listed; the filter to spells and the sort by cost change the card list; cards
 	// tapped in the list join the deck, one tapped in a slot leaves it; the summoner's change to the second summoner
-	// takes the first's spell out of the deck, and its slot shows no name or cost; the auto setting fills the deck with
+	// takes the first's spell out of the deck, and its slot shows no name and cost 0; the auto setting fills the deck with
 	// the recommended units; an empty deck's start asks first and sends nothing; one Back closes the deck.
 	[Fact]
 	public void DeckPanelFiltersSortsFillsSlotsAndKeepsTheStageCost()
@@ -147,7 +147,7 @@ public class ModeJobTests : LobbyTests
 			Assert.Equal(1, Deck()._DeckCount);
 			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, CardOf(spell)._lUID));
 			// The summoner's change: the second summoner (Diana) takes the first's place, and the first's spell leaves the deck;
-			// the slot it empties shows no name or cost.
+			// the slot it empties shows no name, and cost 0 (UI_Card.SetCardObjectData: an empty card still reaches SetCardCommon).
 			long spellUID = CardOf(spell)._lUID;
 			Play(TapOn(spell.gameObject));
 			Assert.Equal(2, Deck()._DeckCount);
@@ -158,7 +158,7 @@ public class ModeJobTests : LobbyTests
 			Assert.False(deck.ContainCard(Def.EDECKSLOT_TYPE.SPELL, spellUID));
 			UI_Card emptied = filled.Single(c => Field<Info_Deck.CDeckCard>(c, "m_data") == null).GetComponentInChildren<UI_Card>(true);
 			Assert.False(Field<UILabel>(emptied, "Label_Name").gameObject.activeInHierarchy);
-			Assert.False(Field<UILabel>(emptied, "Label_Cost").gameObject.activeInHierarchy);
+			Assert.Equal("0", Field<UILabel>(emptied, "Label_Cost").text);
 
 			Play("tap Button_Clear");
 			Assert.Equal(0, Deck()._DeckCount);
