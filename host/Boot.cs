@@ -109,6 +109,11 @@ public static class Boot
 		camera.tag = "UICamera";
 		camera.transform.SetParent(new GameObject("UI Root", typeof(UIRoot)).transform, false);
 		new GameObject("Anchor", typeof(UIAnchor)).transform.SetParent(camera.transform, false);
+		if (scene.name == "SR_Login")
+		{
+			// The object the device's answer to the permission request goes to (NativePermissionManager's "GlobalManager").
+			new GameObject("GlobalManager").AddComponent<NativePermissionManager>();
+		}
 		Type rootScript;
 		if (RootScripts.TryGetValue(scene.name, out rootScript))
 		{

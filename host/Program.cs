@@ -1,6 +1,7 @@
-// The start: runs the game from its first scene. Usage: Host [--frames N | --seconds S] [--scene NAME] [--language NAME];
-// without a bound it runs until Application.Quit; --language sets the device's language (e.g. Korean). The player's
-// input comes from standard input, one action a line (see Act).
+// The start: runs the game from its first scene. Usage: Host [--frames N | --seconds S] [--scene NAME] [--language NAME]
+// [--permissions none]; without a bound it runs until Application.Quit; --language sets the device's language (e.g.
+// Korean); --permissions none is a device that has granted none of the app's permissions yet (a new install). The
+// player's input comes from standard input, one action a line (see Act).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -37,6 +38,10 @@ public static class Program
 			{
 				Application.systemLanguage = Enum.Parse<SystemLanguage>(args[i + 1], true);
 			}
+			else if (args[i] == "--permissions" && args[i + 1] == "none")
+			{
+				AndroidJavaObject.grantedPermissions = 0;
+			}
 		}
 		Thread reader = new Thread(() =>
 		{
@@ -64,7 +69,8 @@ public static class Program
 	}
 
 	// Before each frame, the player's next action; returns true once it is done:
-	//   tap <object>                 the UI camera's click (OnClick) on that object
+	//   tap <object>                 the device's touch on that object: mouse button 0 for a frame, then the UI camera's
+	//                                press, release and click (OnClick) on it
 	//   type <object> <text>         the keyboard's text into that object's input field
 	//   submit <object>              the keyboard's Enter on that object's input field (its onSubmit)
 	//   key back                     the device's back key, down and up in one frame
@@ -121,6 +127,19 @@ public static class Program
 		{
 			return false;
 		}
+		if (words[0] == "tap" && !Input.mouseHeld[0])
+		{
+			// As the engine reports a touch on a device: mouse button 0 goes down (anyKeyDown) and is held for the coming
+			// frame, at the object's place on the screen; the UI camera's events follow, and the button is up again.
+			Input.mouseDown[0] = Input.mouseHeld[0] = true;
+			Camera eye = UICamera.mainCamera;
+			if (eye != null)
+			{
+				Input.mousePosition = eye.WorldToScreenPoint(go.transform.position);
+			}
+			return false;
+		}
+		Input.mouseHeld[0] = false;
 		UnityEngine.Debug.Log("[Host] " + line);
 		UIInput field = go.GetComponent<UIInput>();
 		Collider collider = go.GetComponent<Collider>();

@@ -145,6 +145,7 @@ namespace UnityEngine
 			SceneManager.Reset();
 			Input.Reset();
 			Application.Reset();
+			AndroidJavaObject.Reset();
 			Resources.Reset();
 			Animation.Reset();
 			PlayerPrefs.Reload();

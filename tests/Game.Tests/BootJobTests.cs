@@ -130,11 +130,20 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 
 	// Job 3: the patch done, GameManager.DataSetting loads every table and sets the managers up before the sign-in. On a
 	// Korean device the first start asks first for the terms (OK is off until both are on), and the tables are Korean.
+	// Job 1: a device that has not granted the app's permissions shows their notice after the intro, before the terms and
+	// the version check; its Next asks the device for them and goes on.
 	[Fact]
 	public void TablesLoadBeforeTheSignIn()
 	{
+		using CaughtLogs logs = new CaughtLogs();
 		Application.systemLanguage = SystemLanguage.Korean;
+		AndroidJavaObject.grantedPermissions = 0;
 		Boot.Start();
+		Assert.True(Run(600, () => Program.Find("CallAuthority_Notice") != null));
+		Assert.Null(Program.Find("UI_Term_Popup"));
+		Assert.DoesNotContain(logs.lines, l => l.StartsWith("[Scene_Login] VersionCheck"));
+		Play("tap CallAuthority_Notice/Button_Next");
+		Assert.Null(Program.Find("CallAuthority_Notice"));
 		Play("tap UI_Term_Popup/Toggle_Left", "tap UI_Term_Popup/Button_OK");
 		GameObject terms = Program.Find("UI_Term_Popup");
 		Assert.False(terms.transform.Find("Button_OK").GetComponent<UIButton>().isEnabled);

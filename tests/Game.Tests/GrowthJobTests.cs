@@ -160,7 +160,9 @@ public class GrowthJobTests : LobbyTests
 			Assert.True(skillTooltip.gameObject.activeSelf);
 			Assert.StartsWith(Field<UI_Unit_CardInfoData>(property, "_cardDataRef")[0].GetSkillDesc(), ((UILabel)typeof(UI_Unit_SkillTooltipBase).GetField("Label_Description", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(skillTooltip)).text);
 			int points = Server().SkillPoint;
+			// A tap elsewhere (the skill's level up) closes it.
 			Play(TapOn(skill.transform.Find("Unlocked/Button_SkillUp").gameObject));
+			Assert.False(skillTooltip.gameObject.activeSelf);
 			Reply();
 			Assert.Equal(2, Server().Cards.Single(c => c.iChar_PID == Knight).list_Skill_Level[0]);
 			Assert.Equal(points - 1, Server().SkillPoint);
