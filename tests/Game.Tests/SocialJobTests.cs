@@ -566,7 +566,13 @@ public class SocialJobTests : LobbyTests
 			Confirm();
 			Await(() => guild.GetMyGuildInfo().iBuffSkillPoint == 1);
 			Assert.Equal(20, mine.Donate);
+			// A buff's cell, tapped, shows its tooltip with the buff's text; the next tap (its level up) closes it.
+			UI_Guild_Buff_Tooltip tooltip = Field<UI_Guild_Buff_Tooltip>(buffs, "_uiBuffTooltip");
+			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0]);
+			Assert.True(tooltip.gameObject.activeSelf);
+			Assert.Equal(guild.GetMyGuildBuffList()[0].GetDesc(0, true), Label(tooltip, "Label_Desc"));
 			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0], "Button_LevelUp");
+			Assert.False(tooltip.gameObject.activeSelf);
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 1);
 			Assert.Equal(1, mine.Buffs[guild.GetMyGuildBuffList()[0].iPID]);
 			Assert.Equal(0, guild.GetMyGuildInfo().iBuffSkillPoint);
