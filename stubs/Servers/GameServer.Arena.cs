@@ -234,6 +234,15 @@ namespace Servers
 				return rpy;
 			}
 			p.RaidTry--;
+			if (req.lstDeckSlot != null && req.lstDeckSlot.Count > 0)
+			{
+				p.RaidDeckSpells.Clear();
+				foreach (DeckSlot slot in req.lstDeckSlot)
+				{
+					if (slot.byDeckSlotType == (byte)Def.EDECKSLOT_TYPE.SPELL)
+						p.RaidDeckSpells.Add(slot.lUID);
+				}
+			}
 			p.InGame = true;
 			p.GameMode = (byte)Info_Map.EGAME_MODE_TYPE.RAID;
 			p.GameStagePID = req.iRaidPID;

@@ -95,6 +95,7 @@ namespace Servers
 		public readonly List<long[]> Explores = new List<long[]>();	// UID, end time, hours, slot, farm type
 		public long ArenaOpponent;
 		public int RaidBestDamage;
+		public readonly List<long> RaidDeckSpells = new List<long>();	// the raid deck's spells (Raid_Start's slots: cards keep their decks in iDeckInfo)
 		public readonly List<TARENA_RECORD> ArenaRecords = new List<TARENA_RECORD>();
 		public long SoldierUID;
 		public DateTime LastAttendance;

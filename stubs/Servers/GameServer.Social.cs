@@ -330,6 +330,27 @@ namespace Servers
 			rpy.byRaidChallengeCnt = (byte)p.RaidTry;
 			rpy.lReset_RemainTime = (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
 			rpy.iRaidCoin = (int)p.RaidCoin;
+			// The recommended deck: the raid deck of the player with the best raid damage, by PID (UI_RecommendDeck_Icon; the
+			// long overload: DeckSlot(int, ...) looks a PID up among the client's own cards); none while nobody has a record.
+			Player best = null;
+			foreach (Player o in AllPlayers())
+			{
+				if (o.RaidBestDamage > 0 && (best == null || o.RaidBestDamage > best.RaidBestDamage))
+					best = o;
+			}
+			if (best != null)
+			{
+				foreach (SCard card in best.Cards)
+				{
+					if (card.IsInDeck((int)Info_Card.EDECK_TYPE.RAID))
+						rpy.lst_RecommendDeck.Add(new DeckSlot((long)card.iChar_PID, (byte)Def.EDECKSLOT_TYPE.CARD));
+				}
+				foreach (SSpell spell in best.Spells)
+				{
+					if (best.RaidDeckSpells.Contains(spell.lSpell_UID))
+						rpy.lst_RecommendDeck.Add(new DeckSlot((long)spell.iSpell_PID, (byte)Def.EDECKSLOT_TYPE.SPELL));
+				}
+			}
 			return rpy;
 		}
 

@@ -189,10 +189,26 @@ public class ArenaJobTests : LobbyTests
 	// (the boss's HP is never changed), the player's units are tapped in as the mana comes in and fight until the raid's time
 	// runs out (the boss holds its lair; the counter has grown), Raid_Finish records the damage dealt, the result panel shows
 	// it, with no exception on the way, and the lobby comes back on the raid, where the deck is refused for want of tries;
-	// the tries are bought back with diamonds (confirmed in its box, VIP RESET_RAID_TRY).
+	// the tries are bought back with diamonds (confirmed in its box, VIP RESET_RAID_TRY). The deck's recommended list
+	// (Button_RecommendDeck) is empty while nobody has a raid record; after the raid it shows the raid deck of the best
+	// raider, another player, the spell the player lacks dimmed.
 	[Fact]
 	public void RaidIsFoughtToItsTimeAndItsDamageRecorded()
 	{
+		// Another player's raid deck: the knight, the archer and the thorn wall, a spell a ready player lacks (its record is
+		// set once the raid has begun).
+		Servers.GameServer.ResetPlayers();
+		Servers.Player foe = Servers.GameServer.AddPlayer("raid_foe_" + Guid.NewGuid().ToString("N"), "Foe R");
+		for (int i = 1; i <= 2; i++)
+		{
+			SCard card = foe.Cards[i];
+			card.AddDeck((int)Info_Card.EDECK_TYPE.RAID);
+			foe.Cards[i] = card;
+		}
+		SSpell thornWall = new SSpell { lSpell_UID = foe.NextUID(), iSpell_PID = 304, byEvolution = 1 };
+		foe.Spells.Add(thornWall);
+		foe.RaidDeckSpells.Add(thornWall.lSpell_UID);
+		Func<float[]> recommended = () => Panels.DeckSetting.GetComponentsInChildren<UI_RecommendDeck_Icon>().Where(c => c.gameObject.activeInHierarchy).Select(c => Field<UIWidget>(c, "iconWdg").alpha).ToArray();
 		// A ready player (--ready-players): its grown units hold out against the boss's minions.
 		Servers.Player player = EnterLobby(p =>
 		{
@@ -206,9 +222,14 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("1", Label(raid, "Label_TryAmount"));
 		Assert.Equal(Info_Manager.instance.String.GetString(Info_Manager.instance.Map.GetStageInfo(Info_Map.EGAME_MODE_TYPE.RAID, 1).StageNameKey), Label(raid, "Label_BossName"));
 
-		Play("tap Raid/Button_Deck");
+		Play("tap Raid/Button_Deck", "tap Button_RecommendDeck");
+		Assert.Empty(recommended());
+		Play("tap DeckSetting/Button_Back");
 		StartBattle(303);
 		Assert.Equal(0, player.RaidTry);
+		foe.RaidBestDamage = 100000000;
+		// The system menu's guild buff tip tells a player with no guild what a guild gives.
+		Assert.Contains("Join a guild", Object.FindObjectOfType<UI_InGameUI_SysMenu>().transform.Find("GuildBuffTip/Label_Tip").GetComponent<UILabel>().text);
 		Char boss = MonoSingleton<CharManager>.instance.listLiveMonster.First(c => c.Info.PID == 2005);
 		int bossHP = boss.GetHP();
 		// The frost bolt, cast once the mana is in, hits the boss: the raid's counter shows the damage, the boss's HP stays.
@@ -258,6 +279,10 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(3, player.RaidTry);
 		Assert.Equal(dia - 50, player.Dia);
 		Assert.Equal(player.Dia, Info_Manager.instance.User.sUser.Dia);
+
+		// The foe's knight and archer, owned, and its thorn wall, not owned (dimmed).
+		Play("tap Raid/Button_Deck", "tap Button_RecommendDeck");
+		Assert.Equal(new[] { 1f, 1f, 0.3f }, recommended());
 	}
 
 	static void ClickTile(int step)

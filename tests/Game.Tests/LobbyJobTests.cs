@@ -109,6 +109,7 @@ public class LobbyJobTests : LobbyTests
 			Assert.False(stamina.transform.Find("Time_PopInfo").gameObject.activeSelf);
 			Play("tap InitTime");
 			Assert.Contains(Info_Manager.instance.String.GetString("Mission2"), Label(panels.Top, "Label_InitTimeInfo"));
+			Assert.DoesNotMatch(@"Chest\d|Mission_Name\d|  ", Label(panels.Top, "Label_InitTimeInfo"));
 			Assert.False(panels.Top.transform.Find("InitTime/Info").gameObject.activeSelf);
 
 			// The summoner's VIP opens the cash shop on its VIP benefits; an empty content slot says it comes later, and the

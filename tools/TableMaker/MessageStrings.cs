@@ -8,7 +8,7 @@ namespace TableMaker
 		static readonly string[] Keys =
 		{
 			// Labels joined from pieces.
-			"Adventure12", "Battle", "Arena16", "Arena reset", "Attenance2", "Attendance reset", "Unit8", "Skill points",
+			"Adventure12", "Battle", "Arena16", "Arena", "Attenance2", "Attendance", "Unit8", "Skill points",
 			"Cash8", "Bonus", "Cash15", "Hero dungeon resets: {0} a day", "Cash16", "Skill point buys: {0} a day",
 			"Cash17", "Arena resets: {0} a day", "Cash19", "Skill points up to {0}", "Cash20", "War ladder gold +{0}%",
 			"Cash21", "The mystery market opens", "Cash22", "The black market opens", "Cash24", "Sweeps of ten",
@@ -17,7 +17,7 @@ namespace TableMaker
 			"Guild51", " points", "Info6", " growth", "Info9", " up", "Info24", " rate",
 			"Mission1", "Achievement", "Stat26", "Skill", "Stat45", "Mana",
 			"Item_Name7", "Stamina", "Item_Name8", "Sweep Tickets", "Item_Name190", "Explore Stamina", "Item_Name284", "Sweep Ticket",
-			"TestTower1", "Test Tower", "TestTower6", " tries", "TestTower10", " reset",
+			"TestTower1", "Test Tower", "TestTower6", "tries", "TestTower10", "reset",
 
 			// Pop-ups and toasts of the lobby.
 			"Popup46", "Evolve it? It costs:", "Popup49", "The deck's power is too low.", "Popup58", "Refresh the market?",

@@ -165,13 +165,13 @@ namespace TableMaker
 			// Each help row under its panel's number, which the help popup looks it up by (Info_Help.TryGetHelpData).
 			t["Advice_table"] = new Dictionary<int, Info_Help.Help_MasterData>
 			{
-				{ 4, Help(4, PanelManager.EPANEL.UNIT, Ids.Knight, "Units", "Enhance units with artifacts.", "Evolve them with summon stones.") },
-				{ 26, Help(26, PanelManager.EPANEL.SPELLBOOK, Ids.Mage, "Spells", "Spells are cast by your summoner in battle.") },
-				{ 11, Help(11, PanelManager.EPANEL.ARENA, Ids.Rogue, "Arena", "Beat other players to climb the tiers.") },
+				{ 4, Help(4, PanelManager.EPANEL.UNIT, Ids.Knight, "Units", "Heroic stages drop the summon stones a unit evolves with.", "Enhance units with artifacts.", "Evolve them with summon stones.") },
+				{ 26, Help(26, PanelManager.EPANEL.SPELLBOOK, Ids.Mage, "Spells", "Train your summoner's rank to seal stronger spells.", "Spells are cast by your summoner in battle.") },
+				{ 11, Help(11, PanelManager.EPANEL.ARENA, Ids.Rogue, "Arena", "Set a strong defence deck: other players fight it while you are away.", "Beat other players to climb the tiers.") },
 			};
 		}
 
-		static Info_Help.Help_MasterData Help(int pid, PanelManager.EPANEL panel, int image, string title, params string[] lines)
+		static Info_Help.Help_MasterData Help(int pid, PanelManager.EPANEL panel, int image, string title, string tip, params string[] lines)
 		{
 			List<string> keys = new List<string>();
 			for (int i = 0; i < lines.Length; i++)
@@ -181,7 +181,7 @@ namespace TableMaker
 			Info_Help.Help_TextData text = Row.Make<Info_Help.Help_TextData>(new { strTitleID = S("HelpTitle_" + pid, title), lstTextID = keys });
 			return Row.Make<Info_Help.Help_MasterData>(new
 			{
-				PID = (byte)pid, HelpContents = panel, imagePID = image, strTipID = S("HelpTip_" + pid, title + " tips"), lstHelpText = new List<Info_Help.Help_TextData> { text },
+				PID = (byte)pid, HelpContents = panel, imagePID = image, strTipID = S("HelpTip_" + pid, tip), lstHelpText = new List<Info_Help.Help_TextData> { text },
 			});
 		}
 	}

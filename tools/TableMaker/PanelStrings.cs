@@ -19,6 +19,8 @@ namespace TableMaker
 			// Units, deck and inventory.
 			"Unit13", "Ready", "Unit14", "Can evolve", "Unit15", "Not enough", "Unit16", "Level", "Unit17", "Enhance", "Unit20", "Chapter",
 			"Unit27", "Opens at +{0}",
+			// "Unit26+: " then the unit's name in {0} and the gold: the box that summons an unowned unit from its stones.
+			"Unit26", "Summon {0} from its summon stones? Gold needed",
 			"Deck7", "Deck", "Deck8", "Empty", "Deck13", "Set", "Deck14", "Complete", "Deck15", "In use", "Deck16", "Free",
 			"Deck27", "Put units in your deck.", "Deck28", "Put spells in your deck.", "Deck29", "The deck is full.", "Deck32", "Some slots are empty. Start anyway?",
 			"Inventory9", "Use", "Inventory10", "Artifacts", "Inventory11", "Materials", "Inventory12", "Items", "Inventory13", "Sell", "Inventory15", "Combine",
@@ -43,9 +45,11 @@ namespace TableMaker
 			// Shops, missions, events, mail.
 			"Cash9", "Left", "Cash11", "Diamond Shop", "Cash13", "Buy stamina up to {0} times a day", "Cash31", "Bonus", "Cash32", "First buy bonus",
 			"Chest10", "Chests", "Chest11", "Gold", "Chest12", "VIP",
+			// "Chest7+Chest1" in the top bar's reset list, "Chest7+Chest2" then the free uses left (2/5) on a chest with free uses.
+			"Chest7", "Free", "Chest1", "chests", "Chest2", "chests left",
 			"Market8", "Refresh in", "Market14", "Shop", "Market16", "Sold out", "Shop19", "SALE",
 			"Mission2", "Missions", "Mission4", "Done", "Mission5", "Go", "Mission7", "In progress", "Mission8", "Claimed", "Mission10", "New",
-			"Mission11", "Reward", "Mission_Desc14", "Log in each day.",
+			"Mission11", "Reward", "Mission_Desc14", "Log in each day.", "Mission_Name16", "Heroic stage",
 			"Event13", "Step {0}", "Event25", "Left", "Event26", "Play time", "Event27", "Level", "Event28", "{0}",
 			"Attenance3", "reward", "Attenance9", "Day {0}",
 			"Mail4", "Take", "Mail5", "OK",
@@ -57,7 +61,8 @@ namespace TableMaker
 			"Guild15", "No guild was found.", "Guild16", "days ago", "Guild17", "hours ago", "Guild18", "Guild level", "Guild19", "Members", "Guild23", "Guild", "Guild24", "Guild Shop",
 			"Guild34", "Guild points today", "Guild35", "Guild points", "Guild39", "Not enough gold.", "Guild45", "Requests", "Guild50", "Level", "Guild54", "Open", "Guild55", "Member", "Guild56", "Master", "Guild57", "Member",
 			"Guild59", "The guild is full.", "Guild86", "Donated.", "Guild87", "Points", "Guild88", "Buy this buff?", "Guild90", "Raise this buff?",
-			"Guild91", "Bought.", "Guild93", "No more buffs can be bought.", "Guild94", "Guild",
+			"Guild91", "Bought.", "Guild93", "No more buffs can be bought.",
+			"Guild94", "Guild members get the guild's buffs: stronger units and more rewards. Join a guild to get them.",
 
 			// Pop-ups.
 			"Popup7", "Retry", "Popup8", "Quit", "Popup11", "That is not allowed.", "Popup12", "Cannot reach the network. Please try again.",
