@@ -51,7 +51,8 @@ public class ArenaJobTests : LobbyTests
 	// by the stage); both summoners summon by themselves and the battle is won (the foe's summoner falls), with no exception
 	// on the way; Arena_Finish records the win (twenty points, a try used, the record in the battle record), the arena
 	// result panel's Home goes back to the arena. Its reward list shows the player's tier and points, its three tabs list
-	// each tier's first, daily and win rewards; it closes, as the back key does, and the next back key leaves the arena.
+	// each tier's first, daily and win rewards, each tab's scroll shown alone (the first tab's on opening, the tab last
+	// chosen on opening again); it closes, as the back key does, and the next back key leaves the arena.
 	// That was the last try: the next fight is refused with a toast, and the arena's recharge
 	// (confirmed in its box, VIP RESET_ARENA_TRY) buys the tries back for diamonds.
 	[Fact]
@@ -119,16 +120,21 @@ public class ArenaJobTests : LobbyTests
 			Assert.NotEqual("", Label(rewards, "Label_DayRewardTime"));
 			UI_ArenaRank myRank = Field<UI_ArenaRank>(Field<UI_Arena_RewardItem>(rewards, "_MyRewardItem"), "rankRome");
 			Assert.Equal(2, Field<UISprite[]>(myRank, "_Sprite_Rank_I").Count(i => i.gameObject.activeSelf));
+			Func<string[]> shown = () => new[] { "FirstReward", "RankRewardList", "WinRewardList" }.Where(s => Field<UIScrollPanel>(rewards, s).gameObject.activeInHierarchy).ToArray();
+			Assert.Equal(new[] { "FirstReward" }, shown());
 			foreach ((string tab, string scroll, Func<Info_Reward.SArenaReward, Info_Reward.sArenaRewardItem[]> items) in new (string, string, Func<Info_Reward.SArenaReward, Info_Reward.sArenaRewardItem[]>)[] { ("Button_Tab_FirstReward", "FirstReward", t => t.FirstReward), ("Button_Tab_RewardList", "RankRewardList", t => t.DailyReward), ("Button_Tab_WinReward", "WinRewardList", t => t.WinReward) })
 			{
 				Play("tap " + tab);
+				Assert.Equal(new[] { scroll }, shown());
 				UI_Arena_RewardItem[] cells = Field<UIScrollPanel>(rewards, scroll).GetComponentsInChildren<UI_Arena_RewardItem>();
 				Assert.Equal(tiers.Select(t => t.TearName), cells.Select(c => Label(c, "Label_Tear")));
 				Assert.Equal(tiers.Select(t => string.Join(" ", items(t).Where(i => i.ItemQuantity > 0).Select(i => i.ItemQuantity))), cells.Select(c => string.Join(" ", Field<UI_Arena_RewardItemSlot[]>(c, "_RewardSlot").Where(r => r.gameObject.activeSelf).Select(r => Label(r, "Label_Count")))));
 			}
 			Play("tap RewardList/Button_Close");
 			Assert.False(rewards.gameObject.activeSelf);
-			Play("tap Button_RewardList", "key back");
+			Play("tap Button_RewardList");
+			Assert.Equal(new[] { "WinRewardList" }, shown());
+			Play("key back");
 			Assert.False(rewards.gameObject.activeSelf);
 			Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.ARENA));
 			Play("key back");
