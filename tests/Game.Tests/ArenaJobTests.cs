@@ -238,7 +238,7 @@ public class ArenaJobTests : LobbyTests
 		SSpell thornWall = new SSpell { lSpell_UID = foe.NextUID(), iSpell_PID = 304, byEvolution = 1 };
 		foe.Spells.Add(thornWall);
 		foe.RaidDeckSpells.Add(thornWall.lSpell_UID);
-		Func<float[]> recommended = () => Panels.DeckSetting.GetComponentsInChildren<UI_RecommendDeck_Icon>().Where(c => c.gameObject.activeInHierarchy).Select(c => Field<UIWidget>(c, "iconWdg").alpha).ToArray();
+		Func<float[]> recommended = () => Panels.DeckSetting.GetComponentsInChildren<UI_RecommendDeck_Icon>().Where(c => c.gameObject.activeInHierarchy).Select(c => Field<UITexture>(c, "charTex").transform.parent.GetComponent<UIWidget>().alpha).ToArray();
 		// A ready player (--ready-players): its grown units hold out against the boss's minions.
 		Servers.Player player = EnterLobby(p =>
 		{
@@ -310,7 +310,7 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(dia - 50, player.Dia);
 		Assert.Equal(player.Dia, Info_Manager.instance.User.sUser.Dia);
 
-		// The foe's knight and archer, owned, and its thorn wall, not owned (dimmed).
+		// The foe's knight and archer, owned, and its thorn wall, not owned (dimmed: the widget that holds its icon).
 		Play("tap Raid/Button_Deck", "tap Button_RecommendDeck");
 		Assert.Equal(new[] { 1f, 1f, 0.3f }, recommended());
 	}
