@@ -576,6 +576,9 @@ public class SocialJobTests : LobbyTests
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 1);
 			Assert.Equal(1, mine.Buffs[guild.GetMyGuildBuffList()[0].iPID]);
 			Assert.Equal(0, guild.GetMyGuildInfo().iBuffSkillPoint);
+			// The tooltip tells the buff's value at its new level.
+			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0]);
+			Assert.Equal("Light units' element bonus: +[FFFF24]0.02[FFFFFF]%", Label(tooltip, "Label_Desc"));
 			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0], "Button_LevelReset");
 			Confirm();
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 0);
@@ -609,6 +612,9 @@ public class SocialJobTests : LobbyTests
 			Back(1);
 			Play("tap Buttons/Guild");
 			Await(() => Label(joined.m_Main, "Label_TodayContribution").EndsWith(" 130"));
+			// A member's tap on the guild's level up is refused: only the master may.
+			Play("tap Joined/Main/Button_LevelUp");
+			Assert.Contains("Only the guild master can do that.", Toasts());
 			Assert.Empty(logs.errors);
 		}
 	}

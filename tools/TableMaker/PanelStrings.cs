@@ -60,8 +60,8 @@ namespace TableMaker
 			"Guild5", "Officer", "Guild8", "Enter a guild name.", "Guild10", "Guild name", "Guild12", "Enter a guild name.", "Guild14", "That name is taken.",
 			"Guild15", "No guild was found.", "Guild16", "days ago", "Guild17", "hours ago", "Guild18", "Guild level", "Guild19", "Members", "Guild23", "Guild", "Guild24", "Guild Shop",
 			"Guild34", "Guild points today", "Guild35", "Guild points", "Guild39", "Not enough gold.", "Guild45", "Requests", "Guild50", "Level", "Guild54", "Open", "Guild55", "Member", "Guild56", "Master", "Guild57", "Member",
-			"Guild59", "The guild is full.", "Guild86", "Donated.", "Guild87", "Points", "Guild88", "Buy this buff?", "Guild90", "Raise this buff?",
-			"Guild91", "Bought.", "Guild93", "No more buffs can be bought.",
+			"Guild59", "The guild is full.", "Guild86", "Only the guild master can do that.", "Guild87", "Points", "Guild88", "Buy a buff point for {0} guild points?",
+			"Guild90", "Reset {0}? {1} buff points come back.", "Guild91", "No buff points left.", "Guild93", "No more buffs can be bought.",
 			"Guild94", "Guild members get the guild's buffs: stronger units and more rewards. Join a guild to get them.",
 
 			// Pop-ups.
