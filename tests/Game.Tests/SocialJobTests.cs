@@ -578,7 +578,7 @@ public class SocialJobTests : LobbyTests
 			Assert.Equal(0, guild.GetMyGuildInfo().iBuffSkillPoint);
 			// The tooltip tells the buff's value at its new level.
 			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0]);
-			Assert.Equal("Light units' element bonus: +[FFFF24]0.02[FFFFFF]%", Label(tooltip, "Label_Desc"));
+			Assert.Equal("Light units' element bonus: +[FFFF24]2[FFFFFF]%", Label(tooltip, "Label_Desc"));
 			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0], "Button_LevelReset");
 			Confirm();
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 0);

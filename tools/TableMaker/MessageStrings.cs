@@ -14,7 +14,7 @@ namespace TableMaker
 			"Cash21", "The mystery market opens", "Cash22", "The black market opens", "Cash24", "Sweeps of ten",
 			"Cash25", "Artifact enhance with diamonds", "Cash26", "sweeps", "Cash27", "Tower tries: {0} a day",
 			"Cash29", "Cave entries: {0} a day", "Cash30", "Sweeps without tickets",
-			"Guild51", " points", "Info6", " growth", "Info9", " up", "Info24", " rate",
+			"Guild51", "points", "Info6", "growth", "Info9", "up", "Info24", "rate",
 			"Mission1", "Achievement", "Stat26", "Skill", "Stat45", "Mana",
 			"Item_Name7", "Stamina", "Item_Name8", "Sweep Tickets", "Item_Name190", "Explore Stamina", "Item_Name284", "Sweep Ticket",
 			"TestTower1", "Test Tower", "TestTower6", "tries", "TestTower10", "reset",

@@ -189,7 +189,7 @@ namespace TableMaker
 				buffs.Add(pid, Row.Make<Info_Guild.Master_GuildBuff>(new
 				{
 					iPID = pid, BuffName = S("GuildBuffName_" + pid, names[i] + " Might"), BuffDesc = S("GuildBuffDesc_" + pid, names[i] + " units' element bonus: +{0}%"),
-					BuffIconName = "Icon_GuildBuff_" + pid, BuffType = Info_Guild.EGUILD_BUFF_TYPE.ATTR_ENHANCE, BuffTypeSub = (byte)attrs[i], iMaxLevel = 5, fAddValPerLevel = 0.02f,
+					BuffIconName = "Icon_GuildBuff_" + pid, BuffType = Info_Guild.EGUILD_BUFF_TYPE.ATTR_ENHANCE, BuffTypeSub = (byte)attrs[i], iMaxLevel = 5, fAddValPerLevel = 2f,
 				}));
 			}
 			t["Guild/Guild_Buff_Table"] = buffs;
