@@ -333,7 +333,7 @@ namespace Servers
 						g.BuffPoints++;
 						break;
 					case 8:	// raise a buff (iManageVal its PID) with a point
-					case 9:	// reset a buff: its points come back
+					case 9:	// reset a buff: half its level's points come back (Info_Guild's CalcReturnBuffPointIfLevelReset)
 						Dictionary<int, Info_Guild.Master_GuildBuff> buffs = Table<Dictionary<int, Info_Guild.Master_GuildBuff>>("Guild/Guild_Buff_Table");
 						Info_Guild.Master_GuildBuff buff;
 						int level;
@@ -345,7 +345,7 @@ namespace Servers
 						}
 						int change = req.byManageType == 8 ? 1 : -level;
 						g.Buffs[req.iManageVal] = level + change;
-						g.BuffPoints -= change;
+						g.BuffPoints -= req.byManageType == 8 ? change : change / 2;
 						g.BuffPointsUsed += change;
 						if (req.byManageType == 8)
 							AddGuildLog(g, p, DEFGuildManageType.UPGRADE_SKILL, req.iManageVal);

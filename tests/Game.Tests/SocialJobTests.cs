@@ -582,7 +582,7 @@ public class SocialJobTests : LobbyTests
 			TapIn(Cells<UI_Guild_Main_Slot_Buff>("Joined/Main/Buffs/Scroll")[0], "Button_LevelReset");
 			Confirm();
 			Await(() => guild.GetMyGuildBuffList()[0].iLevel == 0);
-			Assert.Equal(1, guild.GetMyGuildInfo().iBuffSkillPoint);
+			Assert.Equal(0, guild.GetMyGuildInfo().iBuffSkillPoint);	// half of level 1 comes back, as the box says
 
 			// The log tells of Ann's joining and Milo's leaving; the activity lists the members; each closes back to the settings.
 			Play("tap Joined/Main/Button_Setting", "tap Joined/Setting/Button_Log");
