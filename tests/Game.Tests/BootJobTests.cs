@@ -142,6 +142,9 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(600, () => Program.Find("CallAuthority_Notice") != null));
 		Assert.Null(Program.Find("UI_Term_Popup"));
 		Assert.DoesNotContain(logs.lines, l => l.StartsWith("[Scene_Login] VersionCheck"));
+		// The back key at the notice opens the quit popup (its view from before the patch step); Cancel closes it.
+		Play("key back", "tap Button_Cancel");
+		Assert.Null(Program.Find("UI_GameQuit_Popup"));
 		Play("tap CallAuthority_Notice/Button_Next");
 		Assert.Null(Program.Find("CallAuthority_Notice"));
 		Play("tap UI_Term_Popup/Toggle_Left", "tap UI_Term_Popup/Button_OK");
