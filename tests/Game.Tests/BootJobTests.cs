@@ -381,7 +381,8 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(60, () => player.AccureTime > played));
 	}
 
-	// Job 9: the back key in the lobby asks whether to quit; Quit tells the game server (App_Quit) and quits the program.
+	// Job 9: the back key in the lobby asks whether to quit; Quit tells the game server (App_Quit) and quits the program. A
+	// message box closed by its button before it leaves nothing for the back key to close first.
 	[Fact]
 	public void BackKeyQuitsAndTellsTheServer()
 	{
@@ -389,8 +390,10 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		PickFirstServer();
 		Assert.True(Run(1800, () => InScene("SR_Lobby")));
 		Assert.True(Run(300, () => NetGS.instance.m_NetMsgList.Count == 0));
+		Servers.GameServer.Notice("Hello");
+		Assert.True(Run(300, () => UI_PopupManager.instance.MSGBOX.CheckSameTypeMsgActive(UI_MsgBoxManager.EBOX_TYPE.BOX)));
 
-		Play("key back", "tap Button_Quit");
+		Play("tap Button_OK", "key back", "tap Button_Quit");
 		Assert.True(Application.isQuitting);
 		// The App_Quit request went out and waits for its reply.
 		Assert.Single(NetGS.instance.m_NetMsgList);
