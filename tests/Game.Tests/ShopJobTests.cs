@@ -205,8 +205,9 @@ public class ShopJobTests : LobbyTests
 			Assert.True(SoldOut(1));
 			Assert.Equal(830, Server().Dia);
 
-			// The arena's and the war ladder's market buttons open their markets, which sell for their own coins.
-			Play("key back", "key back");
+			// The arena's and the war ladder's market buttons open their markets, which sell for their own coins. One back
+			// key leaves the market, the message box closed before it taking none.
+			Play("key back");
 			Assert.True(Wait(() => panels.CheckPanelActive(PanelManager.EPANEL.HOME)));
 			// The mode's panel from the home, its market button, and the first goods bought for its coins.
 			Action<string, PanelManager.EPANEL, string, Info_Market.EMARKET_TYPE, Func<int>, Func<int>> buyWithCoins = (mode, panel, button, type, mine, theirs) =>
