@@ -137,6 +137,8 @@ namespace Servers
 			p.ArenaOpponent = req.lMatchUser_UID;
 			rpy.lstMatchUser_CardList = FightCards(o);
 			rpy.lstMatchUser_lstSpell = new List<SSpell>(o.Spells);
+			rpy.lst_MyGuildBattleBuff = PlayerGuildBuffs(p);
+			rpy.lstMatchUser_GuildBattleBuff = PlayerGuildBuffs(o);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}
@@ -211,6 +213,8 @@ namespace Servers
 			}
 			rpy.lstMatchUser_CardList = FightCards(o);
 			rpy.lstMatchUser_Spell = new List<SSpell>(o.Spells);
+			rpy.lst_MyGuildBattleBuff = PlayerGuildBuffs(p);
+			rpy.lstMatchUser_GuildBattleBuff = PlayerGuildBuffs(o);
 			// The friend's deck, a slot per card (Info_Card.Recv_Rpy_Friend_Arena_Start matches them in order); no finish
 			// request comes (ResultManager), so the player is not held in a game.
 			foreach (SCard card in rpy.lstMatchUser_CardList)
@@ -247,6 +251,7 @@ namespace Servers
 			p.GameMode = (byte)Info_Map.EGAME_MODE_TYPE.RAID;
 			p.GameStagePID = req.iRaidPID;
 			rpy.byRaidChallengeCnt = (byte)p.RaidTry;
+			rpy.lst_MyGuildBattleBuff = PlayerGuildBuffs(p);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}

@@ -115,6 +115,7 @@ namespace Servers
 			rpy.iStamina = p.Stamina;
 			rpy.IStamina_NextTime = StaminaNextTime();
 			rpy.byTestTowerTryCnt = p.TestTowerTryCnt;
+			rpy.lst_MyGuildBattleBuff = PlayerGuildBuffs(p);
 			rpy.byRet = RET_OK;
 			return rpy;
 		}

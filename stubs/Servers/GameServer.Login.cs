@@ -169,8 +169,7 @@ namespace Servers
 						rpy.lst_NavigationComp.Add(pid);
 				}
 			}
-			Guild guild = FindGuild(p.GuildNo);
-			rpy.lst_GuildBuff = guild != null ? GuildBuffs(guild) : new List<SGuild_Buff>();
+			rpy.lst_GuildBuff = PlayerGuildBuffs(p);
 			p.LastLoginTime = now;
 			if (p.LastLoginDay != DateTime.UtcNow.Date)
 			{

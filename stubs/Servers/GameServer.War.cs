@@ -135,6 +135,8 @@ namespace Servers
 			Player o = AllPlayers().Find(x => x.UserNo == req.lMatchUser_UID) ?? p;
 			rpy.lstMatchUser_CardList = FightCards(o);
 			rpy.lstMatchUser_SpellList = new List<SSpell>(o.Spells);
+			rpy.lst_MyGuildBattleBuff = PlayerGuildBuffs(p);
+			rpy.lstMatchUser_GuildBattleBuff = PlayerGuildBuffs(o);
 			p.InGame = true;
 			p.GameMode = (byte)Info_Map.EGAME_MODE_TYPE.SUMMONERS_WAR;
 			rpy.byRet = RET_OK;
@@ -272,6 +274,13 @@ namespace Servers
 				buffs.Add(buff);
 			}
 			return buffs;
+		}
+
+		// A player's guild's buffs (none without a guild), as the login and the battle starts send them.
+		private static List<SGuild_Buff> PlayerGuildBuffs(Player p)
+		{
+			Guild g = FindGuild(p.GuildNo);
+			return g != null ? GuildBuffs(g) : new List<SGuild_Buff>();
 		}
 
 		private static SGuildMember GuildMember(Player m, byte memberType)

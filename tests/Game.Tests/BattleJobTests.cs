@@ -234,8 +234,8 @@ public class BattleJobTests : LobbyTests
 		}
 	}
 
-	// Stage 1001 played again, from the lobby by taps: the adventure map, the stage, its start, the deck's
-	// auto and start. The knight and the archer are summoned from the card list as the mana comes in, auto skills are
+	// Stage 1001 played again by a guild's master (the battle's guild buff tip a member's), from the lobby by taps: the
+	// adventure map, the stage, its start, the deck's auto and start. The knight and the archer are summoned from the card list as the mana comes in, auto skills are
 	// turned on, every unit walks and attacks on the frame loop (the battle sprites' clips and their hit
 	// events), the blows take HP through UtilStatus until the three monsters have fallen, the game server records the
 	// win, and the win panel's Home goes back to the lobby.
@@ -248,12 +248,15 @@ public class BattleJobTests : LobbyTests
 			{
 				p.Stages[1001] = new SStageState { iStage_PID = 1001, byStar_Count = 3, byClear_Count = 1 };
 				p.ClearStage = 1001;
+				Servers.GameServer.AddGuild(p, "Tip" + Guid.NewGuid().ToString("N").Substring(0, 6));
 			});
 			Play("tap Buttons/Adventure", "tap Stage1", "tap UIStageInfo_Popup/Button_Start", "tap DeckSetting/Button_Auto");
 			UnityEngine.Random.seed = 7;
 			Play("tap DeckSetting/Button_Start");
 			Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
 			StageManager stage = MonoSingleton<StageManager>.instance;
+			// The player is a guild's master: the system menu's guild buff tip has no call to join a guild.
+			Assert.Equal("", UnityEngine.Object.FindObjectOfType<UI_InGameUI_SysMenu>().transform.Find("GuildBuffTip/Label_Tip").GetComponent<UILabel>().text);
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;

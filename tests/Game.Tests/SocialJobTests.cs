@@ -455,7 +455,8 @@ public class SocialJobTests : LobbyTests
 	// Job 28, the master of a guild: its members, the settings (a notice with a forbidden word refused, then notice, join
 	// type and level saved), the join requests (one accepted, one refused), a member kicked, a donation, the guild's level
 	// up, a buff point bought, a buff raised and reset, the log, the activity list (each closed by its button), and the
-	// guild handed to a member. The guild market opens from the main tab's button: a buy, then one refused for want of coins.
+	// guild handed to a member, who keeps it through a stage. The guild market opens from the main tab's button: a buy,
+	// then one refused for want of coins.
 	[Fact]
 	public void GuildMasterManagesDonatesLevelsUpAndSetsBuffs()
 	{
@@ -609,6 +610,15 @@ public class SocialJobTests : LobbyTests
 			Back(1);
 			Play("tap Buttons/Guild");
 			Await(() => Label(joined.m_Main, "Label_TodayContribution").EndsWith(" 130"));
+
+			// The member plays stage 1-1 (given up): back in the lobby, the guild panel still shows the guild.
+			Play("tap Guild/Button_Close", "tap Buttons/Adventure", "tap Stage1", "tap UIStageInfo_Popup/Button_Start", "tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
+			Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
+			Play("tap Button_Pause", "tap Button_GiveUp");
+			Boot.Run(900, () => Boot.Loaded.Last() == "SR_Lobby" && SR_SceneManager.instance.IsOnComplete(), true);
+			Play("tap Buttons/Guild");
+			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.GUILD) && Panels.Guild.m_Guild_Joined.activeSelf);
+			Assert.Equal(mine.Name, Label(Panels.Guild.m_Guild_Joined.m_Main, "Label_GuildName"));
 			Assert.Empty(logs.errors);
 		}
 	}
