@@ -10,7 +10,7 @@ namespace TableMaker
 			// Labels joined from pieces.
 			"Adventure12", "Battle", "Arena16", "Arena", "Attenance2", "Attendance", "Unit8", "Skill points",
 			"Cash8", "Bonus", "Cash15", "Hero dungeon resets: {0} a day", "Cash16", "Skill point buys: {0} a day",
-			"Cash17", "Arena resets: {0} a day", "Cash19", "Skill points up to {0}", "Cash20", "War ladder gold +{0}%",
+			"Cash17", "Arena resets: {0} a day", "Cash19", "Skill points up to {0}", "Cash20", "War ladder gold +{0:0.##}%",
 			"Cash21", "The mystery market opens", "Cash22", "The black market opens", "Cash24", "Sweeps of ten",
 			"Cash25", "Artifact enhance with diamonds", "Cash26", "sweeps", "Cash27", "Tower tries: {0} a day",
 			"Cash29", "Cave entries: {0} a day", "Cash30", "Sweeps without tickets",
