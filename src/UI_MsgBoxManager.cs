@@ -200,7 +200,9 @@ public class UI_MsgBoxManager : PopupBase
             msgbox.DoCloseMsgBox();
             // CreateMsgBox pushed the manager on the call stack; with no box left shown it comes off again.
             if (!CheckEnableMsgbox())
+            {
                 MonoSingleton<UI_PopupManager>.instance.RemoveCallStack(this);
+            }
         }
     }
 

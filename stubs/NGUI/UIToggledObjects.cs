@@ -24,10 +24,7 @@ public class UIToggledObjects : MonoBehaviour
 	{
 		foreach (GameObject go in activate)
 		{
-			if (go != null)
-			{
-				go.SetActive(mToggle.value);
-			}
+			go.SetActive(mToggle.value);
 		}
 	}
 }

@@ -234,11 +234,11 @@ public class BattleJobTests : LobbyTests
 		}
 	}
 
-	// Stage 1001 played again by a guild's master (the battle's guild buff tip a member's), from the lobby by taps: the
-	// adventure map, the stage, its start, the deck's auto and start. The knight and the archer are summoned from the card list as the mana comes in, auto skills are
-	// turned on, every unit walks and attacks on the frame loop (the battle sprites' clips and their hit
-	// events), the blows take HP through UtilStatus until the three monsters have fallen, the game server records the
-	// win, and the win panel's Home goes back to the lobby.
+	// Stage 1001 played again by a guild's master (the battle's guild buff tip has no call to join a guild), from the
+	// lobby by taps: the adventure map, the stage, its start, the deck's auto and start. The knight and the archer are
+	// summoned from the card list as the mana comes in, auto skills are turned on, every unit walks and attacks on the
+	// frame loop (the battle sprites' clips and their hit events), the blows take HP through UtilStatus until the
+	// three monsters have fallen, the game server records the win, and the win panel's Home goes back to the lobby.
 	[Fact]
 	public void BattleWonByWipingTheEnemyWithSummonedUnits()
 	{
