@@ -528,6 +528,7 @@ public class SocialJobTests : LobbyTests
 			Boot.Run(2);
 			TapIn(Cells<UI_Guild_MemberInfo>("Joined/JoinRequest/Scroll").Single(c => Label(c, "Label_Name") == b.NickName), "Request/Button_Refuse");
 			Await(() => !mine.Waiting.Contains(b.UserID));
+			Await(() => NetGS.instance.m_NetMsgList.Count == 0);	// the refusal's reply is in before the back keys
 			Assert.Equal(mine.GuildNo, a.GuildNo);
 			Assert.Equal(0, b.GuildNo);
 			Back(2);
