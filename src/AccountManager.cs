@@ -198,11 +198,12 @@ public class AccountManager : MonoSingleton<AccountManager> {
             SaveLastLoginAccount(currentType);
         }
 
-        if(_ResultCacllBack != null)
-            _ResultCacllBack(result, currentType, authbase);
-
-        // Cleared after one call, so a further result does not reach the same callback again.
+        Action<bool, Def.DEF_USER_TYPE, AuthBase> callback = _ResultCacllBack;
+        // Cleared before the call, so a further result does not reach the same callback again.
         _ResultCacllBack = null;
+
+        if(callback != null)
+            callback(result, currentType, authbase);
 
         Debug.LogFormat("[AccountManager::Sign-In Result] Result:'{0}', UserType:'{1}'", result, currentType.ToString());
     }
