@@ -82,9 +82,8 @@ public class AdjustSortingOrder : CachingMonoBehaviour
 
                 NcAttachPrefab attachPrefab = tr_child.GetComponent<NcAttachPrefab>();
                 if (attachPrefab != null) {
-                    // This adds to the value rather than assigning it, so each call raises it
-                    // again.
-                    attachPrefab.m_iRendererSortOrder += nCurrOrder;
+                    // This assigns the value, so repeated calls keep it at the current order.
+                    attachPrefab.m_iRendererSortOrder = nCurrOrder;
                 }
 
 				applySortingOrder(tr_child, nCurrOrder, nRuntimeOrder);
