@@ -564,6 +564,10 @@ public class UI_MatchUserInfo : PopupBase
 			// number, so hiding follows slot order except for slot 0.
 			this.SetCharData(lstDeckData[num], this.lstUnitObject[0], iHideCount > num);
 		}
+		else
+		{
+			this.SetCharData(default(BrivaFen.SArenaMatchChar), this.lstUnitObject[0], false);
+		}
 		int count = lstDeckData.Count;
 		int num2 = 0;
 		for (int i = 1; i < this.lstUnitObject.Count; i++)
@@ -574,10 +578,9 @@ public class UI_MatchUserInfo : PopupBase
 			{
 				num2++;
 			}
-			// The bound compares the slot number with the list count, not the read index, so a
-			// list of 3 fills slots 1 and 2 and leaves the rest empty; when there is no summoner,
-			// entry at list index count-1 is never shown.
-			if (count > i)
+			// The bound compares the read index with the list count, so a list of 3 with a
+			// summoner fills slots 1 and 2 and leaves the rest empty.
+			if (count > num2)
 			{
 				this.SetCharData(lstDeckData[num2], this.lstUnitObject[i], iHideCount > i);
 			}
@@ -599,6 +602,10 @@ public class UI_MatchUserInfo : PopupBase
 		{
 			num += this.SetCharData(lstDeckData[num2], this.lstUnitObject[0], 0, bCleared);
 		}
+		else
+		{
+			this.SetCharData(default(BrivaFen.SWarMatchChar), this.lstUnitObject[0], 0, bCleared);
+		}
 		int count = lstDeckData.Count;
 		int num3 = 0;
 		for (int i = 1; i < this.lstUnitObject.Count; i++)
@@ -607,7 +614,7 @@ public class UI_MatchUserInfo : PopupBase
 			{
 				num3++;
 			}
-			if (count > i)
+			if (count > num3)
 			{
 				num += this.SetCharData(lstDeckData[num3], this.lstUnitObject[i], i, bCleared);
 			}
