@@ -451,7 +451,7 @@ public class AsyncTextureLink : CachingMonoBehaviour
 		Info_Spell.Master_Spell spellInfo;
 		if(MonoSingleton<Info_Manager>.instance.Spell.TryGetSpellInfo(iSpellPID, out spellInfo))
 		{
-			SetTexture(Tex_Spirit, IconUtil.GetSpellIconPath(spellInfo.strSpiritImage), E_DEFAUL_TEX.CHAR, true);
+			SetTexture(Tex_Spirit, IconUtil.GetSpiritCardImagePath(spellInfo.strSpiritImage), E_DEFAUL_TEX.CHAR, true);
 		}
 		else
 		{
