@@ -435,12 +435,12 @@ public class BattleCryEfxMgr : MonoSingleton<BattleCryEfxMgr> {
 			List<Char> listExceptR = new List<Char>();
 			Char exceptChar = null;
 			// Key -1 and other non-positive keys take the player's summoner as the source for
-			// excluded targets, and key -2 takes the monster summoner. Because -2 also passes the
-			// first test, the second branch is never reached.
-			if (_sRandomInfo.uid <= 0L)
-				exceptChar = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
-			else if (_sRandomInfo.uid == -2L)
+			// excluded targets, and key -2 takes the monster summoner. Key -2 is tested first,
+			// since it is also non-positive.
+			if (_sRandomInfo.uid == -2L)
 				exceptChar = MonoSingleton<CharManager>.instance.Get_Monster_Summoner_Char();
+			else if (_sRandomInfo.uid <= 0L)
+				exceptChar = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 
 			if (exceptChar != null)
 			{
