@@ -39,7 +39,7 @@ public class Bezier_Advance
 			blend = c1 * ti;
 			c1 = c1 * t;
 			
-			ti = ti / (1 - t);
+			ti = Mathf.Pow ((float)(1 - t), i - j - 1);
 			
 			// Builds C(i,j) by multiplying i! while dividing out j! and (i-j)!. For i=3, j=1:
 			// 3*2*1/2 = 3.
