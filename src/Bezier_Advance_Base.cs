@@ -38,6 +38,9 @@ public class Bezier_Advance_Base : BezierBaseInterface
 		bezierAdv = new Bezier_Advance(listPos, adjustStartPos);
 		
 		MoveSpeed = moveSpeed;
+		
+		t = 0;
+		MoveAcc = 0;
 
 		this.fAcc = fAcc;
 		

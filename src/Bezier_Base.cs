@@ -56,6 +56,7 @@ public class Bezier_Base : BezierBaseInterface
 	    pointD = pointD_;
 	
 	    t = 0.0f;
+		MoveAcc = 0;
 	
 		maxT = 1.0f;
 	}
