@@ -33,9 +33,9 @@ public class BoardMap : CachingMonoBehaviour
 			if (Board.GetComponent<BoxCollider>() != null)
 			{
 				GameObject uiEventGameObejct = Board.gameObject;
-				// EventDelegate is a class, so this copy shares parameters with eventFunc and
-				// every board gets the same reference.
-				EventDelegate eventFuncCopy = eventFunc;
+				// EventDelegate is a class, so each board gets its own delegate with its own
+				// parameters.
+				EventDelegate eventFuncCopy = new EventDelegate(eventFunc.target, eventFunc.methodName);
 				eventFuncCopy.parameters[0] = MakeParameter(uiEventGameObejct, typeof(GameObject));
 				
 				UIEventTrigger uiEventTrigger = uiEventGameObejct.AddComponent<UIEventTrigger>();
