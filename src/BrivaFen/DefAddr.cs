@@ -26,8 +26,7 @@ namespace BrivaFen
 
 			DEF_ADDR = 4;
 
-			// This string is used exactly as written, including the text after the semicolon.
-			NET_GAME_SERVER_ADDR = "203.0.113.10;  //172.27.132.88";
+			NET_GAME_SERVER_ADDR = "203.0.113.10";  //172.27.132.88
 			NET_GAME_SERVER_PORT = 7351;
 			NET_CHAT_SERVER_ADDR = "203.0.113.10";
 			NET_CHAT_SERVER_PORT = 9521;
