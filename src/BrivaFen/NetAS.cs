@@ -155,6 +155,9 @@ namespace BrivaFen
 			catch (System.Exception e)
 			{
 				SendLogMessage("AS,m_client.Connect CATCH : " + e.Message );
+				bConnectTrying = false;
+				time_connect = System.DateTime.Now.Ticks;
+				eServerConnect_Step = ESERVER_CONNECT_STEP.ESTEP_AS_LOGIN_START;
 			}
 
 
