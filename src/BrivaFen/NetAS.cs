@@ -187,6 +187,7 @@ namespace BrivaFen
 						//서버에 접속을 시도했으나 아직 m_client.Connect 가 유효하지 않음.
 						SendLogMessage("AS,break" );
 						bConnectTrying = false;
+						m_client.Disconnect();
 						break;
 					}
 				}

@@ -257,6 +257,9 @@ namespace BrivaFen
 			catch (Exception ex)
 			{
 				this.SendLogMessage("CHS, m_client.Connect CATCH : " + ex.Message);
+				this.bConnectTrying = false;
+				this.time_connect = DateTime.Now.Ticks;
+				MonoSingleton<NetAS>.instance.eServerConnect_Step = ESERVER_CONNECT_STEP.ESTEP_CHS_LOGIN_START;
 			}
 			if (connectResult)
 			{
@@ -277,10 +280,12 @@ namespace BrivaFen
 					yield return new WaitForSeconds(this.m_WaitTime);
 					long nowTime_Connect = DateTime.Now.Ticks;
 					// DateTime ticks are 100 ns, so 50,000,000 ticks is 5 seconds; after that the
-					// wait gives up without a reply and leaves IsConnectWaiting true.
+					// wait gives up without a reply, drops the pending attempt and leaves
+					// IsConnectWaiting true.
 					if (nowTime_Connect - time_Connect > 50000000L)
 					{
 						this.SendLogMessage("CHS,break");
+						this.m_client.Disconnect();
 						this.bConnectTrying = false;
 						break;
 					}

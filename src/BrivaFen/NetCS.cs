@@ -152,6 +152,7 @@ namespace BrivaFen
 				    {
                         SendLogMessage("CS,break");
                         bConnectTrying = false;
+                        m_client.Disconnect();
 				        break;
 				    }
 			    }
