@@ -265,6 +265,7 @@ namespace BrivaFen
             catch (System.Exception e)
             {
                 SendLogMessage("GS, m_client.Connect CATCH : " + e.Message);
+                bConnectTrying = false;
             }
 
             // A true result from Connect only means the attempt has begun. The outcome arrives
