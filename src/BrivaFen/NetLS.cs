@@ -257,6 +257,9 @@ namespace BrivaFen
             catch (System.Exception e)
             {
                 SendLogMessage("LS ,m_client.Connect CATCH : " + e.Message);
+                bConnectTrying = false;
+                time_connect = DateTime.Now.Ticks;
+                MonoSingleton<NetAS>.instance.eServerConnect_Step = ESERVER_CONNECT_STEP.ESTEP_LS_LOGIN_START;
             }
 
             if (connect_result == true)
@@ -275,12 +278,13 @@ namespace BrivaFen
 
                     lCurTime = DateTime.Now.Ticks;
 
-                    // 50,000,000 ticks is 5 s. Timing out only ends the wait; IsConnected is still
-                    // checked afterwards.
+                    // 50,000,000 ticks is 5 s. Timing out ends the wait and drops the pending
+                    // connection; IsConnected is still checked afterwards.
                     if (lCurTime - lStartTime > 50000000) // 5초대기
 					{
                         SendLogMessage("LS,break");
                         bConnectTrying = false;
+                        m_client.Disconnect();
                         break;
                     }
                 }
