@@ -528,7 +528,7 @@ namespace BrivaFen
 			// This reads total UDP bytes sent, for the traffic log only; the send itself does not
 			// depend on it.
 			NetPeerInfo peerInfo = NetGS.instance.m_client.GetPeerInfo((HostID)NetGS.instance.iHostID);
-			Int64 sizeSum = peerInfo.m_udpSendDataTotalBytes;
+			Int64 sizeSum = peerInfo != null ? peerInfo.m_udpSendDataTotalBytes : 0;
 			Debug.Log( "통신량 : " + sizeSum.ToString());	
             
 		}
