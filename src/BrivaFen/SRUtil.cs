@@ -5,6 +5,8 @@ namespace BrivaFen
 {
 	public static class SRUtil  {
 
+		private static readonly System.Random s_Random = new System.Random();
+
 		//대소문자로 구분해서 랜덤한 문자열을 발생시킨다.
 		public static string RandomString(int iMinStr, int iMaxStr, bool bOnlySmall)
 		{
@@ -12,9 +14,8 @@ namespace BrivaFen
 			int k = 0;
 			int i = 0;
 			string szStrTmp = null;
-			// A new time-seeded generator on each call can give the same output to calls made
-			// close together.
-			System.Random Temp = new System.Random();
+			// One shared generator is used so calls made close together give different output.
+			System.Random Temp = s_Random;
 
 			// 안전(?)
 			if( iMinStr <= 0 )
@@ -60,7 +61,7 @@ namespace BrivaFen
 		// iMin , iMax 범위에서 랜덤한 수를 발생시킴.
 		public static int Random(int iMin, int iMax)
 		{
-			System.Random Temp = new System.Random();
+			System.Random Temp = s_Random;
 
 			// 안전(?)
 			if( iMin <= 0 )
