@@ -83,6 +83,7 @@ public class CameraEffector : CachingMonoBehaviour {
 		// into tr's UI space.
 		Vector3 vPos = cameraInGame.WorldToViewportPoint(posWorld);
 		HUDText.AdjustPosUI(cameraInUI, tr, ref vPos);
+		posWorld = vPos;
 	}
 	
 	static public void CalcPosUI(Transform trHudSet, Transform trHudTarget, out Vector2 pos2D) 
