@@ -656,11 +656,11 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             iMaxSummonCost = MAX_BUFF;
         }
         
-        // This adds the whole maximum on top of the current cost; Add_SummonCost then caps the sum
-        // at MAX_BUFF, so in effect the cost is refilled to full.
+        // This adds the gap between the maximum and the current cost, so the cost is refilled to
+        // full.
         if (bWithCurrPoint && iMaxSummonCost != iSummonCost)
         {
-            Add_SummonCost(iMaxSummonCost);
+            Add_SummonCost(iMaxSummonCost - iSummonCost);
         }
     }
 
@@ -723,14 +723,14 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         iUseSummonCost += iValue;
 
         // A result of exactly zero is kept; only a negative result takes the other branch, which
-        // resets the balance to the current maximum rather than to zero.
+        // floors the balance at zero.
         if (0 <= iResult)
         {
             iSummonCost = iResult;
         }
         else
         {
-            iSummonCost = iMaxSummonCost;
+            iSummonCost = 0;
         }
 
         if (true == this.IsPlayerTag())
@@ -739,7 +739,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         }
 
         // The cost-spent trigger event fires on every call, including when the adjusted amount is
-        // zero or the balance was reset to the maximum.
+        // zero or the balance was floored at zero.
         MonoSingleton<TriggerManager>.instance.SetEvent(this, null, (int)Info_Trigger.eTriggerMainCondition.USE_COST_EVENT, 0, 0);
     }
     public void Clear_SummonCost()
