@@ -217,8 +217,22 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
             Info.sBuff_MagicDamage_Immunity.Init();
         }
 
-        // Area damage change and avoid increase are not cleared here; only the entries below are
-        // undone.
+        if (sAuraBuffInfo.sBuffInfo.sAreaDamage_ChangeValue.nValPlus != 0f)
+        {
+            Info.sArea_Damage_ChangeValue.Init();
+        }
+
+        if (sAuraBuffInfo.sBuffInfo.sAreaDamage_ChangeValue.fValPer != 0f)
+        {
+            Info.sArea_Damage_ChangeValue.Init();
+        }
+
+        if (sAuraBuffInfo.sBuffInfo.fAdd_Avoid_Value > 0f)
+        {
+            Info.sBuff_Avoid_Increase.Init();
+        }
+
+        // The skill index recorded at apply time is removed below.
         Delete_AuraBuff_Index(sAuraBuffInfo.iApplySkillIndex);
     }
 
