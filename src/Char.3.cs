@@ -236,7 +236,9 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			// 스킬 넣어준다.
 			List<int>				listSkill;
 			listSkill			= new List<int>();
-			listSkill.AddRange( skilldata.listAddSkill_Index );
+			if( skilldata.listAddSkill_Index != null ) {
+				listSkill.AddRange( skilldata.listAddSkill_Index );
+			}
 
 			// 버프 구조 내 스킬 정보 할당.
 			Buff_Value_Info New__Buff_Value_Info;
@@ -266,7 +268,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			try {
 				// 버프 그룹이 선택되었는지를 판정해 처리해 줌.
 				if( newBuff.lstBuff_Value[iRandomBuff_SelectIndex].iBufforSkill == 1 ) {
-					sState[newBuff.lstBuff_Value[iRandomBuff_SelectIndex].iBuffSkillIndex] = newBuff.lstBuff_Value[iRandomBuff_SelectIndex].BuffValue;
+					sState[newBuff.sBuffInfo[newBuff.lstBuff_Value[iRandomBuff_SelectIndex].iBuffSkillIndex].iIndex] = newBuff.lstBuff_Value[iRandomBuff_SelectIndex].BuffValue;
 					Set_BuffStatus( newBuff.castChar, iSkillPID, sState, true );
 				}
 				// 스킬 그룹이 선택되었다. 스킬 처리함.
