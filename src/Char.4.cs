@@ -108,6 +108,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 				continue;
 			}
 			this.ApplyPassive.Remove(keyValuePair.Key);
+			this.ApplyPassive_Level.Remove(keyValuePair.Key);
 			int num = 1;
 			Info_Skill.Master_SkillBuff skillBuffClone = MonoSingleton<Info_Manager>.instance.Skill.GetSkillBuffClone(iBuffTable_Index);
 			for (int i = 0; i < skillBuffClone.iBuff_Count; i++)
@@ -255,10 +256,12 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		else if (sSkillInfo.eSkillBaseType == global::Info_Skill.eSKILL_BASE_TYPE.SKILL_PHYSIC_IMMUNITY)
 		{
 			this.Info.sHaveSkill_PhysicImmunity.Init();
+			this.Info.sBuff_PhysicDamage_Immunity.Init();
 		}
 		else if (sSkillInfo.eSkillBaseType == global::Info_Skill.eSKILL_BASE_TYPE.SKILL_MAGIC_IMMUNITY)
 		{
 			this.Info.sHaveSkill_MagicImmunity.Init();
+			this.Info.sBuff_MagicDamage_Immunity.Init();
 		}
 		else if (sSkillInfo.eSkillBaseType == global::Info_Skill.eSKILL_BASE_TYPE.SKILL_RESURRECTION)
 		{
@@ -274,6 +277,8 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		this.Info.sMagic_Defense_ChangeValue.Init();
 		this.Info.sHaveSkill_PhysicImmunity.Init();
 		this.Info.sHaveSkill_MagicImmunity.Init();
+		this.Info.sBuff_PhysicDamage_Immunity.Init();
+		this.Info.sBuff_MagicDamage_Immunity.Init();
 	}
 
 	/// <summary>
@@ -795,7 +800,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 	{
 		if (this.Target == null)
 		{
-			MonoSingleton<CharManager>.instance.SetTutorialTargetFind(this, this.Target.cachingTR);
+			MonoSingleton<CharManager>.instance.SetTutorialTargetFind(this, this.cachingTR);
 		}
 		yield break;
 	}
