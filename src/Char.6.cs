@@ -577,7 +577,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
     /// <returns></returns>
     public Coroutine Dash(Skill_Base skillBase)
     {
-		return StartCoroutine(co_Dash(skillBase));
+		return StartCoroutine("co_Dash", skillBase);
 	}
     /// <summary>
     /// 대쉬 스킬 사용
@@ -842,9 +842,9 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
     //부활시 대쉬 취소를 위함
     public void CancelDashState()
     {
-		// The stop uses the string name "Dash". Coroutines started with an IEnumerator by co_Dash
-		// are only stopped through a name when they were started by that name.
-		this.StopCoroutine("Dash");
+		// The stop uses the string name "co_Dash", the same name Dash starts the coroutine by, so
+		// a running dash is stopped here.
+		this.StopCoroutine("co_Dash");
 			iUseSkillSlot = -1;
 			iUseSkillIndex = -1;
 			isUsingDashSkill = false;
@@ -1109,8 +1109,8 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 		iMP += Convert.ToInt32(Skill_Heal_Data.sEnergyAddSkillLevel.nValPlus * iSkillLevel
 			+ MaxMP * (Skill_Heal_Data.sEnergyAddSkillLevel.fValPer * iSkillLevel));
 
-		iMP += Convert.ToInt32(Skill_Heal_Data.sEnergyAddSkillLevel.nValPlus * iLevel
-			+ MaxMP * (Skill_Heal_Data.sEnergyAddSkillLevel.fValPer * iLevel));
+		iMP += Convert.ToInt32(Skill_Heal_Data.sEnergyAddCharLevel.nValPlus * iLevel
+			+ MaxMP * (Skill_Heal_Data.sEnergyAddCharLevel.fValPer * iLevel));
 
 		// These values scale with the caster's attack, not the receiver's. HP uses them inside
 		// HealIncrease, while energy adds them directly.
