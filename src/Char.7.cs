@@ -249,7 +249,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 			this.Info.sHaveSkill_Resurrection.SetTargetInfo(skillData.TargetCharType);
 			// A resurrection skill with no buff, no aura, and no damage of either kind only
 			// records the resurrection data. It is not cast, so false is returned.
-			if (skillData.iBuffTable_Index == 0 && skillData.iAuraBuffTable_Index == 0 && ((skillData.sDamage.nValPlus == 0 && skillData.sDamage.fValPer == 0f) || (skillData.sMagicDamage.nValPlus == 0 && skillData.sMagicDamage.fValPer == 0f)))
+			if (skillData.iBuffTable_Index == 0 && skillData.iAuraBuffTable_Index == 0 && ((skillData.sDamage.nValPlus == 0 && skillData.sDamage.fValPer == 0f) && (skillData.sMagicDamage.nValPlus == 0 && skillData.sMagicDamage.fValPer == 0f)))
 			{
 				return false;
 			}
