@@ -724,6 +724,8 @@ public partial class Char : Char_Skill_Object , ICharObj, ICharAniCtrl, ISkillAc
 		IsDeadAnimating = true;
 		bDead = true;
 		_spriteChar.SetForceDead();
+		// Cleared as Update clears it, so Update does not run the cleanup and the reward again.
+		IsDeadAnimating = false;
 		Dead_CharacterObject();
 	}
 
