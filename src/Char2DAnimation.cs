@@ -84,9 +84,9 @@ public class Char2DAnimation : CachingMonoBehaviour
 
 	public void MoveAndJumpAnimation( Transform trBoard , TweenCallback funcMoveCompleted )
 	{
-		// The target point is in this transform's local space, so the jump target stays relative
-		// to the character.
-		Vector3 localpos = cachingTR.InverseTransformPoint( trBoard.position );
+		// The target point is in the parent's local space, the same space that localPosition
+		// uses.
+		Vector3 localpos = cachingTR.parent != null ? cachingTR.parent.InverseTransformPoint( trBoard.position ) : trBoard.position;
 		
 		// Jumps 100 units high over 0.7 seconds (0.5 × 1.4) with ease-out, then calls the
 		// callback.
