@@ -2806,12 +2806,10 @@ public class CharManager : MonoSingleton<CharManager>
     {
         int Instance_ID = goValue.GetInstanceID();
 
-        // Indices are collected in ascending order and removed one at a time, so each RemoveAt
-        // shifts the later matches down by one. For matches at 2 and 3, removing index 2 leaves
-        // the second match at 2, and the queued 3 then points at a different entry or past the
-        // end, where the bounds check stops the loop.
+        // Indices are collected in descending order and removed one at a time, so each RemoveAt
+        // leaves the indices still queued pointing at the same entries.
         _queRemoveIndex.Clear();
-        for (int i = 0; i < listStageBuffList.Count; ++i)
+        for (int i = listStageBuffList.Count - 1; i >= 0; --i)
         {
             if (listStageBuffList[i].Instance_ID == Instance_ID)
             {
@@ -2822,8 +2820,7 @@ public class CharManager : MonoSingleton<CharManager>
         while (_queRemoveIndex.Count > 0 )
         {
             int iRemoveIndex = _queRemoveIndex.Dequeue();
-            // This stops the loop when a queued index has fallen past the end because of earlier
-            // removals in this same pass.
+            // This stops the loop when a queued index is past the end of the list.
             if (iRemoveIndex >= listStageBuffList.Count)
             {
                 SR_Global.ConsoleLog(SR_Global.ELOGTYPE.WARNING, "Delete_StageBuff_Sub() RemoveIndex Error : {0}, Count : {1}\n", iRemoveIndex, listStageBuffList.Count);
@@ -3088,7 +3085,7 @@ public class CharManager : MonoSingleton<CharManager>
             Char child = childObject as Char;
             if (null == child) continue;
 
-            if (child.GetInstanceID() == goValue.GetInstanceID())
+            if (child.cachingGO.GetInstanceID() == goValue.GetInstanceID())
                 continue;
 
             child.ForceKillAfterConditionCheck(iConditionType, iValue, iOPKind);
@@ -3098,7 +3095,7 @@ public class CharManager : MonoSingleton<CharManager>
         {
             if (null == child) continue;
 
-            if (child.GetInstanceID() == goValue.GetInstanceID())
+            if (child.cachingGO.GetInstanceID() == goValue.GetInstanceID())
                 continue;
 
             child.ForceKillAfterConditionCheck(iConditionType, iValue, iOPKind);
@@ -3110,7 +3107,7 @@ public class CharManager : MonoSingleton<CharManager>
             Char child = childObject as Char;
             if (null == child) continue;
 
-            if (child.GetInstanceID() == goValue.GetInstanceID())
+            if (child.cachingGO.GetInstanceID() == goValue.GetInstanceID())
                 continue;
 
             child.ForceKillAfterConditionCheck(iConditionType, iValue, iOPKind);
@@ -3120,7 +3117,7 @@ public class CharManager : MonoSingleton<CharManager>
         {
             if (null == child) continue;
 
-            if (child.GetInstanceID() == goValue.GetInstanceID())
+            if (child.cachingGO.GetInstanceID() == goValue.GetInstanceID())
                 continue;
 
             child.ForceKillAfterConditionCheck(iConditionType, iValue, iOPKind);
@@ -3222,7 +3219,7 @@ public class CharManager : MonoSingleton<CharManager>
                 }
 
                 // 카드 소환 이펙트의 호출은 각자 따로 일어나므로 스킬공유를 막아서는 안된다..
-                if (CompareTag(charTargetInfo.tag))
+                if (charSelf.CompareTag(charTargetInfo.tag))
                 {
                     //이미 무엇인가에 등록되어있다면....
                     //예를들면 자기 스스로가 소환자스킬을 가지고 있는 경우.
@@ -4353,10 +4350,12 @@ public class CharManager : MonoSingleton<CharManager>
     /// </summary>
     public void Set_BattlePower_MyTeam()
     {
-        // The top unit is only ever raised. A stronger unit that dies stays recorded, because
-        // removal does not recompute this from zero.
-        int iPlayer_TopBattlePower = (charTopBattlePower_Player == null) ? 0 : charTopBattlePower_Player.iBattlePower;
-        int iMonster_TopBattlePower = (charTopBattlePower_Monster == null) ? 0 : charTopBattlePower_Monster.iBattlePower;
+        // The top unit is recomputed from zero over the live units, so a unit that dies is no
+        // longer recorded.
+        charTopBattlePower_Player = null;
+        charTopBattlePower_Monster = null;
+        int iPlayer_TopBattlePower = 0;
+        int iMonster_TopBattlePower = 0;
 
         foreach (Char charSelf in listLiveCharacterInStage)
         {
