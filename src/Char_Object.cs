@@ -154,10 +154,10 @@ public class Char_Object : Char_Skill_Object, ISkillAccountCustom
             }
         }
         
-        // A caster X scale of 1 or more makes the object face left. Anything smaller, including a
-        // mirrored negative scale, makes it face right.
+        // A positive caster X scale makes the object face left. A mirrored negative scale (or
+        // zero) makes it face right.
         float fScale = castChar.cachingTR.localScale.x;
-        if (fScale >= 1.0f)
+        if (fScale > 0f)
         {
             Direction = Vector3.left;
         }
