@@ -107,10 +107,12 @@ public class CustomUI_Bezier : CachingMonoBehaviour
             {
                 // The callback runs after the last position is set, and is cleared so it fires
                 // once per flight.
-                deleBezierEnd_Card(iDelegeteParam);
+                delegateBezierEnd_Card endCallback = deleBezierEnd_Card;
+                int endParam = iDelegeteParam;
                 iDelegeteParam = 0;
                 deleBezierEnd_Card = null;
                 this.enabled = false;
+                endCallback(endParam);
             }
         }
     }
@@ -162,7 +164,7 @@ public class CustomUI_Bezier : CachingMonoBehaviour
             blend = tn * rtn;
 
             tn *= t;
-            rtn /= (1.0 - t);
+            rtn = (t < 1.0) ? rtn / (1.0 - t) : (i + 1 == n ? 1.0 : 0.0);
 
             while (nn >= 1)
             {
