@@ -58,6 +58,7 @@ public class DamageText : CachingMonoBehaviour
     protected bool _isPlayer;
     private Queue<DELAYED_TEXT> _queDelayedText = new Queue<DELAYED_TEXT>();
     private ICharObj _ownerCharObj;
+    private Coroutine _coShowDelayHudText;
 
     public void LinkToChar(Char ownerChar)
     {
@@ -67,6 +68,11 @@ public class DamageText : CachingMonoBehaviour
 
     public void Clear()
     {
+        if (_coShowDelayHudText != null)
+        {
+            StopCoroutine(_coShowDelayHudText);
+            _coShowDelayHudText = null;
+        }
         _ownerCharObj = null;
         _queDelayedText.Clear();
     }
@@ -277,7 +283,7 @@ public class DamageText : CachingMonoBehaviour
 
     private void startShowDelayHudText()
     {
-        StartCoroutine(co_ShowDelayHudText());
+        _coShowDelayHudText = StartCoroutine(co_ShowDelayHudText());
     }
 
     private IEnumerator co_ShowDelayHudText()
