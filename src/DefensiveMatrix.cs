@@ -167,8 +167,8 @@ public class DefensiveMatrix : CachingMonoBehaviour
 
         if (ShieldHP <= 0)
         {
-            SetInActive();
             damage = ShieldHP;
+            SetInActive();
         }
         else
         {
@@ -231,6 +231,7 @@ public class DefensiveMatrix : CachingMonoBehaviour
 			if (fEndTime <= 0) {
 				fEndTime = 0;
 				bEndTimeflag = false;
+				ShieldHP = 0;
 				SetInActive ();
 			}
 		}
