@@ -456,10 +456,10 @@ public class DialogManager : MonoSingleton<DialogManager> {
     bool dialogActive;
 
     /// <summary>
-    /// True even for an empty dictionary. After ClearDialogManager empties it, the dialogs are not
-    /// rebuilt and dialogSystem lookups throw.
+    /// False for a null or empty dictionary. After ClearDialogManager empties it, the next Open
+    /// call rebuilds the dialogs.
     /// </summary>
-    bool bInit { get { return (dialogSystem != null); } }
+    bool bInit { get { return (dialogSystem != null && dialogSystem.Count > 0); } }
 
     protected override void Awake()
     {
