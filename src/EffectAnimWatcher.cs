@@ -345,9 +345,9 @@ public class EffectAnimWatcher : CachingMonoBehaviour
 			// it never fires later for this run.
 			if (smgr != null && smgr.IsSceneLoading == false) // 신이 로딩하기 전일 때만...! 특히 신을 '넘어가며 로딩하느라' 호출될 때는 OFF!
 			{
-				if (_playingIndices != null && _playingIndices.Count > 0)
+				if (_playingIndices != null && (_playingIndices.Count > 0 || (_animCheckers != null && _animCheckers.Count == 0 && _playTimeLimit > 0.0f)))
 				{
-					// A cancel is reported only while some checker was still pending.
+					// A cancel is reported while some checker was still pending, or for a time-limit-only watch.
 					_funcOnPlayDone(this, true);
 				}
 			}
@@ -410,6 +410,7 @@ public class EffectAnimWatcher : CachingMonoBehaviour
 		{
 			// When the limit passes, iv_forcePlayDoneByTimeLimit deactivates the watcher, so
 			// OnDisable reports it as cancelled.
+			CancelInvoke("iv_forcePlayDoneByTimeLimit");
 			Invoke("iv_forcePlayDoneByTimeLimit", _playTimeLimit);
 		}
 
