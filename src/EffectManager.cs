@@ -322,7 +322,7 @@ public class EffectManager : MonoSingleton<EffectManager>
 				{
 					Effect3D_Destroy eDestory = v.goEffect.GetComponent<Effect3D_Destroy>();
 					if (eDestory != null)
-						eDestory.deleCallBack += deleEffect3DDestroy;
+						eDestory.deleCallBack = deleEffect3DDestroy;
 
 					originScale = v.originScale;
 					return v.goEffect;
