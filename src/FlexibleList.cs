@@ -75,6 +75,11 @@ public class FlexibleList2D : FlexibleList {
 		doCreate2D(cntTotal, func, null);
 	}
 	protected override void doCreate(int cntTotal, ref List<GameObject> lstGo) {
+		if (_cntHorizontal <= 0)
+			_cntHorizontal = 1;
+		_cntVertical = cntTotal / _cntHorizontal;
+		if ((cntTotal % _cntHorizontal) > 0)
+			++_cntVertical;
 		doCreate2D(cntTotal, null, lstGo);
 	}
 
