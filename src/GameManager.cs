@@ -415,10 +415,11 @@ public class GameManager : MonoSingleton<GameManager> {
 			// The pending switch is cleared before unauthenticating, so a second confirm finds no
 			// switch left.
 			Info_User.ChangeAuthInfo changeAuthInfo = MonoSingleton<Info_Manager>.instance.User._ChangeAuthInfo;
-			if (changeAuthInfo != null)
+			if (changeAuthInfo == null)
 			{
-				MonoSingleton<Info_Manager>.instance.User._ChangeAuthInfo = null;
+				return;
 			}
+			MonoSingleton<Info_Manager>.instance.User._ChangeAuthInfo = null;
 			MonoSingleton<AccountManager>.instance.UnAuthenticate(changeAuthInfo._AuthInfo, delegate(ML.Auth.AuthBase authObj, bool result)
 			{
 				Debug.LogFormat("[AccountManager] UnAuthenticate Callback. Called. Result:'{0}'", new object[]
