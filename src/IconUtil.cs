@@ -562,6 +562,8 @@ public static class IconUtil
 			return;
 		}
 
+		Evolution.gameObject.SetActive(true);
+
 		// This expects children named Evolution1 to Evolution5. A missing child makes FindChild
 		// return null, and GetComponent then throws.
 		for (int i = 1; i <= 5; ++i)
