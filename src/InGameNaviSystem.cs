@@ -122,9 +122,9 @@ public class InGameNaviSystem : NavigationSystem {
 				}
 				break;
 			case Info_Dialog.EDIALOG_TYPE.BUBBLE_BUTTON:
-				// tagObject is dereferenced without a null check here and for BUBBLE_CLICK and
-				// EFFECT_ONLY; GetObjectTag can return null.
-				if(DialogManager.instance.OpenBubbleDialog_Button(tempData, tagObject.transform, tagObject.GetSize()) == false)
+				// GetObjectTag can return null; here and for BUBBLE_CLICK and EFFECT_ONLY a missing
+				// target ends the navigation like a failed open.
+				if(tagObject == null || DialogManager.instance.OpenBubbleDialog_Button(tempData, tagObject.transform, tagObject.GetSize()) == false)
 				{
 					OffNavigation();
 				}
@@ -138,14 +138,14 @@ public class InGameNaviSystem : NavigationSystem {
 					NextStep();
 				};
 				
-				if(DialogManager.instance.OpenBubbleDialog_Click(tempData, tagObject.transform, tagObject.GetSize(),func_2) == false)
+				if(tagObject == null || DialogManager.instance.OpenBubbleDialog_Click(tempData, tagObject.transform, tagObject.GetSize(),func_2) == false)
 				{
 					OffNavigation();
 				}
 				break;
 				
 			case Info_Dialog.EDIALOG_TYPE.EFFECT_ONLY:
-				if(DialogManager.instance.OnEffectOnly(tempData, tagObject.transform) == false)
+				if(tagObject == null || DialogManager.instance.OnEffectOnly(tempData, tagObject.transform) == false)
 				{
 					OffNavigation();
 				}
@@ -224,8 +224,8 @@ public class InGameNaviSystem : NavigationSystem {
 						
 						// The child under a root tag is chosen by the event object's sibling
 						// index, so gEventObject must be non-null for root tags.
-						MLTempTag mlTemp = mlRoot.GetLowObject(gEventObject.transform.GetSiblingIndex());
-						int iIndex = gEventObject.transform.GetSiblingIndex();
+						MLTempTag mlTemp = gEventObject == null ? null : mlRoot.GetLowObject(gEventObject.transform.GetSiblingIndex());
+						int iIndex = gEventObject == null ? -1 : gEventObject.transform.GetSiblingIndex();
 						if(mlTemp == null)
 						{
 							Debug.LogError(string.Format("Navigation Error : MLRootTag do not have that child index. index {0}",iIndex));
