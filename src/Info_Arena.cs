@@ -144,9 +144,10 @@ public class Info_Arena : InfoType
 
 	public void SortMatchUser(List<SMatch> slistMatch)
 	{
-		// This is a single bubble pass by lRank, not a full sort. For example, ranks 3,2,1 become
-		// 2,1,3.
-		for (int i = 0; i < slistMatch.Count - 1; ++i)
+		// This is a full bubble sort by lRank. For example, ranks 3,2,1 become
+		// 1,2,3.
+		for (int pass = 0; pass < slistMatch.Count - 1; ++pass)
+		for (int i = 0; i < slistMatch.Count - 1 - pass; ++i)
 		{
 			SMatch data_0 = slistMatch[i];
 			SMatch data_1 = slistMatch[i + 1];
