@@ -529,10 +529,10 @@ public class Info_Card : InfoType
                 addTutorialCardListAndDeck(data, isSummoner, ref lstDeck, ref deck);
                 break;
             case Def.EDECKSLOT_TYPE.SPELL:
-                // Spell UIDs use 1000 plus the current tutorial card count, so the value depends
-                // on how many cards came before the spell in the table. A spell after two cards
+                // Spell UIDs use 1000 plus the current deck slot count, so the value depends
+                // on how many slots came before the spell in the table. A spell after two slots
                 // gets 1002.
-                long nSpellUID = 1000 + CardList_Tutorial.Count;
+                long nSpellUID = 1000 + lstDeck.Count;
 
                 //스펠은 그냥바로 소유스펠로 세팅.
                 MonoSingleton<Info_Manager>.instance.Spell.AddMySpellForTutorial(nSpellUID, data.mPID, data.mEnhance, data.mEvolution);
