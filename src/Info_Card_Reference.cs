@@ -182,8 +182,8 @@ public class Info_Card_Reference : InfoType
 			int iMax = Length;
 			for (int i = 0; i < iMax; i++)
 			{
-				// Only slots holding zero or a negative PID are checked as piece slots for pid.
-				if (ItemPIDs[i] <= 0 && pItemInfo.CheckItemPiece(pid, ItemPIDs[i]))
+				// Only slots holding a positive PID are checked as piece slots for pid.
+				if (ItemPIDs[i] > 0 && pItemInfo.CheckItemPiece(pid, ItemPIDs[i]))
 				{
 					bResult = true;
 					break;
