@@ -329,7 +329,9 @@ public class Info_Deck : InfoType
 
     public void Fill_PlayerCardUIDs(ref List<long> lst)
     {
-        CurrentDeck.Fill_PlayerCardUIDs(ref lst);
+        CDeck deck = CurrentDeck;
+        if (deck != null)
+            deck.Fill_PlayerCardUIDs(ref lst);
     }
     #endregion
     
@@ -1442,8 +1444,9 @@ public class Info_Deck : InfoType
             // The summoner's state is kept in the same dictionary and added last, and only when
             // one was imported. This reads _summoner directly and does not trigger the lazy load
             // in CurrentSummoner.
-            long iSummonerUID = MonoSingleton<Info_Manager>.instance.Deck._summoner._cardData.nCard_UID;
-            if (_dicCharState.ContainsKey(iSummonerUID))
+            SummonerCard summoner = MonoSingleton<Info_Manager>.instance.Deck._summoner;
+            long iSummonerUID = summoner != null ? summoner._cardData.nCard_UID : 0;
+            if (summoner != null && _dicCharState.ContainsKey(iSummonerUID))
             {
                 returnCharState.Add(GetCharState(iSummonerUID));
             }
