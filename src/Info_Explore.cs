@@ -307,11 +307,11 @@ public class Info_Explore : InfoType
 
     public void SetDiscoverInfo(byte _bySlot, SFarmUser _sInfo)
     {
-        // Does nothing when the slot is unknown. Entries are matched by bySlotNum, and a new entry
+        // Does nothing when the slot is unknown. Entries are matched by lUser_UID, and a new entry
         // is refused once the slot already holds 3.
         if (_dicDiscoverInfo.ContainsKey(_bySlot))
         {
-            int _nIndex = _dicDiscoverInfo[_bySlot].FindIndex(item => item.bySlotNum == _sInfo.bySlotNum);
+            int _nIndex = _dicDiscoverInfo[_bySlot].FindIndex(item => item.lUser_UID == _sInfo.lUser_UID);
             if (_nIndex != -1)
                 _dicDiscoverInfo[_bySlot][_nIndex] = _sInfo;
             else
