@@ -483,8 +483,8 @@ public class Info_Guild : InfoType
     public void  SetMyGuildInfo(SMyGuild info)
     {
         sMyGuildInfo = info;
-        // The buff dictionary is rebuilt from the guild's buff list. An empty list clears all of
-        // my guild data, including the guild number.
+        // The buff dictionary is rebuilt from the guild's buff list. An empty list resets every
+        // buff level to 0.
         refreshMyGuildBuff();
     }
 
@@ -536,8 +536,7 @@ public class Info_Guild : InfoType
 
     private void setMyGuildBuff(ref SGuild_Buff buff)
     {
-        // A buff PID of zero or below is read as "no guild" and wipes all of my guild data, not
-        // just this buff.
+        // A buff PID of zero or below is no buff and is skipped.
         if(buff.iBuffPID > 0)
         {
             PlayerGuildBuff owner;
@@ -551,12 +550,6 @@ public class Info_Guild : InfoType
             {
                 _dicMyGuildBuff.Add(buff.iBuffPID, new PlayerGuildBuff(this, buff));
             }
-        }
-        else
-        {
-            // ClearMyGuildData resets sMyGuildInfo, so callers must set any guild fields after
-            // this call, not before it.
-            ClearMyGuildData();
         }
     }
 
@@ -572,7 +565,7 @@ public class Info_Guild : InfoType
         }
         else
         {
-            ClearMyGuildData();
+            clearMyGuildBuffData();
         }
     }
     private void clearMyGuildBuffData()
@@ -912,10 +905,9 @@ public class Info_Guild : InfoType
     public void Recv_Rpy_Guild_My_Guild_Info(Rpy_Guild_My_Guild_Info rpy)
     {
         SetGuildNo(rpy.sMyGuild.sGuild.lGuildNo);
-        // This assignment is overwritten when SetMyGuildInfo replaces the whole struct on the next
-        // line, unless rpy.sMyGuild already carries the same count.
-        sMyGuildInfo.byDonate_TryCnt = rpy.byGuildDonateTryCnt;
+        // The try count is set after SetMyGuildInfo replaces the whole struct, so it is kept.
         SetMyGuildInfo(rpy.sMyGuild);
+        sMyGuildInfo.byDonate_TryCnt = rpy.byGuildDonateTryCnt;
 
         AddGuildMemberList(0, rpy.lstGuildMember);
         SetMyGuildCoin(rpy.lMyDonate);
@@ -967,8 +959,8 @@ public class Info_Guild : InfoType
 		case EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_BUFF_SKILLPOINT_BUY:
 		case EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_BUFF_SKILLPOINT_UP:
 		case EGUILD_MANAGE_TYPE.EGUILD_MANAGE_TYPE_BUFF_SKILLPOINT_RESET:
-            // Point counts must be set before SetMyGuildBuffList, because that call can clear the
-            // whole struct when the buff list is empty.
+            // Point counts are set before SetMyGuildBuffList, which then refreshes the buff
+            // entries.
             sMyGuildInfo.iBuffSkillPoint = rpy.iGuild_BuffPoint;
             sMyGuildInfo.iBuffSkillPoint_Used = rpy.iGuild_Used_BuffPoint;
             SetMyGuildBuffList(rpy.sGuild.lst_GuildBuff);
@@ -993,8 +985,7 @@ public class Info_Guild : InfoType
 
     public void Recv_Rpy_Guild_Levelup(Rpy_Guild_Levelup rpy)
     {
-        // The guild number is set after SetMyGuildInfo, because an empty buff list in that call
-        // clears the guild number.
+        // The guild number is set after SetMyGuildInfo.
         SetMyGuildInfo(rpy.sMyGuild);
         SetGuildNo(rpy.sMyGuild.sGuild.lGuildNo);
     }
