@@ -193,9 +193,8 @@ public class Info_Item : InfoType
                 lstItemSource = new List<Item_Source>();
                 foreach (var srcItem in SourceList)
                 {
-                    // For a repeated PID the existing entry gains 1, not the repeat's Qty. Two
-                    // entries of 2 each merge to 3. This only matches the summed count when every
-                    // repeat has Qty 1.
+                    // For a repeated PID the existing entry gains the repeat's Qty, so two
+                    // entries of 2 each merge to 4.
                     int index = lstItemSource.FindIndex( ( item ) => { return ( item.PID == srcItem.PID ); } );
                     if (index == -1)
                     {
@@ -203,7 +202,7 @@ public class Info_Item : InfoType
                     }
                     else
                     {
-                        lstItemSource[index].AddQty( 1 );
+                        lstItemSource[index].AddQty( srcItem.Qty );
                     }
                 }
             }
@@ -1428,14 +1427,27 @@ public class Info_Item : InfoType
         {
             return false;
         }
+        int iMakeQty = Math.Min( iRecipeQty, iCheck_RecipeQty - iTableCount );
+        int iOwnedQty = iRecipeQty - iMakeQty;
         foreach ( var item in masterRecipe.SourceList )
         {
 			// The recursion has no depth limit. It ends only if the recipe table never makes an
 			// item a source of itself, directly or through other recipes.
-			bool bArtefactRecipeAndExistItem = IsArtefactRecipeAndExistItem( item.PID, item.Qty, bCheckOverlap );
+			bool bArtefactRecipeAndExistItem = IsArtefactRecipeAndExistItem( item.PID, item.Qty * iMakeQty, bCheckOverlap );
             if ( bArtefactRecipeAndExistItem == false )
             {
                 return false;
+            }
+        }
+        if ( bCheckOverlap == true && iOwnedQty > 0 )
+        {
+            if ( dicTempUseItemInfo.ContainsKey( iCheck_RecipePID ) == true )
+            {
+                dicTempUseItemInfo[iCheck_RecipePID] += iOwnedQty;
+            }
+            else
+            {
+                dicTempUseItemInfo.Add( iCheck_RecipePID, iOwnedQty );
             }
         }
 
