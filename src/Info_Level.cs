@@ -218,8 +218,8 @@ public class Info_Level<T> : InfoType where T : LevelData
     // 해당 경험치를 받아서 레벨을 리턴해줌
     public int GetLevel(int iExp, int iMaxLevel)
     {
-        // iMaxLevel is not applied here; experience below the table gives level 1.
-        T data = TryGetLevelDataByExp(iExp);
+        // The level is capped at iMaxLevel; experience below the table gives level 1.
+        T data = TryGetLevelDataByExp(ref iExp, iMaxLevel);
 
         return (data != null) ? data.Level : 1;
     }
