@@ -1353,7 +1353,10 @@ public class Info_Manager : MonoSingleton< Info_Manager >
 					PlayerCharInfo leaderInfo = Card.FindCard( rpy.lstArenaDefenceDeck[ i ].lUID, false );
 					if( Info_Char.IsSummonerPID( leaderInfo.iCard_PID ) == true )
 					{
-						_panel_Arena.DeffenseSummonerPID = leaderInfo.iCard_PID;
+						if( _panel_Arena != null )
+						{
+							_panel_Arena.DeffenseSummonerPID = leaderInfo.iCard_PID;
+						}
 						boIsHasLeader = true;
 						break;
 					}
@@ -1361,15 +1364,18 @@ public class Info_Manager : MonoSingleton< Info_Manager >
 			}
 		}
 
-		if( boIsHasLeader == false )
+		if( boIsHasLeader == false && _panel_Arena != null )
 		{
 			_panel_Arena.DeffenseSummonerPID = Deck.CurrentSummoner.PID;
 		}
 		// Deck type 12 holds the arena defence deck.
 		Deck.SetDeck( 12, rpy.lstArenaDefenceDeck );
 
-		_panel_Arena.UpdateInfo();
-		_panel_Arena.CheckTearChange();
+		if( _panel_Arena != null )
+		{
+			_panel_Arena.UpdateInfo();
+			_panel_Arena.CheckTearChange();
+		}
 
 		MonoSingleton< UI_TopInfo >.instance.UpdateTop(UI_TopInfo.ETOPINFO_TYPE.EARENA_TRY);
 	}
