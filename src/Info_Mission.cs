@@ -362,13 +362,13 @@ public class Info_Mission : InfoType
         }
     }
     /// <summary>
-    /// Rebuilds the achievement and daily lists from the server list. The chapter list is not
-    /// cleared here, so calling this again adds chapter entries a second time.
+    /// Rebuilds the achievement, daily and chapter lists from the server list.
     /// </summary>
     public void SetUserMissionData()
     {
         lstMission_Achieve.Clear();
         lstMission_Day.Clear();
+        lstMission_Chapter.Clear();
 
         for (int i = 0; i < lstMission_User_Net.Count; i++)
         {
@@ -523,10 +523,8 @@ public class Info_Mission : InfoType
         {
             case 14:
                 {
-                    // Mission 14 fails once the server hour plus the server second is greater than
-                    // N.
-                    if (MonoSingleton<TimeManager>.instance.dtServerTime.Hour +
-                        MonoSingleton<TimeManager>.instance.dtServerTime.Second
+                    // Mission 14 fails once the server hour is greater than N.
+                    if (MonoSingleton<TimeManager>.instance.dtServerTime.Hour
                         > _SrcMission.iRequire_N)
                         return false;
                 }
