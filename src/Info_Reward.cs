@@ -98,10 +98,8 @@ public class Info_Reward : InfoType
             {
                 if(ListArenaRewardData[tearcnt].FirstReward[tiercnt].ItemQuantity == currewarddia)
                 {
-                    // A match at index 0 gives -1 and throws; no better tier exists for the top
-                    // entry.
-                    int NextIndex = tearcnt - 1;
-                    nextreward = ListArenaRewardData[NextIndex];
+                    // The top entry (index 0) has no better tier, so its next reward is empty.
+                    nextreward = (tearcnt > 0) ? ListArenaRewardData[tearcnt - 1] : new SArenaReward();
 
                     return ListArenaRewardData[tearcnt];
                 }
