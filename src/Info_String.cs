@@ -258,6 +258,7 @@ public class Info_String : InfoType
 
         _currLangType = _lstLangData[idxLangData].langType;
         Info_User.PlayerPrefs_SetInt(c_PrefsLocalLang, (int) _currLangType);
+        Info_User.PlayerPrefs_SetInt(c_PrefsLocalLangSupported, 1);
 
         Load_String_Table();
     }
