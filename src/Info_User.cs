@@ -178,7 +178,7 @@ public class Info_User : InfoType
         }
     }
 
-    public struct SClearTicket
+    public class SClearTicket
     {
         const long  lClearTicketRefreshDelay = 1800;   // 30분
 
@@ -222,7 +222,8 @@ public class Info_User : InfoType
 
         void ClearTicketRefillEvent(TimeWork time)
         {
-            if (iClearTicket < 10)
+            // A refill time of 0 means that no refill is pending.
+            if (iClearTicket < 10 && lRefillTime > 0)
             {
                 lRefillTime += lClearTicketRefreshDelay;
                 AddClearTicket(1);
@@ -233,7 +234,7 @@ public class Info_User : InfoType
 
     //	유저 정보
     public SUser sUser;
-    public SClearTicket sClearTicket;
+    public SClearTicket sClearTicket = new SClearTicket();
 
     long lMonth_Cash_EndTime;
 
