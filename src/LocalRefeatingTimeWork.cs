@@ -14,6 +14,7 @@ public class LocalRefeatingTimeWork
     private List<TimeWork.AtTimeMethod> lstStopWork;
     private MonoBehaviour monoMain;
     private bool bOnRefeating;
+    private Coroutine coRefeat;
     #endregion // MemberVariables
 
     #region Method_Public
@@ -82,7 +83,7 @@ public class LocalRefeatingTimeWork
         if (bOnRefeating == false)
         {
             bOnRefeating = true;
-            monoMain.StartCoroutine(RefeatWork());
+            coRefeat = monoMain.StartCoroutine(RefeatWork());
         }
 
     }
@@ -90,9 +91,12 @@ public class LocalRefeatingTimeWork
     public void OffRefeating()
     {
         bOnRefeating = false;
-        // StopCoroutine with a new enumerator does not stop the running one; the loop ends when it
-        // next reads the flag.
-        monoMain.StopCoroutine(RefeatWork());
+        // Stop the running coroutine through its handle so a later OnRefeating starts only one loop.
+        if (coRefeat != null)
+        {
+            monoMain.StopCoroutine(coRefeat);
+            coRefeat = null;
+        }
     }
     #endregion // Method_Public
 
