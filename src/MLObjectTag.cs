@@ -84,7 +84,8 @@ public class MLObjectTag : MLTag
         // Loads, edits and rewrites the whole file; a PID that is not present still rewrites it
         // unchanged.
         Dictionary<int, ObjectData> dic = new Dictionary<int, ObjectData>();
-        LoadData(ref dic);
+        if (false == LoadData(ref dic))
+            return;
         dic.Remove(PID);
         SaveData(ref dic);
         Debug.Log(string.Format("Remove object data : pid {0}", PID));
@@ -93,7 +94,8 @@ public class MLObjectTag : MLTag
     public static void RefreshData(ObjectData data)
     {
         Dictionary<int, ObjectData> dic = new Dictionary<int, ObjectData>();
-        LoadData(ref dic);
+        if (false == LoadData(ref dic))
+            return;
 
         // Only existing PIDs are updated; an unknown PID is ignored and nothing is saved.
         if (dic.ContainsKey(data.iPID))
