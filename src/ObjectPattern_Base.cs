@@ -138,9 +138,9 @@ public class ObjectPattern_Base : MonoBehaviour
             {
                 MonoSingleton<SkillObjectPauseManager>.instance.AddSkillUsePlayer( charObj, skill_ID);
             }
-            // useSkill_Index has already moved on after UseSkill, so the slot passed here is the
-            // next one in order.
-            MonoSingleton<SkillManager>.instance.CreateSkill_Object( charObj, useSkill_Index, true);
+            // The list skips empty IDs, so the fixed slot that holds skill_ID is passed here.
+            int slot = skill_ID == addObjectBase.iSkill_ID1 ? 0 : (skill_ID == addObjectBase.iSkill_ID2 ? 1 : 2);
+            MonoSingleton<SkillManager>.instance.CreateSkill_Object( charObj, slot, true);
         }
     }
 
