@@ -23,7 +23,7 @@ public class ObjectPattern_MoveFromCreator : ObjectPattern_Base
         Char_Object checkCharObject = gameObject.GetComponent<Char_Object>();
         if( checkCharObject != null)
         {
-            // Only X is mirrored for the starting point. The offsets below multiply all axes by
+            // Only X is mirrored for the starting point. The offsets below mirror only X by
             // fFlip.
             fFlip = checkCharObject.CreatorChar.GetFlipDirection();
             
@@ -50,9 +50,12 @@ public class ObjectPattern_MoveFromCreator : ObjectPattern_Base
     {
         // Unlike ObjectPattern_Move, the speed here is not multiplied by fFlip, so a negative flip
         // still moves forward.
-        transform.position = Vector3.MoveTowards( transform.position, vecStartPos + ( (Vector3)addObjectBase.movePatternList[ moveTargetIndex] * fFlip), addObjectBase.fMoveSpeed * Time.deltaTime);
+        Vector3 vecTarget = (Vector3)addObjectBase.movePatternList[ moveTargetIndex];
+        vecTarget.x *= fFlip;
+        vecTarget += vecStartPos;
+        transform.position = Vector3.MoveTowards( transform.position, vecTarget, addObjectBase.fMoveSpeed * Time.deltaTime);
         
-        if( transform.position == vecStartPos + ( (Vector3)addObjectBase.movePatternList[ moveTargetIndex] * fFlip) )
+        if( transform.position == vecTarget )
         {
             ++moveTargetIndex;
             if (moveTargetIndex >= addObjectBase.movePatternList.Count)
