@@ -94,7 +94,14 @@ namespace ObvaTro
 					yield break;
 				}
 
-				ManagedAssetFromBundle.LoadFromJson( www.text );
+				try {
+					ManagedAssetFromBundle.LoadFromJson( www.text );
+				}
+				catch( Exception e ) {
+					error = e.Message;
+					currentStatus = STATUS.ERROR;
+					yield break;
+				}
 			}
 
 			// INITIALIZED is set only after the asset list is registered, because lookups fall
