@@ -10,6 +10,7 @@ public class ParticlePosForceUpdater : CachingMonoBehaviour {
     ParticleSystem _particleSys;
     ParticleSystem.Particle[] _aliveParticles;
     Vector3 _prevPosition;
+    Coroutine _forceUpdateCo;
 
     void Awake() {
         _particleSys = GetComponent<ParticleSystem>();
@@ -35,11 +36,15 @@ public class ParticlePosForceUpdater : CachingMonoBehaviour {
             // The buffer is sized to maxParticles, so GetParticles can return every live particle.
             _aliveParticles = new ParticleSystem.Particle[_particleSys.maxParticles];
 
-            StartCoroutine(Co_ForceUpdatePos());
+            _forceUpdateCo = StartCoroutine(Co_ForceUpdatePos());
         }
     }
 
     void OnDisable() {
+        if (_forceUpdateCo != null) {
+            StopCoroutine(_forceUpdateCo);
+            _forceUpdateCo = null;
+        }
         _aliveParticles = null;
     }
     
