@@ -358,7 +358,7 @@ public class PlayerCharInfo : PlayerInfo
     /// </summary>
     private void calcStatsWithNoArtifactStat(PlayerSlotArtifactList artifactList, Info_Stat.StageMonsterStat_Values mobStat = null)
     {
-        _totalCharStat = Info_Stat.MyCharTotalStat_BattlePower.CalcCharTatalStatAndBattlePower(charMasterRef, this.iLevel, this.byEvolution, this.byEnhance, artifactList, null, this.SkillSlot, out _iBattlePower);
+        _totalCharStat = Info_Stat.MyCharTotalStat_BattlePower.CalcCharTatalStatAndBattlePower(charMasterRef, this.iLevel, this.byEvolution, this.byEnhance, artifactList, mobStat, this.SkillSlot, out _iBattlePower);
     }
 
 
