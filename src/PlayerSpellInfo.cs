@@ -102,7 +102,7 @@ public class PlayerSpellInfo : PlayerInfo
     }
     public float GetEnhanceValue( byte enhance )
     {
-        return _spellMasterRef.GetEnhanceValue( enhance );
+        return _spellMasterRef != null ? _spellMasterRef.GetEnhanceValue( enhance ) : 0;
     }
     public void Recv_Rpy_Spell_Enhance( byte enhanceNew )
     {
