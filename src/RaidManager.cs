@@ -204,6 +204,7 @@ public class RaidManager : MonoSingleton<RaidManager>
 		}
 		this.isEnableDebuff = true;
 		StopAllCoroutines ();
+		CancelInvoke("IvkUseBossSkill");
 	}
 
 	private void ResetCondition()
@@ -438,7 +439,8 @@ public class RaidManager : MonoSingleton<RaidManager>
 	private void IvkUseBossSkill()
 	{
 		OnUseBossSkill(currentSlotIdx, currentSkillPID, false);
-		isEnableSkill = true;
+		isEnableSkill = eRaidRepetition == REPETITION.SEQUENCE_LOOP
+			|| (currentSkillIdx < MAX_SKILL && listRaidSkill[currentSkillIdx].useSkillType != (int)USE_SKILL_TYPE.NONE);
 	}
 	
 	private void OnUseBossSkill(int slotIdx, int skillPID, bool isCondition)
