@@ -99,7 +99,6 @@ public class RealTimeBuff : CachingMonoBehaviour
 				yield return new WaitForEndOfFrame();
 				continue;
 			}
-            bBuffState = true;
             Parent.eDamageColor = eDamageColor;
 
 			if (iBuffStatus_Random_Apply != 1)
@@ -111,11 +110,11 @@ public class RealTimeBuff : CachingMonoBehaviour
 			}
 
             fCurrentTickTime -= Time.deltaTime;
-            // On a tick the loop runs again with no yield, so the next frame's wait comes from the
-            // following pass.
+            // On a tick the loop yields after applying, so time is taken off once per frame.
             if (fCurrentTickTime <= 0)
             {
                 fCurrentTickTime = fTickTime;
+                bBuffState = true;
 
                 if (iBuffStatus_Random_Apply == 1)
                 {
@@ -150,6 +149,7 @@ public class RealTimeBuff : CachingMonoBehaviour
                 }
                 // A hidden buff object stops ticking.
                 if (cachingGO.activeSelf == false) break;
+                yield return new WaitForEndOfFrame();
             }
             else
             {
