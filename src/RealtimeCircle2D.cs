@@ -54,7 +54,7 @@ public class RealtimeCircle2D
                 float right = center.x + radius;
                 float down = center.y - radius;
                 float up = center.y + radius;
-                if ( (left >= points[0].x && left <= points[3].x) || (right >= points[0].x && right <= points[3].x) )
+                if (center.x >= points[0].x && center.x <= points[3].x)
                 {
                     if (targetRect.Contains(new Vector2(center.x, down)))
                     {
@@ -67,7 +67,7 @@ public class RealtimeCircle2D
                 }
 				if ( bResult == false )
 				{
-					if ((down >= points[0].y && down <= points[3].y) || (up >= points[0].y && up <= points[3].y))
+					if (center.y >= points[0].y && center.y <= points[3].y)
 					{
 						if (targetRect.Contains(new Vector2(left, center.y)))
 						{
@@ -92,7 +92,7 @@ public class RealtimeCircle2D
 	{
 		
 		Vector2 dist = new Vector2(center.x - targetPos.x, center.y - targetPos.y);
-		int power = Convert.ToInt32(radius - dist.magnitude - targetRadius);
+		int power = Convert.ToInt32(radius - dist.magnitude + targetRadius);
 
 		return power;
 	}
