@@ -287,8 +287,8 @@ public class ResultManager : MonoSingleton<ResultManager>
         {
 			int reward_gold = MonoSingleton<StageManager> .instance.Get_CurrentStageRewardGold();
             byte nStarCount = GetStarCount();
-            // Needs _panelResult; unlike the other paths there is no null check here.
-            List<BrivaFen.SReward_Item> lst = _panelResult.GetRewardItemList();
+            // Without a result panel there are no reward items to report.
+            List<BrivaFen.SReward_Item> lst = ( _panelResult != null ) ? _panelResult.GetRewardItemList() : new List<BrivaFen.SReward_Item>();
 
 			BrivaFen.NetManager_GS.instance.Send_Req_Game_Success( deckType, chapter_stage_pid, (byte)gameMode, nStarCount, reward_gold, lst, lstAct, lstInGameCheckValue );
         }
