@@ -195,6 +195,7 @@ public struct SCard_Object
 
         if (Label_Level != null)
         {
+            Label_Level.gameObject.SetActive(true);
             // Level text is blank for cards without a positive UID.
             if (myChar.nCard_UID > 0)
             {
