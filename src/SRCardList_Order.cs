@@ -148,7 +148,7 @@ public class SRCardList_Order
       (Info_Deck.CDeckCard front, Info_Deck.CDeckCard back) =>
       {
         if (Def.EDECKSLOT_TYPE.SPELL == front._type)
-          return 1;
+          return (Def.EDECKSLOT_TYPE.SPELL == back._type) ? 0 : 1;
         else if (Def.EDECKSLOT_TYPE.SPELL == back._type)
           return -1;
 
