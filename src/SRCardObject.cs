@@ -174,7 +174,7 @@ public abstract class SRCardObject : MonoBehaviour
 	{
 		if (Label_PID != null)
 		{
-			Label_PID.SetActive(false);
+			Label_PID.gameObject.SetActive(false);
 		}
 	}
 
