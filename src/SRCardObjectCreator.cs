@@ -354,8 +354,8 @@ public class SRCardObjectCreator : MonoBehaviour
 
 	void AddDepthAllChild(int depth)
 	{
-		// Inactive widgets are skipped, so they keep their old depth.
-		UIWidget[] arrWidget = m_CardObject.transform.GetComponentsInChildren<UIWidget>();
+		// Inactive widgets are included, so they keep the same depth order when activated.
+		UIWidget[] arrWidget = m_CardObject.transform.GetComponentsInChildren<UIWidget>(true);
 		foreach (UIWidget widget in arrWidget)
 		{
 			widget.depth += depth;
