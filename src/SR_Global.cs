@@ -235,9 +235,9 @@ public class SR_Global : MonoSingleton<SR_Global> {
 
     public static float Randf(float start, float end)
     {
-        // The float Range includes the max, so this can return up to end+1. For example, Randf(0,
-        // 1) ranges over 0 to 2.
-        return UnityEngine.Random.Range(start, end + 1);
+        // The float Range includes the max, so end is passed as is. For example, Randf(0,
+        // 1) ranges over 0 to 1.
+        return UnityEngine.Random.Range(start, end);
     }
 }
 
