@@ -265,7 +265,15 @@ public class Scene_Login : MonoSingleton<Scene_Login>
                     yield break;
                 }
 
-                dicServerVersion = JsonMapper.ToObject<Dictionary<string, object>>(wwwReadVersion.text);
+                try
+                {
+                    dicServerVersion = JsonMapper.ToObject<Dictionary<string, object>>(wwwReadVersion.text);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e.Message);
+                    _ErrorStatus = PATCH_STATUS.CONNECT_FAILED;
+                }
             }
 
             // 버전확인
@@ -273,9 +281,15 @@ public class Scene_Login : MonoSingleton<Scene_Login>
             {
                 int iLocalVer, iServerVer;
                 int.TryParse(localversion.ToString(), out iLocalVer);
-                // This throws if the server file has no ClientVersion key. Text that does not
+                // A server file with no ClientVersion key counts as a failed connect. Text that does not
                 // parse reads as version 0.
-                int.TryParse(dicServerVersion["ClientVersion"].ToString(), out iServerVer);
+                object serverversion = null;
+                if (!dicServerVersion.TryGetValue("ClientVersion", out serverversion) || serverversion == null)
+                {
+                    _ErrorStatus = PATCH_STATUS.CONNECT_FAILED;
+                    yield break;
+                }
+                int.TryParse(serverversion.ToString(), out iServerVer);
 
                 // 서버 버전이 높으면 업그레이드 하세요.
                 if (iServerVer > iLocalVer)
