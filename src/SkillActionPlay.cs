@@ -241,8 +241,8 @@ public class SkillActionPlay : MonoBehaviour {
 			return;
 		}
 
-		// Once a goal-ending block reaches its target, the per-frame processing stays stopped for
-		// the rest of the play, including any later blocks.
+		// While this flag is set the per-frame processing stays stopped; reaching a goal moves on
+		// to the next block.
 		if(bTargetGoalEnd) {
 			return;
 		}
@@ -251,7 +251,7 @@ public class SkillActionPlay : MonoBehaviour {
 		ActionPlay();									//액션 이벤트 처리
 		BlockLifeTimePlay();							//현재 설정된 블록의 지속 시간 처리
 
-		bTargetGoalEnd = CheckTargetGoalEnd();
+		CheckTargetGoalEnd();
 	}
 	IEnumerator ProcessSkillActionAlpha ()
 	{
