@@ -1172,8 +1172,8 @@ public class SkillManager : MonoSingleton<SkillManager>
 
 	/// <summary>
 	/// Recurses into children, and ActiveNcAttachPrefab again searches the whole subtree at each
-	/// level, so deep prefabs get reset more than once and the delegate is added once per ancestor
-	/// level.
+	/// level, so deep prefabs get reset more than once while the delegate stays subscribed only
+	/// once.
 	/// </summary>
 	private void SetActiveAllComponents(Transform trans, DelegateEffectScalerAttachPrefab deleAttach)
 	{
@@ -1201,8 +1201,9 @@ public class SkillManager : MonoSingleton<SkillManager>
 				ncAttachPrefab.ResetPrefab();
 				if (deleAttach != null)
 				{
-					// The delegate is added with += and never removed here, so re-activating the
-					// same object adds it again.
+					// The delegate is removed before it is added, so re-activating the same object
+					// keeps a single subscription.
+					ncAttachPrefab.deleEffectScalerNCAttachPrefab_Other -= deleAttach;
 					ncAttachPrefab.deleEffectScalerNCAttachPrefab_Other += deleAttach;
 				}
 			}
@@ -1869,9 +1870,7 @@ public class SkillManager : MonoSingleton<SkillManager>
 	}
 
 	/// <summary>
-	/// With no enemies a random ally is chosen. Otherwise the nearest enemy is looked for, but num2
-	/// overwrites itself rather than num, so the comparison never tightens and the last ally
-	/// scanned ends up chosen.
+	/// With no enemies a random ally is chosen. Otherwise the ally nearest to any enemy is chosen.
 	/// </summary>
 	private void TargetType_My_Team_Near_Enemy(ref Char[] TargetChar, string castCharString, GameObject castChar, Char_Skill_Object charObj, float rangeMin, float rangeMax, Info_Skill.Master_Skill skillBase, Char HitSkillCreateSkillChar, Skill_Base skill_base, Char HitTarget)
 	{
@@ -1889,7 +1888,7 @@ public class SkillManager : MonoSingleton<SkillManager>
 		}
 		else
 		{
-			int num = 2147483647;
+			float num = 3.40282347E+38f;
 			int index = -1;
 			int count = liveCharList2.Count;
 			for (int i = 0; i < count; i++)
@@ -1904,10 +1903,10 @@ public class SkillManager : MonoSingleton<SkillManager>
 							Char char2 = liveCharList[j];
 							if (!(char2 == null))
 							{
-								float num2 = charObj.GetChar().Calc_DamageCircle_Distance(liveCharList2[i]);
+								float num2 = char2.Calc_DamageCircle_Distance(liveCharList2[i]);
 								if (num2 < (float)num)
 								{
-									num2 = (float)num;
+									num = num2;
 									index = j;
 								}
 							}
