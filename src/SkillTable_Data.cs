@@ -235,9 +235,9 @@ public class SkillTable_Data : MonoBehaviour
 	public void DeepCopySkillTableData(SkillTable_Data destData)
 	{
 		strMainPrefab = destData.strMainPrefab;
-		// The main prefab reference is copied too, so a later LoadPrefabData points at the same
+		// The main prefab reference is set to the source, so a later LoadPrefabData reads the same
 		// source.
-		goLoadMainPrefabSkillData = destData.goLoadMainPrefabSkillData;
+		goLoadMainPrefabSkillData = destData.gameObject;
 
 		eSkillCreateType = destData.eSkillCreateType;
 		
@@ -283,10 +283,9 @@ public class SkillTable_Data : MonoBehaviour
 
 		fMinimumRateRandomSize = destData.fMinimumRateRandomSize;
 		
-		// This shares the source's component reference. SkillAddComponentCheck destroys whatever
-		// skillBase holds, so calling it afterwards would destroy the component on the source
-		// object.
-		skillBase = destData.skillBase;
+		// This takes this object's own component of the same type as the source's, so
+		// SkillAddComponentCheck never destroys the component on the source object.
+		skillBase = destData.skillBase == null ? null : GetComponent(destData.skillBase.GetType()) as EE_SkillBase;
 		
 		iSplash_Range = destData.iSplash_Range;
 	}
