@@ -160,6 +160,8 @@ public class Skill_Area_Main : Skill_Base
     {
         if (Base_Info.bAreaDirectionSkill)
         {
+            if (CastChar.GetChar() == null)
+                return;
             if (CastChar.GetChar().GetFlipDirection() == -1)
             {
                 listWeaponEffect[0] = ParticleLeftEffect;
@@ -214,14 +216,14 @@ public class Skill_Area_Main : Skill_Base
                     break;
             }
 
-            MonoSingleton<SkillManager>.instance.Set_EffectActive(listWeaponEffect[iCurrentCreateSkillIndex].cachingGO, true);
             Weapon_Area tempWeaponArea = listWeaponEffect[iCurrentCreateSkillIndex] as Weapon_Area;
-            // The effect is already turned on before this check, so with no targets it stays
-            // active without being set up.
+            // The effect is turned on only after this check, so with no targets it stays
+            // inactive.
             if (TargetChar == null || TargetChar.Length == 0)
             {
                 return;
             }
+            MonoSingleton<SkillManager>.instance.Set_EffectActive(listWeaponEffect[iCurrentCreateSkillIndex].cachingGO, true);
             listWeaponCreated.Add(tempWeaponArea);
             tempWeaponArea.SetWeaponPos(null, CastChar, TargetChar, Base_Info.fRemoteSpeed, Base_Info, this.Area_Info, this, iIFHit_DamageValue, _DamageCalculateFromCastChar_, _ReActionFromAttacker_, _iReActionFromAttackerSkillPID_);
 
@@ -286,12 +288,12 @@ public class Skill_Area_Main : Skill_Base
             {
                 return;
             }
-            MonoSingleton<SkillManager>.instance.Set_EffectActive(listWeaponEffect[iCurrentCreateSkillIndex].cachingGO, true);
             Weapon_Area tempWeaponArea = listWeaponEffect[iCurrentCreateSkillIndex] as Weapon_Area;
             if (TargetChar == null || TargetChar.Length == 0)
             {
                 return;
             }
+            MonoSingleton<SkillManager>.instance.Set_EffectActive(listWeaponEffect[iCurrentCreateSkillIndex].cachingGO, true);
             tempWeaponArea.SetWeaponPos(null, CastChar, TargetChar, Base_Info.fRemoteSpeed, Base_Info, this.Area_Info, this, iIFHit_DamageValue, _DamageCalculateFromCastChar_, _ReActionFromAttacker_, _iReActionFromAttackerSkillPID_);
             // Weapon(순간형 Skill)은 temporarySortOrder 를 제어하는 전용 procedure 가 존재
             CheckSortOrderSkillOn(tempWeaponArea.gameObject, tempWeaponArea.deleNeedDefaultSortOrder);
