@@ -260,14 +260,14 @@ public class Skill_Chain : Skill_Base {
                                                                                 Base_Info,
                                                                                 goHitSkill_CreateSkillChar);
             int count = MonoSingleton<SkillManager>.instance.GetValidTargetCount(targets);
-            // The array is sized by the valid count but filled by original index, so a null among
-            // targets can push a later one past the end.
+            // The array is sized by the valid count and filled with the non-null targets in order.
             TargetChar = new Char[count];
+            int n = 0;
             for ( int i = 0; i < targets.Length; i++ )
             {
                 if ( targets[i] == null )
                     continue;
-                TargetChar[i] = targets[i];
+                TargetChar[n++] = targets[i];
             }
 
             TargetSetting_PropertyType();
