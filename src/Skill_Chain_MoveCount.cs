@@ -27,7 +27,7 @@ public class Skill_Chain_MoveCount : Skill_Chain_Move
             if (MonoSingleton<SkillManager>.instance.IsNeedSkillPauseTime( CastChar.GetChar() ))
                 continue;
 
-			if (Chain_Info.iChain_AttackCount < iChainMoveCount)
+			if (Chain_Info.iChain_AttackCount < iChainMoveCount || listAttackedDamageChar.Count == 0)
 			{
 				yield break;
 			}
@@ -51,6 +51,7 @@ public class Skill_Chain_MoveCount : Skill_Chain_Move
         Weapon weaponEffect = listWeaponEffect[iListWeaponEffectIndex] as Weapon;
         if (dicTargetObject[weaponEffect.cachingGO] < 0 || dicTargetObject[weaponEffect.cachingGO] >= listAttackedDamageChar.Count)
         {
+            EffectChainEnd();
             return;
         }
 
@@ -60,6 +61,7 @@ public class Skill_Chain_MoveCount : Skill_Chain_Move
             float dis = Vector3.Distance(startCastChar.transform.position, tempChar.cachingTR.position);
             if (dis < Base_Info.nRangeMin || dis > Base_Info.nRangeMax)
             {
+                EffectChainEnd();
                 return;
             }
 
