@@ -48,7 +48,7 @@ public class Skill_Long_2 : Skill_Base
 			return;
 
 		Char charObject = CastChar.GetChar();
-		if (charObject == null && CastChar.IsAccountTag() == false)
+		if (charObject == null)
 			return;
 
 		float fDistance = charObject.Calc_DamageCircle_Distance( TargetChar[ targetIndex ] );

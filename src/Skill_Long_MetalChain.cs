@@ -101,7 +101,7 @@ public class Skill_Long_MetalChain : Skill_Base
 			return;
 
 		Char charObject = CastChar.GetChar();
-		if (charObject == null && CastChar.IsAccountTag() == false)
+		if (charObject == null)
 			return;
 
 		float fDistance = charObject.Calc_DamageCircle_Distance( TargetChar[ targetIndex ] );
