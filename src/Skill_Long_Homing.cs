@@ -49,7 +49,7 @@ public class Skill_Long_Homing : Skill_Base
 			return;
 		
 		Char charObject = CastChar.GetChar();
-		if (charObject == null && CastChar.IsAccountTag() == false)
+		if (charObject == null)
 			return;
 
 		// Unlike Skill_Long_2, the distance is compared without taking its absolute value.

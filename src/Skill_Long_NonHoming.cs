@@ -89,7 +89,7 @@ public class Skill_Long_NonHoming : Skill_Long_2
 				return;
 
 			Char charObject = CastChar.GetChar();
-			if (charObject == null && CastChar.IsAccountTag() == false)
+			if (charObject == null)
 				return;
 
 			float fDistance = charObject.Calc_DamageCircle_Distance( TargetChar[ targetIndex ] );
