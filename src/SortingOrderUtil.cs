@@ -62,7 +62,8 @@ public static class SortingOrderUtil
 
     public static void SetUiOrder ( Transform tr, int nSortOrder ) {
 		if ( tr == null) 											return;
-		SetUiOrderOfChildren( tr, 0, nSortOrder );
+		var rootPanel			= tr.GetComponent<UIPanel>();
+		SetUiOrderOfChildren( tr, rootPanel != null ? rootPanel.sortingOrder : 0, nSortOrder );
     }
     /// <summary>
     /// Nested panels keep their offset from their parent panel. For example, parent 2→10 and child
