@@ -284,9 +284,9 @@ public class SoundMgrEfx : CachingMonoBehaviour {
 						);
 				}
 				_queWaitLoadingAndPlay.Dequeue();
-				// The loop exits after each played request; any remaining entries wait for the
-				// next PlayFXAfterLoadingDone to start the coroutine again.
-				break;
+				// The loop moves on to the next request at once; remaining entries are served by
+				// this same coroutine.
+				continue;
 			}
 
 			// Waits a fixed step before checking again whether the front pid has loaded.
