@@ -9,6 +9,7 @@ public class SoundPlay : CachingMonoBehaviour {
 
 	/////////////////////////////////////////////// Fields / Properties
 	protected AudioSource _audioSource;
+	private Coroutine _fadeCoroutine;
 	public bool isPlaying {get {return (_audioSource == null) ? false : _audioSource.isPlaying;}}
 	public AudioClip audioClip {get {return (_audioSource == null) ? null : _audioSource.clip;}}
 
@@ -67,7 +68,7 @@ public class SoundPlay : CachingMonoBehaviour {
 		if(bFadeIn) {
 			// Fades from silence up to the target at fadeSpeed per second, e.g. speed 2 reaches
 			// 1.0 in about half a second.
-			StartCoroutine(Co_FadeIn(0.0f, volume, fadeSpeed));
+			_fadeCoroutine = StartCoroutine(Co_FadeIn(0.0f, volume, fadeSpeed));
 		} else {
 			_audioSource.volume = volume;
 		}
@@ -91,8 +92,10 @@ public class SoundPlay : CachingMonoBehaviour {
 		if(_audioSource == null || !_audioSource.isPlaying) {
 			return;
 		}
-		StopAllCoroutines();
-		StartCoroutine(Co_FadeIn(_audioSource.volume, targetVolume, fadeSpeed));
+		if(_fadeCoroutine != null) {
+			StopCoroutine(_fadeCoroutine);
+		}
+		_fadeCoroutine = StartCoroutine(Co_FadeIn(_audioSource.volume, targetVolume, fadeSpeed));
 	}
 
 	private System.Collections.IEnumerator Co_FadeIn(float currVolume, float targetVolume, float fadeSpeed)
@@ -113,8 +116,10 @@ public class SoundPlay : CachingMonoBehaviour {
 		if(_audioSource == null  || !_audioSource.isPlaying) {
 			return;
 		}
-		StopAllCoroutines();
-		StartCoroutine(Co_FadeOut(targetVolume, fadeSpeed, bStopFinally));
+		if(_fadeCoroutine != null) {
+			StopCoroutine(_fadeCoroutine);
+		}
+		_fadeCoroutine = StartCoroutine(Co_FadeOut(targetVolume, fadeSpeed, bStopFinally));
 	}
 
 	private System.Collections.IEnumerator Co_FadeOut(float targetVolume, float fadeSpeed, bool bStopFinally)
