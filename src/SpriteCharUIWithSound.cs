@@ -27,14 +27,13 @@ public class SpriteCharUIWithSound : SpriteCharUI
 			return;
 		}
 
-		// Skips the load when the current animation's motion already has clips; this check is on
-		// the current motion, not on eMotion.
-		if(isValidSoundEvent()) {
+		// Skips the load when eMotion already has clips.
+		if(_lstMotionSoundLoaded.Contains(eMotion)) {
 			return;
 		}
 
 		MonoSingleton<SoundManager>.instance.LoadSpriteFx(_spriteDataPack, eMotion);
-		// A motion loaded more than once is added again; Contains still works with duplicates.
+		// Each motion is recorded once, since a motion already loaded returns above.
 		_lstMotionSoundLoaded.Add(eMotion);
 	}
 
