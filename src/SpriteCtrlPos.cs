@@ -142,6 +142,7 @@ public class SpriteCtrlPos : CachingMonoBehaviour
 	/// </summary>
 	void RestoreFromHitMotion()
 	{
+		bool bCritical = _damageHitByCritical;
 		ResetAllVariables();
 
 		bool bAttackSlow = _charObj.IsAttackSlow();
@@ -149,7 +150,7 @@ public class SpriteCtrlPos : CachingMonoBehaviour
 			_spriteChar.ResetAdditiveColor(); // 슬로우 쿠션 이펙트를 위해 색상이 다른 경우, 리셋될 때는 다시 수정되도록 처리
 		}
 
-		_charObj.Notify_HitMotionDone(_damageHitByCritical, false);
+		_charObj.Notify_HitMotionDone(bCritical, false);
 		_damageHitByCritical = false;
 	}
 	
