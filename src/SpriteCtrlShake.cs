@@ -52,9 +52,9 @@ internal class SpriteCtrlShake : CachingMonoBehaviour
 				"oncomplete"	, funcNameOnComplete
 			));
 
-		// Both shakes share this GameObject; GetComponent returns the first iTween on it, which
-		// may not be the one just added.
-		shaker = goSelf.GetComponent<iTween>();
+		// Both shakes share this GameObject; the iTween just added is the last one on it.
+		iTween[] tweens = goSelf.GetComponents<iTween>();
+		shaker = tweens.Length > 0 ? tweens[tweens.Length - 1] : null;
 	}
 
 	void cancelShakeX(ref iTween shaker)
