@@ -27,8 +27,8 @@ public class StraightSkillUnit
 
     /// <summary>
     /// Returns false when the unit should be dropped: no character, inactive character, or the
-    /// skill has fired. Returns false too while skill pause time is needed, so a paused unit is
-    /// removed rather than held.
+    /// skill has fired. Returns true while skill pause time is needed, so a paused unit is
+    /// held rather than removed.
     /// </summary>
     public bool FixedUpdatePlay()
     {
@@ -41,7 +41,7 @@ public class StraightSkillUnit
             return false;
 
         if (MonoSingleton<SkillManager>.instance.IsNeedSkillPauseTime(chTemp))
-            return false;
+            return true;
 
         // Counts down in seconds of frame delta; e.g. 0.5 with 0.02 per tick fires on the 25th
         // call.
