@@ -178,7 +178,7 @@ public class SummonInfo
         if (_eCardSpawnPattern == Info_Summon_Deck.ESUMMON_PATTERN.ALL_SUMMON)
         {
             // ALL_SUMMON gathers every slot that is free in this round and summons them as one
-            // batch. Spells are collected alongside cards here.
+            // batch. Spell entries are passed over here.
             for (int i = 0; i < lstSummonDeckInfo.Count; i++)
             {
                 if (lstSummonDeckInfo[i].bSummonFlag)
@@ -187,7 +187,7 @@ public class SummonInfo
                 iSlotIndex = lstSummonDeckInfo[i].iCardSlotIndex;
                 iListIndex = i;
 
-                if (lstSummonDeckInfo[i].bUseFlag)
+                if (lstSummonDeckInfo[i].bUseFlag || lstSummonDeckInfo[i].eDeckUseType == Def.EDECKSLOT_TYPE.SPELL)
                 {
                     // 마지막까지 갔는데 소환 할 수 있는 핀이 없으면 플래그를 없애준다
                     if (i == lstSummonDeckInfo.Count - 1)
