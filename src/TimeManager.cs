@@ -436,7 +436,9 @@ public class TimeManager : MonoSingleton<TimeManager>
             // sync.
             if ( nNowTime > (lStartTime + fDuration))
             {
-                lStartTime = nNowTime;
+                lStartTime += fDuration;
+                if (nNowTime > (lStartTime + fDuration))
+                    lStartTime = nNowTime;
                 TimerCallBack();
             }
             yield return null;
