@@ -99,7 +99,7 @@ public class TimeUtil : MonoBehaviour {
 
         // In game play , Ending Slow , time scala
         // 최대한 빨리 변경될 수 있도록 Late 에 넣지 않는다.
-        if( _isEndingSlow == true ) {
+        if( _isEndingSlow == true && Time.timeScale > 0f ) {
 			// Time.deltaTime is already scaled, so the ramp advances slowly while the game is
 			// slow.
 			_endingSlowUpdateTime += Time.deltaTime*MonoSingleton<StageManager>.instance.slowTimeSpeed;
@@ -109,6 +109,7 @@ public class TimeUtil : MonoBehaviour {
 			if( _inGamePlayTimeScale >= c_InGamePlayTimeScale_Normal ) {
 				_endingSlowUpdateTime = 0f;
 				_isEndingSlow = false;
+				_inGamePlayTimeScale = c_InGamePlayTimeScale_Normal;
 				setTimeScale( c_InGamePlayTimeScale_Normal );
 			}
 			else {
