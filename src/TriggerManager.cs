@@ -353,17 +353,20 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
                 // A trigger still counting down its delay is skipped entirely and cannot be
                 // selected for any event.
                 if (value.fDelayTime > 0f) {
+                    triggercount++;
                     continue;
                 }
 
                 // A use count of 0 means spent; SetEvent_Sub only decrements positive counts, so a
                 // negative count never reaches 0 and the trigger stays usable.
                 if (value.iUseCount == 0) {
+                    triggercount++;
                     continue;
                 }
 
                 // 조건에 매칭
                 if (value.masterRef.DetailTargetCardType.AttrType != Def.E_ATTRIBUTE.NONE && value.masterRef.DetailTargetCardType.AttrType != attrType) {
+                    triggercount++;
                     continue;
                 }
                 // Matching here looks only at DataKind1 against the event's first condition;
@@ -375,8 +378,8 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
                     return (Info_Trigger.eTriggerMainTarget)Enum.ToObject(typeof(Info_Trigger.eTriggerMainTarget), value.masterRef.Target);
                 }
                 // triggercount is handed back to SetEvent and later used as the list index in
-                // SetEvent_Sub, so it counts only triggers that passed the delay, use-count and
-                // attribute filters and then failed the DataKind1 match.
+                // SetEvent_Sub, so it counts every trigger passed over before the match, whether
+                // filtered out or failing the DataKind1 match.
                 triggercount++;
             }
         }
@@ -873,6 +876,7 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
                         value2 = tempChar2.Info.nStatus[6];
                         b = Check_ValueCompare(value1, value2, sTrigerInfo.masterRef.OPKind);
                     }
+                    return b;
                 }
             }
             // 소환 사 다른팀 소환
@@ -1374,9 +1378,9 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
             var valueResult = Check_ValueCompare(UseSummonCost, sTrigerInfo.masterRef.Value, sTrigerInfo.masterRef.OPKind);
             if (valueResult) {
                 // The cost baseline is stored back into the runtime trigger so the next check
-                // measures only the cost used since this firing; the value always comes from the
-                // player summoner.
-                sTrigerInfo.iUseSummonCost = MonoSingleton<CharManager>.instance.Get_Summoner_Char().Get_UseSummonCost();
+                // measures only the cost used since this firing; it moves up by the cost just
+                // measured, so it follows the same summoner.
+                sTrigerInfo.iUseSummonCost += (int)UseSummonCost;
                 return true;
             }
         }
@@ -1397,7 +1401,7 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
 
             var valueResult = Check_ValueCompare(UseSummonCost, sTrigerInfo.masterRef.Value, sTrigerInfo.masterRef.OPKind);
             if (valueResult) {
-                sTrigerInfo.iUseSummonCost = MonoSingleton<CharManager>.instance.Get_Summoner_Char().Get_UseSummonCost();
+                sTrigerInfo.iUseSummonCost += (int)UseSummonCost;
                 return true;
             }
         }
@@ -1535,9 +1539,9 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
                             isSelectedType = false;
                         }
                         else {
-                            // Add throws if the class is already a key with a different tribe; the
-                            // surrounding code catches nothing here.
-                            job_tribe_container.Add(charClassType, tribeType);
+                            // A class already stored under a different tribe has its stored tribe
+                            // replaced.
+                            job_tribe_container[charClassType] = tribeType;
                         }
                     }
 
@@ -1579,7 +1583,7 @@ public class TriggerManager : MonoSingleton<TriggerManager> {
                         isSelectedType = false;
                     }
                     else {
-                        job_tribe_container.Add(charClassType, tribeType);
+                        job_tribe_container[charClassType] = tribeType;
                     }
                 }
 
