@@ -72,7 +72,7 @@ public class TriggerSpecialEvent_DeleteCharSomeEvent : TriggerSpecialEvent_Base
 				return;
 			}
 			
-			for(int i=0; i<charList.Count; ++i)
+			for(int i=0; triggerSpecialEvent_WhatBase != null && i<charList.Count; ++i)
 			{
 				// 여기서 charList 에 대한 정보를 objEvents를 통해 전달한다.
 				triggerSpecialEvent_WhatBase.Run_Become(charList[i], currentTriggerInfo.iTargetBecome, objEvents);
@@ -91,7 +91,7 @@ public class TriggerSpecialEvent_GiveDamageToSomeEvent : TriggerSpecialEvent_Bas
 		
 		if(charList != null)
 		{
-			for(int i=0; i<charList.Count; ++i)
+			for(int i=0; triggerSpecialEvent_WhatBase != null && i<charList.Count; ++i)
 			{
 				triggerSpecialEvent_WhatBase.Run_Become(charList[i], currentTriggerInfo.iTargetBecome, objEvents);
 			}
@@ -210,8 +210,7 @@ public class TriggerSpecialEvent_What_UseSkill : TriggerSpecialEvent_WhatBase
 	
 	public override void Run_Become (Char WhoChar, int targetBecome, params object[] objEvents)
 	{
-		// goTarget is not checked like goUseSkillChar, so a null target throws at GetComponent
-		// below.
+		// goTarget may be null; a null target character is then passed on below.
 		if(goUseSkillChar == null)
 			return;
 		
@@ -228,7 +227,7 @@ public class TriggerSpecialEvent_What_UseSkill : TriggerSpecialEvent_WhatBase
 		bool bCondition = MonoSingleton<SkillStaticManager>.instance.AddListStaticSkill(WhoChar, trigger.iTargetBecome);
 		
 		// 무효화 상태에 따른 처리 Process
-		dicUseSkillProcess[(eStaticSkillOption)trigger.iTargetBecome_Static].Invoke(spellChar, goTarget.GetComponent<Char>(), bCondition, objEvents);
+		dicUseSkillProcess[(eStaticSkillOption)trigger.iTargetBecome_Static].Invoke(spellChar, goTarget != null ? goTarget.GetComponent<Char>() : null, bCondition, objEvents);
 	}
 	
 	/// <summary>
