@@ -34,6 +34,7 @@ public class UIAdviceTooltip_Popup : PopupBase {
 		MonoSingleton<UI_PopupManager>.instance.PushCallStack( this );
 		transform.localPosition = pos;
 		delcloseAlpha			= del;
+		Label_Text.overflowMethod	= UILabel.Overflow.ResizeFreely;
 		
 		MonoSingleton<Info_Manager>.instance.String.SetLabel(Label_Text, text);
 		
@@ -63,6 +64,7 @@ public class UIAdviceTooltip_Popup : PopupBase {
 		// The padding is applied in local space after the world position is set.
 		cachingTR.localPosition += padding;
 		delcloseAlpha			= del;
+		Label_Text.overflowMethod	= UILabel.Overflow.ResizeFreely;
 		
 		MonoSingleton<Info_Manager>.instance.String.SetLabel(Label_Text, text);
 		
