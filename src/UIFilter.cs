@@ -411,7 +411,8 @@ public class UIFilter : MonoBehaviour
                 SetOnOff(false);
             }
 
-            lstFilterItemLabel[0].text = items[0].strName;
+            if (lstFilterItemLabel.Count > 0)
+                lstFilterItemLabel[0].text = items[0].strName;
 
             ++iStartIndex;
         }
