@@ -116,9 +116,9 @@ public class UIRadarGraph : CachingMonoBehaviour
         foreach (var item in lstDataCount)
         {
             float fCanPer = 1 - fDefault_per;
-            // If every value is 0 or less, iMaxValue stays 0 and this division yields NaN or
-            // infinity.
-            float fPercentage = (float)item / iMaxValue * fCanPer;
+            // If every value is 0 or less, iMaxValue stays 0 and the scale falls back to
+            // fDefault_per.
+            float fPercentage = iMaxValue > 0 ? (float)item / iMaxValue * fCanPer : 0f;
 
             lstReturn.Add(fDefault_per + fPercentage);
         }
