@@ -35,7 +35,7 @@ public class UIScaleAnimation : MonoBehaviour
 
 	void OnDisable()
 	{
-		close();
+		this.transform.localScale   = Vector3.zero;
 	}
 
 	void open()
