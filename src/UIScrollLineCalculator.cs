@@ -47,9 +47,8 @@ public abstract class UIScrollLineCalculator
 		// The stride is negated, so with a positive stride the line count has the opposite sign of
 		// the delta.
 		float lineStride = -this.GetLineStride();
-		// Both values are truncated to int before dividing, so fractional strides lose precision
-		// and a stride below 1 divides by zero.
-		int cntScrollLine = (int)remainScrollDelta / (int)lineStride;
+		// The float quotient is truncated toward zero to get a whole line count.
+		int cntScrollLine = (int)(remainScrollDelta / lineStride);
 
 		// Example: stride 40, delta 100 gives -2 then -3, and the remaining delta becomes 100 -
 		// 120 = -20.

@@ -288,9 +288,9 @@ public class UIScrollPanel : UIPanel
 		float	lineStride			= _calculator.GetLineStride();
 
 		// Whole lines that fit the clip region; adding one gap accounts for the last line needing
-		// no trailing gap. Example: clip 300, gap 10, stride 100 gives (300+10)/100 = 3. Both
-		// operands are truncated to int before dividing.
-		_cntLineFitPerPage			= (int)(meanValueOfClipSize + meanValueOfGap) / (int)lineStride;
+		// no trailing gap. Example: clip 300, gap 10, stride 100 gives (300+10)/100 = 3. The float
+		// quotient is truncated toward zero.
+		_cntLineFitPerPage			= (int)((meanValueOfClipSize + meanValueOfGap) / lineStride);
 		_cntLineVisiblePerPage		= _cntLineFitPerPage;
 
 		// 세로 갯수와 가로갯수중 작은 값 기준으로 짤려서 보여지므로 스크롤 가능 한 라인수에서 1을 더 출력 한다.
