@@ -825,6 +825,7 @@ public class UIScrollPanel : UIPanel
 		dt					= currTime > _prevDragTime ? currTime - _prevDragTime : 0f;
 		if(dt >= c_afterDragScrollTime)
 		{
+			checkScrollStopOver();
 			yield break;
 		}
 
