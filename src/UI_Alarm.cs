@@ -86,7 +86,7 @@ public class UI_Alarm : MonoBehaviour
 	// DESC : Delete Alarm
 	public void DeleteAlarm()
 	{
-		if (dicAlarm.ContainsKey((byte)eAlarmCheck) == true)
+		if (dicAlarm.ContainsKey((byte)eAlarmCheck) == true && object.ReferenceEquals(dicAlarm[(byte)eAlarmCheck], this))
 			dicAlarm.Remove((byte)eAlarmCheck);
 		Destroy(this.gAlarm);
 		this.gAlarm = null;
