@@ -186,8 +186,9 @@ public class UI_ArenaRank : CachingMonoBehaviour
 
     public byte GetRankLevel(byte rank)
     {
-        // rank is 1-based; a rank of 0 indexes -1 and throws, even though it would map to the
-        // unranked colour.
+        // rank is 1-based; a rank of 0 is unranked and has no tier level.
+        if (rank == 0)
+            return 0;
         return MonoSingleton<Info_Manager>.instance.Reward.ListArenaRewardData[rank-1].TearLevel;
     }
 
