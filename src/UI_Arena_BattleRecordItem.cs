@@ -64,10 +64,11 @@ public class UI_Arena_BattleRecordItem : UIScrollCell
 		//패배
 		if (sRecord.byWin == 0 ||sRecord.byWin == 3)
 		{
-			// With no point change, the arrow and delta are hidden and the result sprite is left
-			// as it was.
+			// With no point change, the arrow and delta are hidden and only the result sprite is
+			// set.
 			if(sRecord.iAddPoint == 0 )
 			{
+				Sprite_Result.spriteName = "icon_arena_lose";
 				Label_DeltaRank.gameObject.SetActive(false);
 				Sprite_Arrow.gameObject.SetActive(false);
 			}
@@ -89,6 +90,7 @@ public class UI_Arena_BattleRecordItem : UIScrollCell
 		{
 			if(sRecord.iAddPoint == 0)
 			{
+				Sprite_Result.spriteName = "icon_arena_victory";
 				Label_DeltaRank.gameObject.SetActive(false);
 				Sprite_Arrow.gameObject.SetActive(false);
 			}
