@@ -120,6 +120,7 @@ public class UI_ChapterReward : CachingMonoBehaviour
 
 		iStarCount = 0;
 
+		if (TargetStages != null)
 		foreach (var stage in TargetStages)
 		{
 			BrivaFen.SStageState StageState = MonoSingleton<Info_Manager>.instance.Map
