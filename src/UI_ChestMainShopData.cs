@@ -161,7 +161,8 @@ public class UI_ChestMainShopData
 
         /// <summary>
         /// A positive time creates the timer once and registers it for repeated callbacks; later
-        /// calls only reset its value. Zero or negative time unregisters it and drops the label.
+        /// calls reset its value and register it again. Zero or negative time unregisters it and
+        /// drops the label.
         /// </summary>
         protected void setRemainTime(long remainTimeSec, LocalRefeatingTimeWork localTimeWork)
         {
@@ -175,6 +176,7 @@ public class UI_ChestMainShopData
                     localTimeWork.InsertWork(new TimeWork.AtTimeMethod(this.OnTimeWorkRepeat), _timeWork);
                 } else {
                     _timeWork.SetTimeValue(lRemainTimeSec);
+                    localTimeWork.InsertWork(new TimeWork.AtTimeMethod(this.OnTimeWorkRepeat), _timeWork);
                 }
             }
             else { // 남은 시간 없음.
