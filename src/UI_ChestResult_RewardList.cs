@@ -50,6 +50,7 @@ public class UI_ChestResult_RewardList : FlexibleList2D
         int iIndex = 0;
         for (; iIndex < iDataCount; ++iIndex) {
             RewardItemData data = dataPack[iIndex];
+            _lstRewardSlot[iIndex].SetActive(true);
             _lstRewardSlot[iIndex].SetSlotData(chest10, data);
         }
 
