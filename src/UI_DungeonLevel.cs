@@ -53,9 +53,9 @@ public class UI_DungeonLevel : MonoBehaviour
 		{
 			UILabel component2 = lstButtonList[i].Find("Label_Require").GetComponent<UILabel>();
 			GameObject gameObject = lstButtonList[i].Find("Sprite_Require").gameObject;
-			// Only the first five buttons map to stages; the rest show a fixed text and stay
+			// Only the first six buttons map to stages; the rest show a fixed text and stay
 			// marked.
-			if (i < 5)
+			if (i < 6)
 			{
 				int byRequire_Level = MonoSingleton<Info_Manager>.instance.Map.GetStageInfo(_eGameMode, StagePID + i).byRequire_Level;
 				int level = MonoSingleton<Info_Manager>.instance.User.GetLevel(MonoSingleton<Info_Manager>.instance.User.sUser.Exp);
