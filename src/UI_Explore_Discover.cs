@@ -259,7 +259,7 @@ public class UI_Explore_Discover : MonoBehaviour
 			SetDiscoverInfo(0);
 		}
 
-		tmpExplore.SetRegDiscoverSlot(_bySlot);
+		tmpExplore.SetRegDiscoverSlot(lstUseDiscoverSlot.Count != 0 ? lstUseDiscoverSlot[_bySlot] : _bySlot);
 
 		gameObject.SetActive(true);		
 	}
