@@ -506,6 +506,7 @@ public class UI_InGameUI_Card : CachingMonoBehaviour
             // only stops routines that were started by name.
             StartCoroutine("CompleteBattleCry");
 
+            bSummonComplete = true;
             MonoSingleton<CharManager>.instance.Summon_CardPlayer(this, nUID, iPID, false, 0);
             uiSkillInfo = MonoSingleton<UI_InGameUI_Manager>.instance.SortSummonDeckAndFindUICardSkill(nUID);
         }
