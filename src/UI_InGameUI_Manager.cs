@@ -521,8 +521,8 @@ public class UI_InGameUI_Manager : MonoSingleton<UI_InGameUI_Manager>
             // 드랍되지 않는 카드는 안보이게 처리
             if( i < iCount )
             {
-                // Always reads lstDeck[0], because this loop never removes entries from lstDeck.
-                // Every shown slot therefore gets the same uid.
+                // Reads lstDeck[0]: each unit card's Init takes its uid out of lstDeck
+                // (RemoveSummonReadydeck), so the next uid comes to the front.
                 InstantiateCard(lstDeck[0].lUID);
             }
             else
@@ -669,12 +669,11 @@ public class UI_InGameUI_Manager : MonoSingleton<UI_InGameUI_Manager>
     //! 죽어서 사라진 카드는 밑으로 가게...
     void N_Sort(List<sSUMMON_CARD> DestSort, bool bSummonState)
     {
-        int iIndex = 0;
+        int iIndex = -1;
         for (int i = 0; i < DestSort.Count; i++)
         {
-            // Finds the first card whose state check returns false. If that is index 0, or no card
-            // returns false, iIndex stays 0 and nothing is sorted, so a row whose first card is
-            // already false is left as it is.
+            // Finds the first card whose state check returns false. If no card returns false,
+            // iIndex stays -1 and nothing is sorted.
             if (GetCardFunc(bSummonState, i)() == false)
             {
                 iIndex = i;
@@ -682,7 +681,7 @@ public class UI_InGameUI_Manager : MonoSingleton<UI_InGameUI_Manager>
             }
         }
 
-        if (iIndex == 0)
+        if (iIndex < 0)
             return;
 
         // The outer loop only repeats the bubble pass once per list entry. The state is re-read at
