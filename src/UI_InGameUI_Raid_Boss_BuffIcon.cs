@@ -30,6 +30,8 @@ public class UI_InGameUI_Raid_Boss_BuffIcon : CachingMonoBehaviour
 	public void SetBuff(Info_Skill.Master_Skill skillData)
 	{
 		SetActive(true);
+		// A fade-out still playing is stopped, so the buff shown again stays.
+		StopAllCoroutines();
 
 		_masterSkill = skillData;
 		IconUtil.SetSkillIcon(Tex_Buff, skillData.strIconName);

@@ -27,11 +27,15 @@ public class UI_InGameUI_Raid_Boss_BuffIconList : UI_ReusableInstMgr<UI_InGameUI
 
 	public void AddBuff(Info_Skill.Master_Skill skillData)
 	{
-		UI_InGameUI_Raid_Boss_BuffIcon buffIcon = GetOne();
+		UI_InGameUI_Raid_Boss_BuffIcon buffIcon;
+		// A buff with this PID that is still shown, or still fading out, keeps its icon; SetBuff
+		// stops the fade.
+		if (_dicBuff.TryGetValue(skillData.iPID, out buffIcon) == false)
+		{
+			buffIcon = GetOne();
+			_dicBuff.Add(skillData.iPID, buffIcon);
+		}
 		buffIcon.SetBuff(skillData);
-		// Dictionary.Add throws if a buff with this PID is already shown; the icon taken from the
-		// pool is then left active.
-		_dicBuff.Add(skillData.iPID, buffIcon);
 
 		AdjustBuffIconPos();
 	}
