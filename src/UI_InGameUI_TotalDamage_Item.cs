@@ -79,9 +79,8 @@ public class UI_InGameUI_TotalDamage_Item : cUIScrollListBase
                     return false;
                 });
 
-                // The evolution icon here is given the card's enhance value, not an evolution
-                // value.
-                IconUtil.SetCardEvolution(Evolution, slotData.card.byEnhance, -7);
+                // The evolution icon here is given the card's evolution value.
+                IconUtil.SetCardEvolution(Evolution, slotData.card.byEvolution, -7);
                 IconUtil.SetCharElementIcon(Sprite_Element, MonoSingleton<Info_Manager>.instance.Char.GetCharAttribute(slotData.card.iCard_PID));
                 enhance = slotData.card.byEnhance;
                 Sprite_Boss.enabled = false;
