@@ -328,6 +328,7 @@ public class Info_Manager : MonoSingleton< Info_Manager >
 
 		// Item sub type comes from the item state just updated by SetHaveItem, after the use was
 		// applied.
+		if( currentHaveItemInfo != null )
 		switch( (Info_Item.EITEMSUB_CONSUMABLE_TYPE)currentHaveItemInfo.ItemSubType )
 		{
 			case Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHEST_BOX:

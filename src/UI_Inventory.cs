@@ -272,6 +272,8 @@ public class UI_Inventory : PanelBase, IScrollCellDataLinker
         }
 
 
+        if (itemInfo == null)
+            return;
         switch ((Info_Item.EITEMSUB_CONSUMABLE_TYPE)itemInfo.ItemSubType)
         {
         case Info_Item.EITEMSUB_CONSUMABLE_TYPE.CHAR_EXP:
