@@ -70,7 +70,7 @@ public class UI_Inventory_PieceFuse : UI_Inventory_PopBase {
         IconUtil.SetItemIcon(Tex_Piece, Tex_PieceFrame, _pieceItemInfo, Label_Name, Sprite_Piece);
 
         // 완성템
-        IconUtil.SetItemIcon(Tex_Item, Tex_Frame, _resultItemInfo, Label_Name);
+        IconUtil.SetItemIcon(Tex_Item, Tex_Frame, _resultItemInfo, Label_CompleteName);
         MonoSingleton<Info_Manager>.instance.String.SetLabel(Label_CompleteName, _resultItemInfo.Name);
 
         SetQtyAndCost();
