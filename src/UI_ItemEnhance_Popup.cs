@@ -189,6 +189,9 @@ public class UI_ItemEnhance_Popup : PopupBase, IScrollCellDataLinker
         if (trans_This == null)
             InitObjects();
 
+        StopAllCoroutines();
+        bMoveBar = false;
+
         MonoSingleton<UI_PopupManager>.instance.PushCallStack(this);
 
         // Sorts the owned items before the refresh builds the material list from them.
@@ -487,7 +490,7 @@ public class UI_ItemEnhance_Popup : PopupBase, IScrollCellDataLinker
         {
             iPrevItemEnhancePoint = iCulledVariableItemPoint;
         }
-        while (iPrevItemEnhancePoint != iCulledVariableItemPoint)
+        while (iPrevItemEnhancePoint != (iCulledVariableItemPoint = UnityEngine.Mathf.Min(iVariableItemPoint, iItemEnhancePointMax)))
         {
             //게이지 값 반영
             #region why i wrote this..
