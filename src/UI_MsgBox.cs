@@ -216,7 +216,7 @@ public class UI_MsgBox : UI_Button
 			case UI_MsgBoxManager.EANIMATION_TYPE.SCALE :
 			// On reuse the existing tween is rewound instead of a new one being added; bIsPlay is
 			// cleared only by CloseThisMsgBox.
-			if (bIsPlay == true)
+			if (bIsPlay == true && cachingGO.GetComponent<TweenScale>() != null)
 			{
 				_newTween = cachingGO.GetComponent<TweenScale>();
 				_newTween.ResetToBeginning();
@@ -234,7 +234,7 @@ public class UI_MsgBox : UI_Button
 			break;
 
 			case UI_MsgBoxManager.EANIMATION_TYPE.ALPHA :
-			if (bIsPlay == true)
+			if (bIsPlay == true && cachingGO.GetComponent<TweenAlpha>() != null)
 			{
 				_newTween = cachingGO.GetComponent<TweenAlpha>();
 				_newTween.ResetToBeginning();
@@ -251,7 +251,7 @@ public class UI_MsgBox : UI_Button
 			break;
 
 			case UI_MsgBoxManager.EANIMATION_TYPE.POSITION :
-			if (bIsPlay == true)
+			if (bIsPlay == true && cachingGO.GetComponent<TweenPosition>() != null)
 			{
 				_newTween = cachingGO.GetComponent<TweenPosition>();
 				_newTween.ResetToBeginning();
@@ -387,6 +387,7 @@ public class UI_MsgBox : UI_Button
 		Button_No.SetActive(false);
 		// The full-box click button is always active, but it only gets a handler for CLICK.
 		Button_Click.SetActive(true);
+		Button_Click.ClearEventDelegates();
 
 		switch (_type)
 		{
