@@ -229,7 +229,7 @@ public class UI_MsgBoxManager : PopupBase
     private bool CheckToast(SMSGBox _NowMsgOption)
     {
         UI_MsgBox uiMsgBox;
-        if (_NowMsgOption.eBox_Type == EBOX_TYPE.TOAST && dicMsgBox.TryGetValue(_NowMsgOption.eBox_Type, out uiMsgBox))
+        if (_NowMsgOption.eBox_Type == EBOX_TYPE.TOAST && dicMsgBox.TryGetValue(_NowMsgOption.eBox_Type, out uiMsgBox) && uiMsgBox != null)
         {
             uiMsgBox.Init(_NowMsgOption, MonoSingleton<UI_PopupManager>.instance.GetPopupParent());
             return true;
