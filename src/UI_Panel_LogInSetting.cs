@@ -117,6 +117,11 @@ public class UI_Panel_LogInSetting : LogInPanelBase
         {
             if(result == false)
             {
+                if (usertype == Def.DEF_USER_TYPE.GUEST)
+                {
+                    LoginButtonSetting();
+                    return;
+                }
                 AccountManager.instance.Authenticate(Def.DEF_USER_TYPE.GUEST, OnAuthSuccess);
                 return;
             }
