@@ -138,8 +138,8 @@ public class UI_Quest_Popup : PopupBase
         // Parses the "(x, y, z)" form written on drag release. Parentheses are skipped and
         // characters other than commas are collected. Only a comma flushes a number, so the third
         // value is never flushed here and fPosition[2] stays 0. For example "(12.000, -40.000,
-        // 0.000)" gives (12, -40, 0). Convert.ToSingle uses the current culture, so a locale with
-        // a comma decimal separator would split the numbers at the wrong places.
+        // 0.000)" gives (12, -40, 0). The numbers are read in the invariant culture, the one
+        // Vector3.ToString writes them in.
         if (strPrefsPosition.Length > 0)
         {
             float[] fPosition = new float[3];
@@ -159,7 +159,7 @@ public class UI_Quest_Popup : PopupBase
                 }
                 else if (enumerator.Current == strPrefsPosition[strPrefsPosition.Length - 1] || enumerator.Current == ',')
                 {
-                    fPosition[iPositionIndex] = Convert.ToSingle(sb.ToString());
+                    fPosition[iPositionIndex] = Convert.ToSingle(sb.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
                     sb.Remove(0, sb.Length);
                     iPositionIndex++;
