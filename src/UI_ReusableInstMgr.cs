@@ -115,6 +115,7 @@ public class UI_ReusableInstMgr<T> : CachingMonoBehaviour
 		// cannot queue it twice.
 		if( _activeList.Remove( comp ) )
 		{
+			comp.SetActive( false );
 			_deactiveQue.Enqueue( comp );
 		}
 	}
