@@ -183,7 +183,8 @@ public class UI_RewardItem_Player : MonoBehaviour
     /// </summary>
     public void StopPlayer()
     {
-        StopCoroutine(PlayItemHUD());
+        StopAllCoroutines();
+        bOnPlay = false;
 
         lstHUDItemInfo_Struct.Clear();
         lstHUDItemInfo.Clear();
