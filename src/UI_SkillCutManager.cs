@@ -54,6 +54,7 @@ public class UI_SkillCutManager : MonoSingleton<UI_SkillCutManager>
 	{
 		Debug.Log("StartFade");
 
+		goFade.SetActive(true);
 		goFade.GetComponent<TweenAlpha>().from = 0;
 		goFade.GetComponent<TweenAlpha>().to = 1;
 		// Fade takes 0.3s, and the background starts at 0.5s, after the fade has finished.
@@ -147,6 +148,7 @@ public class UI_SkillCutManager : MonoSingleton<UI_SkillCutManager>
 		// Starts at the character's final 0.8 scale so the afterimage grows from the same size
 		// while fading out.
 		goCutCharFade.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+		goCutCharFade.SetActive(true);
 
 		goCutCharFade.GetComponent<TweenAlpha>().from = 1;
 		goCutCharFade.GetComponent<TweenAlpha>().to = 0;
