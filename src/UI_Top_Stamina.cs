@@ -173,10 +173,10 @@ public class UI_Top_Stamina : UI_TopIconBase
 		int timeSpanMinutes = ((missingStaminaConversionPoint - 1) * 5) % 60;
 		int timeSpanHours = ((missingStaminaConversionPoint - 1) * 5) / 60;
 		
-		// Each component is added without carry, so minutes can exceed 59. Example: 35 missing
-		// gives 34*5 = 170 min, i.e. 2 h 50 m; with 0:20:10 left on the refill timer this prints
-		// 02:70:10.
-		this.Label_MaxStaminaTime.text = string.Format("{0:00}:{1:00}:{2:00}", timeSpan.Hours + timeSpanHours, timeSpan.Minutes + timeSpanMinutes, timeSpan.Seconds);
+		// Minutes that exceed 59 carry into hours. Example: 35 missing gives 34*5 = 170 min,
+		// i.e. 2 h 50 m; with 0:20:10 left on the refill timer this prints
+		// 03:10:10.
+		this.Label_MaxStaminaTime.text = string.Format("{0:00}:{1:00}:{2:00}", timeSpan.Hours + timeSpanHours + (timeSpan.Minutes + timeSpanMinutes) / 60, (timeSpan.Minutes + timeSpanMinutes) % 60, timeSpan.Seconds);
 		this.Label_AccureTime.text = MonoSingleton<TimeManager>.instance.GetTimeString(TimeWork.ETIME_KEY.ACCURE_TIME, TimeWork.ETIME_FORMAT.HH_MM_SS);
 		this.Label_ServerTime.text = TimeWork.MakeTimeString(MonoSingleton<TimeManager>.instance.dtServerTime.TimeOfDay, TimeWork.ETIME_FORMAT.HH_MM_SS);
 	}
