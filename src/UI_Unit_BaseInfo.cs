@@ -466,8 +466,8 @@ public class UI_Unit_BaseInfo : CachingMonoBehaviour
 		{
 			bIsEnhanceMore = Def.ValCheck.IsCharEnableEnhanceMore( _cardDataRef.byEnhance );
 
-			// When enhancing is no longer possible the enhance effect keeps its last state, but
-			// the button is hidden.
+			// When enhancing is no longer possible the enhance effect is turned off and the
+			// button is hidden.
 			if( bIsEnhanceMore == true )
 			{
 				if(Def.ValCheck.IsCharEnableEnhanceMore(_cardDataRef.byEnhance) == true && bItemEquipAble == true)
@@ -486,6 +486,8 @@ public class UI_Unit_BaseInfo : CachingMonoBehaviour
 
 		// 카드 강화 및 진화 버튼
 		gButton_Enhance.SetActive( bIsEnhanceMore );
+		if( bIsEnhanceMore == false )
+			sEffectObject[(int)EUNIT_PANEL_EFFECT.ENHANCE_ABLE].SetActive( false );
 
 		gButton_EquipPreview.SetActive( bIsTatooVisible );
 
