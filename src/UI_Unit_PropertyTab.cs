@@ -176,9 +176,9 @@ public class UI_Unit_PropertyTab : CachingMonoBehaviour
         AbilityTitle = null;
         UITextureColorScaled.CleanUp(ref Tex_Ability);
         Label_Ability_Description = null;
-        // m_UseItemButton is only created in InitObject, so this assumes InitObject ran before the
-        // object is destroyed.
-        m_UseItemButton.Dispose();
+        // m_UseItemButton is only created in InitObject, so it is null if InitObject never ran.
+        if (m_UseItemButton != null)
+            m_UseItemButton.Dispose();
         m_UseItemButton = null;
 
         _cardDataRef = null;
