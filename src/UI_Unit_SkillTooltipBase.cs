@@ -203,7 +203,7 @@ public class UI_Unit_SkillTooltipBase : UI_TooltipBase
 		finalHPValue += System.Convert.ToInt32((float)sHPInfo.sEnergyAddSkillLevel.nValPlus * (float)iSkillLevel + sHPInfo.sEnergyAddSkillLevel.fValPer * (float)iSkillLevel);
 
 		// 레벨에 따른 추가량 + 비율
-		finalHPValue += System.Convert.ToInt32((float)sHPInfo.sEnergyAddSkillLevel.nValPlus * (float)iCardLevel + sHPInfo.sEnergyAddSkillLevel.fValPer * (float)iCardLevel);
+		finalHPValue += System.Convert.ToInt32((float)sHPInfo.sEnergyAddCharLevel.nValPlus * (float)iCardLevel + sHPInfo.sEnergyAddCharLevel.fValPer * (float)iCardLevel);
 
 		// 엄격히 따지면 계산되는 순서에 따라서 장비나 스킬의 옵션까지 복합적으로 적용 해야하지만
 		// 그 결과 값은 최종 능력치에 포함 되어 있으므로 생략 한다.
