@@ -1706,10 +1706,9 @@ public class Weapon : SkillObject
 	{
 		if (this.bMultiHitDamageCheck && this.fMultiHitDamageCheckTime > 0f)
 		{
-			// This countdown takes away 1 per FixedUpdate, not elapsed seconds, so
-			// fMultiHitDamageTime counts fixed steps here. A value of 3 hits again every third
-			// fixed step.
-			this.fMultiHitDamageCheckTime -= 1f;
+			// This countdown takes away the elapsed seconds of each FixedUpdate, so
+			// fMultiHitDamageTime is a time in seconds here, as on the non-target path.
+			this.fMultiHitDamageCheckTime -= Time.deltaTime;
 			if (this.fMultiHitDamageCheckTime <= 0f)
 			{
 				// Each repeat tick first calls the damage callback and any on-hit follow-up again,
