@@ -90,15 +90,16 @@ public class Weapon_Area : Weapon
 		this.cachingTR.localScale = localScale;
 		this.fSkillDelayTime = this.base_Info.fMultiHitDamageTime;
 		this.fDamageCheckDelayTime = this.base_Info.fDamageCheckDelayTime;
-		// A buff that modifies the area total time overwrites fTotalTime on the shared area_Info
-		// object, not on a copy held by this weapon.
+		// A buff that modifies the area total time sets the lifetime of this weapon only, and
+		// leaves fTotalTime on the shared area_Info object as it is.
 		float num = this.CheckBuffTotalTime_Real();
+		float fTotalTime = (this.area_Info == null) ? 0f : this.area_Info.fTotalTime;
 		if (num > 0f && this.area_Info != null)
 		{
-			this.area_Info.fTotalTime = num;
+			fTotalTime = num;
 		}
 		this.fSkillCheckLoopTime = 0f;
-		this.fSkillLimitTime = ((this.area_Info == null) ? 0f : this.area_Info.fTotalTime);
+		this.fSkillLimitTime = fTotalTime;
 		this.Check_SupportSkill();
 		EffectScaler component = this.cachingGO.GetComponent<EffectScaler>();
 		if (component != null)
