@@ -108,8 +108,8 @@ public class Weapon_Bezier : Weapon {
 		// down while the endpoints stay fixed.
 		if ( bezierData.bRandomBezierUpAndDown && UnityEngine.Random.Range(0, 2) == 1 )
 		{
-			vecPoint1.y *= -1;
-			vecPoint2.y *= -1;
+			vecPoint1.y = 2 * vecAttachPoint.y - vecPoint1.y;
+			vecPoint2.y = 2 * TargetPos.y - vecPoint2.y;
 		}
 
 		//bezier에 datapack에서 뽑아 넘겨줌
@@ -303,14 +303,14 @@ public class Weapon_Bezier : Weapon {
 				Vector3 tempTargetPos = Vector3.zero;
 				if ( bezierInterface != null )
 				{
-					// With no path available the effect is hidden by zero scale; the current scale
-					// is backed up each such frame.
+					// With no path available the effect is hidden by zero scale; the scale it had
+					// is backed up and comes back once a path is available.
 					if ( !bezierInterface.bHasBezier() ) {
-						backUpScale = cachingTR.localScale;
+						if ( cachingTR.localScale != Vector3.zero ) backUpScale = cachingTR.localScale;
 						cachingTR.localScale = Vector3.zero;
 						return;
 					}
-					cachingTR.localScale = backUpScale;
+					if ( cachingTR.localScale == Vector3.zero ) cachingTR.localScale = backUpScale;
 					tempTargetPos = bezierInterface.GetNextPosition_PointAtTime();
 				}
 				float dot = Vector3.Dot((tempVec3 - tempTargetPos).normalized, Vector3.right);
