@@ -87,7 +87,6 @@ public class Weapon_MetalChain : Weapon {
 	{
         if(bSkillPause)
             return;
-		if ( MyChar == null ) return;
 		if ( bDamageEnd ) return;
 
 		//데미지를 주고 라인 연출을 하기 전까지 [즉 명중하기 전까지]

@@ -40,8 +40,6 @@ public class Weapon_NonHoming : Weapon {
     {
         if(bSkillPause)
             return;
-        if (MyChar == null)
-            return;
 
         //타겟 소실
         if ( MyChar == null || Target == null )
