@@ -83,7 +83,7 @@ namespace TableMaker
 				Char(Ids.Orc, "Orc", "Orc", Info_Char.E_TRIBE.ORGE, Info_Char.E_JOB_CLASS.BERSERK, Def.E_ATTRIBUTE.FIRE, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 3, 350, 25, 100, false, "Big and angry."),
 				Char(Ids.Skeleton, "Skeleton", "Skeleton", Info_Char.E_TRIBE.UNDEAD, Info_Char.E_JOB_CLASS.ARCHER, Def.E_ATTRIBUTE.DARK, Info_Char.E_MAIN_STAT.AGI, Info_Char.E_ATTACK_TYPE.ATTACK, 30000, 2, 180, 20, 400, false, "Old bones with a bow."),
 				Char(Ids.Golem, "Golem", "Stone Golem", Info_Char.E_TRIBE.GIANT, Info_Char.E_JOB_CLASS.WARRIOR, Def.E_ATTRIBUTE.WATER, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 5, 1500, 40, 120, false, "Guards the pass."),
-				// The raid boss does not fall (no death reaction, Char.9.cs) and holds its lair (no walking): a raid is fought to its time,
+				// The raid boss does not fall (no death reaction, Char.Damage.cs) and holds its lair (no walking): a raid is fought to its time,
 				// the units going to it, its minions and spells coming at the summoner.
 				Char(Ids.RaidDragon, "RaidDragon", "Elder Dragon", Info_Char.E_TRIBE.DRAGON, Info_Char.E_JOB_CLASS.LORD, Def.E_ATTRIBUTE.FIRE, Info_Char.E_MAIN_STAT.STR, Info_Char.E_ATTACK_TYPE.DEFENSE, 10000, 8, 20000, 80, 200, false, "The raid boss.", speed: 0),
 			};
