@@ -19,7 +19,7 @@ namespace BrivaFen
 		RmiID_Req_Guild_Join = 5085,
 		RmiID_Req_Guild_Quit = 5082,
 
-		// The request numbers NetManager_GS6.cs names as C2S_Req_*.
+		// The request numbers NetManager_GS.ShopRaid.cs names as C2S_Req_*.
 		C2S_Req_MainShop_Buy = 5104,
 		C2S_Req_Item_Use_Only_Exp = 5105,
 		C2S_Req_Item_PutOn_Auto = 5106,
