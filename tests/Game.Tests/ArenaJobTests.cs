@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 34-38 (issue 21) and the arena defence deck of job 19 (issue 18): the arena, the friend match, the war ladder,
+// The arena, its defence deck, the friend match, the war ladder,
 // the raid and the explore dispatch, from the lobby through their panels' own buttons, the deck panel they open
 // (UI_DeckSetting.OpenDeck), its start (OnClickStart and the mode's start request), the loading scene and the battle, and
 // back to the lobby through ResultManager; the arena's and the raid's tries bought back with diamonds (Send_Req_VIP).
@@ -46,7 +46,7 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Arena.GetComponentsInChildren<UI_ArenaUser>().Where(u => u.gameObject.activeSelf).ToArray();
 	}
 
-	// Job 34: the arena (the home's arena button) shows the player's points and the opponents the game server matched; the
+	// The arena (the home's arena button) shows the player's points and the opponents the game server matched; the
 	// first one's fight button opens the attack deck, whose four units tapped in and start send Arena_Start (its deck played
 	// by the stage); both summoners summon by themselves and the battle is won (the foe's summoner falls), with no exception
 	// on the way; Arena_Finish records the win (twenty points, a try used, the record in the battle record), the arena
@@ -158,7 +158,7 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal(1, Info_Manager.instance.VIP.GetVIPUseCount(Info_VIP.EVIP_TYPE.RESET_ARENA_TRY));
 	}
 
-	// Job 19's defence deck: the arena's deck button opens the defence deck (its start labelled as a save); two units and
+	// The arena's defence deck: the arena's deck button opens the defence deck (its start labelled as a save); two units and
 	// a spell tapped in from the card list and saved send Deck_Set, which keeps the units as the game server's defence deck; the reply
 	// closes the deck panel back onto the arena and names the deck's summoner as the arena's defence summoner.
 	[Fact]
@@ -219,7 +219,7 @@ public class ArenaJobTests : LobbyTests
 		Assert.Equal("SR_Lobby", Boot.Loaded.Last());
 	}
 
-	// Job 37: the raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
+	// The raid (the home's raid button) shows the boss of the game server's raid and the tries left; its deck
 	// button opens the raid's deck (with the frost bolt), whose start sends Raid_Start with the last try; the boss summons its
 	// minions and casts its spell, the frost bolt tapped once its mana is in is counted up on the raid's damage counter, shown
 	// (the boss's HP is never changed), the player's units are tapped in as the mana comes in and fight until the raid's time
@@ -326,7 +326,7 @@ public class ArenaJobTests : LobbyTests
 		UICamera.Notify(Panels.SummonersBattle.transform.Find("Scroll/Board/Tiles/" + step).gameObject, "OnClick", null);
 	}
 
-	// Job 36: the war ladder (the home's war button) stands on the tile of a battle won before, its summoner hurt there;
+	// The war ladder (the home's war button) stands on the tile of a battle won before, its summoner hurt there;
 	// the tile's click takes the reward with War_Reward, moves on to the reward tile (its reward popup closed by its OK) and has the
 	// next opponent matched with War_MatchUser; that tile's click moves on to the battle tile, whose match popup shows the
 	// opponent's deck and its start opens the war deck (the summoner's HP shown). Its start sends War_Start (the summoner
@@ -431,7 +431,7 @@ public class ArenaJobTests : LobbyTests
 		Play("tap Friend_Tab/List/UIFriend_" + row + "/CharIcon", "tap FriendInfo_Popup/Button_Fight");
 	}
 
-	// Job 35: a friend match from the fight button of a friend's info popup, through the deck (the arena defence deck),
+	// A friend match from the fight button of a friend's info popup, through the deck (the arena defence deck),
 	// started with Friend_Arena_Start, fought against the friend's cards to its result, with no exception on the way; no
 	// finish request goes out and the lobby comes back on the friends. A friend who has since left the player's friends is refused by the game server
 	// and the lobby stays.
@@ -483,7 +483,7 @@ public class ArenaJobTests : LobbyTests
 		return Panels.Explore.GetComponentsInChildren<UI_Explore_Excavation_Slot>().First(x => x.transform.parent.name == "Pos0");
 	}
 
-	// Job 38: the explore button (level 35) opens the explore panel with no popup over it; the dig site's button and empty
+	// The explore button (level 35) opens the explore panel with no popup over it; the dig site's button and empty
 	// first slot open the explore popup, where exp and an hour are tapped; the deck it opens sends its units with
 	// Explore_Farm_Start and the dig site shows them and the dig's total; once the hour is over (the server's and the
 	// client's clocks moved on) the slot's reward box is tapped, Explore_Farm_Reward brings the exp, the box opens and shows

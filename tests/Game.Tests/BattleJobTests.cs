@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 30 and 39: a campaign stage entered from the lobby by the player's taps (or, where that path would only repeat,
+// A campaign stage entered from the lobby by the player's taps (or, where that path would only repeat,
 // from its Game_Start reply), played on the frame loop by taps on its cards and its system menu, ended by the stage's
 // rules, its result answered as the game server would, and left for the lobby.
 [Collection("Engine")]

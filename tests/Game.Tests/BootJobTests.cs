@@ -20,8 +20,8 @@ public sealed class ServersFixture : IDisposable
 	}
 }
 
-// Jobs 2-9 (issue 16): boot, sign-in and the way into the lobby, each run from the host's start as a player does it, against
-// the servers. Job 1 (title, splash, login scene) is StartJobTests.TitleHandsOnToLogin.
+// Boot, sign-in and the way into the lobby, each run from the host's start as a player does it, against
+// the servers. The title, the splash and the login scene are StartJobTests.TitleHandsOnToLogin.
 [Collection("Engine")]
 public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 {
@@ -98,7 +98,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Play("tap Button_GameStart");
 	}
 
-	// Job 2: a client older than the CDN's Version.txt stops after the account server's version check with the update
+	// A client older than the CDN's Version.txt stops after the account server's version check with the update
 	// prompt, before any table is loaded.
 	[Fact]
 	public void OlderClientIsAskedToUpdate()
@@ -128,9 +128,9 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		}
 	}
 
-	// Job 3: the patch done, GameManager.DataSetting loads every table and sets the managers up before the sign-in. On a
+	// The patch done, GameManager.DataSetting loads every table and sets the managers up before the sign-in. On a
 	// Korean device the first start asks first for the terms (OK is off until both are on), and the tables are Korean.
-	// Job 1: a device that has not granted the app's permissions shows their notice after the intro, before the terms and
+	// A device that has not granted the app's permissions shows their notice after the intro, before the terms and
 	// the version check; its Next asks the device for them and goes on.
 	[Fact]
 	public void TablesLoadBeforeTheSignIn()
@@ -161,7 +161,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal("확인", Info_Manager.instance.String.GetString("Popup3"));
 	}
 
-	// Job 4: on a new device the player cancels the Google sign-in (the sign-in's setting GAME_SIGNIN_CANCEL=1), so the
+	// On a new device the player cancels the Google sign-in (the sign-in's setting GAME_SIGNIN_CANCEL=1), so the
 	// code falls back to a guest, kept as the last sign-in; the account server's login reply gives the user ID the channel
 	// server is then asked with, and Game Start takes the guest on as a new player.
 	[Fact]
@@ -185,7 +185,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(900, () => InScene("SR_Prologue")));
 	}
 
-	// Job 5: the channel server's groups fill the picker's list; the server tapped (the second group's, not the one
+	// The channel server's groups fill the picker's list; the server tapped (the second group's, not the one
 	// current from the start) becomes the current one, is saved in ConnectServer.txt, and the load balancer then hands
 	// out the game and chat servers.
 	[Fact]
@@ -222,7 +222,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.NotEqual(new System.Net.IPAddress(Servers.Launcher.HostAddress).ToString(), DefAddr.instance.NET_GAME_SERVER_ADDR);
 	}
 
-	// Job 6: a returning player goes from the server pick through the game server's login chain straight to the lobby,
+	// A returning player goes from the server pick through the game server's login chain straight to the lobby,
 	// with the profile loaded (nickname, cards) and every request answered, and logs in to the chat server.
 	[Fact]
 	public void ReturningPlayerGoesStraightToTheLobby()
@@ -240,7 +240,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Empty(NetGS.instance.m_NetMsgList);
 	}
 
-	// Job 7: a new player: the member check answers new (22), so the prologue, skipped by its button, then the summoner
+	// A new player: the member check answers new (22), so the prologue, skipped by its button, then the summoner
 	// select, where a nickname makes the user; the tutorial battle won with the player's unit cards, its result button,
 	// then the login chain to the lobby.
 	[Fact]
@@ -297,7 +297,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal("SR_SummonerSelect", Boot.Loaded.Last());
 	}
 
-	// Job 8: a guest links Google from the account button: the account server links it (1) and, the box confirmed, the
+	// A guest links Google from the account button: the account server links it (1) and, the box confirmed, the
 	// saved sign-in becomes Google; a Google account that already has a game of its own is refused (12) and the player is
 	// asked what to do: Yes restarts the game into that account's lobby.
 	[Fact]
@@ -332,7 +332,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.Equal(googleUser, Info_Manager.instance.User.sUser.strUserID);
 	}
 
-	// Job 9: in the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client's own
+	// In the lobby the game server's line drops; a request made meanwhile waits in the pending list; the client's own
 	// tries to rejoin used up (as in a long outage), it asks Retry (the left button, No's place) or Quit; the player's
 	// Retry rejoins (member check RE_LOGIN, then login) and resends the request, and its reply clears the list. An operator
 	// notice then comes up in a box, the session kept.
@@ -362,7 +362,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(NetGS.instance.IsServerConnect());
 	}
 
-	// Job 9: in the lobby the client sends the game server its time stamp every 20 s, and the server counts the time between
+	// In the lobby the client sends the game server its time stamp every 20 s, and the server counts the time between
 	// two stamps as time played. (Each wait of 20 s is made by moving the client's time of its last stamp back.)
 	[Fact]
 	public void TimeStampsCountTheTimePlayed()
@@ -381,7 +381,7 @@ public class BootJobTests : EngineTests, IClassFixture<ServersFixture>
 		Assert.True(Run(60, () => player.AccureTime > played));
 	}
 
-	// Job 9: the back key in the lobby asks whether to quit; Quit tells the game server (App_Quit) and quits the program. A
+	// The back key in the lobby asks whether to quit; Quit tells the game server (App_Quit) and quits the program. A
 	// message box closed by its button before it leaves nothing for the back key to close first.
 	[Fact]
 	public void BackKeyQuitsAndTellsTheServer()

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The login's data step (GameManager.DataSetting -> Info_Manager.DataInit) over the tables the build made
-// (tools/TableMaker, copied beside the tests under Resources/Tables), and the look-ups the jobs rest on.
+// (tools/TableMaker, copied beside the tests under Resources/Tables), and the look-ups the game rests on.
 [Collection("Engine")]
 public class DataTests : EngineTests
 {

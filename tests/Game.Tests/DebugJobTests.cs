@@ -3,7 +3,7 @@ using BrivaFen;
 using UnityEngine;
 using Xunit;
 
-// Job 40: the debug views and the file log, as far as they run without the servers.
+// The debug views and the file log, as far as they run without the servers.
 [Collection("Engine")]
 public class DebugJobTests : EngineTests
 {

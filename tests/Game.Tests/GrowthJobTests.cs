@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 15-18 (issues 18, 32): units, equipment, inventory and the spell book, each opened from the lobby's home buttons and
+// Units, equipment, inventory and the spell book, each opened from the lobby's home buttons and
 // played by the player's taps on the panels' buttons against the game server.
 [Collection("Engine")]
 public class GrowthJobTests : LobbyTests
@@ -65,7 +65,7 @@ public class GrowthJobTests : LobbyTests
 		Boot.Run(300, () => !bar.isPlay);
 	}
 
-	// Job 15: the unit list shows the owned units among all; the knight's info shows level 1, its item popup closes on a
+	// The unit list shows the owned units among all; the knight's info shows level 1, its item popup closes on a
 	// tap of its background, two iron pieces (100 exp each) fed through it raise it to level 2, and the archer takes one
 	// to the top exp a level 12 summoner allows and no more (the client's toast, the server not asked); the knight's ten
 	// summon stones evolve it (the level-up popup shows the evolution) and a second evolution, with no stones left, is
@@ -220,7 +220,7 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Job 16: the knight's first enhance takes a sword, a shield, a ring, boots, a crown and a cloak. Its sword slot, tapped,
+	// The knight's first enhance takes a sword, a shield, a ring, boots, a crown and a cloak. Its sword slot, tapped,
 	// offers a sword in the bag and equips it, and enhances it with enhance stones (not without one picked); enhancing
 	// the unit with the other slots still empty is turned down by the client; auto-equip puts on the other five and the
 	// enhance takes all six (each flying into the unit, which shows its stats); the archer's amulet slot fuses the amulet
@@ -369,7 +369,7 @@ public class GrowthJobTests : LobbyTests
 		Play(TapOn(Cell(list, "_scrollPanel", list.FindSpellIndex(pid))));
 	}
 
-	// Job 18: Luna's spell book shows her two spells, both unsealed: Fire Rain is sealed with gold, Healing Light is still
+	// Luna's spell book shows her two spells, both unsealed: Fire Rain is sealed with gold, Healing Light is still
 	// sealed off (it needs rank 2); two gold trainings raise her to rank 2 (ten more to rank 4, whose class name is the
 	// next grade's), which lets Healing Light be sealed with dia (the premium seal); Fire Rain evolves with five spirit
 	// stones and is enhanced with two mana stones, and a second enhance, with no mana stones left, is turned down by the
@@ -471,7 +471,7 @@ public class GrowthJobTests : LobbyTests
 		}
 	}
 
-	// Job 17: the inventory opens with no popup over it, lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest gives its owned unit as summon stones and its potions,
+	// The inventory opens with no popup over it, lists the bag and its tabs sort it; a sale of none sends nothing, selling two gold nuggets pays their price, the hero chest gives its owned unit as summon stones and its potions,
 	// its two potions go to the knight and the archer through the potion's unit popup, an evolution stone evolves the
 	// knight, and four iron pieces (with a sword) fuse into a moon amulet; the last piece left is too few to fuse again.
 	[Fact]

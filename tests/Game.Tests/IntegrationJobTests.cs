@@ -4,7 +4,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// Job 42: the outside integrations, each joined to its SDK stand-in as the game's own code calls it.
+// The outside integrations, each joined to its SDK stand-in as the game's own code calls it.
 [Collection("Engine")]
 public class IntegrationJobTests : EngineTests
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 10-14 (issue 17): the lobby's home and top bar, its panels read from Resources/Panels.txt and their views, found
+// The lobby's home and top bar, its panels read from Resources/Panels.txt and their views, found
 // where the game looks for its data after the patch (SR_Global.BASE_PATH, Resources/00_Resource_GameData/); dia spent
 // on refills, the profile's icon and frame, the settings, the quest and the lobby guide.
 [Collection("Engine")]
@@ -130,7 +130,7 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 11: a level 27, VIP 2 player with 170 dia buys stamina from the top bar's stamina button (the dia popup shows the first
+	// A level 27, VIP 2 player with 170 dia buys stamina from the top bar's stamina button (the dia popup shows the first
 	// buy's price from the VIP cost table) and opens the hidden market from the home for dia; the replies update the
 	// stores and the top bar. With 20 dia left, a second stamina buy shows the buy-dia message and sends nothing.
 	[Fact]
@@ -174,7 +174,7 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 12: the profile's icon chooser lists the basic icons and the picked one becomes the player's icon; the frame
+	// The profile's icon chooser lists the basic icons and the picked one becomes the player's icon; the frame
 	// chooser lists the owned frames (the plain and the silver one) above the unowned (golden) one, the silver one is put
 	// on, and the golden one only shows its description and sends nothing.
 	[Fact]
@@ -220,7 +220,7 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 13: the settings popup opens on its options tab; the sleep mode, the push alarm and the music's volume set there
+	// The settings popup opens on its options tab; the sleep mode, the push alarm and the music's volume set there
 	// are kept in the player's prefs when the popup closes; the language tab lists the languages and Korean reloads the
 	// string table; the account tab offers a guest the Google link; the game info tab's coupon input refuses a short code,
 	// takes the stand-in's coupon (its reward mailed) and refuses it the second time; the guest then links Google.
@@ -286,7 +286,7 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 14: the quest shows on entering the lobby; folded, the home's quest button asks the game server for it again and
+	// The quest shows on entering the lobby; folded, the home's quest button asks the game server for it again and
 	// shows it: its name, its tasks (the first one done, the next counted) and its rewards; the next task's go-to button
 	// opens the spell book where it is done; once every quest is done the button only says there is none.
 	[Fact]
@@ -326,7 +326,7 @@ public class LobbyJobTests : LobbyTests
 		}
 	}
 
-	// Job 14 (guides): a level 1 player past the tutorial, not yet past the lobby guide, gets it on the home, its two talks
+	// The lobby guide: a level 1 player past the tutorial, not yet past the lobby guide, gets it on the home, its two talks
 	// one after the other as the player taps on them; done, the guide is marked done and the game server is told.
 	[Fact]
 	public void LobbyGuideTalksOnTheHomeAndTellsTheServerItIsDone()

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// What the lobby jobs' tests share: a new install, the servers, and the way into the lobby from the start.
+// What the lobby's tests share: a new install, the servers, and the way into the lobby from the start.
 public abstract class LobbyTests : EngineTests, IClassFixture<ServersFixture>
 {
 	// A new install and a new run of the program, as in BootJobTests.

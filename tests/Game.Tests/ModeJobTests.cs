@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 19 (issue 18) and 30-33 (issue 21): the deck panel, and the campaign, sweep, daily dungeon and test tower modes
+// The deck panel, and the campaign, sweep, daily dungeon and test tower modes
 // from the lobby by the player's taps: the home's buttons, the modes' panels and popups, the deck panel's auto and start,
 // the start request, the loading scene and the battle, and back to the lobby by the result panel's buttons.
 [Collection("Engine")]
@@ -100,7 +100,7 @@ public class ModeJobTests : LobbyTests
 		Boot.Run(5);
 	}
 
-	// Job 19: the campaign's deck of a new install, opened from the adventure map's first stage, is empty with the
+	// The campaign's deck of a new install, opened from the adventure map's first stage, is empty with the
 	// player's four units and two spells listed; the filter to spells and the sort by cost change the card list; cards
 	// tapped in the list join the deck, one tapped in a slot leaves it; the summoner's change to the second summoner
 	// takes the first's spell out of the deck, and its slot shows no name and cost 0; the auto setting fills the deck with
@@ -176,7 +176,7 @@ public class ModeJobTests : LobbyTests
 		}
 	}
 
-	// Job 30: the adventure map shows the campaign's first chapter; stage 1002 (the next after the cleared 1001) opens
+	// The adventure map shows the campaign's first chapter; stage 1002 (the next after the cleared 1001) opens
 	// its info; the start goes to the deck and through Game_Start into the battle, which is won when its 30 s run out;
 	// Game_Success records its stars and the lobby comes back on the adventure map. The heroic mode's first stage is
 	// given up. With no stamina left the stage's start asks to buy stamina and the deck stays shut.
@@ -222,7 +222,7 @@ public class ModeJobTests : LobbyTests
 		Assert.False(Panels.CheckPanelActive(PanelManager.EPANEL.DECKSETTING));
 	}
 
-	// Job 31: a stage cleared with three stars is swept ten times with clear tickets (a VIP 1 player): the tickets and the
+	// A stage cleared with three stars is swept ten times with clear tickets (a VIP 1 player): the tickets and the
 	// stamina go, the result popup lists the ten sweeps and the game server adds their gold; a ticket buy asks for its dia
 	// and adds the tickets. A stage cleared with fewer stars is refused.
 	[Fact]
@@ -279,7 +279,7 @@ public class ModeJobTests : LobbyTests
 		}
 	}
 
-	// Job 32: the daily dungeons show the entries left of each (one of the rift's two, the hero test's five); the rift's
+	// The daily dungeons show the entries left of each (one of the rift's two, the hero test's five); the rift's
 	// first level is played from its level popup and won, and its reply leaves no entry, so the lobby comes back on the
 	// daily dungeons and the level is refused until the day's reset.
 	[Fact]
@@ -329,7 +329,7 @@ public class ModeJobTests : LobbyTests
 		Assert.True(Panels.CheckPanelActive(PanelManager.EPANEL.DAILY_DUNGEON));
 	}
 
-	// Job 33: the test tower opens on its first floor with the day's try; the floor is played and won, the lobby comes
+	// The test tower opens on its first floor with the day's try; the floor is played and won, the lobby comes
 	// back on the tower at the second floor, and the try is used up, so the next start is refused; the floor reset (its
 	// price in diamonds, confirmed in its box) brings the tower back to its first floor.
 	[Fact]
@@ -367,7 +367,7 @@ public class ModeJobTests : LobbyTests
 		Assert.Equal(dia - 12, player.Dia);
 	}
 
-	// Jobs 30 and 32: the heroic mode of the adventure map: its first stage, played out of tries, gets its three tries
+	// The heroic mode of the adventure map: its first stage, played out of tries, gets its three tries
 	// back for diamonds (VIP RESET_HERO_TRY); its second stage (open once the normal one and the heroic first are
 	// cleared) is started through the deck, given up from the pause panel, and the map comes back.
 	[Fact]
@@ -408,7 +408,7 @@ public class ModeJobTests : LobbyTests
 		Assert.False(player.InGame);
 	}
 
-	// Job 30: the chapter reward. With every stage of the first chapter cleared with three stars the game server's chapter
+	// The chapter reward. With every stage of the first chapter cleared with three stars the game server's chapter
 	// mission is done; the map (on the second chapter, where the next stage is, with no reward to take) moves back to the
 	// first, whose reward box shows 12 of 12 stars; its take button sends MissionComplete, the diamonds come and the reward
 	// popup shows them.

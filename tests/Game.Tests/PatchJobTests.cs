@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 2 (issue 29): the login scene's patch step fetches the game-data views as bundles from the CDN and the game loads its
+// The login scene's patch step fetches the game-data views as bundles from the CDN and the game loads its
 // views from them.
 [Collection("Engine")]
 public class PatchJobTests : LobbyTests

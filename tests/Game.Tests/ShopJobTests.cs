@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 20-25 (issues 19 and 33): the market, the chest shop, the cash shop, the mail, the missions and the events, each
+// The market, the chest shop, the cash shop, the mail, the missions and the events, each
 // played with the player's taps from the lobby's home, read back from their labels, the Info_* stores and the server's player.
 [Collection("Engine")]
 public class ShopJobTests : LobbyTests
@@ -83,7 +83,7 @@ public class ShopJobTests : LobbyTests
 		}
 	}
 
-	// Job 23: a reward mail with three gifts is read (its title and the receive button) and taken: the dia reaches the
+	// A reward mail with three gifts is read (its title and the receive button) and taken: the dia reaches the
 	// top bar, the stones the bag, and the mail leaves the list and the server; the welcome mail is taken too. A mail gone
 	// from the server meanwhile (taken elsewhere) shows the code's "no such mail" box and gives nothing.
 	[Fact]
@@ -144,7 +144,7 @@ public class ShopJobTests : LobbyTests
 		return Field<UISprite>(MonoSingleton<PanelManager>.instance.Market.GetMarketNormal((byte)slot).GetComponent<UI_Market>(), "Sprite_SoldOut").gameObject.activeSelf;
 	}
 
-	// Job 20: a level 27 VIP 2 player opens the normal market, where the quick sell offers the gold nuggets and sells them;
+	// A level 27 VIP 2 player opens the normal market, where the quick sell offers the gold nuggets and sells them;
 	// buys a product with gold, but a dearer one asks to buy gold and sends nothing; refreshes the market for dia; opens
 	// the hidden market from its tab for dia, which then sells for dia; a tap on the tab already shown only shows its tip.
 	// The arena's and the war ladder's market buttons open their markets, each selling for its own coins.
@@ -252,7 +252,7 @@ public class ShopJobTests : LobbyTests
 		return TapOn<UI_Mission_ListItem>("Cell(Clone)", c => c == MissionCell(pid));
 	}
 
-	// Job 24: the missions open with no reward popup over them; the daily tab lists the daily missions and the done one (daily campaign) gives its gold; its reward popup
+	// The missions open with no reward popup over them; the daily tab lists the daily missions and the done one (daily campaign) gives its gold; its reward popup
 	// ignores a tap before its half second is up, then closes; the achievement tab gives the done one's dia and lists its
 	// next mission in its place; a daily mission done meanwhile (the daily dungeon, as a cleared dungeon would make it) is
 	// pushed by the server at the next request and slides in as a real-time popup.
@@ -324,7 +324,7 @@ public class ShopJobTests : LobbyTests
 		}
 	}
 
-	// Job 22: the cash shop lists the game server's cash products; while the billing stand-in answers unpaid, a product's
+	// The cash shop lists the game server's cash products; while the billing stand-in answers unpaid, a product's
 	// Billing_Check goes to the store, which refuses the purchase, and nothing is granted. Once the test sets it paid (and
 	// plays the store's part: its purchase callback sends the receipt, as the store plug-in does) the verified receipt
 	// brings the dia (with the first-purchase bonus) to the store, the top bar and the VIP count.
@@ -398,7 +398,7 @@ public class ShopJobTests : LobbyTests
 		p.Events[pid] = ev;
 	}
 
-	// Job 25: the game server runs a notice, a seven-day gift and a play-time event. The event panel opens on the
+	// The game server runs a notice, a seven-day gift and a play-time event. The event panel opens on the
 	// seven-day tab, which marks the event read and takes the gift due (1000 gold); the second day's gift is not yet due
 	// and its tap sends nothing; the banner list shows the three events; the play-time tab takes its step due (30 dia)
 	// and a second tap on its receive sends nothing; the purchase tab refuses with its toast, as no such event runs.
@@ -523,7 +523,7 @@ public class ShopJobTests : LobbyTests
 		return data.bGetCardFromItem ? Text("Popup16") : Info_Manager.instance.Char.GetCharName(data.iPID);
 	}
 
-	// Job 21: the chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
+	// The chest shop opens on its box tab with the game server's two chests: one chest gives a card (the one-item
 	// result, whose buy-again buys another), the chest of ten ten cards (the ten-item result shows them), each paid in dia,
 	// each card shown in turn by the get-card popup and closed by its button; the ten bought again from its result shows
 	// its ten cards the same way, and a third is refused for want of dia. The gold tab trades dia for gold twice (the

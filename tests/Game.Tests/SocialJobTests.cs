@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 26-29 (issues 20, 34): rankings, friends, guild and chat, each from the lobby by the player's taps on the home's
+// Rankings, friends, guild and chat, each from the lobby by the player's taps on the home's
 // buttons and the panels' buttons, against the servers.
 [Collection("Engine")]
 public class SocialJobTests : LobbyTests
@@ -44,7 +44,7 @@ public class SocialJobTests : LobbyTests
 		Boot.Run(2);
 	}
 
-	// Job 26: the home's rank button opens the arena ranking once its list is in, the player's own line among the others
+	// The home's rank button opens the arena ranking once its list is in, the player's own line among the others
 	// in order; the raid and guild tabs ask for their lists and show them; the arena tab tapped again is shown from the
 	// kept list; closing the panel drops the lists.
 	[Fact]
@@ -127,7 +127,7 @@ public class SocialJobTests : LobbyTests
 		return list + "/" + Rows(list).Single(r => Label(r, "Label_ID") == name).name;
 	}
 
-	// Job 27: a level 26 player opens the friends: two friends with stamina gifts to collect, A's from A's row and the
+	// A level 26 player opens the friends: two friends with stamina gifts to collect, A's from A's row and the
 	// rest by receive all, then a gift to each by send all (a second says sent already); the requests tab accepts one and
 	// refuses the other; the search tab shows recommendations, an empty search is refused, a player is found by name and
 	// asked; an unknown name gets the game server's refusal; a friend is removed from their info popup.
@@ -244,7 +244,7 @@ public class SocialJobTests : LobbyTests
 		return (T)script.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(script);
 	}
 
-	// Job 29: the chat server login follows the game login; a line sent with Enter from the chat panel comes back from the
+	// The chat server login follows the game login; a line sent with Enter from the chat panel comes back from the
 	// chat server with its forbidden word masked; a second line sent with the button within the flood limit stays in the
 	// input with a warning and goes once the limit is past; the channel changes (one out of range gets its toast); a
 	// server notice rolls and joins the chat.
@@ -351,7 +351,7 @@ public class SocialJobTests : LobbyTests
 		Tap(button == null ? item.gameObject : item.transform.Find(button).gameObject);
 	}
 
-	// Job 28, without a guild: the guild list and its pages, a search, a request to a guild that takes members by
+	// The guild, without one: the guild list and its pages, a search, a request to a guild that takes members by
 	// permission, a free join and quitting it, a guild of one's own (a name left empty and one too long refused), disbanded.
 	[Fact]
 	public void GuildListSearchJoinQuitCreateAndDisband()
@@ -452,7 +452,7 @@ public class SocialJobTests : LobbyTests
 		return Panels.Guild.transform.Find(scroll).GetComponentsInChildren<T>();
 	}
 
-	// Job 28, the master of a guild: its members, the settings (a notice with a forbidden word refused, then notice, join
+	// The guild, as its master: its members, the settings (a notice with a forbidden word refused, then notice, join
 	// type and level saved), the join requests (one accepted, one refused), a member kicked, a donation, the guild's level
 	// up, a buff point bought, a buff raised and reset, the log, the activity list (each closed by its button), and the
 	// guild handed to a member, who keeps it through a stage. The guild market opens from the main tab's button: a buy,

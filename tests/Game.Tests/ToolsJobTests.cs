@@ -36,7 +36,7 @@ sealed class CaughtLogs : IDisposable
 	}
 }
 
-// Job 41: the effect and skill editor scene and the editor tools, each on the GameObject its scene gives it.
+// The effect and skill editor scene and the editor tools, each on the GameObject its scene gives it.
 [Collection("Engine")]
 public class ToolsJobTests : EngineTests
 {
