@@ -205,10 +205,10 @@ public class UI_ArenaRank : CachingMonoBehaviour
         // absolute from the centre.
         switch (GetRankLevel(rank))
         {
-            case (byte)1:
+            case 1:
                   SetPosition(_Sprite_Rank_I[0], Vector3.zero);
                 break;
-            case (byte)2:
+            case 2:
                 Vector3 pos = _Sprite_Rank_I[0].cachedTransform.localPosition;
                 Vector3 resultPos = new Vector3(pos.x - IMG_I_WIDTH_RATIO - IMG_GAP, pos.y, pos.z);
                 SetPosition(_Sprite_Rank_I[0], resultPos);
@@ -218,7 +218,7 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos2 = new Vector3(pos2.x + IMG_I_WIDTH_RATIO + IMG_GAP, pos2.y, pos2.z);
                 SetPosition(_Sprite_Rank_I[1], resultPos2);
                 break;
-            case (byte)3:
+            case 3:
                 Vector3 pos3 = _Sprite_Rank_I[0].cachedTransform.localPosition;
                 Vector3 resultPos3 = new Vector3(pos3.x - IMG_I_WIDTH_RATIO * 2 - IMG_GAP, pos3.y, pos3.z);
                 SetPosition(_Sprite_Rank_I[0], resultPos3);
@@ -229,7 +229,7 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos4 = new Vector3(pos4.x + IMG_I_WIDTH_RATIO * 2 + IMG_GAP, pos4.y, pos4.z);
                 SetPosition(_Sprite_Rank_I[2], resultPos4);
                 break;
-            case (byte)4:
+            case 4:
                 Vector3 pos5 = _Sprite_Rank_I[0].cachedTransform.localPosition;
                 Vector3 resultPos5 = new Vector3(pos5.x - IMG_I_WIDTH_RATIO - IMG_GAP, pos5.y, pos5.z);
                 SetPosition(_Sprite_Rank_I[0], resultPos5);
@@ -237,10 +237,10 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos6 = new Vector3(pos6.x + IMG_V_WIDTH_RATIO + IMG_GAP, pos6.y, pos6.z);
                 SetPosition(_Sprite_Rank_V, resultPos6);
                 break;
-            case (byte)5:
+            case 5:
                   SetPosition(_Sprite_Rank_V, Vector3.zero);
                 break;
-            case (byte)6:
+            case 6:
                 Vector3 pos7 = _Sprite_Rank_V.cachedTransform.localPosition;
                 Vector3 resultPos7 = new Vector3(pos7.x - IMG_V_WIDTH_RATIO - IMG_GAP, pos7.y, pos7.z);
                 SetPosition(_Sprite_Rank_V, resultPos7);
@@ -249,7 +249,7 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos8 = new Vector3(pos8.x + IMG_I_WIDTH_RATIO + IMG_GAP, pos8.y, pos8.z);
                 SetPosition(_Sprite_Rank_I[0], resultPos8);
                 break;
-            case (byte)7:
+            case 7:
                 Vector3 pos9 = _Sprite_Rank_V.cachedTransform.localPosition;
                 Vector3 resultPos9 = new Vector3(pos9.x - IMG_V_WIDTH_RATIO - IMG_GAP, pos9.y, pos9.z);
                 SetPosition(_Sprite_Rank_V, resultPos9);
@@ -262,7 +262,7 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos11 = new Vector3(pos11.x + IMG_I_WIDTH_RATIO * 2 + IMG_GAP, pos11.y , pos11.z);
                 SetPosition(_Sprite_Rank_I[1], resultPos11);
                 break;
-            case (byte)8:
+            case 8:
                 Vector3 pos12 = _Sprite_Rank_V.cachedTransform.localPosition;
                 Vector3 resultPos12 = new Vector3(pos12.x - IMG_V_WIDTH_RATIO - IMG_GAP, pos12.y, pos12.z);
                 SetPosition(_Sprite_Rank_V, resultPos12);
@@ -279,7 +279,7 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos15 = new Vector3(pos15.x + IMG_I_WIDTH_RATIO * 3 + IMG_GAP, pos15.y, pos15.z);
                 SetPosition(_Sprite_Rank_I[2], resultPos15);
                 break;
-            case (byte)9:
+            case 9:
                 Vector3 pos16 = _Sprite_Rank_I[0].cachedTransform.localPosition;
                 Vector3 resultPos16 = new Vector3(pos16.x - IMG_I_WIDTH_RATIO - IMG_GAP, pos16.y, pos16.z);
                 SetPosition(_Sprite_Rank_I[0], resultPos16);
@@ -287,7 +287,7 @@ public class UI_ArenaRank : CachingMonoBehaviour
                 Vector3 resultPos17 = new Vector3(pos17.x + IMG_X_WIDTH_RATIO + IMG_GAP, pos17.y, pos17.z);
                 SetPosition(_Sprite_Rank_X, resultPos17);
                 break;
-            case (byte)10:
+            case 10:
                   SetPosition(_Sprite_Rank_X, Vector3.zero);
                 break;
         }

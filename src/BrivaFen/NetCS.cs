@@ -360,7 +360,7 @@ this.SendLogMessage("CS,time stamp");
 
             _CommonCSHeader head = new _CommonCSHeader();
 
-            head.byPhone = (byte)(int)Application.platform;
+            head.byPhone = (byte)Application.platform;
             head.iLoginVersion = AppCommon.iLoginVersion;
             head.iChannelNo_CS = Singleton<NetManager_GS>.instance.m_iChannel;
             

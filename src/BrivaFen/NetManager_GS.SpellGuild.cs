@@ -67,7 +67,7 @@ namespace BrivaFen
 
             // The header fields are filled the same way in every request. Only iRmiNo and the
             // request body differ.
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -141,7 +141,7 @@ namespace BrivaFen
             req.byInprintType = byInprintType;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -191,7 +191,7 @@ namespace BrivaFen
             req.lCard_UID = lCard_UID;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -238,7 +238,7 @@ namespace BrivaFen
             req.lSpell_UID = lSpell_UID;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -286,7 +286,7 @@ namespace BrivaFen
             req.byEnhanceType = byEnhanceType;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -405,7 +405,7 @@ namespace BrivaFen
             req.iPage = 0;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -480,7 +480,7 @@ namespace BrivaFen
             req.lstTargetUserno = lstTargetUserno;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -557,7 +557,7 @@ namespace BrivaFen
             req.lExplore_UID = lExplore_UID;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -656,7 +656,7 @@ namespace BrivaFen
             req.strGuildName = szGuildName;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -714,7 +714,7 @@ namespace BrivaFen
             req.iPage = iPage;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -764,7 +764,7 @@ namespace BrivaFen
             Req_Guild_My_Guild_Info req = new Req_Guild_My_Guild_Info();
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -815,7 +815,7 @@ namespace BrivaFen
             req.strGuildName = szGuildName;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -862,7 +862,7 @@ namespace BrivaFen
             req.lGuildNo = lGuildNo;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -911,7 +911,7 @@ namespace BrivaFen
             req.lGuildNo = lGuildNo;
             _CommonHeader hd = new _CommonHeader();
 
-            hd.byPhone = (byte)0;
+            hd.byPhone = 0;
             hd.iLoginVersion = AppCommon.iLoginVersion;
             hd.iChannelNo_CS = m_iChannel;
             hd.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;

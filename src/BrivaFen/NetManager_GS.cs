@@ -394,7 +394,7 @@ namespace BrivaFen
             m_byLoginType_Last_Req_Member_Check = byLoginType; //재접속을 대비해서 로그인타입 저장해놓는다.
             
             _CommonHeader CH = new _CommonHeader();
-            CH.byPhone = (byte)(int)Application.platform;
+            CH.byPhone = (byte)Application.platform;
             CH.iLoginVersion = (int)AppCommon.iLoginVersion;
             CH.iChannelNo_CS = (int)m_iChannel;
             CH.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
@@ -498,7 +498,7 @@ namespace BrivaFen
             Rpy.iCardPID = iSummonerPID;
                         
             _CommonHeader CH = new _CommonHeader();
-            CH.byPhone = (byte)(int)Application.platform;
+            CH.byPhone = (byte)Application.platform;
             CH.iLoginVersion = (int)AppCommon.iLoginVersion;
             CH.iChannelNo_CS = (int)m_iChannel;
             CH.lLastLoginTime = Info_Manager.instance.User.sUser.lLastLoginTime;
