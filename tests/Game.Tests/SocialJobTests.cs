@@ -626,6 +626,15 @@ public class SocialJobTests : LobbyTests
 			Play("tap Buttons/Guild");
 			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.GUILD) && Panels.Guild.m_Guild_Joined.activeSelf);
 			Assert.Equal(mine.Name, Label(Panels.Guild.m_Guild_Joined.m_Main, "Label_GuildName"));
+
+			// The member opens the war ladder from the lobby and comes back: the player is still in the guild.
+			Play("tap Guild/Button_Close", "tap Buttons/War");
+			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE));
+			Back(1);
+			Assert.Equal(mine.GuildNo, guild.GetGuildNo());
+			Play("tap Buttons/Guild");
+			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.GUILD) && Panels.Guild.m_Guild_Joined.activeSelf);
+			Assert.Equal(mine.Name, Label(Panels.Guild.m_Guild_Joined.m_Main, "Label_GuildName"));
 			Assert.Empty(logs.errors);
 		}
 	}
