@@ -268,6 +268,18 @@ public class GrowthJobTests : LobbyTests
 			Play("tap Button_Action");
 			UI_ItemEnhance_Popup enhance = UI_PopupManager.instance.Popup_ItemEnhance;
 			Assert.True(enhance.gameObject.activeSelf);
+			int stone = Field<List<Info_Item.HaveItemInfo>>(enhance, "lstMaterialItem").FindIndex(i => i.PID == EnhanceStone);
+			// Closed by the back key while its bar still fills, the popup reopened takes a stone again (then given back).
+			Play(TapOn(Cell(enhance, "Material_Scroll", stone)));
+			Assert.True(enhance.IsMoveBar);
+			Play("key back");
+			Assert.False(enhance.gameObject.activeSelf);
+			Play(TapOn(slots[0].gameObject), "tap Button_Recipe", "tap Button_Action");
+			Play(TapOn(Cell(enhance, "Material_Scroll", stone)));
+			Boot.Run(300, () => !enhance.IsMoveBar);
+			Assert.Equal("1/10", Field<UILabel>(Cell(enhance, "Material_Scroll", stone).GetComponent<UI_ItemEnhance_Material>(), "Label_Qty").text);
+			Play(TapOn(Cell(enhance, "Material_Scroll", stone).transform.Find("Button_Cancel").gameObject));
+			Boot.Run(300, () => !enhance.IsMoveBar);
 			string enhanceButton = "tap " + enhance.name + "/Button_Enhance";
 			Play(enhanceButton);
 			Assert.Contains(Info_Manager.instance.String.GetString("NetworkMsg87"), Toasts());
@@ -277,7 +289,6 @@ public class GrowthJobTests : LobbyTests
 			Assert.False(Singleton<NetManager_GS>.instance.isPacketSend);
 			Play("tap Button_No");
 			// Three stones picked, the cancel takes one back.
-			int stone = Field<List<Info_Item.HaveItemInfo>>(enhance, "lstMaterialItem").FindIndex(i => i.PID == EnhanceStone);
 			for (int i = 0; i < 3; i++)
 			{
 				Play(TapOn(Cell(enhance, "Material_Scroll", stone)));
