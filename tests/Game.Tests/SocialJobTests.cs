@@ -629,7 +629,8 @@ public class SocialJobTests : LobbyTests
 
 			// The member opens the war ladder from the lobby and comes back: the player is still in the guild.
 			Play("tap Guild/Button_Close", "tap Buttons/War");
-			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE));
+			// Its match request goes out after the list: the back key does nothing while a request is in flight.
+			Await(() => Panels.CheckPanelActive(PanelManager.EPANEL.SUMMONBATTLE) && NetGS.instance.m_NetMsgList.Count == 0);
 			Back(1);
 			Assert.Equal(mine.GuildNo, guild.GetGuildNo());
 			Play("tap Buttons/Guild");
