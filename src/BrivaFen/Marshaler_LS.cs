@@ -117,6 +117,7 @@ namespace BrivaFen
 			value = new List<TServerList>();
 			int capacity = 0;
 			msg.ReadScalar(ref capacity);
+			if (capacity > msg.Length - msg.ReadOffset) capacity = msg.Length - msg.ReadOffset;
 			for (int i = 0; i < capacity; i++)
 			{
 				TServerList tServerList;

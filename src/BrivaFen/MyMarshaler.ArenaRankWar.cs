@@ -73,8 +73,8 @@ public partial class MyMarshaler :Marshaler
 
 	/// <summary>
 	/// Reads a scalar count, then that many records in order. With a count of 0 the result is an
-	/// empty list, never null. The loop trusts the count as sent, so a value of 1000 asks for 1000
-	/// full records.
+	/// empty list, never null. A count above the bytes left in the message is cut to them, since
+	/// every record takes at least one byte.
 	/// </summary>
 	public static void Read(Message msg, out List<SArenaMatchUser> value)
 	{
@@ -83,6 +83,7 @@ public partial class MyMarshaler :Marshaler
 		// nSize starts at 0, so if ReadScalar leaves it unchanged the loop does not run and an
 		// empty list is returned.
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SArenaMatchUser t;
@@ -317,6 +318,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<TArena_RedisRank>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			TArena_RedisRank t;
@@ -412,6 +414,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SRank>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SRank t;
@@ -498,6 +501,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SChar_State>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SChar_State t;
@@ -535,6 +539,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SMatchChar_State>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SMatchChar_State t;
@@ -574,6 +579,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SWarMatchChar_State>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SWarMatchChar_State t;
@@ -655,6 +661,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SWarMatchChar>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SWarMatchChar t;
@@ -704,6 +711,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SWarMatchUser>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SWarMatchUser t;
@@ -911,6 +919,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<Info.SReward>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			Info.SReward t;
@@ -957,6 +966,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SAttendance_RewardList>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SAttendance_RewardList t;
@@ -1050,6 +1060,7 @@ public partial class MyMarshaler :Marshaler
 		value = new List<SFarmChar>();
 		int nSize = 0;
 		msg.ReadScalar(ref nSize);
+		if (nSize > msg.Length - msg.ReadOffset) nSize = msg.Length - msg.ReadOffset;
 		for (int i = 0; i < nSize; i++)
 		{
 			SFarmChar t;

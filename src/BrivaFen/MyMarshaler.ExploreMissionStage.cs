@@ -76,8 +76,9 @@ namespace BrivaFen
 			// or Write of the count would misalign the stream, since the two encodings need not
 			// have the same size.
 			msg.ReadScalar(ref count);
-			// A negative count is never looped over and gives an empty list; the count is taken
-			// from the message as is, with no upper bound applied here.
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
+			// A negative count is never looped over and gives an empty list; a count above the
+			// bytes left in the message is cut to them, since every element takes at least one.
 			for(int i=0;i<count;i++)
 			{
 				SFarmUser item;
@@ -182,6 +183,7 @@ namespace BrivaFen
 			value = new List<SExplore_Farm_State>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++)
 			{
 				SExplore_Farm_State item;
@@ -405,6 +407,7 @@ namespace BrivaFen
 			value = new List<Info_Mission.SMission_User>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++)
 			{
 				Info_Mission.SMission_User item;
@@ -596,6 +599,7 @@ namespace BrivaFen
 			value = new List<TVIP_USER>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++)
 			{
 				TVIP_USER item;
@@ -665,6 +669,7 @@ namespace BrivaFen
 			value = new List<SReward_ClearTicket>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++)
 			{
 				SReward_ClearTicket item;
@@ -816,6 +821,7 @@ namespace BrivaFen
 			value = new List<TARENA_RECORD>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++)
 			{
 				TARENA_RECORD item;
@@ -989,6 +995,7 @@ namespace BrivaFen
 			value = new List<SSoldierIcon>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++)
 			{
 				SSoldierIcon item;

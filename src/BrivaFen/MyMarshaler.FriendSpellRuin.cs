@@ -62,6 +62,7 @@ namespace BrivaFen
             int count = 0;
             // A count that reads as zero or negative skips the loop and leaves the list empty.
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             // Each element is read in full before the next one, because the elements are packed
             // back to back with no separators.
             for (int i = 0; i < count; i++)
@@ -113,6 +114,7 @@ namespace BrivaFen
             value = new System.Collections.Generic.List<SMyFriend>();
             int count = 0;
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             for (int i = 0; i < count; i++)
             {
                 SMyFriend it;
@@ -159,6 +161,7 @@ namespace BrivaFen
             value = new System.Collections.Generic.List<SSoldierCard>();
             int count = 0;
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             for (int i = 0; i < count; i++)
             {
                 SSoldierCard it;
@@ -400,6 +403,7 @@ namespace BrivaFen
             value = new System.Collections.Generic.List<SFriendStamina>();
             int count = 0;
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             for (int i = 0; i < count; i++)
             {
                 SFriendStamina it;
@@ -599,6 +603,7 @@ namespace BrivaFen
             value = new System.Collections.Generic.List<SSpell>();
             int count = 0;
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             for (int i = 0; i < count; i++)
             {
                 SSpell it;
@@ -902,6 +907,7 @@ namespace BrivaFen
             value = new System.Collections.Generic.List<SFarmInfo>();
             int count = 0;
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             for (int i = 0; i < count; i++)
             {
                 SFarmInfo it;
@@ -1013,6 +1019,7 @@ namespace BrivaFen
             value = new System.Collections.Generic.List<SRuinGuardian>();
             int count = 0;
             msg.ReadScalar(ref count);
+            if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             for (int i = 0; i < count; i++)
             {
                 SRuinGuardian it;

@@ -18,6 +18,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             // Elements are read one after another with nothing between them. A single bad element
             // misaligns every field read after it, including fields of the enclosing record.
             for (int i = 0; i < size; i++)
@@ -92,6 +93,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SGuild item;
@@ -158,6 +160,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SMyGuild item;
@@ -211,6 +214,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SGuildMember item;
@@ -548,6 +552,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SGuildLog item;
@@ -616,6 +621,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SMemberActivity item;
@@ -793,6 +799,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SEvent_Reward_Value item;
@@ -836,6 +843,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SEvent_Reward item;
@@ -887,6 +895,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 SEvent item;
@@ -1032,6 +1041,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 TQuestClientAct item;
@@ -1102,6 +1112,7 @@ namespace BrivaFen
 
             int size = 0;
             msg.ReadScalar(ref size);
+            if (size > msg.Length - msg.ReadOffset) size = msg.Length - msg.ReadOffset;
             for (int i = 0; i < size; i++)
             {
                 TCheckValue item;

@@ -147,6 +147,7 @@ namespace BrivaFen
 			// The element count comes first as a ProudNet scalar; a count of zero yields an empty
 			// list rather than null, so callers can iterate the result without a null check.
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SItem obj;
 				// The bool result of the element Read is ignored; a truncated message surfaces
@@ -321,6 +322,7 @@ namespace BrivaFen
 			value=new List<SItem_Simple>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SItem_Simple obj;
 				Read(msg, out obj);
@@ -495,6 +497,7 @@ namespace BrivaFen
 			value=new List<SMarket_Product>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SMarket_Product obj;
 				Read(msg, out obj);
@@ -621,6 +624,7 @@ namespace BrivaFen
 			value=new List<SAppendItem>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SAppendItem obj;
 				Read(msg, out obj);
@@ -675,6 +679,7 @@ namespace BrivaFen
 			value=new List<SMail>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SMail obj;
 				Read(msg, out obj);
@@ -755,6 +760,7 @@ namespace BrivaFen
 			value=new List<SReward_Value>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SReward_Value obj;
 				Read(msg, out obj);
@@ -845,6 +851,7 @@ namespace BrivaFen
 			value=new List<SValue_UID>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SValue_UID obj;
 				Read(msg, out obj);
@@ -979,6 +986,7 @@ namespace BrivaFen
 			value=new List<SArenaMatchChar>();
 			int count=0;
 			msg.ReadScalar(ref count);
+			if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
 			for(int i=0;i<count;i++) {
 				SArenaMatchChar obj;
 				Read(msg, out obj);

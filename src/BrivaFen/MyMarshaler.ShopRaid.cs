@@ -33,9 +33,10 @@ namespace BrivaFen
 		{
 			value = new List<TInGame_CheckValue>();
 			int capacity = 0;
-			// The element count comes from the message itself. The loop trusts it and reads that
-			// many records.
+			// The element count comes from the message itself, cut to the bytes left in it since
+			// every record takes at least one; the loop reads that many records.
 			msg.ReadScalar(ref capacity);
+			if (capacity > msg.Length - msg.ReadOffset) capacity = msg.Length - msg.ReadOffset;
 			for (int i = 0; i < capacity; i++)
 			{
 				TInGame_CheckValue tInGame_CheckValue;
@@ -124,6 +125,7 @@ namespace BrivaFen
 			value = new List<SProduct>();
 			int capacity = 0;
 			msg.ReadScalar(ref capacity);
+			if (capacity > msg.Length - msg.ReadOffset) capacity = msg.Length - msg.ReadOffset;
 			for (int i = 0; i < capacity; i++)
 			{
 				SProduct sProduct;

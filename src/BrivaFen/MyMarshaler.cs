@@ -49,6 +49,7 @@ namespace BrivaFen
         // The count is written with WriteScalar, so it must be read back with ReadScalar and not
         // with a plain Read. The two calls are a matched pair.
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         // The loop runs count times and does not look at the result of each element read.
         for(int i=0; i<count; ++i)
@@ -80,6 +81,7 @@ namespace BrivaFen
         value =  new List<System.Byte>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -106,6 +108,7 @@ namespace BrivaFen
         value =  new List<System.Int32>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -136,6 +139,7 @@ namespace BrivaFen
         value = new Dictionary<int,float>();        
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -196,6 +200,7 @@ namespace BrivaFen
         value =  new List<SIcon>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -252,6 +257,7 @@ namespace BrivaFen
         value =  new List<TInfoT>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -341,6 +347,7 @@ namespace BrivaFen
         value =  new List<SCheckSum>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -403,6 +410,7 @@ namespace BrivaFen
         value =  new List<DeckSlot>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -476,6 +484,7 @@ namespace BrivaFen
         value =  new List<SCard>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -609,6 +618,7 @@ namespace BrivaFen
         value =  new List<SWeekday_Dungeon>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -651,6 +661,7 @@ namespace BrivaFen
         value =  new List<SStageState>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -691,6 +702,7 @@ namespace BrivaFen
         value =  new List<SStageState_Hero>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -872,6 +884,7 @@ namespace BrivaFen
         value =  new List<SReward_Item>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -912,6 +925,7 @@ namespace BrivaFen
         value =  new List<SDrop_Item>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {
@@ -1162,6 +1176,7 @@ namespace BrivaFen
         value =  new List<SIID>();            
         int count = 0;
         msg.ReadScalar(ref count);
+        if (count > msg.Length - msg.ReadOffset) count = msg.Length - msg.ReadOffset;
             
         for(int i=0; i<count; ++i)
         {

@@ -118,6 +118,7 @@ namespace BrivaFen
 
             int nCount = 0;
             msg.ReadScalar(ref nCount);
+            if (nCount > msg.Length - msg.ReadOffset) nCount = msg.Length - msg.ReadOffset;
             for (int i=0;i< nCount; i++)
             {
                 Info_Channel.ChannelInfo temp;

@@ -198,4 +198,21 @@ public class ProtocolTests
 		Assert.Equal(0x0102030405060708, back.lCard_UID);
 		Assert.Equal(msg.Length, msg.ReadOffset);
 	}
+
+	// A list reads as many elements as its count says, but never more than the bytes left in the message.
+	[Fact]
+	public void ListCountPastMessageEndReadsNoMore()
+	{
+		Message msg = new Message();
+		MyMarshaler.Write(msg, new List<long> { 7, 8 });
+		List<long> back;
+		MyMarshaler.Read(msg, out back);
+		Assert.Equal(new List<long> { 7, 8 }, back);
+
+		msg = new Message();
+		msg.WriteScalar(1000000);
+		List<SFarmUser> users;
+		MyMarshaler.Read(msg, out users);
+		Assert.Empty(users);
+	}
 }
