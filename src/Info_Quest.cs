@@ -218,8 +218,10 @@ public class Info_Quest : InfoType
 				return null;
 
 			List<CQuest_Mission> lstNowCompleteData = new List<CQuest_Mission>();
-			// Assumes the previous and current quests have at least as many missions at the same
-			// indexes; this holds when the PID is unchanged.
+			// Missions are matched by index, which holds only within the same quest; a quest that
+			// moved on reports no mission completions (IsQuestClear reports the change).
+			if (cPrevQuest.iQuestPID != cNowQuest.iQuestPID)
+				return lstNowCompleteData;
 			for (int iIndex = 0; iIndex < cNowQuest.lstQuestMission.Count; iIndex++)
 			{
 				if (cNowQuest.lstQuestMission[iIndex].iNeedValue <= cNowQuest.lstQuestMission[iIndex].iCount)

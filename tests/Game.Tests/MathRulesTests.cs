@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,27 @@ public class MathRulesTests
 		Near(new Vector3(0, 0, 0), curve.GetPointAtTime(0f));
 		Near(new Vector3(2, 0, 1), curve.GetPointAtTime(1f));
 		Near(new Vector3(1, 1.5f, 0.5f), curve.GetPointAtTime(0.5f));
+	}
+
+	// A reply that moves on to a next quest with more tasks reports no task of it as newly done (tasks of two quests are
+	// not compared) and sets the new quest's counts; the change itself counts as the quest cleared.
+	[Fact]
+	public void NextQuestWithMoreTasksReportsNoneDone()
+	{
+		Info_Quest.CQuest_NowInfo now = new Info_Quest.CQuest_NowInfo();
+		now.SetNowQuest(Quest(1, 1), 0, 0, 0);
+		now.SetNowQuest(Quest(2, 3), 1, 1, 0);
+		Assert.Empty(now.GetNowCompleteQuestMissions());
+		Assert.True(now.IsQuestClear());
+		Assert.Equal(1, now.GetNowQuest().lstQuestMission[1].iCount);
+	}
+
+	static Info_Quest.CQuestData Quest(int pid, int tasks)
+	{
+		Info_Quest.CQuestData quest = new Info_Quest.CQuestData { iQuestPID = pid, lstQuestMission = new List<Info_Quest.CQuest_Mission>(), lstReward = new List<Info_Quest.SQuest_Reward>() };
+		for (int i = 0; i < tasks; i++)
+			quest.lstQuestMission.Add(new Info_Quest.CQuest_Mission(pid * 10 + i, 1, "Task", 0, 0));
+		return quest;
 	}
 
 	// Grid is [column, row]; a quoted field keeps its comma and "" is a quote; short lines leave null cells.
