@@ -514,8 +514,7 @@ public class Info_VIP : InfoType
     }
 
     /// <summary>
-    /// Copies the login reply's per-option counts into the local counters. The raid reset counter
-    /// is filled from the arena try count field.
+    /// Copies the login reply's per-option counts into the local counters.
     /// </summary>
     public void Recv_Rpy_Login(Rpy_Login rpy)
     {
@@ -525,6 +524,6 @@ public class Info_VIP : InfoType
 
         SetVIPUseCount(EVIP_TYPE.BUY_EXPLORE_STAMINA_NotUsed , rpy.tVip.iBuyExploreStaminaCnt);	// 탐험 스테미나 구매 
 
-        SetVIPUseCount(EVIP_TYPE.RESET_RAID_TRY        , rpy.tVip.iReset_ArenaTryCnt);			//원정대 도전 횟수 초기화 
+        SetVIPUseCount(EVIP_TYPE.RESET_RAID_TRY        , rpy.tVip.iReset_Raid_Cnt);			//원정대 도전 횟수 초기화 
     }
 }

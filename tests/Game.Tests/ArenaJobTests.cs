@@ -250,6 +250,8 @@ public class ArenaJobTests : LobbyTests
 		{
 			p.MakeReady();
 			p.RaidTry = 1;
+			// Every arena reset of the day is used, none of the raid's.
+			p.Vip.iReset_ArenaTryCnt = 10;
 		});
 		Play("tap Buttons/Raid");
 		Boot.Run(300, () => Panels.CheckPanelActive(PanelManager.EPANEL.RAID), true);
