@@ -1191,7 +1191,7 @@ public class Info_User : InfoType
 
     public void Recv_Rpy_Raid_MyInfo(Rpy_Raid_MyInfo rpy)
     {
-        sUser.Raid_Coin = rpy.iRaidPID;
+        sUser.Raid_Coin = rpy.iRaidCoin;
     }
 
     public void Recv_Rpy_AS_Version_Check_Succ(Rpy_AS_Version_Check Msg)

@@ -215,4 +215,13 @@ public class ProtocolTests
 		MyMarshaler.Read(msg, out users);
 		Assert.Empty(users);
 	}
+
+	// The raid's reply gives the user the raid coins it holds.
+	[Fact]
+	public void RaidInfoReplySetsRaidCoins()
+	{
+		Info_User user = UnityEngine.ScriptableObject.CreateInstance<Info_User>();
+		user.Recv_Rpy_Raid_MyInfo(new Rpy_Raid_MyInfo { iRaidPID = 7, iRaidCoin = 250 });
+		Assert.Equal(250, user.sUser.Raid_Coin);
+	}
 }
