@@ -245,6 +245,8 @@ public class SoundManager : MonoSingleton<SoundManager>
 				break;
 			default:
 				eBgmBattle = MapStageInfoMgr.StageBGM;
+				// Stage fights preload the boss track, which PlayStageBossBGM switches to.
+				MonoSingleton<Info_Manager>.instance.Sound.GetBgmBattleSoundPID(Info_Sound.E_BGM_BATTLE.IngameBoss, out _stageBossBgmPID);
 				break;
 		}
 		

@@ -463,4 +463,33 @@ public class BattleJobTests : LobbyTests
 			Leave();
 		}
 	}
+
+	#region Stage music
+
+	// A campaign stage starts its music with the boss track loaded behind it; the boss switch then plays the boss track
+	// (Sound/BGM/Boss) in place of the stage's.
+	[Fact]
+	public void StageMusicSwitchesToTheBossTrack()
+	{
+		try
+		{
+			EnterLobby();
+			Play("tap Buttons/Adventure", "tap Stage1", "tap UIStageInfo_Popup/Button_Start", "tap DeckSetting/Button_Auto", "tap DeckSetting/Button_Start");
+			Boot.Run(900, () => Boot.Loaded.LastOrDefault() == "SR_Game" && MonoSingleton<StageManager>.instance.bBattle, true);
+			SoundMgrBgm bgm = UnityEngine.Object.FindObjectOfType<SoundMgrBgm>();
+			System.Reflection.FieldInfo currClip = typeof(SoundMgrBgm).GetField("_currClip", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			AudioClip stageClip = (AudioClip)currClip.GetValue(bgm);
+			Assert.True(stageClip != null);
+			MonoSingleton<SoundManager>.instance.PlayStageBossBGM();
+			AudioClip bossClip = (AudioClip)currClip.GetValue(bgm);
+			Assert.True(bossClip != null && bossClip != stageClip);
+			Assert.True(bossClip == MonoSingleton<Info_Manager>.instance.Sound.LoadAudioClip(5));
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	#endregion
 }
