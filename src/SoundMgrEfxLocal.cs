@@ -351,17 +351,19 @@ public class SoundMgrEfxLocal : CachingMonoBehaviour {
 		}
 
 		bool bNotify = _isNotifyExcSoundPlayDone;
-		// Cleared before the callback and fades, so the restore loop includes the former exclusive
-		// player and a callback that starts a new exclusive sound is not overwritten.
+		// Cleared before the fades and the callback, so the restore loop includes the former
+		// exclusive player and a callback that starts a new exclusive sound is not overwritten.
 		_exclusiveSound = null;
 		_isNotifyExcSoundPlayDone = true;
 
+		volumeRestorePlayOnceSound(_lstPlayingFX, _volumeFX);
+		volumeRestorePlayOnceSound(_lstPlayingUI, _volumeUI);
+
+		// The callback runs after the others are faded back up, so a new exclusive sound it starts
+		// ducks them again.
 		if(bNotify && _funcExcSoundPlayDone != null) {
 			_funcExcSoundPlayDone();
 		}
-
-		volumeRestorePlayOnceSound(_lstPlayingFX, _volumeFX);
-		volumeRestorePlayOnceSound(_lstPlayingUI, _volumeUI);
 	}
 
 	private void volumeDownPlayOnceSound(List<SoundPlayOnce> list, float vol)
