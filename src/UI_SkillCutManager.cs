@@ -139,6 +139,9 @@ public class UI_SkillCutManager : MonoSingleton<UI_SkillCutManager>
 		params_scale.Add("scale", new Vector3(1, 1, 1));
 		params_scale.Add("time", 0.5f);
 		iTween.ScaleTo(goCutChar, params_scale);
+
+		// The background closes at 0.5s, once the character has faded out.
+		Invoke("EndCutBack", 0.5f);
 	}
 
 	void StartCutChatFade()
