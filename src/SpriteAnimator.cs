@@ -457,9 +457,8 @@ public class SpriteAnimator {
         this._aniSpeedByAniEvent = 1f;
         this._aniSpeedPauseByAniEvent = 1f;
         this._remainTimeAniPausedByAniEvent = 0f;
-        // Goes to the play info directly and leaves _aniSpeedByInGame unchanged, so the next
-        // applyAniSpeed brings that speed back.
-        this._playInfo.SetSpeed(1f);
+        // _aniSpeedByInGame is left unchanged, so the in-game speed stays in effect.
+        this.applyAniSpeed();
     }
 
     public void Pause() {
@@ -563,10 +562,10 @@ public class SpriteAnimator {
             }
 
             string linkedAniName = null;
-            // The entry is linked by recursion before it is stored, and this method never adds to
-            // _dicRawAniData itself, so the cache lookup above finds nothing and each lookup
-            // builds a new entry.
+            // The entry is stored before its link is resolved, so a link back to a clip already
+            // being built finds that entry in the cache instead of building it again.
             retData = RAW_ANI_DATA.Create(this._animation, clipName, eventClip, out linkedAniName);
+            this._dicRawAniData.Add(clipName, retData);
 
             if (linkedAniName != null) {
                 retData.linkedAniData = this.getRawAniData(linkedAniName, dicAniEvent);
@@ -619,8 +618,7 @@ public class SpriteAnimator {
 
         this._playInfo.SetCurrent(aniData, this._animation, bCrossFade, isDamageOrHitPieceMotion);
 
-        // Every new play clears event speed and timed pause and sets speed 1, which drops any
-        // in-game speed until SetSpeed is called again.
+        // Every new play clears event speed and timed pause and plays at the in-game speed.
         this.ResetSpeed();
     }
 
