@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -54,5 +56,119 @@ public abstract class EngineTests : IDisposable
 			Assert.True(done, "The player could not: " + action);
 			Boot.Run(1);
 		}
+	}
+}
+
+// Parts of the game that run on the engine's frame loop by themselves: sprite motion playback, the local sound player's
+// exclusive sounds and the skill cut-in's timed sequence.
+[Collection("Engine")]
+public class EnginePartsTests
+{
+	static AnimationClip Clip(string name)
+	{
+		return new AnimationClip { name = name, length = 1f, wrapMode = WrapMode.Loop };
+	}
+
+	// A sprite with the given motions, each played by the clip of that name.
+	static SpriteAnimator Sprite(out Animation anim, params (SpriteAniName.E_TYPE motion, string clip)[] motions)
+	{
+		GameObject go = new GameObject("sprite");
+		anim = go.AddComponent<Animation>();
+		anim.clips = motions.Select(m => m.clip).Distinct().Select(Clip).ToArray();
+		SpriteInfo info = go.AddComponent<SpriteInfo>();
+		info.motionTable = new List<SpriteInfo.MOTION_DATA>();
+		foreach ((SpriteAniName.E_TYPE motion, string clip) in motions)
+		{
+			info.motionTable.Add(new SpriteInfo.MOTION_DATA(motion, anim.GetClip(clip)));
+		}
+		return SpriteAnimator.CreateSpriteAnimator(info, null, anim);
+	}
+
+	// The in-game speed stays on the motions played after it is set, and on a frame reset.
+	[Fact]
+	public void SpriteSpeedStaysOnTheNextMotions()
+	{
+		UnityEngine.Engine.Reset();
+		Animation anim;
+		SpriteAnimator sprite = Sprite(out anim, (SpriteAniName.E_TYPE.Idle, "idle"), (SpriteAniName.E_TYPE.Walk, "walk"));
+		sprite.Play(SpriteAniName.E_TYPE.Idle, false, false);
+		sprite.SetSpeed(1.5f);
+		sprite.Play(SpriteAniName.E_TYPE.Walk, false, false);
+		Assert.Equal(1.5f, anim["walk"].speed);
+		sprite.StopAndResetFrame();
+		Assert.Equal(1.5f, anim["walk"].speed);
+		UnityEngine.Engine.Reset();
+	}
+
+	// A clip shared by two motions, or reached by another clip's link, is one entry of the sprite's clips.
+	[Fact]
+	public void SpriteClipsAreBuiltOncePerName()
+	{
+		UnityEngine.Engine.Reset();
+		Animation anim;
+		SpriteAnimator sprite = Sprite(out anim, (SpriteAniName.E_TYPE.Attack, "attack"), (SpriteAniName.E_TYPE.Skill1, "attack"), (SpriteAniName.E_TYPE.Idle, "idle"));
+		System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+		System.Collections.IDictionary motions = (System.Collections.IDictionary)typeof(SpriteAnimator).GetField("_dicMotionData", flags).GetValue(sprite);
+		object Entry(SpriteAniName.E_TYPE motion) => ((System.Collections.IList)motions[motion])[0];
+		Assert.Same(Entry(SpriteAniName.E_TYPE.Attack), Entry(SpriteAniName.E_TYPE.Skill1));
+
+		SpriteInfo info = anim.GetComponent<SpriteInfo>();
+		info.aniEventClips = new[] { new SpriteAniEventClip { clipName = "attack", linkedAniName = "idle" } };
+		sprite = SpriteAnimator.CreateSpriteAnimator(info, null, anim);
+		motions = (System.Collections.IDictionary)typeof(SpriteAnimator).GetField("_dicMotionData", flags).GetValue(sprite);
+		object linked = Entry(SpriteAniName.E_TYPE.Attack).GetType().GetField("linkedAniData").GetValue(Entry(SpriteAniName.E_TYPE.Attack));
+		Assert.Same(Entry(SpriteAniName.E_TYPE.Idle), linked);
+		UnityEngine.Engine.Reset();
+	}
+
+	// When the done callback of an ending exclusive sound starts another exclusive sound, the other sounds playing are
+	// faded down for the new one, not back up.
+	[Fact]
+	public void ExclusiveSoundStartedWhenOneEndsKeepsTheOthersDown()
+	{
+		UnityEngine.Engine.Reset();
+		SoundMgrEfxLocal player = null;
+		int started = 0;
+		player = SoundMgrEfxLocal.Create(new GameObject("sound").transform, 1f, 1f, 10f, 10f, 0.3f, () => started++, () => player.PlayFX(3, new AudioClip(), true, true, Vector3.zero));
+		// A long sound playing (the stand-in's one-shots are over at once), then an exclusive one, which ducks it.
+		SoundPlayOnce other = SoundPlayOnce.Create(player.transform);
+		Vector3 pos = Vector3.zero;
+		other.Play(SoundPlayOnce.E_PLAY_ONCE_SOUND_KIND.FX, 1, new AudioClip(), 1f, ref pos, null);
+		other.GetComponent<AudioSource>().loop = true;
+		((List<SoundPlayOnce>)typeof(SoundMgrEfxLocal).GetField("_lstPlayingFX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(player)).Add(other);
+		player.PlayFX(2, new AudioClip(), true, true, Vector3.zero);
+		// The exclusive sound ends; its done callback starts the next one.
+		player.RestoreFromExclusiveSound();
+		for (int i = 0; i < 30; i++)
+		{
+			UnityEngine.Engine.Step();
+		}
+		Assert.Equal(2, started);
+		Assert.Equal(0.3f, other.GetComponent<AudioSource>().volume, 3);
+		UnityEngine.Engine.Reset();
+	}
+
+	// The skill cut-in, once shown, closes by itself: its background bar collapses and its fade goes out.
+	[Fact]
+	public void SkillCutInClosesByItself()
+	{
+		UnityEngine.Engine.Reset();
+		GameObject cut = new GameObject("SkillCut");
+		cut.SetActive(false);
+		foreach (string part in new[] { "Fade", "CutBack", "CutChar", "CutCharFade" })
+		{
+			GameObject go = new GameObject(part);
+			go.transform.parent = cut.transform;
+			go.AddComponent<TweenAlpha>();
+		}
+		cut.AddComponent<UI_SkillCutManager>();
+		cut.SetActive(true);
+		for (int i = 0; i < 120; i++)
+		{
+			UnityEngine.Engine.Step();
+		}
+		Assert.Equal(0f, cut.transform.FindChild("CutBack").localScale.y, 3);
+		Assert.Equal(0f, cut.transform.FindChild("Fade").GetComponent<TweenAlpha>().value, 3);
+		UnityEngine.Engine.Reset();
 	}
 }
