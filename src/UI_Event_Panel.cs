@@ -208,10 +208,9 @@ public class UI_Event_Panel : PanelBase {
 
 	public void OnToggle(EEVENT_TOGGLE_TYPE _type)
 	{
-		eNowTab = _type;
-		EEVENT_CLIENT_TYPE eEvent = ConvertEnumToggleToEvent(eNowTab);
-		// Event-backed tabs with no matching event show a toast and keep the current tab's buttons
-		// and content, although eNowTab has already changed.
+		EEVENT_CLIENT_TYPE eEvent = ConvertEnumToggleToEvent(_type);
+		// Event-backed tabs with no matching event show a toast and keep the current tab's buttons,
+		// content and eNowTab.
 		if (eEvent != EEVENT_CLIENT_TYPE.END)
 		{
 			bool bContain = CheckContainEventType((byte)eEvent);
@@ -221,6 +220,7 @@ public class UI_Event_Panel : PanelBase {
 				return;
 			}
 		}
+		eNowTab = _type;
 
 		byte _byType = (byte) _type;
 		int _tabIndex = 0;

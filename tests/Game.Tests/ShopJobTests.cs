@@ -452,8 +452,10 @@ public class ShopJobTests : LobbyTests
 
 			Play("tap Tabs/Time");
 			Assert.True(events.m_AccureReward_Tab.gameObject.activeSelf);
-			Play("tap Time/Button_Receive");
+			// The refused purchase tab leaves the play-time tab to be refreshed by the reward's reply.
+			Play("tap Tabs/Dia", "tap Time/Button_Receive");
 			Assert.True(Wait(() => User().Dia == 708));
+			Assert.Equal(4, Field<SEvent>(events.m_AccureReward_Tab, "m_event").iPID);
 			Assert.Equal(708, Server().Dia);
 			Assert.True(Wait(() => Server().Events[4].byState == 0));
 			Play("tap Time/Button_Receive");
