@@ -316,14 +316,14 @@ public class UI_Event_Panel : PanelBase {
 
 	/// <summary>
 	/// Runs until StopAllCoroutines in CloseEvent. One callback runs per frame, then a one-second
-	/// wait, so a pass over n callbacks spans n frames plus a second. Changing the list mid-pass
-	/// makes the enumerator throw on the next MoveNext.
+	/// wait, so a pass over n callbacks spans n frames plus a second. Each pass walks a copy of the
+	/// list, so methods added or removed mid-pass take effect from the next pass.
 	/// </summary>
 	private IEnumerator SecondRefresh()
 	{
 		while(true)
 		{
-			IEnumerator<SecondsRefreshMethod> _itr = lstSecondsRefeshMethod.GetEnumerator();
+			IEnumerator<SecondsRefreshMethod> _itr = new List<SecondsRefreshMethod>(lstSecondsRefeshMethod).GetEnumerator();
 			while(_itr.MoveNext())
 			{
 				if (_itr.Current != null)

@@ -174,4 +174,27 @@ public class BaseClassTests
 		Assert.False(ValCheck.IsSpellFullEnhance(10));
 		Assert.True(ValCheck.IsSpellFullEnhance(11));
 	}
+
+	// The event panel's per-second pass goes on over the methods it started with when one is removed mid-pass, and the
+	// next passes run only the methods still registered.
+	[Fact]
+	public void EventPanelSecondRefreshGoesOnWhenAMethodIsRemovedMidPass()
+	{
+		UnityEngine.Engine.Reset();
+		UI_Event_Panel panel = new GameObject("Event").AddComponent<UI_Event_Panel>();
+		int first = 0, second = 0;
+		UI_Event_Panel.SecondsRefreshMethod a = () => first++;
+		panel.AddSecondRefreshMethod(a);
+		panel.AddSecondRefreshMethod(() => second++);
+		panel.StartCoroutine("SecondRefresh");
+		Assert.Equal(1, first);
+		panel.RemoveSecondRefreshMethod(a);
+		for (int i = 0; i < 45; i++)
+		{
+			UnityEngine.Engine.Step();
+		}
+		Assert.Equal(1, first);
+		Assert.Equal(2, second);
+		UnityEngine.Engine.Reset();
+	}
 }
