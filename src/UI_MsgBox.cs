@@ -84,7 +84,7 @@ public class UI_MsgBox : UI_Button
 
 	/// <summary>
 	/// The two flags below let a callback that reopens this same box skip the close of the reused
-	/// box.
+	/// box while that callback runs; the reuse mark is dropped when it returns.
 	/// </summary>
 	private bool _isDoEventProcessing;				// 메시지박스의 이벤트 함수 처리중인지 체크 (즉, 해당 메시지박스 객체는 재사용 불가)
 	private bool _isMessageReInitedJustNow;			// 이벤트 처리 도중 메시지박스가 다시 재사용 되었는지 체크함 (따라서 이벤트 처리는 스킵한다.)
@@ -460,6 +460,7 @@ public class UI_MsgBox : UI_Button
 			_isDoEventProcessing = true;
 			eventFunc();
 			_isDoEventProcessing = false;
+			_isMessageReInitedJustNow = false;
 		}
 			
 	}

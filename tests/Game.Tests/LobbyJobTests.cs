@@ -132,7 +132,8 @@ public class LobbyJobTests : LobbyTests
 
 	// A level 27, VIP 2 player with 170 dia buys stamina from the top bar's stamina button (the dia popup shows the first
 	// buy's price from the VIP cost table) and opens the hidden market from the home for dia; the replies update the
-	// stores and the top bar. With 20 dia left, a second stamina buy shows the buy-dia message and sends nothing.
+	// stores and the top bar. With 20 dia left, a second stamina buy shows the buy-dia message and sends nothing; a market
+	// refresh takes the 20, and the next one's buy-dia message leads to the cash shop.
 	[Fact]
 	public void DiaBuysStaminaAndOpensTheHiddenMarketAndTooLittleDiaAsksToBuyDia()
 	{
@@ -170,6 +171,18 @@ public class LobbyJobTests : LobbyTests
 			Assert.Contains(Toasts(), t => t.Contains(Info_Manager.instance.String.GetString("Toast64")));
 			Assert.Equal(20, player.Dia);
 			Assert.Equal(1, Info_Manager.instance.VIP.GetVIPUseCount(Info_VIP.EVIP_TYPE.BUY_STAMINA));
+
+			// The market's refresh takes the last 20 dia; the next refresh's Yes asks in the same box to buy dia, and that
+			// box's Yes opens the cash shop.
+			Play("tap Button_No", "tap UIPopup_UseDia/Button_Close", "tap Buttons/Market");
+			Assert.True(Until(() => Info_Manager.instance.Market.ContainMarketType(Info_Market.EMARKET_TYPE.NORMAL)));
+			Play("tap Button_Refresh", "tap Button_Yes");
+			Assert.True(Until(() => Info_Manager.instance.User.sUser.Dia == 0));
+			Play("tap Button_Refresh", "tap Button_Yes");
+			Assert.Contains(Toasts(), t => t.Contains(Info_Manager.instance.String.GetString("Toast64")));
+			Play("tap Button_Yes");
+			Assert.True(UI_PopupManager.instance.Popup_CashShop.gameObject.activeSelf);
+			Assert.DoesNotContain(Object.FindObjectsOfType<UI_MsgBox>(), b => b.gameObject.activeInHierarchy);
 			Assert.True(logs.errors.Count == 0, string.Join("\n", logs.errors));
 		}
 	}
