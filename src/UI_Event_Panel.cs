@@ -208,10 +208,9 @@ public class UI_Event_Panel : PanelBase {
 
 	public void OnToggle(EEVENT_TOGGLE_TYPE _type)
 	{
-		eNowTab = _type;
-		EEVENT_CLIENT_TYPE eEvent = ConvertEnumToggleToEvent(eNowTab);
-		// Event-backed tabs with no matching event show a toast and keep the current tab's buttons
-		// and content, although eNowTab has already changed.
+		EEVENT_CLIENT_TYPE eEvent = ConvertEnumToggleToEvent(_type);
+		// Event-backed tabs with no matching event show a toast and keep the current tab's buttons,
+		// content and eNowTab.
 		if (eEvent != EEVENT_CLIENT_TYPE.END)
 		{
 			bool bContain = CheckContainEventType((byte)eEvent);
@@ -221,6 +220,7 @@ public class UI_Event_Panel : PanelBase {
 				return;
 			}
 		}
+		eNowTab = _type;
 
 		byte _byType = (byte) _type;
 		int _tabIndex = 0;
@@ -316,14 +316,14 @@ public class UI_Event_Panel : PanelBase {
 
 	/// <summary>
 	/// Runs until StopAllCoroutines in CloseEvent. One callback runs per frame, then a one-second
-	/// wait, so a pass over n callbacks spans n frames plus a second. Changing the list mid-pass
-	/// makes the enumerator throw on the next MoveNext.
+	/// wait, so a pass over n callbacks spans n frames plus a second. Each pass walks a copy of the
+	/// list, so methods added or removed mid-pass take effect from the next pass.
 	/// </summary>
 	private IEnumerator SecondRefresh()
 	{
 		while(true)
 		{
-			IEnumerator<SecondsRefreshMethod> _itr = lstSecondsRefeshMethod.GetEnumerator();
+			IEnumerator<SecondsRefreshMethod> _itr = new List<SecondsRefreshMethod>(lstSecondsRefeshMethod).GetEnumerator();
 			while(_itr.MoveNext())
 			{
 				if (_itr.Current != null)
