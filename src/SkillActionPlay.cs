@@ -342,9 +342,9 @@ public class SkillActionPlay : MonoBehaviour {
 			
 		}
 		else if(currentActionBlock.targetType == Info_Skill.eTARGET_TYPE.SET_NONTARGET) {
-			// The offset is added here and again when moving, so a non-target block ends up twice
-			// the offset away from the starting position.
-			vecTargetPos = transform.position + currentActionBlock.vecAdjustTargetPos;
+			// The goal is the starting position; the offset is added when moving, as for the other
+			// target types.
+			vecTargetPos = transform.position;
 		}
 		else {
 			TargetChars = MonoSingleton<SkillManager>.instance.TargetSetting(charME, (int)currentActionBlock.targetType, skillInfo, null);
