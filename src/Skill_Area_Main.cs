@@ -367,11 +367,11 @@ public class Skill_Area_Main : Skill_Base
                         }
                     case 1:
                         {
-                            // Type 1 offsets from targetPos, scaling both x and y by the caster
+                            // Type 1 offsets from targetPos; only x is mirrored by the caster
                             // flip.
                             Vector3 temp = Vector3.zero;
                             temp.x = targetPos.x + currentWeaponArea._fCasterFlip_ * Area_Info.vecTargetPos.x;
-                            temp.y = targetPos.y + currentWeaponArea._fCasterFlip_ * Area_Info.vecTargetPos.y;
+                            temp.y = targetPos.y + Area_Info.vecTargetPos.y;
                             currSkillObj.cachingTR.position = temp;
                             break;
                         }
