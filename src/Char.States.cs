@@ -800,7 +800,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 	{
 		if (this.Target == null)
 		{
-			MonoSingleton<CharManager>.instance.SetTutorialTargetFind(this, this.cachingTR);
+			MonoSingleton<CharManager>.instance.SetTutorialTargetFind(this, ref this.target);
 		}
 		yield break;
 	}

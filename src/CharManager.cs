@@ -3836,7 +3836,7 @@ public class CharManager : MonoSingleton<CharManager>
     /// <summary>
     /// 튜토리얼 설정용..
     /// </summary>
-    public void SetTutorialTargetFind(Char SrcChar, Transform Target)
+    public void SetTutorialTargetFind(Char SrcChar, ref Char Target)
     {
         if (SrcChar.IsPlayerTag())
         {
@@ -3850,12 +3850,12 @@ public class CharManager : MonoSingleton<CharManager>
 
                         if (iCharIndex > -1)
                         {
-                            Target = Monster[iCharIndex].cachingTR;
+                            Target = Monster[iCharIndex];
                         }
                     }
                     else
                     {
-                        Target = Monster[i].cachingTR;
+                        Target = Monster[i];
                     }
 
                     break;
@@ -3874,13 +3874,13 @@ public class CharManager : MonoSingleton<CharManager>
 
                         if (iCharIndex > -1)
                         {
-                            Target = Player[iCharIndex].cachingTR;
+                            Target = Player[iCharIndex];
                         }
 
                     }
                     else
                     {
-                        Target = Player[i].cachingTR;
+                        Target = Player[i];
                     }
 
                     break;
