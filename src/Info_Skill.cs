@@ -1025,10 +1025,11 @@ public class Info_Skill : InfoType
     public static eBATTLE_CRY_TARGET ConvSkillTargetToBattleCryTarget(eTARGET_TYPE eTarget)
     {
         // Types that are not listed, including every tribe and element type, fall back to ONESELF.
-        // Several MY_TEAM_* types map to ENEMY_TEAM, as this switch defines.
         switch (eTarget)
         {
             case eTARGET_TYPE.MY_TEAM:
+            case eTARGET_TYPE.MY_TEAM_LOWER_MP:
+            case eTARGET_TYPE.MY_TEAM_LOWER_HP:
             case eTARGET_TYPE.MY_TEAM_NEAR_ENEMY:
             case eTARGET_TYPE.LOWER_HP:
             case eTARGET_TYPE.MY_TEAM_RANDOM_ONCE:
@@ -1040,9 +1041,7 @@ public class Info_Skill : InfoType
             case eTARGET_TYPE.ENEMY_ONCE:
             case eTARGET_TYPE.ENEMY_RANDOM:
             case eTARGET_TYPE.ENEMY_ONCE_REALTIME:
-            case eTARGET_TYPE.MY_TEAM_LOWER_MP:
             case eTARGET_TYPE.ENEMY_TEAM_HIGHER_HP:
-            case eTARGET_TYPE.MY_TEAM_LOWER_HP:
             case eTARGET_TYPE.HIT_ME_CHAR:
             case eTARGET_TYPE.ENEMY_ONCE_LONG:
             case eTARGET_TYPE.ENEMY_HIGHER_INT:
