@@ -11,6 +11,14 @@ public class BaseClassTests
 	{
 	}
 
+	class AreaProbe : Skill_Area_Main
+	{
+		public void Place(SkillObject effect, Weapon_Area area)
+		{
+			SetAreaPosition(effect, area);
+		}
+	}
+
 	// instance makes the object once; a second copy added later destroys itself at the end of the frame.
 	[Fact]
 	public void MonoSingletonKeepsOneLiveInstance()
@@ -173,5 +181,21 @@ public class BaseClassTests
 		Assert.False(ValCheck.IsCharEnableEnhanceMore(11));
 		Assert.False(ValCheck.IsSpellFullEnhance(10));
 		Assert.True(ValCheck.IsSpellFullEnhance(11));
+	}
+
+	// An area laid at a set point by a caster facing left mirrors its x offset; its y offset still lifts it.
+	[Fact]
+	public void AreaAtASetPointMirrorsOnlyItsXOffset()
+	{
+		UnityEngine.Engine.Reset();
+		AreaProbe skill = new GameObject("skill").AddComponent<AreaProbe>();
+		skill.nSkillNum = 1;
+		skill._TargetPos_ = new Vector3(100f, 50f, 0f);
+		skill.Area_Info = new Info_Skill.cSkill_Area { iAreaStartPosition_Type = (int)Info_Skill.eSkill_Area_StartPositionType.SET_POS, vecTargetPos = new Vector2(30f, 20f) };
+		Weapon_Area area = new GameObject("area").AddComponent<Weapon_Area>();
+		area._fCasterFlip_ = -1f;
+		skill.Place(area, area);
+		Assert.Equal(new Vector3(70f, 70f, 0f), area.transform.position);
+		UnityEngine.Engine.Reset();
 	}
 }

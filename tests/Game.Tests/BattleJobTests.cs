@@ -463,4 +463,36 @@ public class BattleJobTests : LobbyTests
 			Leave();
 		}
 	}
+
+	// On the stage's characters: a non-target action block carries its character by its offset once, and the tutorial's
+	// target search gives the summoner the monster across from it and a monster with nobody across the last player unit.
+	[Fact]
+	public void NonTargetActionBlockAndTutorialTargetSearch()
+	{
+		try
+		{
+			EnterCampaignStage(1001);
+			CharManager chars = MonoSingleton<CharManager>.instance;
+			Char summoner = chars.Get_Summoner_Char();
+			GameObject action = new GameObject("NonTargetAction");
+			action.AddComponent<SkillActionTableData>().listSkillAction.Add(new SkillActionBlock { actionType = SkillActionBlock.eACTION_TYPE.TELEPORT, targetType = Info_Skill.eTARGET_TYPE.SET_NONTARGET, fBlockLifeTime = 10f, vecAdjustTargetPos = new Vector3(200f, 0f, 0f) });
+			Vector3 start = summoner.transform.position;
+			summoner.StartSkillAction(action);
+			Boot.Run(2);
+			Assert.Equal(200f, Mathf.Abs(summoner.transform.position.x - start.x), 3);
+
+			System.Reflection.MethodInfo find = typeof(Char).GetMethod("FindTutorialTarget", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			summoner.Target = null;
+			((IEnumerator)find.Invoke(summoner, null)).MoveNext();
+			Assert.Same(chars.Monster[0], summoner.Target);
+			Char monster = chars.Monster[1];
+			monster.Target = null;
+			((IEnumerator)find.Invoke(monster, null)).MoveNext();
+			Assert.Same(summoner, monster.Target);
+		}
+		finally
+		{
+			Leave();
+		}
+	}
 }

@@ -33,4 +33,14 @@ public class MathRulesTests
 		Assert.Equal("say \"hi\"", grid[1, 1]);
 		Assert.Null(grid[2, 1]);
 	}
+
+	// A battle cry aimed at the own side's lowest-mana or lowest-HP unit is shown on the own side; the enemy's
+	// highest-HP unit stays on the enemy side.
+	[Fact]
+	public void OwnTeamLowestTargetsCryOnTheOwnTeam()
+	{
+		Assert.Equal(Info_Skill.eBATTLE_CRY_TARGET.MY_TEAM, Info_Skill.ConvSkillTargetToBattleCryTarget(Info_Skill.eTARGET_TYPE.MY_TEAM_LOWER_MP));
+		Assert.Equal(Info_Skill.eBATTLE_CRY_TARGET.MY_TEAM, Info_Skill.ConvSkillTargetToBattleCryTarget(Info_Skill.eTARGET_TYPE.MY_TEAM_LOWER_HP));
+		Assert.Equal(Info_Skill.eBATTLE_CRY_TARGET.ENEMY_TEAM, Info_Skill.ConvSkillTargetToBattleCryTarget(Info_Skill.eTARGET_TYPE.ENEMY_TEAM_HIGHER_HP));
+	}
 }
