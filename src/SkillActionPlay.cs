@@ -342,9 +342,10 @@ public class SkillActionPlay : MonoBehaviour {
 			
 		}
 		else if(currentActionBlock.targetType == Info_Skill.eTARGET_TYPE.SET_NONTARGET) {
-			// The offset is added here and again when moving, so a non-target block ends up twice
-			// the offset away from the starting position.
+			// The goal already holds the offset, so the block's own offset is cleared and the move
+			// adds it only once; facing still turns towards the goal.
 			vecTargetPos = transform.position + currentActionBlock.vecAdjustTargetPos;
+			currentActionBlock.vecAdjustTargetPos = Vector3.zero;
 		}
 		else {
 			TargetChars = MonoSingleton<SkillManager>.instance.TargetSetting(charME, (int)currentActionBlock.targetType, skillInfo, null);
