@@ -388,7 +388,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         // already shown.
         if ((UnityEngine.Object)attackChar != null && value < 0)
         {
-            float AttakerAccuracyRate = Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.HIT_RATE);
+            float AttakerAccuracyRate = attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.HIT_RATE);
 
             if (this.Info.sBuff_Avoid_Increase.bFlag)
             {
@@ -397,14 +397,14 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                 
                 if (bCheckAvoid)
                 {
-                    // An active avoid buff on this unit adds its fValue to the rate used as
-                    // accuracy, when the attacker passes the condition.
-                    AttakerAccuracyRate += this.Info.sBuff_Avoid_Increase.fValue;
+                    // An active avoid buff on this unit takes its fValue off the attacker's
+                    // accuracy, when the attacker passes the condition, as added avoid would.
+                    AttakerAccuracyRate -= this.Info.sBuff_Avoid_Increase.fValue;
                 }
             }
 
 
-            float TargetAvoidRate = attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE);
+            float TargetAvoidRate = Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE);
             int HitRate = UtilStatus.AccuracyRate(AttakerAccuracyRate, TargetAvoidRate);
 
             int Dice = SR_Global.Rand(0, 100);

@@ -138,7 +138,8 @@ public class BattleJobTests : LobbyTests
 	}
 
 	// Stage 1003 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the
-	// stage is lost, the Game_Failure reply shows the lose panel, and Home goes back to the lobby.
+	// stage is lost, the Game_Failure reply shows the lose panel, and Home goes back to the lobby. Before they come, the
+	// rules of a blow and a heal no table here reaches are tried on the summoner and a monster.
 	[Fact]
 	public void StageLostWhenTheSummonerFallsGoesBackToTheLobby()
 	{
@@ -148,6 +149,20 @@ public class BattleJobTests : LobbyTests
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 			Assert.Equal(3, MonoSingleton<CharManager>.instance.Get_LiveMonsterCount());
+
+			// A blow rolls the monster's accuracy against the summoner's avoid: an avoid, or an avoid buff, far above
+			// the monster's accuracy makes it miss.
+			Char foe = MonoSingleton<CharManager>.instance.listLiveMonster[0];
+			const int Avoid = (int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE;
+			float avoid = summoner.Info.nStatus[Avoid];
+			summoner.Info.nStatus[Avoid] = 300f;
+			Assert.Equal(0, summoner.SetDamage(foe.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, foe, CharColors.DAMAGE_COLOR.NONE, false));
+			summoner.Info.nStatus[Avoid] = avoid;
+			summoner.Info.sBuff_Avoid_Increase.Init();
+			summoner.Info.sBuff_Avoid_Increase.bFlag = true;
+			summoner.Info.sBuff_Avoid_Increase.fValue = 300f;
+			Assert.Equal(0, summoner.SetDamage(foe.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, foe, CharColors.DAMAGE_COLOR.NONE, false));
+			summoner.Info.sBuff_Avoid_Increase.Init();
 
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Boot.Run(2400, () => stage.isGameEnd);
