@@ -1222,7 +1222,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 						info.iValue = iMP;
 						info.fDelayTime = Skill_Heal_Data.fHealTickTime;
 
-						HPHealInfoList.Add(info);
+						EnergyHealInfoList.Add(info);
 					}
 
 					StartCoroutine(Energy_TickTime_Recovery());

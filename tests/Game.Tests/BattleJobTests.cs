@@ -164,6 +164,16 @@ public class BattleJobTests : LobbyTests
 			Assert.Equal(0, summoner.SetDamage(foe.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, foe, CharColors.DAMAGE_COLOR.NONE, false));
 			summoner.Info.sBuff_Avoid_Increase.Init();
 
+			// A heal (a row of the heal table put in for the test) of three energy ticks of 20 fills the summoner's energy
+			// by 60.
+			Dictionary<int, Info_Skill.cSkill_Heal> heals = (Dictionary<int, Info_Skill.cSkill_Heal>)typeof(Info_Skill).GetField("sHealRecoveryData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MonoSingleton<Info_Manager>.instance.Skill);
+			heals[99] = new Info_Skill.cSkill_Heal { iIndex = 99, iHealCount = 3, sEnergyRecovery = new Info_Skill.sValue { nValPlus = 20 } };
+			int energy = summoner.GetMP();
+			summoner.Set_HP_Recovery_Table(summoner, 1, 99);
+			Boot.Run(10);
+			heals.Remove(99);
+			Assert.Equal(energy + 60, summoner.GetMP());
+
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Boot.Run(2400, () => stage.isGameEnd);
 			// The fall is played in the ending slow (TimeUtil) before the stage is lost.
