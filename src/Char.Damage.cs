@@ -488,12 +488,13 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 
                         if (MonoSingleton<RaidManager>.instance.damagePatternPID > 0)
                         {
-                            // The raid pattern checks run after HP has already been changed. A
-                            // zero return here only skips the reactions and triggers that follow.
+                            // The raid pattern checks run after the hit has already been applied
+                            // and counted, so a failed check returns the damage dealt and only
+                            // skips the reactions and triggers that follow.
                             if (!MonoSingleton<RaidManager>.instance.IsEnableDamagePattern(ref bBuffType))
                             {
                                 Debug.Log("특정 상태이상에 걸려있지 않으므로 데미지를 받지 않는다.");
-                                return 0;
+                                return iFinalCalcValue;
                             }
 
                             if (MonoSingleton<RaidManager>.instance.IsFixedDamagePattern(ref iAttackDamage))
@@ -504,13 +505,13 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                             if (!MonoSingleton<RaidManager>.instance.CheckSpecificAttack(iAttackSkillIndex, bIsBaseSkill))
                             {
                                 Debug.Log("특정 공격이 아니므로 데미지를 받지 않는다.");
-                                return 0;
+                                return iFinalCalcValue;
                             }
 
                             if (!MonoSingleton<RaidManager>.instance.CheckSpecificAttribute(iAttackSkillIndex))
                             {
                                 Debug.Log("특정 속성이 아니므로 데미지를 받지 않는다.");
-                                return 0;
+                                return iFinalCalcValue;
                             }
                         }
                     }

@@ -174,6 +174,18 @@ public class BattleJobTests : LobbyTests
 			heals.Remove(99);
 			Assert.Equal(energy + 60, summoner.GetMP());
 
+			// A raid boss whose damage pattern refuses the blow has still counted it to the attacker, and the hit
+			// reports that damage.
+			RaidManager raid = MonoSingleton<RaidManager>.instance;
+			foe.isRaidBoss = MonoSingleton<CharManager>.instance.UseRaidPattern = true;
+			raid.damagePatternPID = 1;
+			int counted = summoner.TotalAttackDamage;
+			int dealt = foe.SetDamage(summoner.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, summoner, CharColors.DAMAGE_COLOR.NONE, false);
+			foe.isRaidBoss = MonoSingleton<CharManager>.instance.UseRaidPattern = false;
+			raid.damagePatternPID = 0;
+			Assert.True(dealt < 0);
+			Assert.Equal(counted - dealt, summoner.TotalAttackDamage);
+
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Boot.Run(2400, () => stage.isGameEnd);
 			// The fall is played in the ending slow (TimeUtil) before the stage is lost.
