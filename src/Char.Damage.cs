@@ -388,7 +388,7 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
         // already shown.
         if ((UnityEngine.Object)attackChar != null && value < 0)
         {
-            float AttakerAccuracyRate = Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.HIT_RATE);
+            float AttakerAccuracyRate = attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.HIT_RATE);
 
             if (this.Info.sBuff_Avoid_Increase.bFlag)
             {
@@ -397,14 +397,14 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                 
                 if (bCheckAvoid)
                 {
-                    // An active avoid buff on this unit adds its fValue to the rate used as
-                    // accuracy, when the attacker passes the condition.
-                    AttakerAccuracyRate += this.Info.sBuff_Avoid_Increase.fValue;
+                    // An active avoid buff on this unit takes its fValue off the attacker's
+                    // accuracy, when the attacker passes the condition, as added avoid would.
+                    AttakerAccuracyRate -= this.Info.sBuff_Avoid_Increase.fValue;
                 }
             }
 
 
-            float TargetAvoidRate = attackChar.Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE);
+            float TargetAvoidRate = Get_Status_Value((int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE);
             int HitRate = UtilStatus.AccuracyRate(AttakerAccuracyRate, TargetAvoidRate);
 
             int Dice = SR_Global.Rand(0, 100);
@@ -488,12 +488,13 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
 
                         if (MonoSingleton<RaidManager>.instance.damagePatternPID > 0)
                         {
-                            // The raid pattern checks run after HP has already been changed. A
-                            // zero return here only skips the reactions and triggers that follow.
+                            // The raid pattern checks run after the hit has already been applied
+                            // and counted, so a failed check returns the damage dealt and only
+                            // skips the reactions and triggers that follow.
                             if (!MonoSingleton<RaidManager>.instance.IsEnableDamagePattern(ref bBuffType))
                             {
                                 Debug.Log("특정 상태이상에 걸려있지 않으므로 데미지를 받지 않는다.");
-                                return 0;
+                                return iFinalCalcValue;
                             }
 
                             if (MonoSingleton<RaidManager>.instance.IsFixedDamagePattern(ref iAttackDamage))
@@ -504,13 +505,13 @@ public partial class Char : Char_Skill_Object, ICharObj, ICharAniCtrl, ISkillAcc
                             if (!MonoSingleton<RaidManager>.instance.CheckSpecificAttack(iAttackSkillIndex, bIsBaseSkill))
                             {
                                 Debug.Log("특정 공격이 아니므로 데미지를 받지 않는다.");
-                                return 0;
+                                return iFinalCalcValue;
                             }
 
                             if (!MonoSingleton<RaidManager>.instance.CheckSpecificAttribute(iAttackSkillIndex))
                             {
                                 Debug.Log("특정 속성이 아니므로 데미지를 받지 않는다.");
-                                return 0;
+                                return iFinalCalcValue;
                             }
                         }
                     }

@@ -138,7 +138,8 @@ public class BattleJobTests : LobbyTests
 	}
 
 	// Stage 1003 with nobody summoned: the three monsters of its row walk up and strike the summoner until it falls, the
-	// stage is lost, the Game_Failure reply shows the lose panel, and Home goes back to the lobby.
+	// stage is lost, the Game_Failure reply shows the lose panel, and Home goes back to the lobby. Before they come, the
+	// rules of a blow and a heal no table here reaches are tried on the summoner and a monster.
 	[Fact]
 	public void StageLostWhenTheSummonerFallsGoesBackToTheLobby()
 	{
@@ -148,6 +149,42 @@ public class BattleJobTests : LobbyTests
 			StageManager stage = MonoSingleton<StageManager>.instance;
 			Char summoner = MonoSingleton<CharManager>.instance.Get_Summoner_Char();
 			Assert.Equal(3, MonoSingleton<CharManager>.instance.Get_LiveMonsterCount());
+
+			// A blow rolls the monster's accuracy against the summoner's avoid: an avoid, or an avoid buff, far above
+			// the monster's accuracy makes it miss.
+			Char foe = MonoSingleton<CharManager>.instance.listLiveMonster[0];
+			const int Avoid = (int)Info_Stat.ECHAR_STAT_TYPE.AVOID_RATE;
+			float avoid = summoner.Info.nStatus[Avoid];
+			summoner.Info.nStatus[Avoid] = 300f;
+			Assert.Equal(0, summoner.SetDamage(foe.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, foe, CharColors.DAMAGE_COLOR.NONE, false));
+			summoner.Info.nStatus[Avoid] = avoid;
+			summoner.Info.sBuff_Avoid_Increase.Init();
+			summoner.Info.sBuff_Avoid_Increase.bFlag = true;
+			summoner.Info.sBuff_Avoid_Increase.fValue = 300f;
+			Assert.Equal(0, summoner.SetDamage(foe.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, foe, CharColors.DAMAGE_COLOR.NONE, false));
+			summoner.Info.sBuff_Avoid_Increase.Init();
+
+			// A heal (a row of the heal table put in for the test) of three energy ticks of 20 fills the summoner's energy
+			// by 60.
+			Dictionary<int, Info_Skill.cSkill_Heal> heals = (Dictionary<int, Info_Skill.cSkill_Heal>)typeof(Info_Skill).GetField("sHealRecoveryData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MonoSingleton<Info_Manager>.instance.Skill);
+			heals[99] = new Info_Skill.cSkill_Heal { iIndex = 99, iHealCount = 3, sEnergyRecovery = new Info_Skill.sValue { nValPlus = 20 } };
+			int energy = summoner.GetMP();
+			summoner.Set_HP_Recovery_Table(summoner, 1, 99);
+			Boot.Run(10);
+			heals.Remove(99);
+			Assert.Equal(energy + 60, summoner.GetMP());
+
+			// A raid boss whose damage pattern refuses the blow has still counted it to the attacker, and the hit
+			// reports that damage.
+			RaidManager raid = MonoSingleton<RaidManager>.instance;
+			foe.isRaidBoss = MonoSingleton<CharManager>.instance.UseRaidPattern = true;
+			raid.damagePatternPID = 1;
+			int counted = summoner.TotalAttackDamage;
+			int dealt = foe.SetDamage(summoner.Info.BaseSkillPID, Info_Skill.eDAMAGE_STYLE.PHYSIC, -50, false, summoner, CharColors.DAMAGE_COLOR.NONE, false);
+			foe.isRaidBoss = MonoSingleton<CharManager>.instance.UseRaidPattern = false;
+			raid.damagePatternPID = 0;
+			Assert.True(dealt < 0);
+			Assert.Equal(counted - dealt, summoner.TotalAttackDamage);
 
 			UnityEngine.Engine.defaultDeltaTime = 0.1f;
 			Boot.Run(2400, () => stage.isGameEnd);
