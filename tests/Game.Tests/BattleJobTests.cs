@@ -501,12 +501,12 @@ public class BattleJobTests : LobbyTests
 		}
 	}
 
-	#region Stage music
-
 	// A campaign stage starts its music with the boss track loaded behind it; the boss switch then plays the boss track
-	// (Sound/BGM/Boss) in place of the stage's.
+	// (Sound/BGM/Boss) in place of the stage's. On the stage's characters: a non-target action block carries its
+	// character by its offset once, and the tutorial's target search gives the summoner the monster across from it and a
+	// monster with nobody across the last player unit.
 	[Fact]
-	public void StageMusicSwitchesToTheBossTrack()
+	public void StageMusicSwitchesToTheBossTrackAndNonTargetActionBlockAndTutorialTargetSearch()
 	{
 		try
 		{
@@ -521,23 +521,7 @@ public class BattleJobTests : LobbyTests
 			AudioClip bossClip = (AudioClip)currClip.GetValue(bgm);
 			Assert.True(bossClip != null && bossClip != stageClip);
 			Assert.True(bossClip == MonoSingleton<Info_Manager>.instance.Sound.LoadAudioClip(5));
-		}
-		finally
-		{
-			Leave();
-		}
-	}
 
-	#endregion
-
-	// On the stage's characters: a non-target action block carries its character by its offset once, and the tutorial's
-	// target search gives the summoner the monster across from it and a monster with nobody across the last player unit.
-	[Fact]
-	public void NonTargetActionBlockAndTutorialTargetSearch()
-	{
-		try
-		{
-			EnterCampaignStage(1001);
 			CharManager chars = MonoSingleton<CharManager>.instance;
 			Char summoner = chars.Get_Summoner_Char();
 			GameObject action = new GameObject("NonTargetAction");
